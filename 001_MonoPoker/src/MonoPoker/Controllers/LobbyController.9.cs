@@ -1,0 +1,8 @@
+using System;
+
+namespace MonoPoker.Controllers
+{
+    public partial class LobbyController : IDisposable
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace MonoPoker.Helpers
+{
+    public enum TextPosition
+    {
+        Top,
+        TopLeft,
+        TopRight,
+        Bottom,
+        BottomLeft,
+        BottomRight,
+        Right,
+        Left
+    }
+}

@@ -1,0 +1,13 @@
+namespace MonoPoker.Priridor.entities
+{
+    /// <summary>
+    /// Lobby sort key.
+    /// </summary>
+    public enum LobbyFilterSortBy
+    {
+        SortByBlinds,
+        SortByPlayers,
+        SortByBuyIn
+    }
+
+}

@@ -1,0 +1,11 @@
+namespace MonoPoker.Priridor.models
+{
+    /// <summary>
+    /// Player state other than playing.
+    /// </summary>
+    public enum PlayerStatus
+    {
+        Sitout,
+        Disconnect
+    }
+}

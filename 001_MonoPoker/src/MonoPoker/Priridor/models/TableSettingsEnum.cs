@@ -1,0 +1,19 @@
+namespace MonoPoker.Priridor.models
+{
+    /// <summary>
+    /// Values are implicit, so SITOUT is 0 and order defines each number.
+    /// </summary>
+    public enum TableSettingsEnum
+    {
+        SITOUT,
+        SITOUTNEXTHAND,
+        AUTOMUCK,
+        AUTOADDON,
+        AUTOREBUY,
+        LEAVESEAT,
+        RUNITTWICE,
+        REBUYNX,
+        FOLDTOBET,
+        LEAVESEATNEXTHAND
+    }
+}
