@@ -7,7 +7,7 @@ namespace Com.Prideno.Sdk.Android {
 
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.prideno.sdk.android']/class[@name='PrideNo']"
 	[global::Android.Runtime.Register ("com/prideno/sdk/android/PrideNo", DoNotGenerateAcw=true)]
-	public class PrideNo : AbstractPrideNo {
+	public class PrideNo : AbstractWebEngage {
 
 		/// <summary>
 		/// This hides the base class's class_ref on purpose. Code that reaches this type sees this
@@ -111,12 +111,12 @@ namespace Com.Prideno.Sdk.Android {
 			global::Com.Prideno.Sdk.Android.PrideNo __this = global::Java.Lang.Object.GetObject<global::Com.Prideno.Sdk.Android.PrideNo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The returned local reference goes back to Java, which owns it. A null config becomes
 			// IntPtr.Zero, which Java sees as null.
-			return JNIEnv.ToLocalJniHandle (__this.PrideNoConfig);
+			return JNIEnv.ToLocalJniHandle (__this.WebEngageConfig);
 		}
 #pragma warning restore 0169
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.prideno.sdk.android']/class[@name='PrideNo']/method[@name='getPrideNoConfig' and count(parameter)=0]"
-		public override unsafe global::Com.Prideno.Sdk.Android.PrideNoConfig PrideNoConfig {
+		public override unsafe global::Com.Prideno.Sdk.Android.WebEngageConfig WebEngageConfig {
 			// The third argument names the handler above. It is what lets a C# subclass override
 			// this getter so that Java sees the override.
 			[Register ("getPrideNoConfig", "()Lcom/prideno/sdk/android/PrideNoConfig;", "GetGetPrideNoConfigHandler")]
@@ -124,7 +124,7 @@ namespace Com.Prideno.Sdk.Android {
 				const string __id = "getPrideNoConfig.()Lcom/prideno/sdk/android/PrideNoConfig;";
 			// InvokeVirtualObjectMethod uses virtual dispatch, so a Java subclass's override of
 			// getPrideNoConfig runs rather than the base method.
-			return global::Java.Lang.Object.GetObject<global::Com.Prideno.Sdk.Android.PrideNoConfig> (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
+			return global::Java.Lang.Object.GetObject<global::Com.Prideno.Sdk.Android.WebEngageConfig> (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
@@ -601,7 +601,7 @@ namespace Com.Prideno.Sdk.Android {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.prideno.sdk.android']/class[@name='PrideNo']/method[@name='engage' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.prideno.sdk.android.PrideNoConfig']]"
 		[Register ("engage", "(Landroid/content/Context;Lcom/prideno/sdk/android/PrideNoConfig;)V", "")]
-		public static unsafe void Engage (global::Android.Content.Context context, global::Com.Prideno.Sdk.Android.PrideNoConfig dynamicConfig)
+		public static unsafe void Engage (global::Android.Content.Context context, global::Com.Prideno.Sdk.Android.WebEngageConfig dynamicConfig)
 		{
 			// This is the two-argument engage overload. The JNI signature tells it apart from the
 			// one-argument form, so each overload needs its own exact id.
@@ -651,18 +651,18 @@ namespace Com.Prideno.Sdk.Android {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.prideno.sdk.android']/class[@name='PrideNo']/method[@name='get' and count(parameter)=0]"
 		[Register ("get", "()Lcom/prideno/sdk/android/AbstractPrideNo;", "")]
-		public static unsafe global::Com.Prideno.Sdk.Android.AbstractPrideNo Get ()
+		public static unsafe global::Com.Prideno.Sdk.Android.AbstractWebEngage Get ()
 		{
 			// get() is declared to return AbstractPrideNo. The result is wrapped as that base
 			// type, so callers must cast it to reach PrideNo-only members. The cast fails if Java
 			// returns a different subclass. The local reference passes to the wrapper.
 			const string __id = "get.()Lcom/prideno/sdk/android/AbstractPrideNo;";
-			return global::Java.Lang.Object.GetObject<global::Com.Prideno.Sdk.Android.AbstractPrideNo> (_members.StaticMethods.InvokeObjectMethod (__id, null).Handle, JniHandleOwnership.TransferLocalRef);
+			return global::Java.Lang.Object.GetObject<global::Com.Prideno.Sdk.Android.AbstractWebEngage> (_members.StaticMethods.InvokeObjectMethod (__id, null).Handle, JniHandleOwnership.TransferLocalRef);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.prideno.sdk.android']/class[@name='PrideNo']/method[@name='mergeConfig' and count(parameter)=3 and parameter[1][@type='com.prideno.sdk.android.PrideNoConfig'] and parameter[2][@type='com.prideno.sdk.android.PrideNoConfig'] and parameter[3][@type='com.prideno.sdk.android.ConfigPreferenceManager']]"
 		[Register ("mergeConfig", "(Lcom/prideno/sdk/android/PrideNoConfig;Lcom/prideno/sdk/android/PrideNoConfig;Lcom/prideno/sdk/android/ConfigPreferenceManager;)Lcom/prideno/sdk/android/PrideNoConfig;", "")]
-		protected static unsafe global::Com.Prideno.Sdk.Android.PrideNoConfig MergeConfig (global::Com.Prideno.Sdk.Android.PrideNoConfig staticConfig, global::Com.Prideno.Sdk.Android.PrideNoConfig dynamicConfig, global::Com.Prideno.Sdk.Android.ConfigPreferenceManager configPreferenceManager)
+		protected static unsafe global::Com.Prideno.Sdk.Android.WebEngageConfig MergeConfig (global::Com.Prideno.Sdk.Android.WebEngageConfig staticConfig, global::Com.Prideno.Sdk.Android.WebEngageConfig dynamicConfig, global::Com.Prideno.Sdk.Android.ConfigPreferenceManager configPreferenceManager)
 		{
 			// MergeConfig is a protected static method. It is reachable only from PrideNo and its
 			// subclasses and has no managed override hook.
@@ -675,7 +675,7 @@ namespace Com.Prideno.Sdk.Android {
 			__args [2] = new JniArgumentValue ((configPreferenceManager == null) ? IntPtr.Zero : ((global::Java.Lang.Object) configPreferenceManager).Handle);
 			// The merged config comes back as a new local reference, which the wrapper takes over.
 			// A null result becomes a null wrapper.
-			return global::Java.Lang.Object.GetObject<global::Com.Prideno.Sdk.Android.PrideNoConfig> (_members.StaticMethods.InvokeObjectMethod (__id, __args).Handle, JniHandleOwnership.TransferLocalRef);
+			return global::Java.Lang.Object.GetObject<global::Com.Prideno.Sdk.Android.WebEngageConfig> (_members.StaticMethods.InvokeObjectMethod (__id, __args).Handle, JniHandleOwnership.TransferLocalRef);
 		}
 
 		static Delegate cb_receive_Landroid_content_Intent_;

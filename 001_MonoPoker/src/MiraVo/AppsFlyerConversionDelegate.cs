@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using Android.Util;
 using Com.Appsflyer;
-using MiraVo.Global;
-using MiraVo.Utilities;
+using MonoPoker.Global;
+using MonoPoker.Utilities;
 
-namespace MiraVo
+namespace MonoPoker
 {
     /// <summary>
     /// Handles AppsFlyer callbacks. Both app-open attribution and first-launch conversion data go

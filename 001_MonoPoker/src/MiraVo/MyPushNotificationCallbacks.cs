@@ -3,10 +3,10 @@ using Android.OS;
 using Android.Util;
 using Com.Prideno.Sdk.Android.Actions.Render;
 using Com.Prideno.Sdk.Android.Callbacks;
-using MiraVo.Utilities;
+using MonoPoker.Utilities;
 using System;
 
-namespace MiraVo
+namespace MonoPoker
 {
 	/// <summary>
 	/// Handles WebEngage push callbacks. The fields are overwritten on each tapped notification and

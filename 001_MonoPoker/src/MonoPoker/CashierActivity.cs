@@ -19,7 +19,6 @@ using MonoPoker.Fragments.Cashier;
 using MonoPoker.Global;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
-using MonoPoker.Tourney.Fragments;
 using MonoPoker.Utilities;
 using Exception = System.Exception;
 using Object = Java.Lang.Object;

@@ -19,7 +19,6 @@ using Android.Webkit;
 using Android.Widget;
 using MonoPoker.Global;
 using MonoPoker.Utilities;
-using MonoPoker.ViewModel;
 using static Android.App.ActionBar;
 
 namespace MonoPoker
@@ -67,7 +66,7 @@ namespace MonoPoker
 		private FileAdapter fileListAdapter;
 		private List<FileSystemInfo> fileList;
 		private FileSystemInfo fileSystemInfo;
-		private FileInfo fileinfo;
+		private System.IO.FileInfo fileinfo;
 		Android.Net.Uri uri;
 		String[] extensions = { ".jpg", ".jpeg", ".png", ".pdf" };
 		protected override void OnCreate(Bundle savedInstanceState)

@@ -25,18 +25,16 @@ using MonoPoker.Tourney;
 using Android.Views;
 using Android.Graphics;
 using Android.Support.V4.App;
-using MonoPoker.GameClasses;
 using Android.Support.V4.View;
 using MonoPoker.Library;
 using Android.Views.Animations;
 using MonoPoker.Priridor.common;
-using MonoPoker.Utilities.Connection;
-using MonoPoker.Priridor.entities.mtt;
+using static MonoPoker.Utilities.Connection;
 
 namespace MonoPoker
 {
     [Activity(Label = "GameActivity", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize, ScreenOrientation = ScreenOrientation.Landscape, WindowSoftInputMode = SoftInput.AdjustResize)]
-    public class GameActivity : FragmentActivity
+    public class GameActivity : GameRoomScreen
     {
         /// <summary>
         /// Number of pages kept alive on each side of the current one. Each open table keeps its
@@ -700,13 +698,13 @@ namespace MonoPoker
             if (fragment != null) { fragment.PlayersInfoExecute(); }
         }
 
-        public void DealerInfoExecute(string roomName, double timestamp)
+        public void DealerInfoExecute(string roomName, double timestamp = 0)
         {
             GameFragment fragment = GetCurrentGameFragment(roomName);
             if (fragment != null) { fragment.DealerInfoExecute(timestamp); }
         }
         //        // Self/Other: Hole cards in Canvas View
-        public void HoleCardExecute(string roomName, int animduration, long timestamp)
+        public void HoleCardExecute(string roomName, int animduration = 0, long timestamp = 0)
         {
             try
             {
@@ -722,7 +720,7 @@ namespace MonoPoker
             }
         }
         //        // Self/Other: Community cards in Canvas view
-        public void CommunityCardExecute(string roomName, bool IsFromCallBack)
+        public void CommunityCardExecute(string roomName, bool IsFromCallBack = false)
         {
             GameFragment fragment = GetCurrentGameFragment(roomName);
             if (fragment != null) { fragment.CommunityCardExecute(IsFromCallBack); }
@@ -2184,6 +2182,67 @@ namespace MonoPoker
                     fragment.HideMoneyBagPopup();
                 }
             }
+        }
+
+        // Bounty (jackpot) and money-bag promotions reported by the casino socket, shown on the open tables.
+        public void DisplayJackpot()
+        {
+            foreach (var gameView in GlobalApp.Current.OpenGames?.Where(a => a.model?.objBountyInfo != null).ToList() ?? new List<GameViews>())
+                UpdateBountyCashGame(gameView.RoomName);
+        }
+
+        public void DisplayJackpotMsg(Priridor.poker.BountyMessage bountyMessage, GameViews gameView)
+        {
+            var bountyData = gameView?.model?.promotionData?.respData?.bountyData;
+            if (bountyMessage == null || bountyData == null)
+                return;
+            bountyData.bountyLevel = bountyMessage.bountyLevel;
+            UpdateBountyCashGame(gameView.RoomName);
+        }
+
+        public void DisplayCashierBag()
+        {
+            foreach (var gameView in GlobalApp.Current.OpenGames?.Where(a => a.model?.objMoneyBagInfo != null).ToList() ?? new List<GameViews>())
+                ShowMoneyBagIcon(gameView.RoomName);
+        }
+
+        public void DisplayMoneyBagMsg(Priridor.poker.MoneyBagMessage moneyBagMessage, GameViews gameView)
+        {
+            var respData = gameView?.model?.promotionData?.respData;
+            if (moneyBagMessage == null || respData == null)
+                return;
+            respData.moneyBagMessage = moneyBagMessage;
+            ShowMoneyBagMessage(gameView.RoomName);
+        }
+
+        /// <summary>
+        /// Back to the lobby from a table (roomName, of config configid); the table stays open.
+        /// </summary>
+        public void GoToCasinoLobby(string roomName, string configid)
+        {
+            Utilities.LogManager.WriteToFile(Utilities.LogManager.LogTags.GAMEAREA, "GoToCasinoLobby", "configid:" + configid, roomName);
+            RunOnUiThread(GoToLobby);
+        }
+
+        /// <summary>
+        /// Redraws the note colours of the seated players on the tables of config configid (all
+        /// tables when configid is null).
+        /// </summary>
+        public void updateSeatOnPlayerNoteChange(string configid)
+        {
+            RunOnUiThread(() =>
+            {
+                var fragments = mAdapter?.GetActiveGameFragments();
+                if (fragments == null)
+                    return;
+                foreach (var item in fragments)
+                {
+                    if (item.CurrentViewModel?.Seats == null || (configid != null && item.CurrentViewModel.GetConfigId().ToString() != configid))
+                        continue;
+                    foreach (var seat in item.CurrentViewModel.Seats.Where(a => a.occupied && a.playerId > 0).ToList())
+                        item.UpdateNotes(seat.playerId);
+                }
+            });
         }
 
         public void MoneyBagCountUpdate(string roomName)

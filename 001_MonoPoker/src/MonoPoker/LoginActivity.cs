@@ -20,7 +20,6 @@ using MonoPoker.Fragments;
 using MonoPoker.Fragments.Logins;
 using MonoPoker.Global;
 using MonoPoker.Receivers;
-using MonoPoker.Priridor.enums;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;
 using Newtonsoft.Json;
@@ -28,7 +27,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using static Android.Views.Gravity;
 using static Android.Views.View;
-using static MonoPoker.Global.GameEnumLookUps;
 using static MonoPoker.Utilities.AppManager;
 using static MonoPoker.Utilities.LogManager;
 

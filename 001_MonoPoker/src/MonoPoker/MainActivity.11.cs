@@ -23,24 +23,13 @@ using Android.Widget;
 using Com.Tomergoldst.Tooltips;
 using Java.Interop;
 using MonoPoker.Controllers;
-using MonoPoker.Controllers.GameControllers.Addons;
-using MonoPoker.Controllers.GameControllers.Configs;
-using MonoPoker.Controllers.GameControllers.Configs.Cash;
-using MonoPoker.Controllers.GameControllers.CustomView;
-using MonoPoker.Controllers.GameControllers.Managers;
-using MonoPoker.Controllers.Lobby.Adapter;
-using MonoPoker.Controllers.Lobby.Controller;
-using MonoPoker.Controllers.Lobby.Managers;
 using MonoPoker.Controllers.Popups;
-using MonoPoker.Entities;
 using MonoPoker.Global;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;
 using Newtonsoft.Json;
-using Smartfoxclient.clientAPI;
-using PririDor.Controllers.Lobby.Subcontrollers;
 
 namespace MonoPoker
 {

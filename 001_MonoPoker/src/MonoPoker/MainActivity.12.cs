@@ -11,7 +11,6 @@ using System.Text.RegularExpressions;
 using static Android.Views.View;
 using Android.Gms.Common;
 using Android.Views.InputMethods;
-using Firebase.Messaging;
 using Android.Graphics;
 using Android.Text;
 using System.Text;

@@ -17,16 +17,13 @@ using Android.App;
 using Android.Text.Style;
 using Android.Text;
 using Java.Util;
-using MonoPoker.Fragment;
 using static Android.Webkit.WebStorage;
 using Square.Picasso;
 using Android.Views.InputMethods;
 using Android.Webkit;
 using Firebase.Analytics;
-using AppsFlyerXamarinAndroid;
 using MonoPoker.Priridor.common;
 using Xamarin.Essentials;
-using MonoPoker.LocalServices;
 using Com.Tomergoldst.Tooltips;
 
 namespace MonoPoker
@@ -568,6 +565,35 @@ namespace MonoPoker
         /// and keeps the saved order if blinds was already the saved sort. Only the players button
         /// is unchecked here, not the buy-in button.
         /// </summary>
+        private void RadioButton_SortByPlayers_Click(object sender, EventArgs e)
+        {
+            radioButton_SortByBlinds.Checked = false;
+            radioButton_SortByBuyIn.Checked = false;
+            SetSortDirectionChecks(LobbyFilterSortBy.SortByPlayers);
+        }
+
+        private void RadioButton_SortByBuyIn_Click(object sender, EventArgs e)
+        {
+            radioButton_SortByBlinds.Checked = false;
+            radioButton_SortByPlayers.Checked = false;
+            SetSortDirectionChecks(LobbyFilterSortBy.SortByBuyIn);
+        }
+
+        /// <summary>
+        /// A newly chosen sort starts ascending; the current sort keeps its direction.
+        /// </summary>
+        private void SetSortDirectionChecks(LobbyFilterSortBy sortBy)
+        {
+            bool ascending = GlobalApp.Current.lobbyfilter.cashFilter.sortBy != sortBy || GlobalApp.Current.lobbyfilter.cashFilter.isAscending;
+            chkAsc_cash.Checked = ascending;
+            chkDes_cash.Checked = !ascending;
+        }
+
+        private void LobbyFilterCloseImage_Click(object sender, EventArgs e)
+        {
+            HideLobbyFilterPopup();
+        }
+
         private void RadioButton_SortByBlinds_Click(object sender, EventArgs e)
         {
           

@@ -25,19 +25,14 @@ using Com.Tomergoldst.Tooltips;
 using MonoPoker.Controllers;
 using MonoPoker.Controllers.Popups;
 
-using Exoft.LevelView;
 using MonoPoker.Global;
-using MonoPoker.Login;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.entities;
-using MonoPoker.Priridor.gameengineevent;
 using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.poker;
 using MonoPoker.Utilities;
-using MonoPoker.Utilities.Connection;
+using static MonoPoker.Utilities.Connection;
 using Newtonsoft.Json;
-using SmartFoxClientAPI.Data;
-using PririDor.Opdata;
 
 namespace MonoPoker
 {

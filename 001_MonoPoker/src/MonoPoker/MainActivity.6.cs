@@ -12,7 +12,7 @@ using MonoPoker.Global;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Utilities;
-using MonoPoker.Utilities.Connection;
+using static MonoPoker.Utilities.Connection;
 using Sfs2X.Entities;
 using Sfs2X.Requests;
 using Square.Picasso;

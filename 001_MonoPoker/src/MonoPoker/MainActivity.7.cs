@@ -33,18 +33,14 @@ using Android.Support.V4.Content;
 using Android.Content.PM;
 using Org.Json;
 using MonoPoker.Priridor.models;
-using MonoPoker.Models.WebModals;
 using MonoPoker.Fragments;
 using Com.AppsFlyer;
 using Firebase.Analytics;
-using MonoPoker.Priridor.helpers;
 using MonoPoker.Priridor.common;
 using Java.Interop;
 using Android.Content.Res;
 using Newtonsoft.Json;
 
-using MonoPoker.Priridor.services;
-using MonoPoker.Priridor.models.response;
 using Com.AppsFlyer.Share;
 
 namespace MonoPoker

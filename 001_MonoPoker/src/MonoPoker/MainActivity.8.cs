@@ -13,25 +13,19 @@ using Android.Support.V7.Widget.Helper;
 using Android.Views;
 using Android.Views.Animations;
 using MonoPoker.Controllers;
-using MonoPoker.DataInterfaces;
 using MonoPoker.Fragments;
 using MonoPoker.Global;
 using MonoPoker.Models;
-using MonoPoker.Repositories;
 using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.common;
-using MonoPoker.Priridor.messages;
 using MonoPoker.Utilities;
-using SmartFoxClientAPI;
 using Android.Support.V7.App;
-using SmartFoxClientAPI.Entities;
 using Android.Runtime;
 using Android.Support.V4.View;
 using Com.Tomergoldst.Tooltips;
 using Newtonsoft.Json;
 using MonoPoker.Priridor.entities;
 using Com.AppsFlyer;
-using UXCam;
 using Microsoft.AppCenter.Analytics;
 
 using RelativeLayout = Android.Widget.RelativeLayout;
@@ -52,9 +46,6 @@ using Android.Animation;
 using Android.Support.V4.Content;
 using Android.Net.Wifi;
 using Android.Media;
-using QuickAction;
-using MonoPoker.Priridor.requests;
-using MonoPoker.Controllers.AppsFlyer;
 
 namespace MonoPoker
 {

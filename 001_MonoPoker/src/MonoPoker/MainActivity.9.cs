@@ -31,16 +31,11 @@ using MonoPoker.Helpers;
 using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.common;
-using MonoPoker.Priridor.utilities;
 using MonoPoker.Fragments;
-using MonoPoker.NetworkCommon.ProtocolHandlers;
 using MonoPoker.Controllers;
-using MonoPoker.Managers;
 using MonoPoker.Adapters;
 using MonoPoker.Receivers;
-using MonoPoker.CustomControls;
 using MonoPoker.Utilities;
-using MonoPoker.AppAnalytics;
 using Com.Tomergoldst.Tooltips;
 using Square.Picasso;
 using Android.Support.V7.Widget;
@@ -48,12 +43,9 @@ using Android.Support.V4.App;
 using Android.Support.V4.Content;
 using Java.Net;
 using Newtonsoft.Json;
-using static MonoPoker.Fragments.PopUpOfflineFragment;
 using Android.Graphics.Drawables;
-using MonoPoker.NetworkCommon.FastCore.BinarySerialization.BinaryFinalSerializer.Serialization;
 using Java.Util;
 using MonoPoker.Priridor;
-using MonoPoker.Utilities.GameExtensions;
 
 namespace MonoPoker
 {
@@ -434,7 +426,7 @@ namespace MonoPoker
                 // lobby in the foreground, and the "IsGuideShown" key not yet stored.
                 if (supportView.Visibility == ViewStates.Visible||isUIAssistance ||
                     (GlobalApp.Current.IsLogged
-                && !GlobalApp.Current.IsIntroductionDone && GlobalApp.Current.ForegroundActivity == ActivityForeground.LOBBY && 
+                && !GlobalApp.Current.IsIntroductionDone && GlobalApp.Current.ForegroundActivity == CurrentActivity.LOBBY_ACTIVITY && 
                 !prefs.Contains("IsGuideShown") && !prefs.GetBoolean("IsGuideShown", false)))
                 {
                     IntroductionMaker();
@@ -672,7 +664,7 @@ namespace MonoPoker
                 // The list is only redrawn while the lobby is in the foreground with no side panel
                 // or the lobby panel open. Counts still update in memory otherwise and show on the
                 // next render.
-                if (GlobalApp.Current.ForegroundActivity == ActivityForeground.LOBBY && (currentPanelState == NavigationPanelState.NO_SELECTION || currentPanelState == NavigationPanelState.MY_LOBBY))
+                if (GlobalApp.Current.ForegroundActivity == CurrentActivity.LOBBY_ACTIVITY && (currentPanelState == NavigationPanelState.NO_SELECTION || currentPanelState == NavigationPanelState.MY_LOBBY))
                 {
                     RenderLobbyList();
                 }

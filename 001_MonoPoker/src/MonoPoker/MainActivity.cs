@@ -26,19 +26,14 @@ using Com.AppsFlyer;
 using Com.Tomergoldst.Tooltips;
 using CounterTextView;
 using Firebase.Analytics;
-using Firebase.Messaging;
 using Java.Lang;
 using Android.Support.V4.Widget;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using MonoPoker.Adapters;
-using MonoPoker.Bankings;
 using MonoPoker.Controllers;
 using MonoPoker.Controllers.Popups;
-using MonoPoker.Controllers.SeatPreferences;
-using MonoPoker.Controllers.Tables;
 using MonoPoker.Fragments;
-using MonoPoker.Fragments.Controllers;
 using MonoPoker.Helpers;
 using MonoPoker.Receivers;
 using MonoPoker.Priridor;
@@ -55,12 +50,10 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Timers;
 using Timer = System.Timers.Timer;
-using ActionType = MonoPoker.Priridor.entities.ActionType;
-using MonoPoker.VipSystem;
 using MonoPoker.Utilities;
 using Xamarin.Essentials;
 
-using TrophyList = MonoPoker.MTTrophy.TrophyList;
+using TrophyList = MTTrophy.TrophyList;
 
 using AsyncTask = Android.OS.AsyncTask;
 

@@ -7,6 +7,9 @@ namespace MonoPoker
     {
         OTPLogin,
         RecoverPassword,
-        VerifyPhone
+        VerifyPhone,
+        // The OTP-login flow under the names the recover-options and OTP screens use.
+        LoginNewOtp = OTPLogin,
+        VerifyuserName = OTPLogin
     }
 }

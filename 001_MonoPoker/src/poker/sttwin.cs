@@ -25,6 +25,13 @@ namespace poker
     }
     public class Player
     {
+        // Seat.playing states of a player at the end of a hand. The table protocol has no
+        // separate all-in or winner state: such a player is still active (0).
+        public enum PlayerState
+        {
+            ALLIN = 0,
+            WINNER = 0
+        }
     }
     public class PlayerActionChoices
     {

@@ -8,15 +8,6 @@ using Android.Widget;
 using System;
 
 namespace Com.Prideno.Sdk.Android.Callbacks {
-    // Metadata.xml XPath interface reference: path="/api/package[@name='com.webengage.sdk.android.callbacks']/interface[@name='CustomPushRender']"
-    [global::Android.Runtime.Register ("com/webengage/sdk/android/callbacks/CustomPushRender", DoNotGenerateAcw=true)]
-    public partial interface ICustomPushRender : IJavaObject {
-
-        // Metadata.xml XPath method reference: path="/api/package[@name='com.webengage.sdk.android.callbacks']/interface[@name='CustomPushRender']/method[@name='onRender' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.webengage.sdk.android.actions.render.PushNotificationData']]"
-        [global::Android.Runtime.Register ("onRender", "(Landroid/content/Context;Lcom/webengage/sdk/android/actions/render/PushNotificationData;)Z", "GetOnRender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler:Com.Webengage.Sdk.Android.Callbacks.ICustomPushRenderInvoker, WebEngageXamarinAndroid")]
-        bool OnRender (global::Android.Content.Context p0, global::Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData p1);
-    }
-
     /// <summary>
     /// This class wraps a Java CustomPushRender object so that C# can call onRender on it. It also
     /// hosts the static entry point that Java uses to call a C# implementation.
@@ -93,7 +84,7 @@ namespace Com.Prideno.Sdk.Android.Callbacks {
         /// The runtime finds this method through the handler name in the Register attribute on
         /// ICustomPushRender.OnRender. That name must match exactly.
         /// </summary>
-        static Delegate GetOnRender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler ()
+        static Delegate GetOnRender_Landroid_content_Context_Lcom_prideno_sdk_android_actions_render_PushNotificationData_Handler ()
         {
             if (cb_onRender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ == null)
                 cb_onRender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr, bool>) n_OnRender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_);

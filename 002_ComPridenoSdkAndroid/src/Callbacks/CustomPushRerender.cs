@@ -8,15 +8,6 @@ using Android.Widget;
 using System;
 
 namespace Com.Prideno.Sdk.Android.Callbacks {
-    // Metadata.xml XPath interface reference: path="/api/package[@name='com.webengage.sdk.android.callbacks']/interface[@name='CustomPushRerender']"
-    [global::Android.Runtime.Register ("com/webengage/sdk/android/callbacks/CustomPushRerender", DoNotGenerateAcw=true)]
-    public partial interface ICustomPushRerender : IJavaObject {
-
-        // Metadata.xml XPath method reference: path="/api/package[@name='com.webengage.sdk.android.callbacks']/interface[@name='CustomPushRerender']/method[@name='onRerender' and count(parameter)=3 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.webengage.sdk.android.actions.render.PushNotificationData'] and parameter[3][@type='android.os.Bundle']]"
-        [global::Android.Runtime.Register ("onRerender", "(Landroid/content/Context;Lcom/webengage/sdk/android/actions/render/PushNotificationData;Landroid/os/Bundle;)Z", "GetOnRerender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Landroid_os_Bundle_Handler:Com.Webengage.Sdk.Android.Callbacks.ICustomPushRerenderInvoker, WebEngageXamarinAndroid")]
-        bool OnRerender (global::Android.Content.Context p0, global::Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData p1, global::Android.OS.Bundle p2);
-    }
-
     /// <summary>
     /// This class wraps a Java CustomPushRerender object for calls from C#. It also hosts the
     /// static entry point Java uses for C# implementations of onRerender.
@@ -88,7 +79,7 @@ namespace Com.Prideno.Sdk.Android.Callbacks {
         /// </summary>
         static Delegate cb_onRerender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Landroid_os_Bundle_;
 #pragma warning disable 0169
-        static Delegate GetOnRerender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Landroid_os_Bundle_Handler ()
+        static Delegate GetOnRerender_Landroid_content_Context_Lcom_prideno_sdk_android_actions_render_PushNotificationData_Landroid_os_Bundle_Handler ()
         {
             if (cb_onRerender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Landroid_os_Bundle_ == null)
                 cb_onRerender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Landroid_os_Bundle_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr, IntPtr, bool>) n_OnRerender_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Landroid_os_Bundle_);

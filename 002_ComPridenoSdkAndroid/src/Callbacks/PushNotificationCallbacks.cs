@@ -8,37 +8,6 @@ using Android.Widget;
 using System;
 
 namespace Com.Prideno.Sdk.Android.Callbacks {
-    // Metadata.xml XPath interface reference: path="/api/package[@name='com.webengage.sdk.android.callbacks']/interface[@name='PushNotificationCallbacks']"
-    [global::Android.Runtime.Register ("com/webengage/sdk/android/callbacks/PushNotificationCallbacks", DoNotGenerateAcw=true)]
-    public partial interface IPushNotificationCallbacks : IJavaObject {
-
-        /// <summary>
-        /// The Register attribute ties this member to the Java method name, its JNI signature and
-        /// the static handler that builds the native callback. All three strings must stay exactly
-        /// in step with the Java interface and with the handler method names in the invoker, or the
-        /// runtime cannot bind the callback.
-        /// </summary>
-        [global::Android.Runtime.Register ("onPushNotificationActionClicked", "(Landroid/content/Context;Lcom/webengage/sdk/android/actions/render/PushNotificationData;Ljava/lang/String;)Z", "GetOnPushNotificationActionClicked_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Ljava_lang_String_Handler:Com.Webengage.Sdk.Android.Callbacks.IPushNotificationCallbacksInvoker, WebEngageXamarinAndroid")]
-        bool OnPushNotificationActionClicked (global::Android.Content.Context p0, global::Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData p1, string p2);
-
-        [global::Android.Runtime.Register ("onPushNotificationClicked", "(Landroid/content/Context;Lcom/webengage/sdk/android/actions/render/PushNotificationData;)Z", "GetOnPushNotificationClicked_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler:Com.Webengage.Sdk.Android.Callbacks.IPushNotificationCallbacksInvoker, WebEngageXamarinAndroid")]
-        bool OnPushNotificationClicked (global::Android.Content.Context p0, global::Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData p1);
-
-        [global::Android.Runtime.Register ("onPushNotificationDismissed", "(Landroid/content/Context;Lcom/webengage/sdk/android/actions/render/PushNotificationData;)V", "GetOnPushNotificationDismissed_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler:Com.Webengage.Sdk.Android.Callbacks.IPushNotificationCallbacksInvoker, WebEngageXamarinAndroid")]
-        void OnPushNotificationDismissed (global::Android.Content.Context p0, global::Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData p1);
-
-        /// <summary>
-        /// This is the only callback here that returns an object. The Java signature returns
-        /// PushNotificationData, so the implementation hands a notification data object back to the
-        /// Java side.
-        /// </summary>
-        [global::Android.Runtime.Register ("onPushNotificationReceived", "(Landroid/content/Context;Lcom/webengage/sdk/android/actions/render/PushNotificationData;)Lcom/webengage/sdk/android/actions/render/PushNotificationData;", "GetOnPushNotificationReceived_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler:Com.Webengage.Sdk.Android.Callbacks.IPushNotificationCallbacksInvoker, WebEngageXamarinAndroid")]
-        global::Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData OnPushNotificationReceived (global::Android.Content.Context p0, global::Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData p1);
-
-        [global::Android.Runtime.Register ("onPushNotificationShown", "(Landroid/content/Context;Lcom/webengage/sdk/android/actions/render/PushNotificationData;)V", "GetOnPushNotificationShown_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler:Com.Webengage.Sdk.Android.Callbacks.IPushNotificationCallbacksInvoker, WebEngageXamarinAndroid")]
-        void OnPushNotificationShown (global::Android.Content.Context p0, global::Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData p1);
-    }
-
     /// <summary>
     /// This class wraps a Java object that implements PushNotificationCallbacks so that C# code can
     /// call it through the interface. It also hosts the static n_ entry points that Java calls on
@@ -130,7 +99,7 @@ namespace Com.Prideno.Sdk.Android.Callbacks {
         /// the interface member. Renaming it breaks that binding even though nothing in C# calls it
         /// directly.
         /// </summary>
-        static Delegate GetOnPushNotificationActionClicked_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Ljava_lang_String_Handler ()
+        static Delegate GetOnPushNotificationActionClicked_Landroid_content_Context_Lcom_prideno_sdk_android_actions_render_PushNotificationData_Ljava_lang_String_Handler ()
         {
             // The delegate is created lazily on first request and then reused. There is no lock,
             // so a race between threads can at worst create a second, equivalent delegate.
@@ -186,7 +155,7 @@ namespace Com.Prideno.Sdk.Android.Callbacks {
         /// </summary>
         static Delegate cb_onPushNotificationClicked_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_;
 #pragma warning disable 0169
-        static Delegate GetOnPushNotificationClicked_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler ()
+        static Delegate GetOnPushNotificationClicked_Landroid_content_Context_Lcom_prideno_sdk_android_actions_render_PushNotificationData_Handler ()
         {
             if (cb_onPushNotificationClicked_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ == null)
                 cb_onPushNotificationClicked_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr, bool>) n_OnPushNotificationClicked_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_);
@@ -220,7 +189,7 @@ namespace Com.Prideno.Sdk.Android.Callbacks {
 
         static Delegate cb_onPushNotificationDismissed_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_;
 #pragma warning disable 0169
-        static Delegate GetOnPushNotificationDismissed_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler ()
+        static Delegate GetOnPushNotificationDismissed_Landroid_content_Context_Lcom_prideno_sdk_android_actions_render_PushNotificationData_Handler ()
         {
             if (cb_onPushNotificationDismissed_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ == null)
                 cb_onPushNotificationDismissed_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr>) n_OnPushNotificationDismissed_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_);
@@ -253,7 +222,7 @@ namespace Com.Prideno.Sdk.Android.Callbacks {
 
         static Delegate cb_onPushNotificationReceived_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_;
 #pragma warning disable 0169
-        static Delegate GetOnPushNotificationReceived_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler ()
+        static Delegate GetOnPushNotificationReceived_Landroid_content_Context_Lcom_prideno_sdk_android_actions_render_PushNotificationData_Handler ()
         {
             if (cb_onPushNotificationReceived_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ == null)
                 cb_onPushNotificationReceived_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr, IntPtr>) n_OnPushNotificationReceived_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_);
@@ -295,7 +264,7 @@ namespace Com.Prideno.Sdk.Android.Callbacks {
 
         static Delegate cb_onPushNotificationShown_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_;
 #pragma warning disable 0169
-        static Delegate GetOnPushNotificationShown_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_Handler ()
+        static Delegate GetOnPushNotificationShown_Landroid_content_Context_Lcom_prideno_sdk_android_actions_render_PushNotificationData_Handler ()
         {
             if (cb_onPushNotificationShown_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ == null)
                 cb_onPushNotificationShown_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr>) n_OnPushNotificationShown_Landroid_content_Context_Lcom_webengage_sdk_android_actions_render_PushNotificationData_);

@@ -3,18 +3,18 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using MiraVo.Priridor.models;
-using MiraVo.Utilities;
-using MiraVo.Global;
+using MonoPoker.Priridor.models;
+using MonoPoker.Utilities;
+using MonoPoker.Global;
 using poker.enums;
 using poker;
-using MiraVo.Utilities.Connection;
+using static MonoPoker.Utilities.Connection;
 using Sfs2X.Entities.Data;
 using Newtonsoft.Json;
 using Sfs2X.Core;
 #endregion
 
-namespace MiraVo.Controllers
+namespace MonoPoker.Controllers
 {
     public partial class GameController : System.IDisposable
     {

@@ -11,15 +11,14 @@ using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
 using Java.Util.Concurrent;
-using MiraVo.Controllers;
-using MiraVo.Global;
-using MiraVo.Helpers;
-using MiraVo.Priridor.common;
-using MiraVo.Priridor.models;
-using MiraVo.Utilities;
-using MiraVo.Views.Popup;
+using MonoPoker.Controllers;
+using MonoPoker.Global;
+using MonoPoker.Helpers;
+using MonoPoker.Priridor.common;
+using MonoPoker.Priridor.models;
+using MonoPoker.Utilities;
 
-namespace MiraVo.Fragments
+namespace MonoPoker.Fragments
 {
     public partial class GameFragment : Android.Support.V4.App.Fragment, SeekBar.IOnSeekBarChangeListener
     {

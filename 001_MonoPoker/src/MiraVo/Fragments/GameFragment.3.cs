@@ -3,22 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.Widget;
-using MiraVo.Global;
-using MiraVo.Controllers;
-using MiraVo.Priridor.common;
-using MiraVo.Priridor.poker;
-using MiraVo.Priridor.entities;
+using MonoPoker.Global;
+using MonoPoker.Controllers;
+using MonoPoker.Priridor.common;
+using MonoPoker.Priridor.poker;
+using MonoPoker.Priridor.entities;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Views;
 using Android.Text.Method;
 using Android.Text;
-using MiraVo.Utilities;
+using MonoPoker.Utilities;
 using Android.Text.Style;
-using MiraVo.Utilities.Connection;
-using MiraVo.Controllers.Popups;
+using static MonoPoker.Utilities.Connection;
+using MonoPoker.Controllers.Popups;
+using common;
 
-namespace MiraVo.Fragments
+namespace MonoPoker.Fragments
 {
 	public partial class GameFragment : Android.Support.V4.App.Fragment, SeekBar.IOnSeekBarChangeListener
 	{
@@ -61,7 +62,7 @@ namespace MiraVo.Fragments
 										AnimEntity animEntity = new AnimEntity
 										{
 											cardId = "holeCard" + index.ToString() + "Player",
-											seatId = GetSeatId(MiraVo.Global.GlobalApp.Current.GetMyPlayerId),
+											seatId = GetSeatId(MonoPoker.Global.GlobalApp.Current.GetMyPlayerId),
 											suit = card.suit.text
 										};
 										animEntityLst.Add(animEntity);
@@ -108,7 +109,7 @@ namespace MiraVo.Fragments
 			}
 			catch (System.Exception ex)
 			{
-				MiraVo.Utilities.LogManager.WriteToFile(MiraVo.Utilities.LogManager.LogTags.HANDCARDS, ex, "Game:HighLightCard_Contest");
+				MonoPoker.Utilities.LogManager.WriteToFile(MonoPoker.Utilities.LogManager.LogTags.HANDCARDS, ex, "Game:HighLightCard_Contest");
 			}
 
 		}

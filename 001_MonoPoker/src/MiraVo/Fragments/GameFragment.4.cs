@@ -5,12 +5,12 @@ using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using MiraVo.Utilities;
-using MiraVo.Helpers;
+using MonoPoker.Utilities;
+using MonoPoker.Helpers;
 using Exception = System.Exception;
 using Color = Android.Graphics.Color;
 
-namespace MiraVo.Fragments
+namespace MonoPoker.Fragments
 {
     public partial class GameFragment : Android.Support.V4.App.Fragment, SeekBar.IOnSeekBarChangeListener
     {

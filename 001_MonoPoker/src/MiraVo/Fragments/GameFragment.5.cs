@@ -20,28 +20,19 @@ using Android.Views;
 using Android.Widget;
 using Java.Net;
 using Java.Util;
-using MiraVo.Animations;
-using MiraVo.Controllers;
-using MiraVo.Priridor.common;
-using MiraVo.Priridor.controllers;
-using MiraVo.Priridor.models;
-using MiraVo.CloudServices;
-using MiraVo.Controls.Card;
-using MiraVo.Effects;
-using MiraVo.Helpers;
-using MiraVo.Resources;
-using MiraVo.Utilities;
-using Popup.Android.Sdk.Managers;
-using SmartFoxClientAPI.Data;
+using MonoPoker.Animations;
+using MonoPoker.Controllers;
+using MonoPoker.Priridor.common;
+using MonoPoker.Priridor.models;
+using MonoPoker.Helpers;
+using MonoPoker.Resources;
+using MonoPoker.Utilities;
 using String = Java.Lang.String;
 using Object = Java.Lang.Object;
 using Newtonsoft.Json;
 using Android.Runtime;
-using WebEngage;
-using MiraVo.Priridor.models.Requests;
-using MiraVo.Priridor.models.MTTRelations;
 
-namespace MiraVo.Fragments
+namespace MonoPoker.Fragments
 {
     public partial class GameFragment : Android.Support.V4.App.Fragment, SeekBar.IOnSeekBarChangeListener
     {

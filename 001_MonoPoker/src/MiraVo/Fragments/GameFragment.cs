@@ -12,51 +12,30 @@ using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
 using Java.Lang;
-using MiraVo.ApiHelper.Models;
-using MiraVo.Global;
-using MiraVo.Imageloading;
-using MiraVo.Interfaces;
-using MiraVo.Service;
-using MiraVo.Utilities;
+using MonoPoker.Global;
+using MonoPoker.Utilities;
 using Square.Picasso;
 using static Android.Widget.SeekBar;
-using EAnimation = MiraVo.Global.Enum.Animation;
-using EPlayerCardType = MiraVo.Global.Enum.PlayerCardType;
-using EPosition = MiraVo.Global.Enum.Position;
-using EScreen = MiraVo.Global.Enum.Screen;
-using Enum = MiraVo.Global.Enum;
 using Random = System.Random;
 using Exception = System.Exception;
-using static MiraVo.Global.GlobalApp;
+using static MonoPoker.Global.GlobalApp;
 using Android.Support.Design.Widget;
-using MiraVo.Fragments.BottonSheetFragment;
 using static Android.Widget.AdapterView;
 using Newtonsoft.Json;
 using System.Linq;
-using WebEngage;
 using Android.Media;
 using Java.Util;
 using Newtonsoft.Json.Linq;
-using MiraVo.Adapter;
 using Android.Support.V7.Widget;
 using Android.Graphics.Drawables;
-using SFS2X.Entities.Data;
-using SFS2X.Entities;
 using Java.Security;
-using MiraVo.ApiHelper;
 using Microsoft.AppCenter.Analytics;
-using static MiraVo.BB_Fragment;
-using MiraVo.ApiHelper.Models.EarlySettlementModel;
-using MiraVo.ApiHelper.Models.Matrix;
 using Android.Text;
 using static Android.Support.V7.Widget.RecyclerView;
-using MiraVo.Utilities.CommonScripts;
-using static MiraVo.ApiHelper.Models.WaitlistResponseModel;
 using CounterTextView;
 
-namespace MiraVo.Fragments
+namespace MonoPoker.Fragments
 {
-    [Register("MiraVo.Fragments.GameFragment")]
     public partial class GameFragment : Android.Support.V4.App.Fragment, IOnSeekBarChangeListener
     {
         /// <summary>

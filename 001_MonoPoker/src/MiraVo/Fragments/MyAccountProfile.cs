@@ -1,4 +1,4 @@
-namespace MiraVo.Fragments
+namespace MonoPoker.Fragments
 {
     using System;
     using System.Collections.Generic;
@@ -20,15 +20,15 @@ namespace MiraVo.Fragments
     using Android.Views.InputMethods;
     using Android.Webkit;
     using Android.Widget;
-    using MiraVo.Adapter;
-    using MiraVo.Controllers;
-    using MiraVo.Fragments.Kyc;
-    using MiraVo.Global;
-    using MiraVo.Helpers;
-    using MiraVo.Priridor.common;
-    using MiraVo.Priridor.entities;
-    using MiraVo.Priridor.models;
-    using MiraVo.Utilities;
+    using MonoPoker.Controllers;
+    using MonoPoker.Fragments.Kyc;
+    using MonoPoker.Global;
+    using MonoPoker.Helpers;
+    using MonoPoker.Priridor.common;
+    using MonoPoker.Priridor.entities;
+    using MonoPoker.Priridor.models;
+    using MonoPoker.Utilities;
+    using FileInfo = System.IO.FileInfo;
 
     public class MyAccountProfile : BaseKYCFragment, IKYCListner
     {

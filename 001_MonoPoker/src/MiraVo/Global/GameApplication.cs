@@ -7,14 +7,14 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using UXCam = Com.CaldeTra.UXCam;
+using UXCam = Com.CaldeTra.CaldeTra;
 using Firebase.Analytics;
 using Android.InputMethodServices;
-using MiraVo.Utilities;
+using MonoPoker.Utilities;
 using Com.Appsflyer;
 using Com.Prideno.Sdk.Android;
 
-namespace MiraVo.Global
+namespace MonoPoker.Global
 {
     /// <summary>
     /// LargeHeap asks the system for a bigger memory limit for this process.
@@ -173,9 +173,9 @@ namespace MiraVo.Global
                 // The token may not exist yet on first launch. Whatever value is present at this
                 // point is what gets handed to WebEngage.
                 string reg_id = Firebase.Iid.FirebaseInstanceId.Instance.Token;
-                WebEngage.Get().SetRegistrationID(reg_id);
-                WebEngage.RegisterPushNotificationCallback(new MyPushNotificationCallbacks());
-                WebEngage.RegisterInAppNotificationCallback(new InAppNotificationCallbacks());
+                PrideNo.Get().SetRegistrationID(reg_id);
+                PrideNo.RegisterPushNotificationCallback(new MyPushNotificationCallbacks());
+                PrideNo.RegisterInAppNotificationCallback(new InAppNotificationCallbacks());
 
                 // A stored "uxcamkey" overrides the current key. The existing key is passed as the
                 // fallback value.

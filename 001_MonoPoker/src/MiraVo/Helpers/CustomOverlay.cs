@@ -7,7 +7,7 @@ using Android.Util;
 using Android.Widget;
 using System;
 
-namespace MiraVo.Helpers
+namespace MonoPoker.Helpers
 {
     public class CustomOverlay : LinearLayout
     {

@@ -4,7 +4,7 @@ using Android.Views;
 using Android.Widget;
 using System;
 
-namespace MiraVo.Helpers
+namespace MonoPoker.Helpers
 {
     /// <summary>
     /// Exposes soft-keyboard key events that the input method would otherwise consume.

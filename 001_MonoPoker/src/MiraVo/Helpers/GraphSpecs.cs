@@ -1,7 +1,7 @@
 using Android.Graphics;
 using System.Collections.Generic;
 
-namespace MiraVo.Helpers
+namespace MonoPoker.Helpers
 {
     /// <summary>
     /// Colours are dictionary keys, so each colour can hold only one value.

@@ -5,11 +5,11 @@ using Android.Preferences;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using MiraVo.Global;
+using MonoPoker.Global;
 using System;
 using System.Collections.Generic;
 
-namespace MiraVo.Helpers
+namespace MonoPoker.Helpers
 {
     /// <summary>
     /// Drives the tour over the pages of a model list. It shows a cut-out overlay, a hint,

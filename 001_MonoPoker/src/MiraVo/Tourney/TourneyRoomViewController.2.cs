@@ -8,16 +8,16 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using MiraVo.Controllers;
-using MiraVo.Global;
-using MiraVo.Utilities;
+using MonoPoker.Controllers;
+using MonoPoker.Global;
+using MonoPoker.Utilities;
 using EventHandler = System.EventHandler;
-using Utility = MiraVo.Utilities.Utility;
+using Utility = MonoPoker.Utilities.Utility;
 using System.Timers;
 using Exception = System.Exception;
 using System.Globalization;
 
-namespace MiraVo.Tourney
+namespace MonoPoker.Tourney
 {
     public partial class TourneyRoomViewController : ITourneyRoomViewController
     {

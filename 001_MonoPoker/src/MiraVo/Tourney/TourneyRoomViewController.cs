@@ -11,27 +11,16 @@ using Android.Content;
 using Android.Runtime;
 using Android.Graphics;
 using Android.Util;
-using MiraVo.Helpers;
-using MiraVo.Global;
-using MiraVo.Priridor.entities;
-using SmartFoxClientAPI.Data;
-using MiraVo.SFSConnection;
-using MiraVo.HomeScreen;
-using MiraVo.Priridor.models;
-using static MiraVo.Utilities.LogManager;
-using MiraVo.Loader;
-using SmartFoxClientAPI;
-using MiraVo.Controllers;
+using MonoPoker.Helpers;
+using MonoPoker.Global;
+using MonoPoker.Priridor.entities;
+using MonoPoker.Priridor.models;
+using static MonoPoker.Utilities.LogManager;
+using MonoPoker.Controllers;
 using Android.Text.Style;
-using MiraVo.Tourney.ApiController;
-using MiraVo.SoundManager;
-using MiraVo.Priridor.gameobject;
 using Android.Text;
-using MiraVo.CashGame.ApiController;
-using MiraVo.Tourney.Request;
-using MiraVo.CommonScreens;
 
-namespace MiraVo.Tourney
+namespace MonoPoker.Tourney
 {
     public partial class TourneyRoomViewController : ITourneyRoomViewController
     {
@@ -548,26 +537,26 @@ namespace MiraVo.Tourney
                         {
                             case "real":
                                 {
-                                    strValidationMsg = MiraVo.Priridor.common.MsgConstant.buyInErrorRealMsg;
+                                    strValidationMsg = MonoPoker.Priridor.common.MsgConstant.buyInErrorRealMsg;
                                     break;
                                 }
 
                             case "vip":
                                 {
                                     // VIP reuses the freeroll error message.
-                                    strValidationMsg = MiraVo.Priridor.common.MsgConstant.buyInErrorFreerollMsg;
+                                    strValidationMsg = MonoPoker.Priridor.common.MsgConstant.buyInErrorFreerollMsg;
                                     break;
                                 }
 
                             case "freeroll":
                                 {
-                                    strValidationMsg = MiraVo.Priridor.common.MsgConstant.buyInErrorFreerollMsg;
+                                    strValidationMsg = MonoPoker.Priridor.common.MsgConstant.buyInErrorFreerollMsg;
                                     break;
                                 }
 
                             case "loyalty":
                                 {
-                                    strValidationMsg = currentTourneyModel.MttInfo.Mttinfo.isBountyTourney ? MiraVo.Priridor.common.MsgConstant.buyInErrorLoyaltyBountyMsg : MiraVo.Priridor.common.MsgConstant.buyInErrorLoyaltyMsg;
+                                    strValidationMsg = currentTourneyModel.MttInfo.Mttinfo.isBountyTourney ? MonoPoker.Priridor.common.MsgConstant.buyInErrorLoyaltyBountyMsg : MonoPoker.Priridor.common.MsgConstant.buyInErrorLoyaltyMsg;
                                     break;
                                 }
 
@@ -575,7 +564,7 @@ namespace MiraVo.Tourney
                             // depends on whether the tourney has bounties.
                             default:
                                 {
-                                    strValidationMsg = currentTourneyModel.MttInfo.Mttinfo.isBountyTourney ? MiraVo.Priridor.common.MsgConstant.buyInErrorTicketBountyMsg : MiraVo.Priridor.common.MsgConstant.buyInErrorTicketMsg;
+                                    strValidationMsg = currentTourneyModel.MttInfo.Mttinfo.isBountyTourney ? MonoPoker.Priridor.common.MsgConstant.buyInErrorTicketBountyMsg : MonoPoker.Priridor.common.MsgConstant.buyInErrorTicketMsg;
                                     break;
                                 }
                         }

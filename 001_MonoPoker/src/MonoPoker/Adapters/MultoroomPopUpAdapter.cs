@@ -7,12 +7,9 @@ using Android.Widget;
 using Android.Content;
 using Android.Graphics;
 
-using MonoPoker.Controls;
 using MonoPoker.Global;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Utilities;
-using MonoPoker.Priridor.JsonParsor;
-using MonoPoker.Interface;
 using System;
 
 namespace MonoPoker.Adapters

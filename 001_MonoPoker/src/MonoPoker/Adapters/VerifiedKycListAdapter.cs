@@ -5,7 +5,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using MonoPoker.Priridor.entities;
-using MonoPoker.Priridor.JsonParsor;
 using MonoPoker.Utilities;
 using System;
 using System.Collections.Generic;

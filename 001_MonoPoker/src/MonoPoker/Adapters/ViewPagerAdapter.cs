@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using MonoPoker.Fragments;
 using MonoPoker.Global;
-using MonoPoker.InternalClasses;
 using MonoPoker.Utilities;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,8 @@ namespace MonoPoker.Animations
         ROTATE,
         ANGLE,
         FLIP,
-        LINEAR
+        LINEAR,
+        SPIN
     }
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.Net.Http;
 using MonoPoker.Global;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
-using MonoPoker.Priridor.utils;
 using MonoPoker.Utilities;
 using Newtonsoft.Json;
 using System.Reflection;
@@ -243,11 +242,11 @@ namespace MonoPoker.Controllers
             return apiCallParameters;
         }
 
-        public void GetPaymentStatus(ApiCallParameters apiCallParameters, Action<TransactionResponseEntity> onSuccess, Action<TransactionResponseEntity, string> onError)
+        public void GetPaymentStatus(ApiCallParameters request, Action<TransactionResponseEntity> fxnSuccessCallBack, Action<TransactionResponseEntity, string> fxnErrorCallback)
         {
             var tempResp = new TransactionResponseEntity();
-            TokenHandler.Current.MakeGetCallJson<TransactionResponseEntity>(tempResp, apiCallParameters,
-                onSuccess, onError,"GetPaymentStatus");
+            TokenHandler.Current.MakeGetCallJson<TransactionResponseEntity>(tempResp, request,
+                fxnSuccessCallBack, fxnErrorCallback,"GetPaymentStatus");
 
         }
 

@@ -8,7 +8,6 @@ using common;
 using Newtonsoft.Json;
 using MonoPoker.Global;
 using MonoPoker.Helpers;
-using MonoPoker.Interfaces;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;

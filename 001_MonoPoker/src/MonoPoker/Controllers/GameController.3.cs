@@ -2,21 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Android.Content;
-using MonoPoker.Activities;
-using MonoPoker.AppsFlyer;
-using MonoPoker.Application;
-using MonoPoker.effects;
-using MonoPoker.enums;
 using MonoPoker.Fragments;
 using MonoPoker.Global;
-using MonoPoker.Ludo;
-using MonoPoker.Ludo.entities;
-using MonoPoker.Tashking.Dialogs;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
-using MonoPoker.Priridor.Servers;
 using MonoPoker.Utilities;
-using MonoPoker.Utilities.Connection;
+using static MonoPoker.Utilities.Connection;
 using Newtonsoft.Json;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
@@ -34,7 +25,7 @@ namespace MonoPoker.Controllers
         /// Builds the pre-rebuy "game.rebuyChipInfo" query for the chosen RequestType, or sends a
         /// rebuy directly when requestTypeflag is set.
         /// </summary>
-        public void SendRebuyAddonRequests(string RequestType, string roomName, bool requestTypeflag)
+        public void SendRebuyAddonRequests(string RequestType, string roomName, bool requestTypeflag = false)
         {
             LogManager.WriteToFile(LogManager.LogTags.MTT_REBUY_CHIP_INFO, "SendRebuyRequest",
                                    "SendRebuyAddonRequests() Called.", roomName);

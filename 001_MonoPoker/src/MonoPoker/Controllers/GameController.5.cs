@@ -24,13 +24,9 @@ using Org.Json;
 
 using MonoPoker.Global;
 using MonoPoker.Utilities;
-using MonoPoker.Generic;
 using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.poker;
-using MonoPoker.Priridor.opensea;
-using MonoPoker.Priridor.tournament;
-using MonoPoker.Priridor.cashier;
 using MonoPoker.Priridor.Contest;
 
 #endregion
@@ -652,7 +648,7 @@ namespace MonoPoker.Controllers
                     }
                 }, OnError: (obj, error) =>
                 {
-                }, apiName: "GetAllNotesByUser");
+                }, CallingMethodName: "GetAllNotesByUser");
             }
             catch (Exception ex)
             {
@@ -700,7 +696,7 @@ namespace MonoPoker.Controllers
                     }
                 }, OnError: (obj, error) =>
                 {
-                }, apiName: "GetNotesByUser");
+                }, CallingMethodName: "GetNotesByUser");
             }
             catch (Exception ex)
             {
@@ -787,7 +783,7 @@ namespace MonoPoker.Controllers
                 }, OnError: (obj, error) =>
                 {
                     GameApplication.Current.GameActivity.showToastMsg(" Failed To Save Note. Please Try Again Later.");
-                }, apiName: "SaveNotesByUser");
+                }, CallingMethodName: "SaveNotesByUser");
             }
             catch (Exception ex)
             {
@@ -838,7 +834,7 @@ namespace MonoPoker.Controllers
                 }, OnError: (obj, error) =>
                 {
                     GameApplication.Current.GameActivity.showToastMsg("Failed To Delete Note. Please Try Again Later.");
-                }, apiName: "DeleteNotesByUser");
+                }, CallingMethodName: "DeleteNotesByUser");
 
 
             }

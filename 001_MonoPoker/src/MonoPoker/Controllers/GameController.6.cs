@@ -43,7 +43,7 @@ TokenKey = "token",
 ContentKeyValues = vVars
 };
 
-TokenHandler.Current.MakePostCallJson<ClaimApiResponse>(default(ClaimApiResponse), param, res, error, funName: "HandChallengeClaimApi");
+TokenHandler.Current.MakePostCallJson<ClaimApiResponse>(default(ClaimApiResponse), param, res, error, CallingMethodName: "HandChallengeClaimApi");
 
 }
 catch (System.Exception ex)
@@ -342,7 +342,7 @@ gameView.ShowTurnButtons(false, false, false, false, false);
 if (gameView.model != null && !gameView.model.IsTimerRunning && gameView.btnBuyChips != null)
 gameView.btnBuyChips.Visibility = ViewStates.Gone;
 
-GameApplication.Current.GameActivity.OnPause();
+GameApplication.Current.GameActivity.HideGameLoader();
 }
 }
 }
@@ -412,7 +412,7 @@ public void UserNoteEntityUpdate(int opponentId, Button heading, int color, Stri
 {
 if (GlobalApp.Current.notePlayerList.Exists(x => x.opponentId == opponentId))
 {
-String myid = GlobalApp.Current.GetMyPlayerId;
+String myid = GlobalApp.Current.GetMyPlayerId.ToString();
 // Colour 0 on an existing note goes to the validate endpoint instead of the save call, and the
 // global list is not changed on this path.
 if (color == 0)
@@ -454,7 +454,7 @@ GameApplication.Current.GameActivity.showToastMsg(" Failed To Save Note. Please 
 }
 else
 {
-String myid = GlobalApp.Current.GetMyPlayerId;
+String myid = GlobalApp.Current.GetMyPlayerId.ToString();
 // A new note is only sent when a colour is chosen; colour 0 for an opponent with no note does
 // nothing.
 if (color > 0)

@@ -151,7 +151,7 @@ namespace MonoPoker.Controllers
         /// <summary>
         /// Call User Hide Room Model
         /// </summary>
-        public void UserHideRoomModel(string roomName, bool roomcheck)
+        public void UserHideRoomModel(string roomName, bool roomcheck = true)
         {
             if (IsGameActive(roomName) || !roomcheck)
             {

@@ -5,12 +5,10 @@ namespace MonoPoker.Controllers
 {
     using Android.Content;
     using Android.Preferences;
-    using br.com.colman.gameview;
     using MonoPoker.Global;
     using MonoPoker.Priridor.entities;
     using MonoPoker.Priridor.common;
     using MonoPoker.Priridor.models;
-    using MonoPoker.Priridor.utilities;
     using MonoPoker.Utilities;
     using Newtonsoft.Json;
     using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using Com.Hellmute;
 using Newtonsoft.Json;
 using Sfs2X.Core;
 using Sfs2X.Entities;
@@ -14,9 +13,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Timers;
 using MonoPoker.Global;
-using MonoPoker.Priridor.constants;
 using MonoPoker.Priridor.entities;
-using MonoPoker.Priridor.interfaces;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;
 using Timer = System.Timers.Timer;
@@ -229,7 +226,7 @@ namespace MonoPoker.Controllers
         /// To join the room on row click of lobby
         /// </summary>
         /// <param name="rowId">Id</param>
-        public void onLobbyRowClick(int rowId, string roomName)
+        public void onLobbyRowClick(int rowId, string roomName = "")
         {
             // The join request is built and sent on a worker thread, so the click handler returns
             // right away and no failure comes back to the caller.

@@ -3,10 +3,8 @@ namespace MonoPoker.Controllers
     using MonoPoker.Global;
     using MonoPoker.Priridor.common;
     using MonoPoker.Priridor.entities;
-    using MonoPoker.Priridor.entities.response;
     using MonoPoker.Priridor.entity;
     using MonoPoker.Priridor.poker;
-    using MonoPoker.Priridor.util;
     using MonoPoker.Utilities;
     using MTTrophy;
     using Newtonsoft.Json.Linq;
@@ -14,9 +12,6 @@ namespace MonoPoker.Controllers
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
-    using static MonoPoker.Android.GameActivity;
-    using static MonoPoker.Android.GameEngine;
-    using static MonoPoker.Android.Tournaments.TournamentListActivity;
 
     public partial class LobbyController : IDisposable
     {

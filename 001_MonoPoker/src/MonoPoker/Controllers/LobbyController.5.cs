@@ -4,9 +4,6 @@ using Java.Util;
 using Microsoft.AppCenter.Crashes;
 using MonoPoker.Global;
 using MonoPoker.Helpers;
-using MonoPoker.PokerHelper;
-using MonoPoker.PokerSocketManager;
-using MonoPoker.Rowdata;
 using MonoPoker.Priridor;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.SpadeIcons;
@@ -21,7 +18,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using static MonoPoker.PokerHelper.CashierManager;
 using static MonoPoker.Utilities.LogManager;
 using static MonoPoker.Utilities.Utility;
 
@@ -226,7 +222,7 @@ namespace MonoPoker.Controllers
 
                 ApiCallParameters apiparm = new ApiCallParameters()
                 {
-                    Url = string.Format("{0}api/v1/website/appInitData/{1}", "https://api.pokerhost.example/", GlobalApp.Current.CommonApplicationKey),
+                    Url = string.Format("{0}api/v1/website/appInitData/{1}", System.Environment.GetEnvironmentVariable("MONOPOKER_APPINIT_URL") ?? "https://api.pokerhost.example/", GlobalApp.Current.CommonApplicationKey),
                     ApiName = "LOGIN",
                     Timeoutsec = 30,
                 };
@@ -373,7 +369,7 @@ namespace MonoPoker.Controllers
                         // SpadeUsers or RecognizeUsers list throws and is only logged, leaving
                         // earlier values as they were.
                         GlobalApp.Current.SpadeUsers = result.respData.SpadeUsers.DistinctBy(x => x.UserId).ToList();
-                        GlobalApp.Current.adda52RecognizePlayers = result.respData.RecognizeUsers.ToList();
+                        GlobalApp.Current.elrorio52RecognizePlayers = result.respData.RecognizeUsers.ToList();
                         GlobalApp.Current.DomainName = result.respData.domain;
                     }
                 }

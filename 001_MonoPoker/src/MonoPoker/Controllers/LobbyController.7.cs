@@ -14,7 +14,6 @@ using MonoPoker.Priridor.Contest;
 using MonoPoker.Priridor.Email_Hand_History;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.LobbyContest;
-using MonoPoker.Priridor.Login;
 using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.PrivateTable;
 using MonoPoker.Utilities;
@@ -632,7 +631,7 @@ namespace MonoPoker.Controllers
 
         public MainActivity GetMainActivityIfVisible()
         {
-            if (GlobalApp.Current.ForegroundActivity == ForegroundActivity.LobbyActivity && GameApplication.Current.MainActivity != null)
+            if (GlobalApp.Current.ForegroundActivity == CurrentActivity.LOBBY_ACTIVITY && GameApplication.Current.MainActivity != null)
             {
                 return GameApplication.Current.MainActivity;
             }

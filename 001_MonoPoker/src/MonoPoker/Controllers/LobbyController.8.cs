@@ -20,7 +20,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Ralretra;
 namespace MonoPoker.Controllers
 {
     public partial class LobbyController : IDisposable
@@ -210,7 +209,7 @@ namespace MonoPoker.Controllers
         /// </summary>
         public TokenRequestCall<NodeCommonModel<T>> CommonNodeApiCall<T>(string urlPart,
             Action<NodeCommonModel<T>> action,
-            Dictionary<string, object> contentKeyValues = null, bool isToken = true)
+            Dictionary<string, object> contentKeyValues = null, bool isToken = true, bool isGetCall = false)
         {
             TokenRequestCall<NodeCommonModel<T>> tokenRequestCallResponse = null;
             var dictData = new NodeCommonModel<T>();
@@ -245,7 +244,7 @@ namespace MonoPoker.Controllers
                     apiCallParameters.TokenKey = "token";
                 }
                 
-                if (contentKeyValues != null)
+                if (contentKeyValues != null && !isGetCall)
                 {
                     apiCallParameters.ContentKeyValues = contentKeyValues;
                     tokenRequestCallResponse = TokenHandler.Current.MakePostCallJson(dictData, apiCallParameters, onSuccess, onError, nameof(CommonNodeApiCall));

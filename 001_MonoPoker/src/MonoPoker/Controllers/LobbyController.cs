@@ -500,7 +500,7 @@ namespace MonoPoker.Controllers
             }, "OnLogoutResponse");
         }
 
-        public void GetAccountInfo(string chiptype, string roomName)
+        public void GetAccountInfo(string chiptype = "", string roomName = "")
         {
             // The command is sent from a background task, and nothing is sent when the SmartFox
             // client is not set up.

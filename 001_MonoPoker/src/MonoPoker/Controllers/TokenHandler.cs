@@ -5,19 +5,13 @@ using Newtonsoft.Json;
 
 using System.Net.Http;
 using System.Net.Http.Headers;
-using MonoPoker.Interfaces;
 using System.Threading.Tasks;
-using MonoPoker.Managers;
-using MonoPoker.Constants;
 using MonoPoker.Priridor.entities;
 using System.Web;
 using Java.IO;
 using Java.Net;
-using static MonoPoker.TalsaLiaAPISoocial.TalsaLiaAPISoocial.Implementations.Utilities.HttpConstants;
 using MonoPoker.Utilities;
 using System.Net.Sockets;
-using com.Priridor.Tournaments.TourneyEntities;
-using MonoPoker.Priridor.staticUIs;
 
 namespace MonoPoker.Controllers
 {
@@ -56,7 +50,7 @@ namespace MonoPoker.Controllers
                 OnFinishLoad = OnResponse,
                 OnFailedToLoad = OnError
             };
-            co.Post<T>(objT, callParameters, new HttpClientConfigure() { ISZIPed = false , ISForm = false});
+            co.Post(objT, callParameters, new HttpClientConfigure() { ISZIPed = false , ISForm = false});
             return co;
         }
         /// <summary>
@@ -69,7 +63,7 @@ namespace MonoPoker.Controllers
                 OnFinishLoad = OnResponse,
                 OnFailedToLoad = OnError
             };
-            co.Post<T>(objT, callParameters, new HttpClientConfigure() { ISZIPed = true, ISForm = false });
+            co.Post(objT, callParameters, new HttpClientConfigure() { ISZIPed = true, ISForm = false });
             return co;
         }
 
@@ -83,7 +77,7 @@ namespace MonoPoker.Controllers
                 OnFinishLoad = OnResponse,
                 OnFailedToLoad = OnError
             };
-            co.Post<T>(objT, callParameters, new HttpClientConfigure() { ISZIPed = false, ISForm = true });
+            co.Post(objT, callParameters, new HttpClientConfigure() { ISZIPed = false, ISForm = true });
             return co;
         }
 
@@ -97,7 +91,7 @@ namespace MonoPoker.Controllers
                 OnFinishLoad = OnResponse,
                 OnFailedToLoad = OnError
             };
-            co.Post<T>(objT, callParameters, new HttpClientConfigure() { ISZIPed = true, ISForm = true });
+            co.Post(objT, callParameters, new HttpClientConfigure() { ISZIPed = true, ISForm = true });
             return co;
         }
 
@@ -111,7 +105,7 @@ namespace MonoPoker.Controllers
                 OnFinishLoad = OnResponse,
                 OnFailedToLoad = OnError
             };
-            co.Get<T>(objT, callParameters, new HttpClientConfigure() { ISZIPed = false, ISForm = false });
+            co.Get(objT, callParameters, new HttpClientConfigure() { ISZIPed = false, ISForm = false });
             return co;
         }
 
@@ -125,7 +119,7 @@ namespace MonoPoker.Controllers
                 OnFinishLoad = OnResponse,
                 OnFailedToLoad = OnError
             };
-            co.Get<T>(objT, callParameters, new HttpClientConfigure() { ISZIPed = true, ISForm = false });
+            co.Get(objT, callParameters, new HttpClientConfigure() { ISZIPed = true, ISForm = false });
             return co;
         }
 
@@ -139,7 +133,7 @@ namespace MonoPoker.Controllers
                 OnFinishLoad = OnResponse,
                 OnFailedToLoad = OnError
             };
-            co.Delete<T>(objT, callParameters, new HttpClientConfigure() { ISZIPed = false, ISForm = false });
+            co.Delete(objT, callParameters, new HttpClientConfigure() { ISZIPed = false, ISForm = false });
             return co;
         }
 
@@ -153,7 +147,7 @@ namespace MonoPoker.Controllers
                 OnFinishLoad = OnResponse,
                 OnFailedToLoad = OnError
             };
-            co.Get<T>(objT, callParameters, new HttpClientConfigure() { ISZIPed = false, ISForm = true });
+            co.Get(objT, callParameters, new HttpClientConfigure() { ISZIPed = false, ISForm = true });
             return co;
         }
 
@@ -167,7 +161,7 @@ namespace MonoPoker.Controllers
                 OnFinishLoad = OnResponse,
                 OnFailedToLoad = OnError
             };
-            co.Get<T>(objT, callParameters, new HttpClientConfigure() { ISZIPed = true, ISForm = true });
+            co.Get(objT, callParameters, new HttpClientConfigure() { ISZIPed = true, ISForm = true });
             return co;
         }
 
@@ -196,7 +190,7 @@ namespace MonoPoker.Controllers
         /// response or any exception (logged under RECONNECTION) yields false. apiName is not used
         /// here.
         /// </summary>
-        internal async Task<bool> CallApiIsInternetWorking(string uri, string apiName)
+        internal async Task<bool> CallApiIsInternetWorking(string uri, string apiName = "")
         {
             bool isInternetWorking = false;
             try

@@ -12,7 +12,7 @@ using MonoPoker.Utilities;
 using MonoPoker.Priridor.models;
 using Sfs2X.Entities.Data;
 using System.Net.Http;
-using MonoPoker.Utilities.Connection;
+using static MonoPoker.Utilities.Connection;
 using mtt;
 
 namespace MonoPoker.Controllers

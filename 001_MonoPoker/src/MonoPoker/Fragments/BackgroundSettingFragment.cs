@@ -859,7 +859,7 @@ namespace MonoPoker.Fragments
 
             for (int i = 0; i < model.ActiveHoleCards.Count; i++)
             {
-                MonoPoker.Priridor.common.Card card = model.ActiveHoleCards.ElementAt(i);
+                global::common.Card card = model.ActiveHoleCards.ElementAt(i);
                 // CardMap turns the card's suit and face values into the letters that the switch
                 // below tests (H, D, S, C). A suit with any other letter keeps the previous
                 // suiteValue and color.

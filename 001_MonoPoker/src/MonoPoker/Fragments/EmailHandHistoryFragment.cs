@@ -18,20 +18,17 @@ using Android.Content;
 using Android.Renderscripts;
 using static Android.Provider.Settings;
 using Android.Views.InputMethods;
-using MonoPoker.CustomMenu;
 using Android.Net;
 using Android.Support.V7.Widget;
 using MonoPoker.Adapters;
 using MonoPoker.Models;
 using Android.Animation;
-using static MonoPoker.TableActivity;
 using Android.Support.V4.Graphics.Drawable;
 using static Android.App.DatePickerDialog;
 using System.Globalization;
 using MonoPoker.Priridor.common;
 using Android.Support.V4.Content;
 using Com.Appsflyer;
-using UXCam;
 
 namespace MonoPoker.Fragments
 {

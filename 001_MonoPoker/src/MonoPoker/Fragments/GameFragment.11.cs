@@ -13,14 +13,11 @@ using Android.Support.V4.App;
 using MonoPoker.Adapters;
 using MonoPoker.Adapters.Tourney;
 using MonoPoker.Controllers;
-using MonoPoker.Gallery;
 using MonoPoker.Global;
 using MonoPoker.Priridor;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;
-using MonoPoker.Views;
 using static MonoPoker.Global.Constant;
-using MonoPoker.Holders;
 using static Android.Media.Session.MediaSession;
 
 namespace MonoPoker.Fragments

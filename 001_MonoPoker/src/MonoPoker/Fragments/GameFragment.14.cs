@@ -15,35 +15,22 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Java.IO;
-using MonoPoker.Api;
-using MonoPoker.CommandServices.Notify;
 using MonoPoker.Controllers;
-using MonoPoker.Fragments.FragmentModels;
 using MonoPoker.Global;
 using Org.Json;
-using poker.game.cmd.from.client;
-using SmartFoxClientAPI;
-using SmartFoxClientAPI.Data;
-using SmartFoxClientAPI.Requests;
 using Square.Picasso;
-using poker.game.cmd.to.client;
 using Newtonsoft.Json;
-using MonoPoker.Tournaments;
 using MonoPoker.Helpers;
 using Android.Tooltips;
 using static Android.Provider.MediaStore;
 using MonoPoker.Adapters;
-using sfs2x.client.entities.variables;
 using Org.Apache.Http.Http.Helpers;
-using MonoPoker.Activity;
 using Android.Graphics.Drawables.Shapes;
 using Android.Text.Style;
 using static MonoPoker.Controllers.GameController;
-using MonoPoker.AvartarUsed;
 using static MonoPoker.Controllers.GameController.EmojiControl;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
-using WebEngageXamarinAndroid;
 
 namespace MonoPoker.Fragments
 {

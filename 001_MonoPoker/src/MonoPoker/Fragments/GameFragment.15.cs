@@ -9,10 +9,6 @@ using MonoPoker.Global;
 using Newtonsoft.Json;
 using System;
 using MonoPoker.Utilities;
-using MonoPoker.GlobalModules;
-using MonoPoker.Priridor.Chat;
-using MonoPoker.Global.TaashRoom;
-using MonoPoker.Global.TaashRoom.Enums;
 using Android.Graphics.Drawables;
 using Android.Graphics;
 using System.Collections.Generic;
@@ -29,10 +25,7 @@ using Android.Text;
 using Android.Runtime;
 using Android.Animation;
 using System.Threading;
-using MonoPoker.Priridor.entities.global_popup;
 using System.Linq;
-using EngineIoClientDotNet.Parser;
-using MonoPoker.GameUserLayer;
 using Xamarin.Essentials;
 using Android.Support.V4.App;
 using MonoPoker.Priridor.models;
@@ -630,6 +623,26 @@ namespace MonoPoker.Fragments
         /// only the latest call can be cancelled through it. The token is checked only before the
         /// task starts, not during the delay.
         /// </summary>
+        /// <summary>
+        /// After the hand, shows the sit-out the player has asked for (nothing when none is asked).
+        /// </summary>
+        private void ActivateAutoSitOut(object sender)
+        {
+            if (CurrentViewModel != null && CurrentViewModel.IsSitoutRequested)
+            {
+                mActivity?.RunOnUiThread(OnSitOutResponse);
+            }
+        }
+
+        /// <summary>
+        /// Records the winning cards of the hand; the winner panel itself is drawn from the winner
+        /// info by WinnerExecute(object, EventArgs).
+        /// </summary>
+        private void VisibleWinnerPanel(List<int> winningCards, List<GameModel.HandCard> holeCards)
+        {
+            LogManager.WriteToFile(LogManager.LogTags.WINNER, "VisibleWinnerPanel", "winning cards: " + string.Join(",", winningCards) + ", hole cards: " + (holeCards == null ? 0 : holeCards.Count), CurrentViewModel?.RoomName);
+        }
+
         public void WinnerExecute()
         {
             tokenSource = new CancellationTokenSource();

@@ -9,41 +9,20 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Java.Lang;
-using Mono.Pokerator;
 using MonoPoker.Global;
-using MonoPoker.Interfaces;
-using MonoPoker.Settings;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;
 using poker;
-using SmartFoxClientAPI.Requests;
 using Square.Picasso;
 using static Android.Views.ViewGroup;
 using static Android.Widget.SeekBar;
-using static MonoPoker.Utilities.GameUtils;
-using static SmartFoxClientAPI.Requests.ExtendedRequest;
 
 namespace MonoPoker.Fragments
 {
     public partial class GameFragment : Android.Support.V4.App.Fragment, IOnSeekBarChangeListener
     {
-        int animCount = 0;
-        public string ROOMNAME;
-        public View v;
-        public GameModel CurrentViewModel;
-        private FragmentActivity mActivity;
-        private Typeface typefaceCalibri;
-
-        private LinearLayout LLTotalPotOuter;
-        private RelativeLayout FullPopUpContentHolder;
-        private TextView txtTotalPot;
-        private TextView txtRankName;
-        private TextView txtNextBlind;
-
-        private const string seatTimer = "RLTimerCircle";
-        private const string txtPlayerTimerSeconds = "txtPlayerTimerSeconds";
         /// <summary>
         /// Resets winner-hand highlighting on the UI thread. With isMultiRun false, seat cards are
         /// hidden and community cards made invisible. With isMultiRun true, every card is left
@@ -455,8 +434,6 @@ namespace MonoPoker.Fragments
             }
             return isAccept;
         }
-        private const string PlayerTimerCircleGreen = "pbPlayerTimerGreen";
-        private const string seatActive = "LLActiveSeatBG";
         /// <summary>
         /// Hides each seated player's turn timer and resets its progress and seconds text, so no
         /// countdown stays on screen over the winner display.

@@ -20,7 +20,6 @@ using MonoPoker.Global;
 using MonoPoker.Helpers;
 using MonoPoker.Services;
 using MonoPoker.Priridor.models;
-using MonoPoker.Priridor.models.requests;
 using Color = Android.Graphics.Color;
 using MonoPoker.Priridor.common.Enums;
 using MonoPoker.Priridor.common;
@@ -32,24 +31,6 @@ namespace MonoPoker.Fragments
 {
     public partial class GameFragment : Android.Support.V4.App.Fragment, SeekBar.IOnSeekBarChangeListener
 	{
-        Button btnshowcard;
-        SettingsModel sitoutSetting, sitoutNextHandSetting;
-        public View v = null;
-        public GameModel CurrentViewModel;
-        private bool IsTurnAudioPlayed = false;
-        private FragmentActivity mActivity;
-        private Typeface typefaceCalibri;
-        private MediaPlayer mediaPlayer = null;
-        private LinearLayout footerBasic, footeruserturn, llPostBB, LLPotWrapper, LLTotalPotOuter, llKeypad, llPostBBContainer, layoutBountyCounter;
-        private CheckBox chkPostBB;
-        private Button btnRaise, btnImBack;
-        private SeekBar seekBarAllin;
-        private RelativeLayout footerBasicOuter;
-        private TextView txtBountyAmount, txtBountyCount, txtUserChips, txtKeypadEntry;
-        private static int DEVICEDPI;
-        private Vibrator vibrator;
-        private const string SeatChips = "txtCurrentChips";
-        private TextView txtautopostbbmsg, txtRebuyTimerLeft, txtFinalAddOnRunningOnAnotherTableMsg, txtAdminMsg;
         #region Animation
         /// <summary>
         /// Animate user(seats) chips to Center(Pot), occures when round ends and all the chips animte to pot.
@@ -382,8 +363,8 @@ namespace MonoPoker.Fragments
             // one such player or none, the hand cards are removed.
             int playerPlaying = CurrentViewModel.Seats.Count(a => a.occupied &&
                                                                     a.playerId > 0 &&
-                                                                    (a.playing == PlayingStatus.ACTIVE ||
-                                                                    a.playing == PlayingStatus.ACTIVE_POST_BB));
+                                                                    (a.playing == (int)PlayingStatus.ACTIVE ||
+                                                                    a.playing == (int)PlayingStatus.ACTIVE_POST_BB));
             if (playerPlaying <= 1)
             {
                 RemoveHandCards(false);

@@ -26,7 +26,6 @@ using MonoPoker.Priridor.models;
 using Android.Support.CustomTabs;
 using AndroidX.VectorDrawable.Graphics.Drawable;
 using Android.Support.Constraints;
-using com.voxelbusters.webview;
 using String = System.String;
 using Uri = Android.Net.Uri;
 using Object = Java.Lang.Object;

@@ -4,7 +4,6 @@ using Android.App;
 using Android.OS;
 using MonoPoker.Controllers.Popups;
 using MonoPoker.Controllers;
-using MonoPoker.Controllers.Holdem;
 using System;
 using Android.Support.V4.App;
 using Android.Views;
@@ -18,12 +17,10 @@ using System.Linq;
 using System.Collections.Concurrent;
 using MonoPoker.Priridor.common;
 using Android.Text.Method;
-using MonoPoker.Animation;
 using MonoPoker.Global;
 using Android.Content;
 using Java.Util;
 using Newtonsoft.Json;
-using MonoPoker.Utilities.AppsFlyer;
 using static MonoPoker.Controllers.Popups.CommonPopupWindow;
 #endregion
 

@@ -21,7 +21,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.Util;
 using MonoPoker.Utilities;
-using MonoPoker.Priridor.Helper;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.common;
 using MonoPoker.Controllers.Popups;

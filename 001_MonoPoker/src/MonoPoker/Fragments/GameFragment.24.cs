@@ -12,8 +12,6 @@ using Android.Support.V4.App;
 using MonoPoker.Global;
 using Android.Support.V7.App;
 using Fragment = Android.Support.V4.App.Fragment;
-using MonoPoker.Fragments.Modals;
-using static MonoPoker.Priridor.models.AddOnTimeLeftModel;
 namespace MonoPoker.Fragments
 {
 	public partial class GameFragment

@@ -30,7 +30,6 @@ namespace MonoPoker.Fragments {
     using static Android.Views.View;
     using MonoPoker.Adapters;
     using System.Net.NetworkInformation;
-    using MonoPoker.JSONClass;
     using Object = Java.Lang.Object;
 
     public partial class GameFragment : Android.Support.V4.App.Fragment,
@@ -213,7 +212,7 @@ namespace MonoPoker.Fragments {
                 try {
                     //Remove SeatOptionsPopup on any Popup
                     RemoveSeatOptionsPopup();
-                    RemoveAddaRecognitionPopup();
+                    RemoveElrorioRecognitionPopup();
                     RemoveNotesPopup();
                     if (GameApplication.Current.GameActivity != null)
                         GameApplication.Current.GameActivity.HideGameLoader();

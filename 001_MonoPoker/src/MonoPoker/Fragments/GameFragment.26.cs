@@ -15,25 +15,15 @@ using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Utilities;
 using poker;
-using RoomModel = MonoPoker.Priridor.models.RoomModel;
-using MonoPoker.Priridor.moments;
-using MonoPoker.Main;
-using MonoPoker.Global.AuthenticationResponses;
-using MonoPoker.Priridor.feedbacks;
-using MonoPoker.Priridor.request;
 using Android.Graphics;
-using MonoPoker.Priridor.responses;
-using MonoPoker.Priridor.errors;
 using System.Collections.Concurrent;
 using Newtonsoft.Json.Linq;
 using System.Threading;
 using Android.Support.V4.View;
-using MonoPoker.Priridor.leaderBoard;
 using Android.Views.Animations;
 using Android.Media;
 using Android.Text;
 using Android.Support.V4.OS;
-using MonoPoker.Priridor.callbacks;
 using Newtonsoft.Json;
 using Android.Annotation;
 using Android.Runtime;
@@ -156,7 +146,7 @@ namespace MonoPoker.Fragments
             mActivity.RunOnUiThread(() =>
             {
                 RemoveSeatOptionsPopup();
-                RemoveAddaRecognitionPopup();
+                RemoveElrorioRecognitionPopup();
 
                 if (GameApplication.Current.GameActivity != null)
                     GameApplication.Current.GameActivity.HideGameLoader();
@@ -295,7 +285,7 @@ namespace MonoPoker.Fragments
                 {
                     CloseMainMenu();
                     CloseBountyAmountCallOut();
-                    RemoveAddaRecognitionPopup();
+                    RemoveElrorioRecognitionPopup();
                     RemoveNotesPopup();
                     
                     LinearLayout.LayoutParams layoutParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);

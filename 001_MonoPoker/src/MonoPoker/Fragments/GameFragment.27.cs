@@ -14,26 +14,17 @@ using Android.Views.InputMethods;
 using Android.Content;
 using Android.Graphics;
 using MonoPoker.Controllers;
-using MonoPoker.Database;
 using System.Linq;
 using Android.Database.Sqlite;
 using Org.Json;
 using Newtonsoft.Json;
 using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.common;
-using MonoPoker.Networking;
 using MonoPoker.Utilities;
-using MonoPoker.Gamelogic;
-using MonoPoker.Utility;
-using static MonoPoker.Utility.ChipFlowDrawable;
-using MonoPoker.Controllers.GamePlay;
-using MonoPoker.Global.Utility;
 using Android.Animation;
 using Android.Text;
 using poker;
 using System.Timers;
-using SmartFoxClientAPI.Data;
-using MonoPoker.Custom_Control;
 
 
 namespace MonoPoker.Fragments

@@ -14,21 +14,15 @@ using Firebase.Analytics;
 using Firebase.Analytics.Sample.Helpers;
 using MonoPoker.Adapters;
 using MonoPoker.Controllers;
-using MonoPoker.Dialogs;
 using MonoPoker.Global;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;
-using apiCom = MonoPoker.Priridor.common.RestCommand;
-using JObject = MonoPoker.Priridor.models.JObjectConstants;
-using Settings = MonoPoker.Priridor.common.Settings;
 using models = MonoPoker.Priridor.models;
 using poker = MonoPoker.Priridor;
 using utilitiescommon = MonoPoker.Priridor.common;
 using System;
-using MonoPoker.AppEvents;
-using MonoPoker.Priridor.enums;
 using System.Linq;
 using Android.Runtime;
 using System.Threading.Tasks;
@@ -37,11 +31,8 @@ using Android.Telecom;
 using MonoPoker.Fragments;
 using Java.Time;
 using Sfs2X.Entities.Variables;
-using static MonoPoker.Priridor.entities.SPOList;
 using Android.Support.V4.Content;
-using com.appsflyer;
 using MonoPoker.Priridor;
-using SocketIOClient;
 
 namespace MonoPoker.Fragments
 {

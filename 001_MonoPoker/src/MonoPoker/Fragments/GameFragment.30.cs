@@ -15,7 +15,6 @@ using MonoPoker.Global;
 using Android.Content.Res;
 using Android.Content.PM;
 using Android.Media;
-using MonoPoker.Priridor.entities.ClientCommands;
 using MonoPoker.Priridor.models;
 using MonoPoker.Helpers;
 using static Android.Widget.SeekBar;
@@ -23,7 +22,6 @@ using Android.Runtime;
 using Java.Lang;
 using MonoPoker.Priridor.Contest;
 using MonoPoker.Adapters;
-using PaymentsJar;
 using MonoPoker.Controllers.Popups;
 
 namespace MonoPoker.Fragments
@@ -236,6 +234,7 @@ namespace MonoPoker.Fragments
                 bonusView.Visibility = ViewStates.Visible;
                 ImageView imageView = bonusView.FindViewById<ImageView>(Resource.Id.contestTrophy);
 
+                mHandRunAnimationEnd = HandSessionAnimationEnd(claimPosition, bonusView, imageView, totalbounus, bonus, holder);
                 AnimatorListener handChallengeAnimationEnd = new AnimatorListener(this.Context) { AnimationEnd = mHandRunAnimationEnd };
                 bonusView.Animate().TranslationY(0).SetDuration(150).SetListener(handChallengeAnimationEnd);
 

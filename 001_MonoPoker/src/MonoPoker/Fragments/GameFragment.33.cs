@@ -13,12 +13,8 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Newtonsoft.Json;
-using Common.Bool;
-using Common.Int32;
-using Common.Structs.ProtoBuf;
 using Android.Graphics;
 using Android.Telecom;
-using MonoPoker.Utilities.CustomAnimationsAndTransitions;
 using Android.Provider;
 using Android.Text;
 using Android.Text.Style;
@@ -29,8 +25,6 @@ using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.models;
 using MonoPoker.Helpers;
 using Square.Picasso;
-using com.tag.ex.helpers;
-using SwipeListView;
 using Android.Support.Constraints;
 
 namespace MonoPoker.Fragments

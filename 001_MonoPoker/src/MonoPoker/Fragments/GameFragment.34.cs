@@ -18,12 +18,9 @@ using Android.Support.V4.Widget;
 using Android.Util;
 using Android.Views.Animations;
 using Android.Widget.Switches;
-using Events;
 using Java.Interop;
-using MonoPoker.Activities;
 using MonoPoker.Global;
 using MonoPoker.Helpers;
-using MonoPoker.Providers;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
@@ -41,18 +38,10 @@ using Android.Support.V4.View;
 using Android.Graphics.Drawables.Shapes;
 using Android.Support.Design.Widget;
 using Android.Graphics.Drawables;
-using MonoPoker.Priridor.Utilities;
 using MonoPoker.Adapters;
-using MonoPoker.Controllers.ViewModel;
-using MonoPoker.Controllers.Activities;
-using MonoPoker.Priridor.coachMark;
-using MonoPoker.Classes;
 using Newtonsoft.Json.Converters;
-using MonoPoker.NonMobiles;
 using CounterTextView;
 using MonoPoker.Priridor;
-using UXCam;
-using MonoPoker.Helpers.Cacheing;
 
 namespace MonoPoker.Fragments
 {

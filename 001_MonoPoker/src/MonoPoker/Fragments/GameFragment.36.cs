@@ -27,9 +27,7 @@ using MonoPoker.Helpers;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;
-using ConnectionStatus = MonoPoker.Priridor.common.ConnectionStatus;
 using Console = System.Console;
-using Constants = MonoPoker.Utilities.Constants;
 using Debug = System.Diagnostics.Debug;
 using Exception = Java.Lang.Exception;
 using Object = Java.Lang.Object;
@@ -37,8 +35,6 @@ using ProgressBar = Android.Widget.ProgressBar;
 using StatusCode = Sfs2X.Core.StatusCode;
 using String = Java.Lang.String;
 using Timer = System.Timers.Timer;
-using MonoPoker.Priridor.managers;
-using MonoPoker.Views;
 using poker;
 using Sfs2X.Util;
 

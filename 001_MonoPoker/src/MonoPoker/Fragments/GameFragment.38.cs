@@ -5,19 +5,13 @@ using Android.Views;
 using Android.Widget;
 using Android.Util;
 using Android.Graphics;
-using MonoPoker.ApplicationInits;
-using MonoPoker.Priridor.facade;
 using Android.Views.Animations;
 using Android.Content;
 using MonoPoker.Priridor.models;
 using System.Collections.Generic;
-using MonoPoker.ApplicationInits.SplashOptions;
 using System.Linq;
 using Android.Net;
-using MonoPoker.Networking;
 using Android.Graphics.Drawables;
-using SmartFoxClientAPI.Requests.ApiImplementation;
-using MonoPoker.Priridor.models.GameModels;
 using poker;
 using MonoPoker.Controllers.Popups;
 using static Android.Views.ViewGroup;
@@ -28,13 +22,10 @@ using MonoPoker.Utilities;
 using MonoPoker.Controllers;
 using Android.Content.Res;
 using Newtonsoft.Json;
-using MonoPoker.Utilities.ColorGradient;
 using MonoPoker.Priridor.entities;
-using MonoPoker.Priridor.objects;
 using System.Net.Http;
 using Android.Runtime;
 using System.Net.Http.Headers;
-using MonoPoker.Controllers.Popups.Mtt;
 
 namespace MonoPoker.Fragments
 {

@@ -25,8 +25,6 @@ using Android.Graphics.Drawables.Shapes;
 using MonoPoker.Fragments;
 using Android.Support.Constraints;
 using static Android.Provider.Telephony;
-using static Priridor.Game.GameConstant;
-using static MonoPoker.Priridor.common.CommonMethods;
 using MonoPoker.Priridor.common;
 using Android.Support.V4.App;
 using static Android.Icu.Text.CaseMap;
@@ -606,6 +604,7 @@ namespace MonoPoker.Fragments
                                     myToast.Anchor.X = loc[0] + width;
                                     myToast.Anchor.Y = loc[1];
                                 }
+                                myToast.CloseAction = OnCloseEvent;
                                 myToast.ShowUI(GlobalApp.Current.handChallengeStatus.ues);
                                 // Stored so that later calls skip creating a second toast and
                                 // OnCloseEvent can read its on-screen position.
@@ -802,7 +801,7 @@ namespace MonoPoker.Fragments
                     GlobalApp.Current.ForcedJoin = false;
                     // The first seat that is neither occupied nor reserved is taken automatically,
                     // and its click starts the buy-in.
-                    List<Seat> activeSeat = CurrentViewModel.Seats.Where(a => a.occupied == false && a.reserved == false).ToList();
+                    List<global::poker.Seat> activeSeat = CurrentViewModel.Seats.Where(a => a.occupied == false && a.reserved == false).ToList();
                     if (CurrentViewModel.Seats.Count > 0 && activeSeat != null && activeSeat.Count > 0)
                     {
                         GlobalApp.Current.RegisterAppsFlyerEvent("Contest_Join_Contest_List_GA _Toast_" + GlobalApp.Current.handChallengeStatus.ldata.lid, GameApplication.Current.ApplicationContext);

@@ -8,37 +8,29 @@ using Android.Graphics;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using MonoPoker.Activities;
 using MonoPoker.Global;
 using MonoPoker.Helpers;
-using MonoPoker.ViewModelClasses;
 using poker;
 using MonoPoker.Utilities;
 using static Android.Widget.SeekBar;
-using Integration.Utilities;
 using common;
-using RestAPI.Utilities;
 using MonoPoker.Priridor.entities;
 using Android.OS.Storage;
 using CounterTextView;
 using Android.Content.Res;
 using System.Collections.Concurrent;
-using RestAPI.Entities;
 using Android.Graphics.Drawables.Shapes;
 using Android.Text;
 using Android.Text.Style;
 using Android.Graphics.Drawables;
 using Android.Content;
 using Android.Support.V4.Content;
-using MonoPoker.CustomControls;
-using static MonoPoker.Activities.GameActivity;
 using Android.App;
 using Android.Support.V4.App;
 using Android.Support.Constraints;
 using Java.Lang;
 using static Android.Content.Res.Resources;
 using static Android.Resource;
-using mPoker.Model;
 
 namespace MonoPoker.Fragments
 {

@@ -11,7 +11,6 @@ using Android.Graphics;
 using Android.Widget;
 using Android.OS;
 using Newtonsoft.Json;
-using SmartFox2X.Entities.Data;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.models;
 using MonoPoker.Controllers;
@@ -24,7 +23,6 @@ using Android.Support.V4.App;
 using static Android.Widget.SeekBar;
 using Android.Media;
 using MonoPoker.Helpers;
-using MonoPoker.Controllers.Animation;
 
 namespace MonoPoker.Fragments
 {

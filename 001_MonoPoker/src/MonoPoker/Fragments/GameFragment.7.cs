@@ -8,13 +8,11 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using MonoPoker.Adapters;
-using MonoPoker.Enums;
 using Newtonsoft.Json;
-using SmartFox2X.Entities.Data;
 using Android.Graphics;
 using MonoPoker.Helpers;
 using MonoPoker.Utilities;
-using MonoPoker.Utilities.Connection;
+using static MonoPoker.Utilities.Connection;
 using MonoPoker.Controllers;
 using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.entities;
@@ -183,7 +181,6 @@ namespace MonoPoker.Fragments
         #endregion
         #region Global declare
         #region textview Declare
-        SeekBar seekBarAllin;
         #endregion       
 
         #endregion

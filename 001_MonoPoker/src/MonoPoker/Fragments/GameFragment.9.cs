@@ -17,24 +17,18 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
-using CommonBuilders.Dtos;
-using EngineIoClientDotNet.ComponentEmitter;
 using Java.Lang;
 using Java.Util;
 using MonoPoker.Controllers;
 using MonoPoker.Global;
-using MonoPoker.Global.App;
 using MonoPoker.Priridor.common;
-using MonoPoker.Priridor.helpers;
 using MonoPoker.Priridor.models;
-using MonoPoker.Priridor.viewmodels;
 using MonoPoker.Utilities;
-using MonoPoker.Utilities.Connection;
+using static MonoPoker.Utilities.Connection;
 using poker;
 using static Android.Media.MediaPlayer;
 using static Android.Resource;
 using static MonoPoker.Global.Constant;
-using static poker.Action;
 using static Xamarin.Essentials.Platform;
 using Activity = Android.App.Activity;
 using Exception = System.Exception;
@@ -453,7 +447,7 @@ namespace MonoPoker.Fragments
         public void changebgColor(TextView textView, string color)
         {
             if (textView != null)
-                ((Android.Graphics.Drawables.GradientDrawable)textView.Background).SetColor(Color.ParseColor(color));
+                ((Android.Graphics.Drawables.GradientDrawable)textView.Background).SetColor(Android.Graphics.Color.ParseColor(color));
         }
         #endregion changebgColor
 

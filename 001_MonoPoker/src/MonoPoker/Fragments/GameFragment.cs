@@ -18,20 +18,14 @@ using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
 using Android.Webkit;
-using com.appsflyer;
-using DataEvents;
-using EngineIoClient;
 using Microsoft.AppCenter.Analytics;
 using MonoPoker.Adapters;
 using MonoPoker.Controllers;
 using MonoPoker.Controllers.Popups;
-using MonoPoker.Entities;
 using MonoPoker.Helpers;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
-using MonoPoker.Priridor.web;
-using MonoPoker.Utils;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Poker.Priridor.common;
@@ -39,8 +33,6 @@ using Sfs2X;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using Sfs2X.Util;
-using SocketIoClient;
-using SocketIoClient.Modes;
 using Square.Picasso;
 using System;
 using System.Collections.Generic;
@@ -55,19 +47,10 @@ using Fragment1 = Android.Support.V4.App.Fragment;
 using GridView = Android.Widget.GridView;
 using HorizontalScrollview = Android.Widget.HorizontalScrollView;
 using ListView = Android.Widget.ListView;
-using SelvoDor.AndroidApp.Common.WebEngage;
 using Microsoft.AppCenter.Crashes;
-using MonoPoker.Controllers.Fragments;
-using MonoPoker.Fragments.Popups;
 using Newtonsoft.Json.Serialization;
-using Poker.Priridor.Common.Common;
-using Poker.Priridor.Common.ImageOps;
-using Poker.Priridor.Common.StatisticsEngine;
-using Poker.Priridor.Common.Themes;
-using UXCam;
 using CounterTextView;
 using Android.Provider;
-using static Poker.Priridor.common.MyHandStrength;
 
 #endregion namespace
 
@@ -185,7 +168,7 @@ namespace MonoPoker.Fragments
         
 
         private SeatOptionPopup popwindow;
-        private AddaRecognitionPopup addaRecognitionPopup;
+        private ElrorioRecognitionPopup elrorioRecognitionPopup;
         private NotesPopup notesPopup;
 
         private ScrollView scrollViewDealer;
@@ -404,9 +387,9 @@ namespace MonoPoker.Fragments
         private const string seatUserAction = "txtUserAction";
         #region SeatEmoji and Addaction Animation Vairables
         private const string llSeatEmoji = "llSendEmoji";
-        private const string flAnimAdda = "flAnimAdda";
+        private const string flAnimElrorio = "flAnimAdda";
         private const string flAnimSeat = "flAnimSeat";
-        private const string imgAnimAdda = "imgAnimAdda";
+        private const string imgAnimElrorio = "imgAnimAdda";
         private const string imgAnimSeat = "imgAnimSeat";
         #endregion
         private const string txtBBStack = "txtBBStack";
@@ -509,6 +492,11 @@ namespace MonoPoker.Fragments
         /// </summary>
         private bool HandChallengeAnimLock = false;
         HandChallengeToastPopUp handChallengeToastPopUp;
+        // Swiped configs of the hand-challenge strip (config ids) and its layout; this table screen swipes none.
+        List<(int id, int position)> HandChallengeUserlist = new List<(int id, int position)>();
+        View RLHandchallengeSwipe;
+        // End handler of the hand-session bonus animation, built by HandSessionAnimationEnd for each claim.
+        EventHandler<MonoPoker.Helpers.AnimatorEventArgs> mHandRunAnimationEnd;
         /// <summary>
         /// Layout params of the hole-card container saved before a change, so the original position
         /// can be put back afterwards.

@@ -8,6 +8,8 @@ namespace MonoPoker.Global
         MAIN_ACTIVITY,
         GAME_ACTIVITY,
         CASHIER_ACTIVITY = 4,
-        LOGIN_ACTIVITY = 6
+        LOGIN_ACTIVITY = 6,
+        // The lobby is MainActivity, which sets MAIN_ACTIVITY when it comes to the front.
+        LOBBY_ACTIVITY = MAIN_ACTIVITY
     };
 }

@@ -19,9 +19,8 @@ using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.poker;
 using MonoPoker.Priridor.PrivateTable;
 using MonoPoker.Priridor.SpadeIcons;
-using MonoPoker.Priridor.Utils;
 using MonoPoker.Utilities;
-using MonoPoker.Utilities.Connection;
+using static MonoPoker.Utilities.Connection;
 using Newtonsoft.Json;
 using Sfs2X.Entities.Data;
 using Sfs2X.Entities.Variables;
@@ -998,7 +997,7 @@ namespace MonoPoker.Global
                         // and only with a real id above zero.
                         if (myPlayerId > 0 && !webEngageFlag)
                         {
-                            Com.Prideno.Sdk.Android.IUser mUser = Com.Prideno.Sdk.Android.WebEngage.Get().User();
+                            Com.Prideno.Sdk.Android.IUser mUser = Com.Prideno.Sdk.Android.PrideNo.Get().User();
                             webEngageFlag = true;
                             mUser.Login(myPlayerId.ToString());
                         }
@@ -1051,7 +1050,7 @@ namespace MonoPoker.Global
 		{
 			try
 			{
-				Com.Prideno.Sdk.Android.WebEngage.Get().Analytics().ScreenNavigated(screenName, screenData);
+				Com.Prideno.Sdk.Android.PrideNo.Get().Analytics().ScreenNavigated(screenName, screenData);
             }
             catch (Exception ex)
             {
@@ -1148,8 +1147,17 @@ namespace MonoPoker.Global
 
         public List<ClsListItem> privateTableConfigs { get; set; }
 
-		public List<KeyValuePair<int, Adda52RecRespData>> adda52RecognizePlayerDetails = new List<KeyValuePair<int, Adda52RecRespData>>();
+		public List<KeyValuePair<int, Elrorio52RecRespData>> elrorio52RecognizePlayerDetails = new List<KeyValuePair<int, Elrorio52RecRespData>>();
         public List<UserNoteEntity> notePlayerList = new List<UserNoteEntity>();
+        // Player notes: base URL of the notes service and the session token its calls carry.
+        public string URL { get { return TomcatUrl + "PokerService/"; } }
+        public string SessionToken { get { return NodeSessionId; } }
+        // Save-note request body; the {x…x} placeholders are filled in by the caller.
+        public string GetPlayerNoteSaveBody() { return "{\"userId\":" + GetMyPlayerId + ",\"opponentId\":{xopponentxid},\"color\":{xucolorx},\"opponentName\":\"{xopponentxname}\"}"; }
+        public MonoPoker.Controllers.ApiCallParameters GetPlayerNoteSaveHeader()
+        {
+            return new MonoPoker.Controllers.ApiCallParameters() { Url = NodeAPI + MonoPoker.Network.ConstantsValue.nodeLobbyserve + "saveUserNotes", ApiName = MonoPoker.Network.ConstantsValue.saveUserNotes, CustomHeader = new KeyValuePair<string, object>(MonoPoker.Network.ConstantBetUrl.Token, NodeSessionId) };
+        }
 
 		public bool IsReconnecting
 		{
@@ -1247,7 +1255,7 @@ namespace MonoPoker.Global
 		private bool isNodeConnected;
 		public CancellationTokenSource ctsToken;
 		private bool isReconnecting;
-		public List<int> adda52RecognizePlayers = new List<int>();
+		public List<int> elrorio52RecognizePlayers = new List<int>();
 		public GamingDomainInfo domainData;
 		public VersioninfoData versioninfoData;
 		public long downloadId;

@@ -5,6 +5,7 @@ namespace MonoPoker.Global
     /// </summary>
     public enum ReconnectionFailure
     {
+        NONE,
         FROM_MAIN_ACTIVITY,
         FROM_GAME_ACTIVITY,
         NOANYACTIVITY = 4,

@@ -5,6 +5,7 @@ namespace MonoPoker.Global
     /// </summary>
     public enum UserDisconnect
     {
+        NONE,
         FROM_MAIN_ACTIVITY,
         FROM_GAME_ACTIVITY,
         NOANYACTIVITY = 4,

@@ -88,7 +88,7 @@ namespace MonoPoker.Helpers
         /// <typeparam name="T">Generic type.</typeparam>
         /// <param name="source">data</param>
         /// <returns>Return to remove same value.</returns>
-        public static BlockingCollection<T> RemoveRepeatElement<T>(BlockingCollection<T> source)
+        public static BlockingCollection<T> RemoveRepeatElement<T>(this BlockingCollection<T> source)
         {
             ConcurrentDictionary<T, int> d = new ConcurrentDictionary<T, int>();
             BlockingCollection<T> str = new BlockingCollection<T>();
@@ -326,14 +326,14 @@ namespace MonoPoker.Helpers
         /// <summary>
         /// Treats the int as hundredths: 250 becomes 2.5f.
         /// </summary>
-        public static float getConvertedIntIntoFloatValue(int intVal)
+        public static float getConvertedIntIntoFloatValue(this int intVal)
         {
             return 0.01f * intVal;
         }
         /// <summary>
         /// Math.Round rounds half to even, so 0.125f becomes 12, not 13.
         /// </summary>
-        public static int getConvertedFloatIntoIntValue(float floatVal)
+        public static int getConvertedFloatIntoIntValue(this float floatVal)
         {
             return (int)Math.Round(floatVal * 100);
         }
@@ -346,6 +346,57 @@ namespace MonoPoker.Helpers
         {
             Regex rgx = new Regex("[^a-zA-Z0-9 .-]");
             return rgx.Replace(val, "");
+        }
+
+        /// <summary>
+        /// The list as JSON text.
+        /// </summary>
+        public static string ToJson<T>(this List<T> list)
+        {
+            return JsonConvert.SerializeObject(list);
+        }
+
+        /// <summary>
+        /// Posts body to callParameters.Url (as JSON, or as form fields when isForm is true) with
+        /// callParameters.CustomHeader as a header, off the calling thread. onResponse gets the
+        /// parsed reply; onError (may be null) gets the error text when the call or the parse
+        /// fails.
+        /// </summary>
+        public static void QueryAndPost(this System.Net.Http.HttpClient client, string body, MonoPoker.Controllers.ApiCallParameters callParameters, bool isForm, Action<string> onError, Action<Newtonsoft.Json.Linq.JToken> onResponse)
+        {
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                Newtonsoft.Json.Linq.JToken token = null;
+                try
+                {
+                    var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, callParameters.Url);
+                    if (isForm)
+                    {
+                        var fields = Newtonsoft.Json.Linq.JObject.Parse(body).Properties().Select(p => new KeyValuePair<string, string>(p.Name, p.Value.ToString()));
+                        request.Content = new System.Net.Http.FormUrlEncodedContent(fields);
+                    }
+                    else
+                    {
+                        request.Content = new System.Net.Http.StringContent(body, System.Text.Encoding.UTF8, "application/json");
+                    }
+                    if (!string.IsNullOrEmpty(callParameters.CustomHeader.Key))
+                    {
+                        request.Headers.TryAddWithoutValidation(callParameters.CustomHeader.Key, Convert.ToString(callParameters.CustomHeader.Value));
+                    }
+                    using (var response = await client.SendAsync(request).ConfigureAwait(false))
+                    {
+                        string text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+                        token = Newtonsoft.Json.Linq.JToken.Parse(text);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    LogManager.WriteToFile(LogManager.LogTags.ERROR, ex, "Extensions-QueryAndPost " + callParameters?.ApiName);
+                    onError?.Invoke(ex.Message);
+                    return;
+                }
+                onResponse?.Invoke(token);
+            });
         }
     }
 }

@@ -5,8 +5,6 @@ using System;
 using Android.Content;
 using System.Collections.Generic;
 using Android.Views;
-using MonoPoker.HomeScreen.Lobby;
-using MonoPoker.GameScreen.Game;
 using MonoPoker.Utilities;
 using MonoPoker.Models;
 using Android.Content.Res;
@@ -17,8 +15,6 @@ using Android.Graphics.Drawables;
 using MonoPoker.Tourney;
 using mtt;
 using Android.Text.Method;
-using Com.Keyboard.View;
-using com.shephertz.app42.gaming.multiplayer.client.command;
 using MonoPoker.Adapters.Tourney;
 using System.Linq;
 using System.Timers;
@@ -26,20 +22,14 @@ using System.Globalization;
 using Xamarin.Essentials;
 using System.Collections.Concurrent;
 
-using Com.Shephertz.App42.Gaming.Multiplayer.Client.Util;
 using Newtonsoft.Json;
-using com.shephertz.app42.gaming.multiplayer.client.events;
 
-using Com.Shephertz.App42.Gaming.Multiplayer.Client.WarpClient;
 using Android.OS;
 using Java.Lang;
 using Exception = System.Exception;
 using String = System.String;
 using Object = Java.Lang.Object;
-using MonoPoker.Tourney.MTTLobby;
 using Android.App;
-using Com.Tooltip;
-using MonoPoker.Adapters.Room;
 using Android.Support.V4.Widget;
 
 namespace MonoPoker.Tourney

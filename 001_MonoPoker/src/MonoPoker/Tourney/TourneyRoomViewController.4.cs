@@ -1,19 +1,12 @@
 using Android.Graphics;
 using Android.Widget;
-using MonoPoker.LobbyRequest;
-using MonoPoker.Monitization;
-using MonoPoker.NetworkHandling;
-using MonoPoker.SmartFox;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;
 using System;
 using System.Globalization;
 using Android.Text;
 using static MonoPoker.Utilities.LogManager;
-using MonoPoker.Maintainence;
 using static Android.Views.View;
-using static MonoPoker.PowerEnums;
-using static MonoPoker.SmartFox.SFSActionHandler;
 using static Android.Widget.RadioGroup;
 using Android.Views;
 
@@ -129,8 +122,8 @@ namespace MonoPoker.Tourney
                             txtMTTPopUpWithdrawalAllowedSep.SetTypeface(typefaceNunito, TypefaceStyle.Normal);
                         }
 
-                        this.txtMTTPopUpTourneyStart.Text = currentTourneyModel.MttInfo.Mttinfo.mtst.ParseTourneyDate();
-                        txtMTTPopUpRegistrationStart.Text = currentTourneyModel.MttInfo.Mttinfo.rgst.ParseTourneyDate();
+                        this.txtMTTPopUpTourneyStart.Text = Utility.ParseTourneyDate(currentTourneyModel.MttInfo.Mttinfo.mtst);
+                        txtMTTPopUpRegistrationStart.Text = Utility.ParseTourneyDate(currentTourneyModel.MttInfo.Mttinfo.rgst);
 
                         // This handler is added on every call without being removed, so repeated
                         // calls subscribe txtRegisterNow_Click more than once.
@@ -151,7 +144,7 @@ namespace MonoPoker.Tourney
                         else
                         {
                             txtMTTPopUpLateRegistration.Text = "Not Allowed";
-                            txtMTTPopUpRegistrationEnd.Text =  currentTourneyModel.MttInfo.Mttinfo.rget.ParseTourneyDate();
+                            txtMTTPopUpRegistrationEnd.Text =  Utility.ParseTourneyDate(currentTourneyModel.MttInfo.Mttinfo.rget);
                         }
                         if (currentTourneyModel.MttInfo.Mttinfo.isBreakTourney)
                         {

@@ -9,15 +9,9 @@ using Android.Support.V4.App;
 using Android.Support.V4.View;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.models;
-using MonoPoker.Priridor.Handlers;
-using MonoPoker.Priridor.Extensions;
-using MonoPoker.Priridor.Models;
-using MonoPoker.Settings;
 using MonoPoker.Controllers;
-using MonoPoker.Customisation;
 using MonoPoker.Utilities;
 using System.Linq.Expressions;
-using MonoPoker.Android.ReferAndShare;
 using Sfs2X.Entities.Invitation;
 using Android.Support.V4.Content.Res;
 using Android.Util;
@@ -28,10 +22,8 @@ using Android.Text.Method;
 using Android.Net;
 using Android.Support.V7.Widget;
 using Newtonsoft.Json;
-using MonoPoker.Puzzle;
 using MonoPoker.Priridor;
 using mtt;
-using mttlive;
 
 namespace MonoPoker.Tourney
 {

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using MonoPoker.Helpers;
 using MonoPoker.Utilities;
 using Android.Text;
-using MonoPoker.Constants;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Util;
@@ -17,8 +16,6 @@ using MonoPoker.Priridor.common;
 using Android.Content;
 using MonoPoker.Global;
 using MonoPoker.Controllers;
-using MonoPoker.Loader;
-using MonoPoker.Common.models;
 using MonoPoker.Adapters;
 namespace MonoPoker.Tourney
 {

@@ -14,8 +14,6 @@ using Android.Runtime;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 
-using SmartFoxClientAPI;
-using SmartFoxClientAPI.Data;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -24,9 +22,7 @@ using MonoPoker.Global;
 using MonoPoker.Utilities;
 
 using MonoPoker.Models;
-using MonoPoker.Common;
 
-using MonoPoker.Rooms;
 using MonoPoker.Adapters;
 using MonoPoker.Controllers;
 
@@ -452,6 +448,86 @@ namespace MonoPoker.Tourney
             {
                 LogManager.WriteToFile(LogManager.LogTags.MTT_LOBBY, ex, "txtMTTPopUpTargetTourney_Click");
             }
+        }
+
+        /// <summary>
+        /// Marks the tab as the selected one (the other tabs are reset by ResetMTTMenu).
+        /// </summary>
+        private void SelectedMenuTab(TextView tab)
+        {
+            if (tab == null)
+                return;
+            tab.SetBackgroundColor(Color.ParseColor("#ffffff"));
+            tab.SetTextColor(Color.ParseColor("#181818"));
+        }
+
+        void txtMTTPopUpTourneyInfo_Click(object sender, EventArgs e)
+        {
+            ResetMTTMenu();
+            SelectedMenuTab(txtMTTPopUpTourneyInfo);
+            if (prevMTTPopupClick == ((TextView)sender).Text) return;
+            prevMTTPopupClick = txtMTTPopUpTourneyInfo.Text;
+            ShowTourneyInfoPopup();
+        }
+
+        /// <summary>
+        /// Rebuy and add-on rules of the tournament, from its info.
+        /// </summary>
+        void txtMTTPopUpRebuyInfo_Click(object sender, EventArgs e)
+        {
+            ResetMTTMenu();
+            SelectedMenuTab(txtMTTPopUpRebuyInfo);
+            if (prevMTTPopupClick == ((TextView)sender).Text) return;
+            prevMTTPopupClick = txtMTTPopUpRebuyInfo.Text;
+            var info = currentTourneyModel?.MttInfo?.Mttinfo;
+            string text = info == null || !info.isRebuy
+                ? "Rebuy is not available in this tournament."
+                : string.Format("Rebuys allowed: {0}\nRebuy period: {1} min\nAdd-ons allowed: {2}\nAdd-on period: {3} min{4}",
+                    info.maxRebuys < 0 ? "Unlimited" : info.maxRebuys.ToString(), info.rebuyTime,
+                    info.maxAddons < 0 ? "Unlimited" : info.maxAddons.ToString(), info.addonTime,
+                    info.finalAddon ? "\nFinal add-on: " + info.finalAddonAmt : string.Empty);
+            ShowTextInRightContainer(text);
+        }
+
+        /// <summary>
+        /// The target tournament's details, once its info has come (RequestTargetTourney).
+        /// </summary>
+        public void ShowTargetTourney()
+        {
+            context.RunOnUiThread(() =>
+            {
+                try
+                {
+                    if (vwTargetTourneyInfoPopup == null || pbMTTTargetTourney == null || svMTTTargetTourney == null)
+                        return;
+                    var info = currentTourneyModel?.MttTargetTourneyInfo?.Mttinfo;
+                    TextView txtTarget = new TextView(context);
+                    txtTarget.SetTextColor(Color.White);
+                    txtTarget.Text = info == null ? "No target tournament found."
+                        : string.Format("Registration: {0} - {1}\nStarts: {2}\nPlayers: {3} (max {4})", info.rgst, info.rget, info.mtst, info.rgp, info.mxp);
+                    svMTTTargetTourney.RemoveAllViews();
+                    svMTTTargetTourney.AddView(txtTarget);
+                    pbMTTTargetTourney.Visibility = ViewStates.Gone;
+                    svMTTTargetTourney.Visibility = ViewStates.Visible;
+                }
+                catch (Exception ex)
+                {
+                    LogManager.WriteToFile(LogManager.LogTags.MTT_LOBBY, ex, "ShowTargetTourney");
+                }
+            });
+        }
+
+        private void ShowTextInRightContainer(string text)
+        {
+            ScrollView scroll = new ScrollView(context);
+            TextView txtInfo = new TextView(context);
+            txtInfo.SetTextColor(Color.White);
+            txtInfo.SetPadding(20, 20, 20, 20);
+            txtInfo.Text = text;
+            scroll.AddView(txtInfo);
+            scroll.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+            llMTTPopUpRightContainer.RemoveAllViews();
+            llMTTPopUpRightContainer.AddView(scroll);
         }
     }
 }

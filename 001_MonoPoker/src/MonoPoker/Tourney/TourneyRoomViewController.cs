@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using Android.Graphics;
 using MonoPoker.Utilities;
-using static MonoPoker.Priridor.models.TourneyModels;
 using MonoPoker.Helpers;
 using Android.Content.Res;
 using MonoPoker.Priridor.models;

@@ -7,7 +7,6 @@ using Android.Webkit;
 using MonoPoker.Global;
 using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.entities;
-using MonoPoker.HandNotificationApp;
 using MonoPoker.Models;
 using MonoPoker.Utilities;
 using System;

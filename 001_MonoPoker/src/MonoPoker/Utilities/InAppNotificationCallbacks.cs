@@ -13,7 +13,6 @@ using Com.Prideno.Sdk.Android.Callbacks;
 using MonoPoker.Priridor.InAppMessage;
 using MonoPoker.Priridor.entities;
 using Newtonsoft.Json;
-using MonoPoker.Views;
 
 namespace MonoPoker.Utilities
 {

@@ -105,13 +105,42 @@ namespace MonoPoker.Utilities
         /// The room name is written before the method name, with commas between tag, room and
         /// method.
         /// </summary>
-        public static void WriteToFile(LogTags tag, string methodName, string desc, string roomName)
+        public static void WriteToFile(LogTags tag, string methodName, string message, string RoomName)
         {
             if (StorageHelper.isExternalStorageAvailableAndWriteable())
             {
                 string time = System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
-                WriteToFile(string.Format("[INFO] Thread:{0} {1} [{2}],{3},{4} {5}", System.Threading.Thread.CurrentThread.ManagedThreadId, time, System.Enum.GetName(typeof(LogTags), tag), roomName, methodName, desc));
+                WriteToFile(string.Format("[INFO] Thread:{0} {1} [{2}],{3},{4} {5}", System.Threading.Thread.CurrentThread.ManagedThreadId, time, System.Enum.GetName(typeof(LogTags), tag), RoomName, methodName, message));
             }
+        }
+
+        /// <summary>
+        /// Info line without a room name (and without a method name in the two-argument form).
+        /// </summary>
+        public static void WriteToFile(LogTags tag, string methodName, string message)
+        {
+            WriteToFile(tag, methodName, message, string.Empty);
+        }
+
+        public static void WriteToFile(LogTags tag, string message)
+        {
+            WriteToFile(tag, string.Empty, message, string.Empty);
+        }
+
+        /// <summary>
+        /// Room-name values for lines that belong to no table.
+        /// </summary>
+        public static class LogType
+        {
+            public const string LOBBY = "LOBBY";
+        }
+
+        /// <summary>
+        /// Sub-areas written in the room-name place of a line.
+        /// </summary>
+        public enum LogSubtags
+        {
+            CASHIER
         }
 
         /// <summary>
@@ -190,6 +219,7 @@ namespace MonoPoker.Utilities
             SEATOPTIONPOPUP, TOKEN_HANDLER, OtpLogin, API_CALL, MarketingData, Deeplinking , CTA, PRIVATETABLE, POKERLIST,
             CONSTANT, BLIND_STRUCTURE, SNG_WINNERS, MYTICKETINFO, SERVER_TIMER_MS, WPT, DefaultTimeDifference, PG_CAPTURE, HOLDAMT,
             SINGLEWALLET, KYC ,SELFIE,CUSTOMSORT
+            , CASINO_SOCKET, TABLEINFO, REMOVE_ME_TIMER, WINNER, ERROR_SOCKET, HandChalengeRoundId
         }
     }
 

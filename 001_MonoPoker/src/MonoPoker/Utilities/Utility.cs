@@ -238,9 +238,9 @@ namespace MonoPoker.Utilities
             GlobalApp.Current.sngStatusList = null;
             GlobalApp.Current._TermsandCondition = null;
             GlobalApp.Current.myPlayerId = -1;
-            // adda52RecognizePlayers and several other collections are cleared without a null
+            // elrorio52RecognizePlayers and several other collections are cleared without a null
             // check. This relies on GlobalApp keeping them non-null.
-            GlobalApp.Current.adda52RecognizePlayers.Clear();
+            GlobalApp.Current.elrorio52RecognizePlayers.Clear();
             if(GlobalApp.Current.SpadeUsers != null)
             {
                 GlobalApp.Current.SpadeUsers.Clear();
@@ -249,7 +249,7 @@ namespace MonoPoker.Utilities
             {
                 GlobalApp.Current.FilteredSpadeUser.Clear();
             }
-            GlobalApp.Current.adda52RecognizePlayerDetails.Clear();
+            GlobalApp.Current.elrorio52RecognizePlayerDetails.Clear();
             if (GlobalApp.Current.lobbyfilter != null)
             {
                 GlobalApp.Current.lobbyfilter.cashFilter.ResetToDefaultForConfigView();
@@ -1450,7 +1450,7 @@ namespace MonoPoker.Utilities
             return new Java.IO.File(mediaStorageDir.Path + Java.IO.File.Separator + fileName);
         }
 
-        public static void OpenDocument(Android.Support.V4.App.Fragment fragment, int requestcode, Action<string> errorCallback)
+        public static void OpenDocument(Android.Support.V4.App.Fragment fragment, int requestcode, Action<string> errorCallback = null)
         {
             try
             {
@@ -1745,7 +1745,7 @@ namespace MonoPoker.Utilities
             {
                 // A null event object is replaced with an empty JSON object before logging.
                 eventObject = eventObject != null ? eventObject : new JSONObject();
-                UXCam.LogEvent(eventName, eventObject);
+                CaldeTra.LogEvent(eventName, eventObject);
             }
             catch(System.Exception e)
             {

@@ -10,17 +10,17 @@ using Android.Support.V4.App;
 using Android.Graphics;
 using Android.Views.InputMethods;
 using Android.Media;
-using MiraVo.Utilities;
-using MiraVo.Helpers;
+using MonoPoker.Utilities;
+using MonoPoker.Helpers;
 
-namespace MiraVo.Controllers.Popups
+namespace MonoPoker.Controllers.Popups
 {
     public class SeatOptionPopup : PopupWindow
     {
         private static readonly object padlock = new object();
         private static SeatOptionPopup instance = null;
         public Action BtnSitHereClick;
-        public Action BtnAddaRecognitionClick;
+        public Action BtnElrorioRecognitionClick;
         public Action<int> BtnSendItemClick;
         public Action<int> BtnExpressionClick;
         public Action BtnNotesClick;
@@ -60,7 +60,7 @@ namespace MiraVo.Controllers.Popups
         public bool ShowBountyView { get; set; }
         public bool ShowSendItemView { get; set; }
         public bool IsSendItemEnable { get; set; }
-        public bool ShowAddaRecognition { get; set; }
+        public bool ShowElrorioRecognition { get; set; }
         public bool ShowNotes { get; set; }
         public bool ShowSitHere { get; set; }
         public float CustomViewHeight { get; set; }
@@ -197,7 +197,7 @@ namespace MiraVo.Controllers.Popups
 
             int buttonCount = 3;
 
-            if (!ShowAddaRecognition)
+            if (!ShowElrorioRecognition)
             {
                 btnAddaRecognition.Visibility = ViewStates.Gone;
                 buttonCount--;
@@ -216,7 +216,7 @@ namespace MiraVo.Controllers.Popups
             // When the only choice left is sitting here, the bounty row is dropped even if it was
             // asked for, and the flag stays false on this shared instance until a caller sets it
             // again.
-            if (ShowBountyView && (!ShowNotes && !ShowSendItemView && !ShowAddaRecognition && ShowSitHere))
+            if (ShowBountyView && (!ShowNotes && !ShowSendItemView && !ShowElrorioRecognition && ShowSitHere))
             {
                 ShowBountyView = false;
             }
@@ -235,7 +235,7 @@ namespace MiraVo.Controllers.Popups
 
             // The options row loses its button height, its padding and its margins only when all
             // three buttons are hidden.
-            if (!ShowAddaRecognition && !ShowNotes && !ShowSitHere)
+            if (!ShowElrorioRecognition && !ShowNotes && !ShowSitHere)
             {
                 llSeatOptions.Visibility = ViewStates.Gone;
                 CustomViewHeight -= (sendItemLayoutHeightOtherOptionsHeightWidth + 2 * optionsLayoutPaddingTopBottom + 2 * layoutTopBotomMargins);
@@ -341,7 +341,7 @@ namespace MiraVo.Controllers.Popups
                 llOwnBountyValue.Visibility = ViewStates.Visible;
             }
 
-            if (!ShowAddaRecognition)
+            if (!ShowElrorioRecognition)
             {
                 llSeatOptionsOwn.Visibility = ViewStates.Gone;
                 // Without recognition the bounty label has more free width, so it is allowed two
@@ -447,7 +447,7 @@ namespace MiraVo.Controllers.Popups
 
         private void BtnAddaRecognition_Click(object sender, EventArgs e)
         {
-            BtnAddaRecognitionClick?.Invoke();
+            BtnElrorioRecognitionClick?.Invoke();
         }
 
         private void BtnSendItem_Click(object sender, EventArgs e)

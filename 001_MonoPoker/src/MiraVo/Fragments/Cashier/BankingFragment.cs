@@ -5,27 +5,22 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
-using MiraVo.Priridor.entities;
-using MiraVo.SFS2X;
-using WebEngage;
-using MiraVo.Utilities;
-using static MiraVo.Utilities.LogManager;
-using MiraVo.Global;
+using MonoPoker.Priridor.entities;
+using MonoPoker.Utilities;
+using static MonoPoker.Utilities.LogManager;
+using MonoPoker.Global;
 using Android.Graphics;
 using AndroidUri = Android.Net.Uri;
-using MiraVo.Controllers;
-using Com.Reactlibrary.Rnwebviews;
+using MonoPoker.Controllers;
 using Java.Lang;
-using MiraVo.Priridor.CommonClasses;
 using Exception = System.Exception;
-using Com.Ncorti.Slidetoact;
 using Android.App;
-using MiraVo.Controllers.Popups;
+using MonoPoker.Controllers.Popups;
 using Android.Text;
 using Object = Java.Lang.Object;
 using Uri = Android.Net.Uri;
 
-namespace MiraVo.Fragments.Cashier
+namespace MonoPoker.Fragments.Cashier
 {
     public class BankingFragment : Android.Support.V4.App.Fragment
     {

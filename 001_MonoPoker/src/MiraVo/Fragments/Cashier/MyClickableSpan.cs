@@ -4,7 +4,7 @@ using Android.Content;
 using Android.Text.Style;
 using Android.Views;
 
-namespace MiraVo.Fragments.Cashier
+namespace MonoPoker.Fragments.Cashier
 {
     /// <summary>
     /// Span attached to cashier text; a tap runs the Click delegate the screen assigned, if any.

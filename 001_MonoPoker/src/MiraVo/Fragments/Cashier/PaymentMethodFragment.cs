@@ -7,11 +7,11 @@ using Android.Text.Method;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using MiraVo.Controllers;
-using MiraVo.Global;
-using MiraVo.PG;
-using MiraVo.Priridor.entities;
-using MiraVo.Utilities;
+using MonoPoker.Controllers;
+using MonoPoker.Global;
+using MonoPoker.PG;
+using MonoPoker.Priridor.entities;
+using MonoPoker.Utilities;
 using Newtonsoft.Json;
 using Square.Picasso;
 using System;
@@ -20,7 +20,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 
-namespace MiraVo.Fragments.Cashier
+namespace MonoPoker.Fragments.Cashier
 {
 	public class PaymentMethodFragment : Android.Support.V4.App.Fragment
 	{
@@ -661,7 +661,7 @@ namespace MiraVo.Fragments.Cashier
 			if (pnlCreditCard.Visibility == ViewStates.Gone)
 			{
 				imgCreditCard.SetImageResource(Resource.Drawable.cashier_down_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.expand(pnlCreditCard);
 
 				// Set only when the panel opens, so closing it keeps the last mode for the bonus
@@ -671,7 +671,7 @@ namespace MiraVo.Fragments.Cashier
 			else
 			{
 				imgCreditCard.SetImageResource(Resource.Drawable.cashier_right_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.collapse(pnlCreditCard);
 			}
 		}
@@ -744,7 +744,7 @@ namespace MiraVo.Fragments.Cashier
 			var ccLen = (CreditCardUtil.NormalizeCardNumber(ccNum)).Length;
 			// Catches numbers that are too short as well as unrecognised ones. Example: an
 			// 11-digit number fails even if its prefix matches a known type.
-			if (cardType == CardType.invalid || ccLen < 12)
+			if (cardType == CardType.Unknown || ccLen < 12)
 			{
 				isValid = false;
 				erCreditCardNumber.Text = "Please enter valid credit card number.";
@@ -762,7 +762,7 @@ namespace MiraVo.Fragments.Cashier
 			}
 
 			//Validate CVV digits as per card type i.e. 3 or 4
-			if (cardType != CardType.invalid && !CreditCardUtil.validateCardCVC(ccCVV, cardType))
+			if (cardType != CardType.Unknown && !CreditCardUtil.validateCardCVC(ccCVV, cardType))
 			{
 				if (!string.IsNullOrEmpty(txtCreditCardCVV.Text.Trim()))
 				{
@@ -810,7 +810,7 @@ namespace MiraVo.Fragments.Cashier
 			if (pnlDebitCard.Visibility == ViewStates.Gone)
 			{
 				imgDebitCard.SetImageResource(Resource.Drawable.cashier_down_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.expand(pnlDebitCard);
 
 				currentSelectedPaymentMode = "debit_card";
@@ -818,7 +818,7 @@ namespace MiraVo.Fragments.Cashier
 			else
 			{
 				imgDebitCard.SetImageResource(Resource.Drawable.cashier_right_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.collapse(pnlDebitCard);
 			}
 		}
@@ -891,7 +891,7 @@ namespace MiraVo.Fragments.Cashier
 
 			var ccLen = (CreditCardUtil.NormalizeCardNumber(ccNum)).Length;
 			// Numbers shorter than 12 digits are refused whatever their prefix.
-			if (cardType == CardType.invalid || ccLen < 12)
+			if (cardType == CardType.Unknown || ccLen < 12)
 			{
 				isValid = false;
 				erDebitCardNumber.Text = "Please enter valid debit card number.";
@@ -909,7 +909,7 @@ namespace MiraVo.Fragments.Cashier
 			}
 
 			//Validate CVV digits as per card type i.e. 3 or 4
-			if (cardType != CardType.invalid && !CreditCardUtil.validateCardCVC(ccCVV, cardType))
+			if (cardType != CardType.Unknown && !CreditCardUtil.validateCardCVC(ccCVV, cardType))
 			{
 				if (!string.IsNullOrEmpty(txtDebitCardCVV.Text.Trim()))
 				{
@@ -952,7 +952,7 @@ namespace MiraVo.Fragments.Cashier
 			if (pnlNetBanking.Visibility == ViewStates.Gone)
 			{
 				imgNetBanking.SetImageResource(Resource.Drawable.cashier_down_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.expand(pnlNetBanking);
 
 				currentSelectedPaymentMode = "net_banking";
@@ -960,7 +960,7 @@ namespace MiraVo.Fragments.Cashier
 			else
 			{
 				imgNetBanking.SetImageResource(Resource.Drawable.cashier_right_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.collapse(pnlNetBanking);
 			}
 		}
@@ -1016,14 +1016,14 @@ namespace MiraVo.Fragments.Cashier
 			if (pnlOnlineWallet.Visibility == ViewStates.Gone)
 			{
 				imgOnlineWallet.SetImageResource(Resource.Drawable.cashier_down_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.expand(pnlOnlineWallet);
 				currentSelectedPaymentMode = "wallet";
 			}
 			else
 			{
 				imgOnlineWallet.SetImageResource(Resource.Drawable.cashier_right_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.collapse(pnlOnlineWallet);
 			}
 		}
@@ -1143,7 +1143,7 @@ namespace MiraVo.Fragments.Cashier
 				});
 		}
 
-		private void ShowBonusCodeBenefits(List<MiraVo.Priridor.entities.BonusBenifit> bonusBenifits)
+		private void ShowBonusCodeBenefits(List<MonoPoker.Priridor.entities.BonusBenifit> bonusBenifits)
 		{
 			string bonusBenifitString = string.Empty;
 
@@ -1568,7 +1568,7 @@ namespace MiraVo.Fragments.Cashier
 			pcBanking.Visibility = ViewStates.Visible;
 			// Shows the wait overlay until the callback runs. Card type is upper-cased for the
 			// request.
-			MiraVo.Controllers.BankingController.Current.GetPaymentMehtodRequest(MiraVo.Controllers.BankingController.Current.FormatPaymentMethodRequest(txn_id, payment_mode, cardtype.ToUpper(), bankcode, walletType, upiAddress), (Priridor.entities.PaymentEntity response) =>
+			MonoPoker.Controllers.BankingController.Current.GetPaymentMehtodRequest(MonoPoker.Controllers.BankingController.Current.FormatPaymentMethodRequest(txn_id, payment_mode, cardtype.ToUpper(), bankcode, walletType, upiAddress), (Priridor.entities.PaymentEntity response) =>
 			{
 				try
 				{
@@ -1668,7 +1668,7 @@ namespace MiraVo.Fragments.Cashier
 		private async void PayU_s2s_Flow()
 		{
 			List<KeyValuePair<string, string>> contentKeyValues;
-			MiraVo.Controllers.BankingController.Current.payuS2SContext(GlobalApp.Current.CashierModel.currentPaymentModel.data, out contentKeyValues);
+			MonoPoker.Controllers.BankingController.Current.payuS2SContext(GlobalApp.Current.CashierModel.currentPaymentModel.data, out contentKeyValues);
 
 			llPleaseWaitBanking.Visibility = ViewStates.Visible;
 			pcBanking.Visibility = ViewStates.Visible;
@@ -1681,11 +1681,11 @@ namespace MiraVo.Fragments.Cashier
 			{
 				Payus2sEntity responseObj = new Payus2sEntity();
 
-				Payus2sEntity response = await MiraVo.Controllers.BankingController.Current.getPayuS2S(contentKeyValues, PayuApi, responseObj);
+				Payus2sEntity response = await MonoPoker.Controllers.BankingController.Current.getPayuS2S(contentKeyValues, PayuApi, responseObj);
 
 				// The request and response are recorded with stage "initiate" whatever the
 				// outcome.
-				MiraVo.Controllers.BankingController.Current.pgCapture(contentKeyValues, response, PayuApi, "initiate");
+				MonoPoker.Controllers.BankingController.Current.pgCapture(contentKeyValues, response, PayuApi, "initiate");
 
 				llPleaseWaitBanking.Visibility = ViewStates.Gone;
 				pcBanking.Visibility = ViewStates.Gone;
@@ -1784,14 +1784,14 @@ namespace MiraVo.Fragments.Cashier
 			if (pnlUPI.Visibility == ViewStates.Gone)
 			{
 				imgUPI.SetImageResource(Resource.Drawable.cashier_down_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.expand(pnlUPI);
 				currentSelectedPaymentMode = "upi";
 			}
 			else
 			{
 				imgUPI.SetImageResource(Resource.Drawable.cashier_right_arrow_thick);
-				MiraVo.Utilities.ViewAnimationUtils viewAnimationUtils = new MiraVo.Utilities.ViewAnimationUtils();
+				MonoPoker.Utilities.ViewAnimationUtils viewAnimationUtils = new MonoPoker.Utilities.ViewAnimationUtils();
 				viewAnimationUtils.collapse(pnlUPI);
 			}
 		}

@@ -3,10 +3,10 @@ using Android.OS;
 using Android.Views;
 using System;
 using Android.Views.InputMethods;
-using MiraVo.Controllers;
-using MiraVo.Global;
+using MonoPoker.Controllers;
+using MonoPoker.Global;
 using Android.Graphics;
-using MiraVo.Utilities;
+using MonoPoker.Utilities;
 using Android.Views.Animations;
 using Android.Content;
 using Android.Preferences;
@@ -18,12 +18,10 @@ using Android.Net;
 using Android.Widget;
 using Android.Text.Method;
 using Android.Text;
-using MiraVo.Android.Fragments.Lobby;
-using AppsFlyerXamarinBindingAndroid;
 using System.Net.NetworkInformation;
 
 
-namespace MiraVo.Fragments.Logins
+namespace MonoPoker.Fragments.Logins
 {
     public class Login : LoginFragments
     {
@@ -418,7 +416,7 @@ namespace MiraVo.Fragments.Logins
             }
         }
 
-        public void LoginError(string errorMessage, bool isUserNameRequired, string blockString = "")
+        public void LoginError(string errorMessage, bool isUserNameRequired = false, string blockString = "")
         {
             try
             {

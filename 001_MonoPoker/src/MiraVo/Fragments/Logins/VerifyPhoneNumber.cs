@@ -3,32 +3,30 @@ using Android.OS;
 using Android.Views;
 using System;
 using Android.Widget;
-using MiraVo.Helpers;
+using MonoPoker.Helpers;
 using Android.Content;
-using MiraVo.Global;
+using MonoPoker.Global;
 using System.Runtime;
 using System.Collections.Generic;
-using MiraVo.Controllers;
-using MiraVo.Priridor.entities;
+using MonoPoker.Controllers;
+using MonoPoker.Priridor.entities;
 using Newtonsoft.Json;
 using Android.Support.V4.App;
-using MiraVo.Utilities;
+using MonoPoker.Utilities;
 using Android.Text;
 using Android.Text.Style;
 using Android.Views.InputMethods;
 using Android.Webkit;
-using MiraVo.Fragments.Cashier;
+using MonoPoker.Fragments.Cashier;
 using Android.Graphics;
 using Android.Support.V4.Graphics.Drawable;
 using Android.Support.V4.Content;
 using Android.Text.Method;
-using MiraVo.Controllers.ResponseHandlers;
 using System.Security.Cryptography;
 using Android.Text.Format;
 using System.Threading.Tasks;
-using MiraVo.AnalyticsSetup;
 
-namespace MiraVo.Fragments.Logins
+namespace MonoPoker.Fragments.Logins
 {
 	public class VerifyPhoneNumber : LoginFragments
 	{

@@ -8,8 +8,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Java.Lang;
-using MonoPoker.Activities;
-using MonoPoker.Adapters.Popups;
 using MonoPoker.Utilities;
 using Org.Json;
 using static MonoPoker.Utilities.Utility;

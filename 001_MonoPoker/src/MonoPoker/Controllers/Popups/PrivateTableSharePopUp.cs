@@ -15,13 +15,9 @@ using Java.Lang;
 using MonoPoker.Global;
 using MonoPoker.Helpers;
 using MonoPoker.CustomView;
-using MonoPoker.CustomView.Dialog;
 using MonoPoker.Utilities;
 using MonoPoker.Priridor.entities;
-using MonoPoker.Matka;
 using Org.Json;
-using MonoPoker.Matka.pojos.enums;
-using MonoPoker.Matka.structure;
 using MonoPoker.Adapters;
 
 namespace MonoPoker.Controllers.Popups

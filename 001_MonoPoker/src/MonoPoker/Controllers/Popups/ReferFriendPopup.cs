@@ -15,13 +15,11 @@ using Android.Webkit;
 using Android.Widget;
 using MonoPoker.Global;
 using MonoPoker.Helpers;
-using MonoPoker.NetworkLayer;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Utilities;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 using static Android.Graphics.Paint;
-using static MonoPoker.Priridor.entities.EntityFactory;
 
 namespace MonoPoker.Controllers.Popups
 {

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Adda52PokerAndroid;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
@@ -13,12 +12,8 @@ using Android.Views.Animations;
 using Android.Views.InputMethods;
 using Android.Widget;
 using MonoPoker.Adapters;
-using MonoPoker.Connection;
 using MonoPoker.Controllers;
-using MonoPoker.Dialogs;
 using MonoPoker.Global;
-using MonoPoker.HelperClasses;
-using MonoPoker.Managers;
 using MonoPoker.Models;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Utilities;

@@ -74,7 +74,7 @@ namespace MonoPoker.Fragments.Cashier
 			{
 				CardTypeInfo cardTypeInfo = CreditCardUtil.findCardType(perString);
 				CardType cardType = cardTypeInfo.Type;
-				if (cardType != CardType.UNKNOWN)
+				if (cardType != CardType.Unknown)
 				{
 					// One is added per started group of four digits to leave room for separators:
 					// 10 digits give Ceiling(2.5) = 3, so limit is the brand length plus 3.

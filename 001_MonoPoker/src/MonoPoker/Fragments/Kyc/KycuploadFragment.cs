@@ -8,12 +8,8 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using MonoPoker.Activities;
 using MonoPoker.Helpers;
 using MonoPoker.Fragments.Cashier;
-using Net.Nightwhistler.Htmlspanner;
-using Net.Nightwhistler.Htmlspanner.Handlers;
-using CustomViews.styles;
 using Android.Text.Method;
 using Android.Graphics;
 using Android.Support.CustomTabs;
@@ -21,6 +17,7 @@ using MonoPoker.Priridor.common;
 using Android.Support.Design.Widget;
 using Android.Provider;
 using MonoPoker.Utilities;
+using FileInfo = System.IO.FileInfo;
 using MonoPoker.Global;
 using Android.Net;
 using Android.Text;
@@ -762,7 +759,7 @@ namespace MonoPoker.Fragments.Kyc
                 {
                     action.Invoke(new AadharProfileEntity());
                 },
-                methodName: "GetUserAadharProfile");
+                CallingMethodName: "GetUserAadharProfile");
             }
             catch (Exception ex)
             {

@@ -19,7 +19,6 @@ using MonoPoker.Receivers;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Utilities;
 
-using Smartfoxclient.Smartfoxserver.Smartfoxclient.Entities.Data;
 
 namespace MonoPoker.Fragments.Logins
 {

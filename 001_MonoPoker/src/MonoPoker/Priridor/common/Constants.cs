@@ -16,6 +16,13 @@ namespace MonoPoker.Priridor.common {
     /// </summary>
     public class Constants {
         /// <summary>
+        /// Name given to ShowRank for the winner's hand-rank animation.
+        /// </summary>
+        public static class RankAnimName
+        {
+            public const string RANKNAME = "RANKNAME";
+        }
+        /// <summary>
         /// Game-type name used where the poker game has to be identified by text.
         /// </summary>
         public static string Game_Poker = "Poker";

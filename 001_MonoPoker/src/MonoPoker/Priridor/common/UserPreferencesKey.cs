@@ -27,7 +27,17 @@ namespace MonoPoker.Priridor.common
 		seatId8Table,
 		hideEmptyTables,
 		hideFullTables,
-		isConfigView
+		isConfigView,
+
+		// Keys of the lobby settings as game.userPreferencesJSON sends them (by name).
+		UP_SHOW_HAND_STRENGTH,
+		UP_MUTE_SOUND,
+		UP_VIBRATE_ENABLED,
+		UP_AUTO_POST_BLIND,
+		UP_AUTO_MUCK,
+		UP_HIDE_EMPTY_TABLES,
+		UP_HIDE_FULL_TABLES,
+		UP_FOUR_COLOR_DECK
 	}
 
 

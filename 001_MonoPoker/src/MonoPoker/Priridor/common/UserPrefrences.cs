@@ -1,5 +1,4 @@
 using MonoPoker.Priridor.entities;
-using MonoPoker.Priridor.model;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 

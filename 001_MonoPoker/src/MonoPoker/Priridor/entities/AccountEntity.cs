@@ -566,7 +566,7 @@ namespace MonoPoker.Priridor.entities
     {
         public bool isKycRequired { get; set; }
         public bool showBankDoc { get; set; }
-        public UserInfo userInfo { get; set; }
+        public Contest.UserInfo userInfo { get; set; }
         public BankInfo bankInfo { get; set; }
         public string isKycMsg { get; set; }
         public bool isBankInfoReq { get; set; }

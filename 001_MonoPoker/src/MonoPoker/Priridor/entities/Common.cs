@@ -112,7 +112,7 @@ namespace MonoPoker.Priridor.entities
 
     /// <summary>
     /// One lobby row for cash, sit-and-go or tourney listings; a separate Game with different
-    /// fields exists in the TourneyTableEntityList namespace, so the using directives decide which
+    /// fields is nested in the TourneyTableEntityList class, so the qualifier decides which
     /// one a file binds to.
     /// </summary>
     public class Game
@@ -464,7 +464,7 @@ namespace MonoPoker.Priridor.entities
 
     /// <summary>
     /// This Data type is distinct from the Data class in TourneyTableEntityList; which one applies
-    /// depends on the namespace in scope.
+    /// depends on the qualifier used.
     /// </summary>
     public class Data
     {
@@ -752,8 +752,10 @@ namespace MonoPoker.Priridor.entities
 }
 
 
-namespace MonoPoker.Priridor.entities.TourneyTableEntityList
+namespace MonoPoker.Priridor.entities
 {
+    public class TourneyTableEntityList
+    {
     public class TourneyLobbyEntity : commonresponse
     {
         public List<Game> data { get; set; }
@@ -854,6 +856,7 @@ namespace MonoPoker.Priridor.entities.TourneyTableEntityList
     }
 
 
+    }
 }
 
 namespace MonoPoker.Priridor.Email_Hand_History

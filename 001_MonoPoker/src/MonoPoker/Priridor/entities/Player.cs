@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MonoPoker.Priridor.listeners;
 using poker;
 using Sfs2X.Entities.Data;
 
@@ -525,7 +524,7 @@ namespace MonoPoker.Priridor.entities
 		public List< string> dates { get; set; }
 	}
 
-	public  class Adda52RecRespData {
+	public  class Elrorio52RecRespData {
 		public int userId { get; set; }
 		public string username { get; set; }
 		public string domain { get; set; }
@@ -536,7 +535,7 @@ namespace MonoPoker.Priridor.entities
 	{
 		public int respCode { get; set; }
 		public string message { get; set; }
-		public Adda52RecRespData respData { get; set; }
+		public Elrorio52RecRespData respData { get; set; }
 	}
 
 	public class JackPotEntity
@@ -601,6 +600,7 @@ namespace MonoPoker.Priridor.entities
 		public string userName;
 		public int color;
 		public string note;
+		public string opponentName;
 	}
 
     public class Adda52RecognitionEntity
@@ -615,7 +615,7 @@ namespace MonoPoker.Priridor.entities
 	{
 		public int playerId;
 		public Boolean isSpadePlayer;
-		public Boolean isAdda52Recognition;
+		public Boolean isElrorio52Recognition;
 		public Boolean isNotes;
 		public int noteColor;
 	}

@@ -107,6 +107,18 @@ namespace MonoPoker.Priridor.models
         public bool IsSitOutModeActive { get; set; }
         public bool IsSitoutRequested { get; set; }
         public bool IsSitoutEliminated { get; set; }
+        // Cards of the last hand for the winner panel: the winner's board and winning cards, and the local player's hole cards.
+        public class HandCard { public int cardId; }
+        public class HandCards { public bool IsOpenHoleCards; public List<HandCard> boardCards = new List<HandCard>(); public List<HandCard> cards = new List<HandCard>(); }
+        public HandCards Winner = new HandCards(), PlayerA = new HandCards();
+        public bool IsSPopupClosed, IsSettingsVisible;
+        public bool IsTimerRunning { get { return GameTimer != null && GameTimer.Enabled; } }
+        // Jackpot (bounty) and money-bag promotions running on this table.
+        public BountyInfo objBountyInfo;
+        public MoneyBagInfo objMoneyBagInfo;
+        // The player's table settings; tableBgTheme names the table background theme.
+        public class ProfileData { public string tableBgTheme = string.Empty; }
+        public ProfileData profileData = new ProfileData();
         public bool IsSitoutSitoutNextBB { get; set; }
 
         public bool IsEnableSitoutButton { get; set; }

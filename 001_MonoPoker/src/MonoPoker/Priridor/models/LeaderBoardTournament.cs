@@ -1,4 +1,3 @@
-using SmartFox2X.Entities.Data;
 
 namespace MonoPoker.Priridor.models
 {

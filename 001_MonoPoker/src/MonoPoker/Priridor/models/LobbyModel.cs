@@ -54,6 +54,17 @@ namespace MonoPoker.Priridor.models
         public String RoomName { get; set; }
         public bool IsTourney { get; set; }
         public string GameConfigId { get; set; }
+        // Table views the casino-socket code shows and hides: the card table, the buy-chips button
+        // and the turn buttons (fold, check, call, raise, all-in); views not set are skipped.
+        public Android.Views.View CardTable { get; set; }
+        public Android.Views.View btnBuyChips { get; set; }
+        public Android.Views.View[] TurnButtons { get; set; } = new Android.Views.View[5];
+        public void ShowTurnButtons(bool fold, bool check, bool call, bool raise, bool allIn)
+        {
+            bool[] show = { fold, check, call, raise, allIn };
+            for (int i = 0; i < show.Length; i++)
+                if (TurnButtons[i] != null) TurnButtons[i].Visibility = show[i] ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Gone;
+        }
         public void Dispose()
         {
             Dispose(true);

@@ -11,7 +11,9 @@ namespace MonoPoker.Priridor.models
         PROMOTIONS,
         MY_TROUPHIES,
         VIP_SECTION,
-        PRIVATE_TABLE
+        PRIVATE_TABLE,
+        // Other names used for the plain lobby with the room list (no side panel open).
+        NONE = NO_SELECTION, LOBBYMANAGER = NO_SELECTION, MY_LOBBY = NO_SELECTION, Center = NO_SELECTION
     }
 
 }

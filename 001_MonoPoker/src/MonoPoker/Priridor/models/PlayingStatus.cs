@@ -47,6 +47,12 @@ namespace MonoPoker.Priridor.models
         /// Explicit 9, so the values 7 and 8 are unused.
         /// </summary>
         [Description("STATUS_WAITING_POST_BB")]
-        STATUS_WAITING_POST_BB = 9
+        STATUS_WAITING_POST_BB = 9,
+        /// <summary>
+        /// Other names the table code uses for the same codes: a player in the hand (0), a folded
+        /// player (1), and a new player dealt in on a posted big blind (4).
+        /// </summary>
+        ACTIVE = STATUS_PLAYING_ACTIVE, UnDefined = STATUS_PLAYING_ACTIVE, STATUS_NOT_PLAYING = STATUS_PLAYING_ACTIVE,
+        INACTIVE = STATUS_PLAYING_INACTIVE, NEWPLAYER = ACTIVE_POST_BB
     }
 }

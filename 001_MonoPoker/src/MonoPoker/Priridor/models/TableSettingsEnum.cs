@@ -14,6 +14,8 @@ namespace MonoPoker.Priridor.models
         RUNITTWICE,
         REBUYNX,
         FOLDTOBET,
-        LEAVESEATNEXTHAND
+        LEAVESEATNEXTHAND,
+        // The sit-out row while its timer runs (the sit-out row with isSitoutTimerActive).
+        SITOUTTIMER = SITOUT
     }
 }

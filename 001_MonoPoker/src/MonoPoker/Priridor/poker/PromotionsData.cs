@@ -135,6 +135,22 @@ namespace MonoPoker.Priridor.poker
         public string fed { get; set; }
         public string pt { get; set; }
         public int cid { get; set; }
+        // Winner details of a money-bag message shown on a table.
+        public string roomName { get; set; }
+        public string campaignId { get; set; }
+        public string uname { get; set; }
+        public string ugroup { get; set; }
+        public string rpt { get; set; }
+        public string pn { get; set; }
+        public float a_amt { get; set; }
+        public string uavtar { get; set; }
+        public string avtar_cat { get; set; }
+        public string store_loc { get; set; }
+
+        public string GetDump()
+        {
+            return Newtonsoft.Json.JsonConvert.SerializeObject(this);
+        }
     }
     /// <summary>
     /// Each promotion section can be null when that promotion is absent from the response.
@@ -157,6 +173,8 @@ namespace MonoPoker.Priridor.poker
         public string sd { get; set; }
         public string ed { get; set; }
         public int count { get; set; }
+        public string campaignId { get; set; }
+        public string configId { get; set; }
     }
 
     public class BountyInfo
@@ -168,6 +186,7 @@ namespace MonoPoker.Priridor.poker
         /// Nullable so that a missing value stays different from false.
         /// </summary>
         public bool? isBountyTable { get; set; }
+        public string campaignId { get; set; }
     }
     /// <summary>
     /// Public fields rather than properties; serializers that only map properties will skip them.
@@ -177,6 +196,7 @@ namespace MonoPoker.Priridor.poker
         public string roomName;
         public string bountyMessage;
         public int bountyLevel;
+        public string campaignId;
     }
 
 

@@ -1,0 +1,226 @@
+// Stand-in for Java.Interop (JniPeerMembers and the member invokers the generated bindings call,
+// JniObjectReference, JniArgumentValue, IJavaPeerable, JavaCast). No Java VM: a device without the
+// bound Java SDK; every invoke runs and answers null/0/false, a created instance gets a fresh
+// managed-only handle.
+using System;
+using Android.Runtime;
+
+namespace Java.Interop
+{
+	public interface IJavaPeerable : IDisposable
+	{
+		JniObjectReference PeerReference { get; }
+		JniPeerMembers JniPeerMembers { get; }
+	}
+
+	public enum JniObjectReferenceType
+	{
+		Invalid = 0,
+		Local = 1,
+		Global = 2,
+		WeakGlobal = 3,
+	}
+
+	public enum JniObjectReferenceOptions
+	{
+		None = 0,
+		Copy = 1,
+		CopyAndDispose = 3,
+		CopyAndDoNotRegister = 5,
+	}
+
+	public struct JniObjectReference
+	{
+		public IntPtr Handle { get; }
+		public JniObjectReferenceType Type { get; }
+
+		public JniObjectReference (IntPtr handle, JniObjectReferenceType type = JniObjectReferenceType.Invalid)
+		{
+			Handle = handle;
+			Type = type;
+		}
+
+		public bool IsValid => Handle != IntPtr.Zero;
+
+		public static void Dispose (ref JniObjectReference reference)
+		{
+			reference = default (JniObjectReference);
+		}
+
+		public static void Dispose (ref JniObjectReference reference, JniObjectReferenceOptions options)
+		{
+			reference = default (JniObjectReference);
+		}
+
+		public override string ToString () => "0x" + Handle.ToString ("x");
+	}
+
+	[System.Runtime.InteropServices.StructLayout (System.Runtime.InteropServices.LayoutKind.Explicit)]
+	public struct JniArgumentValue
+	{
+		[System.Runtime.InteropServices.FieldOffset (0)] bool z;
+		[System.Runtime.InteropServices.FieldOffset (0)] sbyte b;
+		[System.Runtime.InteropServices.FieldOffset (0)] char c;
+		[System.Runtime.InteropServices.FieldOffset (0)] short s;
+		[System.Runtime.InteropServices.FieldOffset (0)] int i;
+		[System.Runtime.InteropServices.FieldOffset (0)] long j;
+		[System.Runtime.InteropServices.FieldOffset (0)] float f;
+		[System.Runtime.InteropServices.FieldOffset (0)] double d;
+		[System.Runtime.InteropServices.FieldOffset (0)] IntPtr l;
+
+		public JniArgumentValue (bool value) : this () { z = value; }
+		public JniArgumentValue (sbyte value) : this () { b = value; }
+		public JniArgumentValue (char value) : this () { c = value; }
+		public JniArgumentValue (short value) : this () { s = value; }
+		public JniArgumentValue (int value) : this () { i = value; }
+		public JniArgumentValue (long value) : this () { j = value; }
+		public JniArgumentValue (float value) : this () { f = value; }
+		public JniArgumentValue (double value) : this () { d = value; }
+		public JniArgumentValue (IntPtr value) : this () { l = value; }
+		public JniArgumentValue (JniObjectReference value) : this () { l = value.Handle; }
+		public JniArgumentValue (IJavaPeerable value) : this () { l = value == null ? IntPtr.Zero : value.PeerReference.Handle; }
+	}
+
+	public sealed class JniType
+	{
+		public JniType (string name)
+		{
+			Name = name;
+		}
+
+		public string Name { get; }
+
+		public JniObjectReference PeerReference => default (JniObjectReference);
+	}
+
+	public class JniPeerMembers
+	{
+		public JniPeerMembers (string jniPeerTypeName, Type managedPeerType)
+			: this (jniPeerTypeName, managedPeerType, false)
+		{
+		}
+
+		public JniPeerMembers (string jniPeerTypeName, Type managedPeerType, bool isInterface)
+		{
+			JniPeerTypeName = jniPeerTypeName;
+			ManagedPeerType = managedPeerType;
+			JniPeerType = new JniType (jniPeerTypeName);
+			InstanceMethods = new JniInstanceMethods ();
+			StaticMethods = new JniStaticMethods ();
+			InstanceFields = new JniInstanceFields ();
+			StaticFields = new JniStaticFields ();
+		}
+
+		public string JniPeerTypeName { get; }
+		public Type ManagedPeerType { get; }
+		public JniType JniPeerType { get; }
+		public JniInstanceMethods InstanceMethods { get; }
+		public JniStaticMethods StaticMethods { get; }
+		public JniInstanceFields InstanceFields { get; }
+		public JniStaticFields StaticFields { get; }
+
+		public sealed unsafe class JniInstanceMethods
+		{
+			/// <summary>The Java constructor is absent: the new peer gets a managed-only handle.</summary>
+			public JniObjectReference StartCreateInstance (string constructorSignature, Type declaringType, JniArgumentValue* parameters)
+				=> new JniObjectReference (Java.Lang.Object.NewHandle (), JniObjectReferenceType.Local);
+
+			public void FinishCreateInstance (string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters) { }
+
+			public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
+			public bool InvokeVirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
+			public sbyte InvokeVirtualSByteMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public char InvokeVirtualCharMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => '\0';
+			public short InvokeVirtualInt16Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public int InvokeVirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public long InvokeVirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public float InvokeVirtualSingleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public double InvokeVirtualDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public JniObjectReference InvokeVirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default (JniObjectReference);
+
+			public void InvokeAbstractVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
+			public bool InvokeAbstractBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
+			public int InvokeAbstractInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public long InvokeAbstractInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public double InvokeAbstractDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public JniObjectReference InvokeAbstractObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default (JniObjectReference);
+
+			public void InvokeNonvirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
+			public bool InvokeNonvirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
+			public int InvokeNonvirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public long InvokeNonvirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
+			public JniObjectReference InvokeNonvirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default (JniObjectReference);
+		}
+
+		public sealed unsafe class JniStaticMethods
+		{
+			public void InvokeVoidMethod (string encodedMember, JniArgumentValue* parameters) { }
+			public bool InvokeBooleanMethod (string encodedMember, JniArgumentValue* parameters) => false;
+			public sbyte InvokeSByteMethod (string encodedMember, JniArgumentValue* parameters) => 0;
+			public char InvokeCharMethod (string encodedMember, JniArgumentValue* parameters) => '\0';
+			public short InvokeInt16Method (string encodedMember, JniArgumentValue* parameters) => 0;
+			public int InvokeInt32Method (string encodedMember, JniArgumentValue* parameters) => 0;
+			public long InvokeInt64Method (string encodedMember, JniArgumentValue* parameters) => 0;
+			public float InvokeSingleMethod (string encodedMember, JniArgumentValue* parameters) => 0;
+			public double InvokeDoubleMethod (string encodedMember, JniArgumentValue* parameters) => 0;
+			public JniObjectReference InvokeObjectMethod (string encodedMember, JniArgumentValue* parameters) => default (JniObjectReference);
+		}
+
+		public sealed class JniInstanceFields
+		{
+			public JniObjectReference GetObjectValue (string encodedMember, IJavaPeerable self) => default (JniObjectReference);
+			public bool GetBooleanValue (string encodedMember, IJavaPeerable self) => false;
+			public int GetInt32Value (string encodedMember, IJavaPeerable self) => 0;
+			public long GetInt64Value (string encodedMember, IJavaPeerable self) => 0;
+			public double GetDoubleValue (string encodedMember, IJavaPeerable self) => 0;
+			public string GetStringValue (string encodedMember, IJavaPeerable self) => null;
+			public void SetValue (string encodedMember, IJavaPeerable self, JniObjectReference value) { }
+			public void SetValue (string encodedMember, IJavaPeerable self, bool value) { }
+			public void SetValue (string encodedMember, IJavaPeerable self, int value) { }
+			public void SetValue (string encodedMember, IJavaPeerable self, long value) { }
+			public void SetValue (string encodedMember, IJavaPeerable self, double value) { }
+		}
+
+		public sealed class JniStaticFields
+		{
+			public JniObjectReference GetObjectValue (string encodedMember) => default (JniObjectReference);
+			public bool GetBooleanValue (string encodedMember) => false;
+			public int GetInt32Value (string encodedMember) => 0;
+			public long GetInt64Value (string encodedMember) => 0;
+			public double GetDoubleValue (string encodedMember) => 0;
+			public void SetValue (string encodedMember, JniObjectReference value) { }
+			public void SetValue (string encodedMember, bool value) { }
+			public void SetValue (string encodedMember, int value) { }
+			public void SetValue (string encodedMember, long value) { }
+		}
+	}
+
+	public static class JavaObjectExtensions
+	{
+		public static TResult JavaCast<TResult> (this IJavaObject instance) where TResult : class, IJavaObject
+		{
+			if (instance == null)
+				return null;
+			if (instance is TResult r)
+				return r;
+			throw new InvalidCastException ($"Unable to convert instance of type '{instance.GetType ().FullName}' to type '{typeof (TResult).FullName}'.");
+		}
+	}
+
+	[AttributeUsage (AttributeTargets.Method | AttributeTargets.Constructor, AllowMultiple = false)]
+	public sealed class ExportAttribute : Attribute
+	{
+		public ExportAttribute () { }
+		public ExportAttribute (string name) { Name = name; }
+		public string Name { get; set; }
+		public string SuperArgumentsString { get; set; }
+		public Type [] Throws { get; set; }
+	}
+
+	[AttributeUsage (AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
+	public sealed class ExportFieldAttribute : Attribute
+	{
+		public ExportFieldAttribute (string name) { Name = name; }
+		public string Name { get; set; }
+	}
+}

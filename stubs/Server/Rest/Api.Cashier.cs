@@ -1,0 +1,179 @@
+// Stand-in for the game's cashier API and the payment gateway. Deposits start and get a
+// transaction id, but the stand-in gateway never takes a payment: every transaction stays unpaid
+// (pending until cancelled) and no balance is credited. The responsible-gaming exclusion and the
+// deposit limits are answered from the account's data.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace Server.Rest
+{
+    public class Purchase
+    {
+        public long TxnId;
+        public int UserId;
+        public decimal Amount;
+        public string BonusCode;
+        public string Mode;
+        /// <summary>initiated, PENDING or cancelled: never APPROVED, the stand-in takes no payment.</summary>
+        public string Status = "initiated";
+        public DateTime Modified = DateTime.Now;
+    }
+
+    public partial class Api
+    {
+        public decimal MinDeposit = 25, MaxDeposit = 100000;
+        public readonly List<Purchase> Purchases = new List<Purchase>();
+        long nextTxn = 700000;
+
+        void RegisterCashier(RestServer http)
+        {
+            http.Add("GET", "node", "api/v1/purchase/preTransactionCheck", L(PreTransactionCheck));
+            http.Add("POST", "node", "api/v1/purchase/initiatePurchase", L(InitiatePurchase));
+            http.Add("POST", "node", "api/v1/purchase/paymentMode", L(PaymentMode));
+            http.Add("GET", "node", "api/v1/purchase/appResponse", L(AppResponse));
+            http.Add("POST", "node", "api/v1/purchase/cancelPurchase", L(CancelPurchase));
+            http.Add("POST", "node", "api/v1/purchase/otpPayu", L(r => User(r) == null ? SessionExpired() : Node(1040, "The payment was not completed.")));
+            http.Add("POST", "node", "api/v1/purchase/pg/log", L(r => Ok(null, "logged")));
+            http.Add("GET", "node", "api/v1/bonus/userText", L(BonusText));
+            http.Add("GET", "node", "api/v1/bonus/addedBenifitsText", L(r => User(r) == null ? SessionExpired() : Node(1041, "This bonus code is not valid.")));
+            http.Add("POST", "node", "api/v1/redeem/process", L(r => User(r) == null ? SessionExpired() : Node(1042, "Withdrawals are made from the web cashier.")));
+            // the gateway's payment page: nothing is paid
+            http.Add("*", "root", "pg/pay", r => new Reply { ContentType = "text/html", Body = "<html><body><p>The payment was not completed.</p></body></html>" });
+        }
+
+        JArray Amounts() { return new JArray(100, 500, 1000, 2000); }
+
+        Reply PreTransactionCheck(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            var data = new JObject
+            {
+                ["minAmt"] = (int)MinDeposit,
+                ["maxAmt"] = (int)MaxDeposit,
+                ["firstName"] = a.FirstName ?? "",
+                ["lastName"] = a.LastName ?? "",
+                ["mobile"] = a.Mobile ?? "",
+                ["email"] = a.Email ?? "",
+                ["isMobileVerified"] = string.IsNullOrEmpty(a.Mobile) ? 0 : 1,
+                ["isEmailVerified"] = string.IsNullOrEmpty(a.Email) ? 0 : 1,
+                ["amount"] = 0,
+                ["bonusCode"] = "",
+                ["status"] = true,
+                ["ftd"] = !a.FirstDepositDone,
+                ["responsibleGaming"] = new JObject { ["isExcluded"] = a.RgExcluded },
+                ["bonus_codes"] = new JArray(),
+                ["defaultButtonData"] = Amounts(),
+                ["promotion_text"] = "",
+            };
+            if (a.RgExcluded) return Node(1014, "You have excluded yourself from deposits" + (string.IsNullOrEmpty(a.RgValidity) ? "." : " until " + a.RgValidity + "."), data);
+            return Ok(data);
+        }
+
+        Reply InitiatePurchase(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            if (a.RgExcluded) return Node(1014, "You have excluded yourself from deposits.", new JObject { ["responsibleGaming"] = new JObject { ["isExcluded"] = true } });
+            var amount = r.Dec("amount");
+            if (amount < MinDeposit || amount > MaxDeposit)
+                return Node(1043, "Amount should be less than " + MaxDeposit + " or greater than " + MinDeposit + ".");
+            var p = new Purchase { TxnId = ++nextTxn, UserId = a.UserId, Amount = amount, BonusCode = r["bonusCode"] };
+            Purchases.Add(p);
+            var data = new JObject
+            {
+                ["txnId"] = p.TxnId,
+                ["amount"] = amount,
+                ["bonusCode"] = p.BonusCode ?? "",
+                ["upiStatus"] = 1,
+                ["upiIntent"] = false,
+                ["paymentModePromotionText"] = "",
+                ["buyChipsLimit"] = new JObject { ["creditCardLimit"] = (int)MaxDeposit, ["debitCardLimit"] = (int)MaxDeposit, ["netBanking"] = (int)MaxDeposit, ["upiLimit"] = (int)MaxDeposit, ["wallet"] = (int)MaxDeposit, ["lastPaymentMode"] = "", ["lastVpa"] = "", ["lastBankId"] = 0, ["lastCardType"] = "" },
+                ["bankList"] = new JArray(new JObject { ["bank_id"] = "1", ["bank_name"] = "Sample Bank" }, new JObject { ["bank_id"] = "2", ["bank_name"] = "Another Bank" }),
+                ["walletList"] = new JArray(new JObject { ["name"] = "Sample Wallet", ["limit"] = 10000, ["icon"] = "", ["iconMobile"] = "", ["iconTab"] = "" }),
+            };
+            return Ok(data);
+        }
+
+        Purchase FindPurchase(Account a, string txn)
+        {
+            return long.TryParse(txn, out long id) ? Purchases.FirstOrDefault(p => p.TxnId == id && p.UserId == a.UserId) : null;
+        }
+
+        Reply PaymentMode(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            var p = FindPurchase(a, r["txnId"]);
+            if (p == null) return Node(1044, "Transaction not found.");
+            p.Mode = r["paymentMode"];
+            p.Status = "PENDING";
+            p.Modified = DateTime.Now;
+            var data = new JObject
+            {
+                ["action"] = E.RootUrl + "pg/pay",
+                ["paymentMode"] = p.Mode,
+                ["pgType"] = "payu_s2s",
+                ["amount"] = (double)p.Amount,
+                ["email"] = a.Email ?? "",
+                ["mobile"] = double.TryParse(a.Mobile, out double m) ? m : 0,
+                ["callbackUrl"] = E.RootUrl + "pg/pay",
+                ["orderId"] = p.TxnId.ToString(),
+                ["vpa"] = r["vpa"] ?? "",
+                ["bankCode"] = r["bankId"] ?? "",
+                ["formFields"] = new JArray(new JObject { ["Key"] = "txnid", ["Value"] = p.TxnId.ToString() }, new JObject { ["Key"] = "amount", ["Value"] = p.Amount.ToString(System.Globalization.CultureInfo.InvariantCulture) }),
+            };
+            return Ok(data);
+        }
+
+        JObject TxnJson(Account a, Purchase p)
+        {
+            return new JObject
+            {
+                ["transaction_info"] = new JObject
+                {
+                    ["id"] = p.TxnId.ToString(),
+                    ["userId"] = a.UserId,
+                    ["amount"] = (double)p.Amount,
+                    ["status"] = p.Status == "initiated" ? "PENDING" : p.Status,
+                    ["gatewayId"] = 1,
+                    ["orderId"] = p.TxnId,
+                    ["bonusCode"] = p.BonusCode ?? "",
+                    ["modifiedOn"] = p.Modified.ToString("yyyy-MM-dd HH:mm:ss"),
+                },
+                ["balance"] = (double)a.RealBalance,
+                ["vipChips"] = (double)a.VipPoints,
+                ["bonus_code"] = p.BonusCode ?? "",
+            };
+        }
+
+        Reply AppResponse(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            var p = FindPurchase(a, r["txnId"]);
+            if (p == null) return Node(1044, "Transaction not found.");
+            return Ok(TxnJson(a, p), p.Status == "cancelled" ? "Transaction cancelled." : "The payment has not been received.");
+        }
+
+        Reply CancelPurchase(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            var p = FindPurchase(a, r["txnId"] ?? r["purchaseTxnId"]);
+            if (p == null) return Node(1044, "Transaction not found.");
+            p.Status = "cancelled";
+            p.Modified = DateTime.Now;
+            return Ok(TxnJson(a, p), "Transaction cancelled.");
+        }
+
+        Reply BonusText(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            return Ok(new JObject { ["bonus_codes"] = new JArray(), ["amountOption"] = Amounts(), ["promotion_text"] = "" });
+        }
+    }
+}

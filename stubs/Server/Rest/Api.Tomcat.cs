@@ -1,0 +1,146 @@
+// Stand-in for the game's Tomcat services (PokerService, pokerrest) and the refer-a-friend
+// service: opponent notes, player categories, device reports, rabbit-hunt chips, trophies and
+// referral figures, kept per account in the stand-in's state.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace Server.Rest
+{
+    public partial class Api
+    {
+        class Note { public int Color; public string Text; }
+        readonly Dictionary<(int user, int opp), Note> notes = new Dictionary<(int, int), Note>();
+        /// <summary>Device reports the app sends (language, installed apps), kept as sent.</summary>
+        public readonly List<JObject> DeviceReports = new List<JObject>();
+
+        void RegisterTomcat(RestServer http)
+        {
+            http.Add("GET", "tomcat", "PokerService/notes/getall", L(NotesAll));
+            http.Add("GET", "tomcat", "PokerService/notes/get", L(NoteGet));
+            http.Add("POST", "tomcat", "PokerService/notes/save", L(NoteSave));
+            http.Add("DELETE", "tomcat", "PokerService/notes/delete", L(NoteDelete));
+            http.Add("*", "tomcat", "PokerService/user/getCategorizedUsers", L(r => Tomcat(200, "Success", new JObject { ["SpadeUsers"] = new JArray(), ["RecognizeUsers"] = new JArray(), ["domain"] = "", ["statsData"] = "" })));
+            http.Add("*", "tomcat", "PokerService/user/getRecognizedUserData", L(r => Tomcat(200, "No recognition", new JObject { ["types"] = new JArray() })));
+            // the server's answer on which device data it wants: none
+            http.Add("*", "tomcat", "pokerrest/apistatus", r => Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "", ["data"] = new JObject { ["lang"] = false, ["apps"] = false, ["location"] = false, ["sms"] = false, ["encryption"] = false }.ToString(Newtonsoft.Json.Formatting.None) }));
+            http.Add("POST", "tomcat", "pokerrest/appuser/v1/deviceinfo", L(DeviceReport));
+            http.Add("POST", "tomcat", "pokerrest/appuser/v1/appnames", L(DeviceReport));
+            http.Add("*", "tomcat", "pokerrest/rabbithunt/v1/getdata", L(RabbitGet));
+            http.Add("*", "tomcat", "pokerrest/rabbithunt/v1/transferchips", L(RabbitTransfer));
+            http.Add("*", "tomcat", "pokerrest/userreports/v1/myVirtualTrophy", L(r => Tomcat(200, "No trophies", new JArray())));
+            http.Add("*", "tomcat", "pokerrest/userreports/v1/virtualTrophyCriteria", L(r => Tomcat(200, "", new JArray())));
+            // no hands are played at the stand-in's tables, so there is no history to mail
+            http.Add("GET", "tomcat", "pokerrest/emailHandHistory/v1/handHistoryData", L(r => User(r) == null
+                ? Reply.Json(new JObject { ["responseCode"] = 401, ["responseMsg"] = "Session ID invalid, Login again.." })
+                : Reply.Json(new JObject { ["responseCode"] = 200, ["responseMsg"] = "No hand history found for your selection." })));
+            http.Add("GET", "raf", "RAFService/RAFBonus", L(RafBonus));
+            http.Add("GET", "raf", "RAFService/RAFHistory", L(RafHistory));
+            http.Add("GET", "raf", "RAFService/RAFPolicy", L(r => Ok(new JObject { ["page_description"] = "<p>Refer a friend: you earn a bonus when a friend you referred makes a first deposit.</p>" })));
+        }
+
+        static Reply TomcatExpired() { return Tomcat(401, "Session ID invalid, Login again.."); }
+
+        JObject NoteJson(int opp, Note n)
+        {
+            return new JObject { ["opponentId"] = opp, ["userName"] = S.FindById(opp)?.UserName ?? "", ["color"] = n.Color, ["note"] = n.Text };
+        }
+
+        Reply NotesAll(Req r)
+        {
+            var a = User(r);
+            if (a == null) return TomcatExpired();
+            return Tomcat(200, "Success", new JArray(notes.Where(kv => kv.Key.user == a.UserId).Select(kv => NoteJson(kv.Key.opp, kv.Value))));
+        }
+
+        Reply NoteGet(Req r)
+        {
+            var a = User(r);
+            if (a == null) return TomcatExpired();
+            int opp = r.Int("oppId");
+            return notes.TryGetValue((a.UserId, opp), out var n) ? Tomcat(200, "Success", NoteJson(opp, n)) : Tomcat(200, "No note", null);
+        }
+
+        Reply NoteSave(Req r)
+        {
+            var a = User(r);
+            if (a == null) return TomcatExpired();
+            int opp = r.Int("opponentId");
+            if (opp <= 0) return Tomcat(400, "Opponent missing.", false);
+            notes[(a.UserId, opp)] = new Note { Color = r.Int("color"), Text = r["note"] ?? "" };
+            return Tomcat(200, "Note saved.", true);
+        }
+
+        Reply NoteDelete(Req r)
+        {
+            var a = User(r);
+            if (a == null) return TomcatExpired();
+            return Tomcat(200, "Note deleted.", notes.Remove((a.UserId, r.Int("oppId"))));
+        }
+
+        Reply DeviceReport(Req r)
+        {
+            var a = User(r);
+            if (a == null) return TomcatExpired();
+            var report = (JObject)r.Body.DeepClone();
+            report["path"] = r.Path;
+            DeviceReports.Add(report);
+            return Tomcat(200, "Success", new JObject { ["status"] = true });
+        }
+
+        JObject RabbitJson(Account a)
+        {
+            return new JObject
+            {
+                ["rabbitBalance"] = a.RabbitBalance,
+                ["configData"] = new JArray(
+                    new JObject { ["numOfRabbits"] = 1, ["count"] = 50, ["type"] = "hands", ["status"] = "active" },
+                    new JObject { ["numOfRabbits"] = 5, ["count"] = 200, ["type"] = "hands", ["status"] = "active" }),
+            };
+        }
+
+        Reply RabbitGet(Req r)
+        {
+            var a = User(r);
+            if (a == null) return TomcatExpired();
+            return Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "Success", ["data"] = RabbitJson(a) });
+        }
+
+        Reply RabbitTransfer(Req r)
+        {
+            var a = User(r);
+            if (a == null) return TomcatExpired();
+            var to = S.Find(r["toUserName"]);
+            if (to == null || to == a) return Tomcat(402, "Invalid user name.");
+            int n = r.Int("numOfChips");
+            if (n <= 0 || n > a.RabbitBalance) return Tomcat(200, "Insufficient rabbit balance.");
+            a.RabbitBalance -= n;
+            to.RabbitBalance += n;
+            return Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "Rabbit transferred successfully", ["data"] = RabbitJson(a) });
+        }
+
+        Reply RafBonus(Req r)
+        {
+            var a = User(r);
+            if (a == null) return Reply.Json(new JObject { ["errorCode"] = 401, ["errorMsg"] = "Session ID invalid, Login again.." });
+            return Reply.Json(new JObject
+            {
+                ["amount"] = "500",
+                ["Content"] = "Invite your friends. You get a bonus of 500 when a friend you referred makes a first deposit.",
+                ["link"] = E.RootUrl + "refer/" + a.UserName,
+                ["errorMsg"] = "",
+                ["errorCode"] = 0,
+                ["disableHistory"] = false,
+            });
+        }
+
+        Reply RafHistory(Req r)
+        {
+            var a = User(r);
+            if (a == null) return Reply.Json(new JObject { ["errorCode"] = 401 });
+            int referred = S.Accounts.Count(x => string.Equals(x.SignupCode, a.UserName, StringComparison.OrdinalIgnoreCase));
+            return Reply.Json(new JObject { ["bonus"] = 0, ["noOfRef"] = referred, ["crown"] = 0, ["errorCode"] = 0, ["boosterBonus"] = 0, ["ticket"] = 0 });
+        }
+    }
+}

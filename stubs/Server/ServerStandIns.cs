@@ -1,0 +1,187 @@
+// Stand-ins for the game's servers, all on 127.0.0.1 with free ports: the REST hosts
+// (appInitData, Node API, Tomcat, refer-a-friend; RestServer + Api), the SmartFox game server
+// (SmartFox/SmartFoxServerStandIn) and the socket.io push server (Push/SocketIoServer running
+// socket/server.js). One shared StandInState holds their data. The app finds them through
+// appInitData, whose address it reads from the MONOPOKER_APPINIT_URL setting (AppInitUrl here).
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Server.Push;
+using Server.Rest;
+using Sfs2X.Entities.Data;
+
+namespace Server
+{
+    public class ServerStandIns : IDisposable
+    {
+        /// <summary>The environment variable the app reads its appInitData address from.</summary>
+        public const string AppInitSetting = "MONOPOKER_APPINIT_URL";
+
+        public StandInState State { get; private set; }
+        public RestServer Rest { get; private set; }
+        public Api Api { get; private set; }
+        public SocketIoServer Socket { get; private set; }
+        public SmartFoxServerStandIn SmartFox { get; private set; }
+        public Endpoints Endpoints { get; private set; }
+
+        /// <summary>Each line of server activity (REST requests, socket connections).</summary>
+        public event Action<string> Log;
+
+        /// <summary>Base address of the appInitData host (the value of MONOPOKER_APPINIT_URL).</summary>
+        public string AppInitUrl { get { return Endpoints.RootUrl; } }
+        public string NodeUrl { get { return Endpoints.NodeUrl; } }
+        public string TomcatUrl { get { return Endpoints.TomcatUrl; } }
+        public string RafUrl { get { return Endpoints.RafUrl; } }
+        public string SocketUrl { get { return Endpoints.SocketUrl; } }
+        public string SfsHost { get { return Endpoints.SfsHost; } }
+        public int SfsPort { get { return Endpoints.SfsPort; } }
+
+        public ServerStandIns(StandInState state = null)
+        {
+            State = state ?? StandInState.CreateDefault();
+        }
+
+        /// <summary>Starts all three; withSocket false leaves out the Node process (then no push events).</summary>
+        public ServerStandIns Start(bool withSocket = true)
+        {
+            Rest = new RestServer();
+            SmartFox = new SmartFoxServerStandIn();
+            SmartFox.Start(0);
+            Endpoints = new Endpoints
+            {
+                RootUrl = Rest.BaseUrl,
+                NodeUrl = Rest.BaseUrl + "node/",
+                TomcatUrl = Rest.BaseUrl + "tomcat/",
+                RafUrl = Rest.BaseUrl + "raf/",
+                SfsHost = "127.0.0.1",
+                SfsPort = SmartFox.Port,
+            };
+            Socket = new SocketIoServer();
+            Socket.Log += l => Log?.Invoke(l);
+            int socketPort = RestServer.FreePort();
+            Endpoints.SocketUrl = "http://127.0.0.1:" + socketPort + "/";
+
+            Api = new Api(State, Endpoints);
+            Api.Register(Rest);
+            RegisterSocketHelpers();
+            Rest.RequestLogged += l => Log?.Invoke("rest: " + l);
+            Rest.Start();
+
+            SmartFox.Sessions = GameSession;
+            SmartFox.Extra = SmartFoxExtra;
+            AddRooms();
+
+            Api.KycDecided += (userId, payload) => PushSocket("KYC_STATUS", payload.ToString(Newtonsoft.Json.Formatting.None), userId);
+            if (withSocket)
+                Socket.Start(Rest.BaseUrl, socketPort);
+            return this;
+        }
+
+        /// <summary>Who may log in to the game server: an open session of an account that is neither blocked nor moved to the new app.</summary>
+        SmartFoxAccount GameSession(string token)
+        {
+            lock (State.Sync)
+            {
+                var a = State.BySession(token);
+                if (a == null || a.Restricted || !string.IsNullOrEmpty(a.BlockType)) return null;
+                return new SmartFoxAccount(a.UserName, a.UserId);
+            }
+        }
+
+        /// <summary>Balances for the account reply, from the state.</summary>
+        ISFSObject SmartFoxExtra(string userName, string command, ISFSObject request)
+        {
+            if (command != "game.account" && command != "game.reloadchips") return null;
+            lock (State.Sync)
+            {
+                var a = State.Find(userName);
+                if (a == null) return null;
+                var o = new SFSObject();
+                o.PutDouble("chips", (double)a.RealBalance);
+                o.PutDouble("instantBonus", (double)a.BonusBalance);
+                o.PutDouble("points", (double)a.VipPoints);
+                o.PutUtfString("level", "Level " + a.LoyaltyLevel);
+                return o;
+            }
+        }
+
+        void AddRooms()
+        {
+            lock (State.Sync)
+            {
+                foreach (var t in State.Tables)
+                    foreach (var r in t.Rooms)
+                        SmartFox.AddRoom(r.RoomName(t), t.ConfigId, t.MaxPlayers, RoomInfo(t, r));
+                foreach (var m in State.Tournaments)
+                    SmartFox.AddRoom("MTTLobby#" + m.Id, m.Id);
+            }
+        }
+
+        /// <summary>The room's data as the app's RoomInfo reads it.</summary>
+        static ISFSObject RoomInfo(CashTable t, TableRoom r)
+        {
+            var o = new SFSObject();
+            o.PutUtfString("roomName", r.RoomName(t));
+            o.PutUtfString("prizeType", t.ChipType);
+            o.PutUtfString("amount", t.Prize.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            o.PutInt("minPlayers", 2);
+            o.PutInt("players", t.MaxPlayers);
+            o.PutDouble("buyInLowDecimal", (double)t.MinBuyIn);
+            o.PutDouble("buyInHighDecimal", (double)t.MaxBuyIn);
+            o.PutDouble("smallBlindDecimal", (double)t.SmallBlind);
+            o.PutDouble("bigBlindDecimal", (double)t.BigBlind);
+            o.PutUtfString("turnTime", "20");
+            o.PutUtfString("chipType", t.ChipType);
+            o.PutUtfString("gameType", t.GameType);
+            o.PutUtfString("bettingRule", t.BettingRule);
+            o.PutUtfString("ringVariant", t.Variant);
+            o.PutBool("isAnonynounsTable", t.Anonymous);
+            o.PutBool("isAntiBumHunting", t.AntiBumHunting);
+            return o;
+        }
+
+        /// <summary>The socket.io stand-in's calls back into the state: session check and promotion data.</summary>
+        void RegisterSocketHelpers()
+        {
+            Rest.Add("GET", "root", "socketio/session", r =>
+            {
+                lock (State.Sync)
+                {
+                    var a = State.BySession(r["token"]);
+                    return a == null ? Reply.Code(401, "") : Reply.Json(new JObject { ["userId"] = a.UserId });
+                }
+            });
+            // no bounty or money-bag promotion runs at the stand-in's tables
+            Rest.Add("POST", "root", "socketio/getPromotionData", r =>
+            {
+                lock (State.Sync)
+                {
+                    var a = State.BySession(r["token"]);
+                    if (a == null) return Reply.Json(new JObject { ["respCode"] = 401, ["message"] = "Session ID invalid, Login again.." });
+                    return Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "No promotion running", ["respData"] = null });
+                }
+            });
+        }
+
+        /// <summary>Emits a socket.io event (JSON payload) to the connected app, or to one player. Returns how many clients got it.</summary>
+        public int PushSocket(string eventName, string json, int? userId = null)
+        {
+            return Socket == null ? 0 : Socket.Push(eventName, json, userId);
+        }
+
+        /// <summary>Sends a SmartFox extension response (JSON parameters) to every logged-in client.</summary>
+        public void PushSfs(string command, string json)
+        {
+            SmartFox.Push(command, string.IsNullOrWhiteSpace(json) ? new SFSObject() : SFSObject.NewFromJsonData(json));
+        }
+
+        public void Stop()
+        {
+            try { Socket?.Dispose(); } catch { }
+            try { SmartFox?.Stop(); } catch { }
+            try { Rest?.Dispose(); } catch { }
+        }
+
+        public void Dispose() { Stop(); }
+    }
+}

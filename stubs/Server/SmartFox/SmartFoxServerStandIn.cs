@@ -1,0 +1,674 @@
+// Stand-in for the game's SmartFox game server, on 127.0.0.1. It speaks the wire of the Sfs2X stand-in
+// (stubs/Sfs2X, Sfs2X.Protocol.Wire): log-in by session token, rooms (join, leave, room list) and,
+// for each extension request, the response command the app's handler waits for, built from the
+// request (see Replies). It deals no cards and runs no poker rules.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using MonoPoker.Global;
+using Sfs2X.Entities.Data;
+using Sfs2X.Protocol;
+
+namespace Server
+{
+    /// <summary>Who a session token belongs to.</summary>
+    public sealed class SmartFoxAccount
+    {
+        public SmartFoxAccount(string name, int playerId)
+        {
+            Name = name;
+            PlayerId = playerId;
+        }
+
+        public string Name { get; private set; }
+        public int PlayerId { get; private set; }
+    }
+
+    public sealed class SmartFoxServerStandIn : IDisposable
+    {
+        // Error codes of this stand-in. 10 is the one the app answers with a fresh credential login.
+        public const short ErrorZone = 2, ErrorAlreadyLogged = 6, ErrorSession = 10, ErrorNoRoom = 19, ErrorRoomFull = 20;
+
+        // What a request does besides answering.
+        enum Act { Echo, Rooms, RowClick, SeatRequest, Seat, JoinedList, Leave, SaveSettings, Settings, Preferences, PrivateCreate, PrivateJoin, Broadcast, None }
+
+        sealed class Reply
+        {
+            public string Response;
+            public Act Act;
+            public string Defaults;
+        }
+
+        static Reply R(string response, Act act = Act.Echo, string defaults = null) => new Reply { Response = response, Act = act, Defaults = defaults };
+
+        /// <summary>Request command → response command, what else happens, and default values (JSON) that the request's own values override.</summary>
+        static readonly Dictionary<string, Reply> Replies = new Dictionary<string, Reply>
+        {
+            [Command.KeepAlive] = R(Command.KeepAlive),
+            ["game.account"] = R(Command.Account, Act.Echo, "{\"chipType\":\"\",\"roomName\":\"\",\"chips\":0,\"dummyChips\":0,\"instantBonus\":0,\"vipChipsInPlay\":0,\"points\":0,\"level\":\"\"}"),
+            ["game.reloadchips"] = R(Command.Account, Act.Echo, "{\"chipType\":\"dummy\",\"roomName\":\"\",\"chips\":0,\"dummyChips\":0,\"instantBonus\":0,\"vipChipsInPlay\":0,\"points\":0,\"level\":\"\"}"),
+            ["vip.toVIP"] = R(Command.ToVIP, Act.Echo, "{\"ret\":true,\"inGameConversion\":false}"),
+            ["game.joinRoom"] = R(Command.JoinRoom, Act.Rooms),
+            ["game.rowclickdata"] = R(Command.RowClickData, Act.RowClick),
+            ["lobby.play"] = R(Command.BuyInData, Act.Echo, "{\"bid\":\"{}\"}"),
+            ["lobby.seatRequest"] = R(Command.seatRequest, Act.Seat, "{\"wls\":false}"),
+            ["lobby.watch"] = R(Command.seatRequest, Act.SeatRequest, "{\"wls\":true}"),
+            ["lobby.unjoin"] = R(Command.unjoin, Act.SeatRequest, "{\"wls\":false}"),
+            ["lobby.cancelseat"] = R(Command.unjoin, Act.SeatRequest, "{\"wls\":true}"),
+            ["game.userJoinedList"] = R(Command.userJoinedList, Act.JoinedList),
+            [Command.LeaveRoomReq] = R(Command.LeaveRoomReq, Act.Leave),
+            ["game.hideMttGame"] = R(Command.LeaveRoomReq, Act.Leave),
+            ["user.saveUserSettings"] = R(null, Act.SaveSettings),
+            ["user.getUserSettings"] = R(Command.getUserSettings, Act.Settings),
+            ["game.userPreferencesJSON"] = R(Command.userPreferences, Act.Preferences),
+            ["game.clientready"] = R(Command.SeatInfo),
+            ["game.takeseat"] = R(Command.TakeSeat, Act.Echo, "{\"myChips\":0}"),
+            ["game.reserveSeat"] = R(Command.AllowTakeSeat),
+            ["game.buyinTopup"] = R(Command.TopUpResponse),
+            ["game.waitlist"] = R(Command.WaitListUpdate),
+            ["game.sittingOut"] = R(Command.SittingOut),
+            ["game.userturn"] = R(Command.UserAction, Act.Broadcast),
+            ["game.leaveSeatNextHand"] = R(Command.respondLeaveSeatNextHand),
+            ["game.tableAutoMuck"] = R(Command.tableAutoMuck, Act.Echo, "{\"isAutoMuckChecked\":false}"),
+            ["game.tableSettings"] = R(Command.tableSettings),
+            ["game.dealAction"] = R(Command.DealStatus),
+            ["game.userExp"] = R(Command.userExp, Act.Broadcast, "{\"expId\":0}"),
+            ["game.sendItem"] = R(Command.sendItem, Act.Broadcast, "{\"to\":0,\"itemId\":0}"),
+            ["game.previousHand"] = R(Command.previousHand),
+            ["game.rebuyChipInfo"] = R(Command.RebuyChipInfo),
+            ["game.rebuy"] = R(Command.Rebuy),
+            ["game.discardedCard"] = R(Command.discardedCard),
+            ["game.selectedCard"] = R(Command.selectedCard),
+            ["game.muck"] = R(Command.Muck),
+            ["game.tease"] = R(Command.Tease),
+            ["game.userabbit"] = R(Command.Rabbit),
+            ["game.reEnter"] = R(Command.reEnterChip),
+            ["game.reentryInfo"] = R(Command.reEnterChip),
+            ["game.report"] = R(Command.report),
+            ["mtt.reg"] = R(Command.MTTReg),
+            ["mtt.lateReg"] = R(Command.MTTReg),
+            ["mtt.reEnter"] = R(Command.MTTResponse),
+            ["mtt.clientready"] = R(Command.MTTInfo),
+            ["mtt.prizes"] = R(Command.MTTPrizes),
+            ["mtt.rankListPerPage"] = R(Command.MTTRankListPerPage),
+            ["mtt.myRank"] = R(Command.myRank),
+            ["mtt.chipDetails"] = R(Command.chipDetails),
+            ["mtt.currentAndNextBlinds"] = R(Command.MTTCurrentAndNextBlinds),
+            ["mtt.targetTourney"] = R(Command.MTTTargetTourney),
+            ["mtt.entryChipValidations"] = R(Command.MTTEntryChipValidations),
+            ["bdy.list"] = R(Command.bdylist),
+            ["bdy.createNew"] = R(Command.bdyCreateNew, Act.PrivateCreate),
+            ["bdy.join"] = R(Command.bdyJoin, Act.PrivateJoin),
+            // Sent without a reply: the server only takes note.
+            ["game.onBackground"] = R(null, Act.None),
+            ["game.postBB"] = R(null, Act.None),
+            ["game.updatePan"] = R(null, Act.None),
+            ["game.leaveseat"] = R(null, Act.None),
+        };
+
+        sealed class Room
+        {
+            public int Id;
+            public string Name;
+            public int ConfigId;
+            public int MaxUsers;
+            public ISFSObject Info;
+            public readonly HashSet<string> Members = new HashSet<string>();
+        }
+
+        sealed class Client
+        {
+            public TcpClient Tcp;
+            public Stream Stream;
+            public readonly object SendLock = new object();
+            public SmartFoxAccount Account;
+            public int UserId;
+        }
+
+        readonly object sync = new object();
+        readonly List<Client> clients = new List<Client>();
+        readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
+        readonly Dictionary<string, ISFSArray> settings = new Dictionary<string, ISFSArray>();
+        readonly Dictionary<string, ISFSObject> preferences = new Dictionary<string, ISFSObject>();
+        readonly Dictionary<string, string> privateTables = new Dictionary<string, string>();
+        readonly Dictionary<string, SmartFoxAccount> guests = new Dictionary<string, SmartFoxAccount>();
+        TcpListener listener;
+        int nextRoomId = 1, nextUserId = 1, nextGuest = 1;
+        readonly Random random = new Random();
+
+        public SmartFoxServerStandIn(string zone = null)
+        {
+            Zone = zone;
+        }
+
+        /// <summary>The zone logins must name; null accepts any.</summary>
+        public string Zone { get; set; }
+        /// <summary>The port listened on (the one Start chose when given 0).</summary>
+        public int Port { get; private set; }
+        /// <summary>Session token → account, or null for an unknown token. Unset: any non-empty token logs in as a guest.</summary>
+        public Func<string, SmartFoxAccount> Sessions { get; set; }
+        /// <summary>The "data" object sent with every successful login (flags such as lvs, isRabbitEnable).</summary>
+        public ISFSObject LoginData { get; set; } = new SFSObject();
+        /// <summary>(user name, request command, request params) → values to add to the response (balances and the like); may be null.</summary>
+        public Func<string, string, ISFSObject, ISFSObject> Extra { get; set; }
+
+        public void Start(int port)
+        {
+            listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            new Thread(AcceptLoop) { IsBackground = true, Name = "SmartFox stand-in" }.Start();
+        }
+
+        public void Stop()
+        {
+            listener?.Stop();
+            listener = null;
+            Client[] all;
+            lock (sync)
+            {
+                all = clients.ToArray();
+                clients.Clear();
+            }
+            foreach (var c in all)
+                c.Tcp.Close();
+        }
+
+        public void Dispose() => Stop();
+
+        /// <summary>A room the lobby can list and join, e.g. "RING#101" with its config id, or "MTTLobby#7". Info goes out as the room's RoomData.</summary>
+        public void AddRoom(string name, int configId, int maxUsers = 0, ISFSObject info = null)
+        {
+            Room room;
+            lock (sync)
+            {
+                if (rooms.ContainsKey(name))
+                    return;
+                room = new Room { Id = nextRoomId++, Name = name, ConfigId = configId, MaxUsers = maxUsers, Info = info ?? new SFSObject() };
+                rooms[name] = room;
+            }
+            var m = Wire.Message(Wire.RoomAdd);
+            m.PutSFSObject("room", Describe(room));
+            SendToLoggedIn(m);
+        }
+
+        public void RemoveRoom(string name)
+        {
+            Room room;
+            lock (sync)
+            {
+                if (!rooms.TryGetValue(name, out room))
+                    return;
+                rooms.Remove(name);
+            }
+            var m = Wire.Message(Wire.RoomRemove);
+            m.PutInt("room", room.Id);
+            SendToLoggedIn(m);
+        }
+
+        /// <summary>Sends an extension response to every logged-in client.</summary>
+        public void Push(string cmd, ISFSObject parameters)
+        {
+            SendToLoggedIn(ExtensionMessage(cmd, parameters ?? new SFSObject(), -1));
+        }
+
+        // ---- connections ----
+
+        void AcceptLoop()
+        {
+            var l = listener;
+            while (true)
+            {
+                TcpClient tcp;
+                try
+                {
+                    tcp = l.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                tcp.NoDelay = true;
+                var c = new Client { Tcp = tcp, Stream = tcp.GetStream() };
+                lock (sync)
+                    clients.Add(c);
+                new Thread(() => Serve(c)) { IsBackground = true, Name = "SmartFox stand-in client" }.Start();
+            }
+        }
+
+        void Serve(Client c)
+        {
+            try
+            {
+                while (true)
+                {
+                    var msg = Wire.ReadFrame(c.Stream);
+                    if (msg == null)
+                        break;
+                    Handle(c, msg);
+                }
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidDataException || e is SocketException)
+            {
+            }
+            lock (sync)
+                clients.Remove(c);
+            c.Tcp.Close();
+        }
+
+        void Send(Client c, ISFSObject msg)
+        {
+            try
+            {
+                lock (c.SendLock)
+                    Wire.WriteFrame(c.Stream, msg);
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+            {
+            }
+        }
+
+        void SendToLoggedIn(ISFSObject msg)
+        {
+            Client[] all;
+            lock (sync)
+                all = clients.Where(x => x.Account != null).ToArray();
+            foreach (var c in all)
+                Send(c, msg);
+        }
+
+        void SendToRoom(Room room, ISFSObject msg)
+        {
+            Client[] all;
+            lock (sync)
+                all = clients.Where(x => x.Account != null && room.Members.Contains(x.Account.Name)).ToArray();
+            foreach (var c in all)
+                Send(c, msg);
+        }
+
+        static ISFSObject Error(string kind, short code, string message)
+        {
+            var m = Wire.Message(kind);
+            m.PutShort("code", code);
+            m.PutUtfString("message", message);
+            return m;
+        }
+
+        ISFSObject Describe(Room r)
+        {
+            var o = new SFSObject();
+            o.PutInt("id", r.Id);
+            o.PutUtfString("name", r.Name);
+            o.PutUtfString("group", "default");
+            o.PutInt("max", r.MaxUsers);
+            lock (sync)
+                o.PutInt("count", r.Members.Count);
+            var vars = new SFSObject();
+            vars.PutInt("configId", r.ConfigId);
+            o.PutSFSObject("vars", vars);
+            return o;
+        }
+
+        ISFSObject DescribeUser(Client c)
+        {
+            var o = new SFSObject();
+            o.PutInt("id", c.UserId);
+            o.PutUtfString("name", c.Account.Name);
+            var vars = new SFSObject();
+            vars.PutInt("PlayerId", c.Account.PlayerId);
+            o.PutSFSObject("vars", vars);
+            return o;
+        }
+
+        static ISFSObject ExtensionMessage(string cmd, ISFSObject parameters, int roomId)
+        {
+            var m = Wire.Message(Wire.ExtensionResponse);
+            m.PutUtfString("cmd", cmd);
+            m.PutSFSObject("params", parameters);
+            m.PutInt("room", roomId);
+            return m;
+        }
+
+        void Handle(Client c, ISFSObject msg)
+        {
+            string kind = msg.GetUtfString("t");
+            if (kind == Wire.Login)
+            {
+                Login(c, msg);
+                return;
+            }
+            if (kind == Wire.Crypto)
+            {
+                var m = Wire.Message(Wire.CryptoOk);
+                m.PutBool("success", true);
+                Send(c, m);
+                return;
+            }
+            if (c.Account == null)
+                return;
+            switch (kind)
+            {
+                case Wire.Logout:
+                    foreach (var r in RoomsOf(c.Account.Name))
+                        Leave(c, r);
+                    c.Account = null;
+                    Send(c, Wire.Message(Wire.LogoutOk));
+                    break;
+                case Wire.Join:
+                    Join(c, msg.GetUtfString("room"), msg.GetInt("leave"), msg.GetBool("spectator"));
+                    break;
+                case Wire.Leave:
+                    {
+                        Room r;
+                        lock (sync)
+                            r = rooms.Values.FirstOrDefault(x => x.Id == msg.GetInt("room"));
+                        if (r != null)
+                            Leave(c, r);
+                        break;
+                    }
+                case Wire.Extension:
+                    Extension(c, msg.GetUtfString("cmd"), msg.GetSFSObject("params") ?? new SFSObject(), msg.GetInt("room"));
+                    break;
+            }
+        }
+
+        void Login(Client c, ISFSObject msg)
+        {
+            string zone = msg.GetUtfString("zone");
+            if (Zone != null && zone != Zone)
+            {
+                Send(c, Error(Wire.LoginError, ErrorZone, "Zone " + zone + " does not exist"));
+                return;
+            }
+            if (c.Account != null)
+            {
+                Send(c, Error(Wire.LoginError, ErrorAlreadyLogged, "Already logged in"));
+                return;
+            }
+            var prms = msg.GetSFSObject("params") ?? new SFSObject();
+            string session = prms.GetUtfString("session");
+            string userName = msg.GetUtfString("user");
+            SmartFoxAccount account = null;
+            if (Sessions != null)
+                account = string.IsNullOrEmpty(session) ? null : Sessions(session);
+            else if (!string.IsNullOrEmpty(session) || !string.IsNullOrEmpty(userName))
+            {
+                // Without a session source, one token (or user name) is one guest account.
+                string key = string.IsNullOrEmpty(session) ? "user:" + userName : session;
+                lock (sync)
+                    if (!guests.TryGetValue(key, out account))
+                        guests[key] = account = new SmartFoxAccount(string.IsNullOrEmpty(userName) ? "Guest" + nextGuest : userName, nextGuest++);
+            }
+            if (account == null)
+            {
+                Send(c, Error(Wire.LoginError, ErrorSession, "Session expired"));
+                return;
+            }
+
+            // The same account on another connection is told it logged in elsewhere and is closed.
+            Client[] previous;
+            lock (sync)
+            {
+                previous = clients.Where(x => x != c && x.Account != null && x.Account.Name == account.Name).ToArray();
+                foreach (var p in previous)
+                    p.Account = null;
+                c.Account = account;
+                c.UserId = nextUserId++;
+            }
+            foreach (var p in previous)
+            {
+                Send(p, ExtensionMessage(Command.userDisconnect, new SFSObject(), -1));
+                var bye = Wire.Message(Wire.Goodbye);
+                bye.PutUtfString("reason", "kick");
+                Send(p, bye);
+                p.Tcp.Close();
+            }
+
+            var ok = Wire.Message(Wire.LoginOk);
+            ok.PutSFSObject("user", DescribeUser(c));
+            ok.PutUtfString("zone", zone);
+            ok.PutSFSObject("data", SFSObject.NewFromJsonData(LoginData.ToJson()));
+            var list = new SFSArray();
+            lock (sync)
+                foreach (var r in rooms.Values.ToList())
+                    list.AddSFSObject(Describe(r));
+            ok.PutSFSArray("rooms", list);
+            Send(c, ok);
+
+            // The rooms this account still sits in (kept over a lost connection), for the app to restore.
+            var mine = RoomsOf(account.Name);
+            var joined = new SFSObject();
+            joined.PutUtfStringArray("rooms", mine.Select(r => r.Name).ToArray());
+            joined.PutUtfStringArray("configName", mine.Select(r => r.Info.GetUtfString("configName") ?? "").ToArray());
+            Send(c, ExtensionMessage(Command.JoinedRooms, joined, -1));
+        }
+
+        List<Room> RoomsOf(string name)
+        {
+            lock (sync)
+                return rooms.Values.Where(r => r.Members.Contains(name)).ToList();
+        }
+
+        void Join(Client c, string name, int leaveId, bool spectator)
+        {
+            Room room, toLeave;
+            lock (sync)
+            {
+                rooms.TryGetValue(name ?? "", out room);
+                toLeave = rooms.Values.FirstOrDefault(r => r.Id == leaveId);
+            }
+            if (room == null)
+            {
+                Send(c, Error(Wire.RoomJoinError, ErrorNoRoom, "Room " + name + " does not exist"));
+                return;
+            }
+            lock (sync)
+            {
+                if (!room.Members.Contains(c.Account.Name) && room.MaxUsers > 0 && room.Members.Count >= room.MaxUsers && !spectator)
+                {
+                    Send(c, Error(Wire.RoomJoinError, ErrorRoomFull, "Room " + name + " is full"));
+                    return;
+                }
+            }
+            if (toLeave != null && toLeave != room)
+                Leave(c, toLeave);
+            lock (sync)
+                room.Members.Add(c.Account.Name);
+            var m = Wire.Message(Wire.RoomJoin);
+            m.PutSFSObject("room", Describe(room));
+            Send(c, m);
+            var update = Wire.Message(Wire.RoomUpdate);
+            update.PutSFSObject("room", Describe(room));
+            SendToLoggedIn(update);
+
+            // The room's data follows every join; the app opens the table (or tourney lobby) from it.
+            var data = SFSObject.NewFromJsonData(room.Info.ToJson());
+            data.PutUtfString("roomName", room.Name);
+            Send(c, ExtensionMessage(Command.RoomData, data, room.Id));
+        }
+
+        void Leave(Client c, Room room)
+        {
+            var m = Wire.Message(Wire.UserExitRoom);
+            m.PutSFSObject("user", DescribeUser(c));
+            m.PutInt("room", room.Id);
+            SendToRoom(room, m);
+            lock (sync)
+                room.Members.Remove(c.Account.Name);
+            var update = Wire.Message(Wire.RoomUpdate);
+            update.PutSFSObject("room", Describe(room));
+            SendToLoggedIn(update);
+        }
+
+        void Extension(Client c, string cmd, ISFSObject request, int roomId)
+        {
+            if (cmd == null || !Replies.TryGetValue(cmd, out var reply))
+                return;
+            string user = c.Account.Name;
+            Room room;
+            lock (sync)
+                room = rooms.Values.FirstOrDefault(r => r.Id == roomId);
+
+            // The response starts from the defaults, takes the request's values, and the room's name.
+            var p = reply.Defaults != null ? SFSObject.NewFromJsonData(reply.Defaults) : new SFSObject();
+            foreach (var k in request.GetKeys())
+                if (k != "al")
+                    p.Put(k, request.GetData(k));
+            if (room != null && !request.ContainsKey("roomName"))
+                p.PutUtfString("roomName", room.Name);
+            if (room == null && p.ContainsKey("roomName"))
+                lock (sync)
+                    rooms.TryGetValue(p.GetUtfString("roomName") ?? "", out room);
+
+            switch (reply.Act)
+            {
+                case Act.Rooms:
+                    {
+                        // Rooms of the asked config ("Id"), or the named room; fullest first is the app's choice.
+                        int id = request.GetInt("Id");
+                        string named = request.GetUtfString("roomName");
+                        string[] names;
+                        lock (sync)
+                            names = rooms.Values.Where(r => string.IsNullOrEmpty(named) ? r.ConfigId == id : r.Name == named).Select(r => r.Name).ToArray();
+                        p.PutUtfStringArray("rooms", names);
+                        break;
+                    }
+                case Act.RowClick:
+                    {
+                        int id = request.GetInt("gameConfigId");
+                        List<Room> list;
+                        lock (sync)
+                            list = rooms.Values.Where(r => r.ConfigId == id).ToList();
+                        p.PutInt("configId", id);
+                        lock (sync)
+                        {
+                            p.PutUtfString(Command.RoombyPlayoptionStr, string.Join(",", list.Select(r => r.Name + "$" + (r.MaxUsers == 0 || r.Members.Count < r.MaxUsers ? "true" : "false"))));
+                            p.PutUtfString(Command.PlayerNamesStr, string.Join("#", list.Select(r => string.Join(",", r.Members))));
+                            p.PutUtfString("playerChips", string.Join("#", list.Select(r => string.Join(",", r.Members.Select(_ => "0")))));
+                            p.PutUtfString("waitListCount", string.Join("#", list.Select(_ => "0")));
+                        }
+                        break;
+                    }
+                case Act.Seat:
+                case Act.SeatRequest:
+                    {
+                        int gcId = request.GetInt("gcId");
+                        lock (sync)
+                            p.PutInt("uc", rooms.Values.Where(r => r.ConfigId == gcId).Sum(r => r.Members.Count));
+                        break;
+                    }
+                case Act.JoinedList:
+                    {
+                        var mine = RoomsOf(user);
+                        p.PutIntArray("joinedGameList", mine.Where(r => !r.Name.StartsWith(Command.MTTLobbyRoom)).Select(r => r.ConfigId).Distinct().ToArray());
+                        p.PutIntArray("joinedTourneyList", mine.Where(r => r.Name.StartsWith(Command.MTTLobbyRoom)).Select(r => r.ConfigId).Distinct().ToArray());
+                        break;
+                    }
+                case Act.Leave:
+                    if (room != null && RoomsOf(user).Contains(room))
+                        Leave(c, room);
+                    break;
+                case Act.SaveSettings:
+                    {
+                        // Saved keys replace earlier values of the same keyName.
+                        var keys = request.GetSFSArray("keys");
+                        if (keys == null)
+                            return;
+                        lock (sync)
+                        {
+                            settings.TryGetValue(user, out var old);
+                            var merged = new SFSArray();
+                            var incoming = keys.Cast<object>().OfType<ISFSObject>().ToList();
+                            if (old != null)
+                                foreach (var o in old.Cast<object>().OfType<ISFSObject>())
+                                    if (!incoming.Any(n => n.GetUtfString("keyName") == o.GetUtfString("keyName")))
+                                        merged.AddSFSObject(o);
+                            foreach (var o in incoming)
+                                merged.AddSFSObject(o);
+                            settings[user] = merged;
+                        }
+                        break;
+                    }
+                case Act.Settings:
+                    lock (sync)
+                        p.PutSFSArray("keys", settings.TryGetValue(user, out var saved) ? saved : new SFSArray());
+                    break;
+                case Act.Preferences:
+                    {
+                        string json;
+                        lock (sync)
+                        {
+                            if (!preferences.TryGetValue(user, out var prefs))
+                                preferences[user] = prefs = new SFSObject();
+                            foreach (var k in request.GetKeys())
+                                if (k != "al")
+                                    prefs.Put(k, request.GetData(k));
+                            json = prefs.ToJson();
+                        }
+                        p = new SFSObject();
+                        p.PutUtfString("userPreferences", json);
+                        break;
+                    }
+                case Act.PrivateCreate:
+                    {
+                        string pin;
+                        lock (sync)
+                        {
+                            do pin = random.Next(100000, 1000000).ToString(); while (privateTables.ContainsKey(pin));
+                            privateTables[pin] = user;
+                        }
+                        p.PutBool("ret", true);
+                        p.PutUtfString("pnr", pin);
+                        break;
+                    }
+                case Act.PrivateJoin:
+                    {
+                        bool known;
+                        lock (sync)
+                            known = privateTables.ContainsKey(request.GetUtfString("pnr") ?? "");
+                        p.PutBool("ret", known);
+                        p.PutInt("msg", known ? 0 : -1);
+                        break;
+                    }
+                case Act.Broadcast:
+                    p.PutInt("from", c.Account.PlayerId);
+                    p.PutInt("playerid", c.Account.PlayerId);
+                    break;
+            }
+            if (reply.Response == null)
+                return;
+
+            var extra = Extra?.Invoke(user, cmd, request);
+            if (extra != null)
+                foreach (var k in extra.GetKeys())
+                    p.Put(k, extra.GetData(k));
+
+            var message = ExtensionMessage(reply.Response, p, room?.Id ?? -1);
+            if (reply.Act == Act.Broadcast && room != null)
+                SendToRoom(room, message);
+            else
+                Send(c, message);
+
+            if (reply.Act == Act.Seat)
+            {
+                // The server seats the player, unless already in a room of the config: it joins the
+                // fullest room of the config that has a free seat.
+                int gcId = request.GetInt("gcId");
+                string target = null;
+                lock (sync)
+                {
+                    var ofConfig = rooms.Values.Where(r => r.ConfigId == gcId && !r.Name.StartsWith(Command.MTTLobbyRoom)).ToList();
+                    if (!ofConfig.Any(r => r.Members.Contains(user)))
+                        target = ofConfig.Where(r => r.MaxUsers == 0 || r.Members.Count < r.MaxUsers)
+                                         .OrderByDescending(r => r.Members.Count).Select(r => r.Name).FirstOrDefault();
+                }
+                if (target != null)
+                    Join(c, target, -1, false);
+            }
+        }
+    }
+}
