@@ -1,15 +1,18 @@
 // Stand-in for an Android device running the app (the host's part): starts the server stand-ins,
 // points the app at them (MONOPOKER_APPINIT_URL), starts the app process on the platform
-// stand-in (Android.App.Host), launches the main activity with a launcher intent, pumps the UI
-// thread and carries out the person's commands. Program.cs reads them from standard input; the
-// tests call the same class in-process.
+// stand-in (Android.App.Host: the [Application] class and its OnCreate), launches the
+// [Activity(MainLauncher = true)] with a launcher intent, pumps the UI thread and carries out the
+// person's commands. Program.cs reads them from standard input; the tests call the same class
+// in-process (DeviceProcess gives each test a fresh app process).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using Android.App;
 using Android.Content;
+using Android.StandIn;
 using Android.Views;
 using Android.Widget;
 using Server;
@@ -18,13 +21,28 @@ namespace DeviceHost
 {
     public class Device : IDisposable
     {
+        public const string Usage =
+            "commands: tap ID|TEXT | type ID TEXT | item ID N | back | push socket EVENT JSON | push sfs COMMAND JSON\n" +
+            "          broadcast screen-off|screen-on|call-ringing|call-offhook|call-idle|network-off|network-on|ACTION\n" +
+            "          open URI | open notification N | screen | wait SECONDS | quit\n" +
+            "          (a dialog: tap BUTTON-LABEL or tap positive|negative|neutral, item dialog N; a permission prompt: tap allow | tap deny)\n";
+
         public ServerStandIns Servers { get; private set; }
         public string DataDir { get; private set; }
         /// <summary>Seconds a command waits at most for the app to settle (network replies, timers).</summary>
-        public double SettleSeconds { get; set; } = 5;
-        /// <summary>Lines to show with the next screen (server log, SMS and e-mails the person gets).</summary>
-        readonly List<string> notices = new List<string>();
+        public double SettleSeconds { get; set; } = 3;
+        /// <summary>Show the server stand-ins' request log with the screen.</summary>
         public bool ShowServerLog { get; set; }
+        /// <summary>The state the stand-in's address lookup places this device in (null: the stand-in's default).</summary>
+        public string State { get; set; }
+        /// <summary>Start the socket.io push server (needs node).</summary>
+        public bool WithSocket { get; set; } = true;
+
+        /// <summary>Lines to show with the next screen (errors, server log, SMS and e-mails the person gets).</summary>
+        readonly List<string> notices = new List<string>();
+        /// <summary>Toasts and snackbars that appeared since the last screen (they may be gone by the time it prints).</summary>
+        readonly List<object> flashes = new List<object>();
+        bool started;
 
         public Device(string dataDir = null, StandInState state = null)
         {
@@ -32,18 +50,61 @@ namespace DeviceHost
             Servers = new ServerStandIns(state);
         }
 
-        /// <summary>Starts the servers, the app process (its [Application] OnCreate) and the launcher activity.</summary>
-        public Device Start(bool withSocket = true)
+        /// <summary>A device set up from the program's options: --data DIR, --state NAME, --log, --no-socket.</summary>
+        public static Device FromArgs(string[] args)
         {
-            Servers.Start(withSocket);
-            Servers.Log += l => { if (ShowServerLog) lock (notices) notices.Add(l); };
-            Servers.State.MessageSent += m => { lock (notices) notices.Add((m.Channel == "email" ? "e-mail to " : "SMS to ") + m.To + ": " + m.Text); };
+            string dataDir = null, state = null;
+            bool log = false, socket = true;
+            for (int i = 0; i < (args ?? new string[0]).Length; i++)
+            {
+                if (args[i] == "--data" && i + 1 < args.Length) dataDir = args[++i];
+                else if (args[i] == "--state" && i + 1 < args.Length) state = args[++i];
+                else if (args[i] == "--log") log = true;
+                else if (args[i] == "--no-socket") socket = false;
+                else throw new ArgumentException("unknown option " + args[i] + " (options: --data DIR, --state NAME, --log, --no-socket)");
+            }
+            return new Device(dataDir) { State = state, ShowServerLog = log, WithSocket = socket };
+        }
+
+        /// <summary>Starts the servers, the app process (its [Application] OnCreate) and the launcher activity; returns the first screen.</summary>
+        public string Start(Assembly app = null)
+        {
+            if (started) throw new InvalidOperationException("the device is already on");
+            started = true;
+            if (State != null)
+                lock (Servers.State.Sync)
+                    Servers.State.AddressStates["127.0.0.1"] = State;
+            Servers.Start(WithSocket);
+            Servers.Log += l => { if (ShowServerLog) Notice(l); };
+            Servers.State.MessageSent += m => Notice((m.Channel == "email" ? "e-mail to " : "SMS to ") + m.To + ": " + m.Text);
             Environment.SetEnvironmentVariable(ServerStandIns.AppInitSetting, Servers.AppInitUrl);
             Host.QuietPeriod = TimeSpan.FromMilliseconds(500);
-            Host.Start(Assembly.Load("MonoPoker"), DataDir);
-            Host.LaunchMainActivity();
+            Host.Changed += NoteFlashes;
+            Host.ProcessKilled += () => Notice("the app ended its process");
+            try
+            {
+                Host.Start(app ?? Assembly.Load("MonoPoker"), DataDir);
+                Host.LaunchMainActivity();
+            }
+            catch (Exception e)
+            {
+                if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+                Notice("!! the app did not start: " + e.GetType().Name + ": " + e.Message);
+            }
             Settle();
-            return this;
+            return Screen();
+        }
+
+        void Notice(string line)
+        {
+            lock (notices) notices.Add(line);
+        }
+
+        void NoteFlashes()
+        {
+            foreach (var o in Host.Overlays)
+                if ((o is Toast || o is Android.Support.Design.Widget.Snackbar) && !flashes.Contains(o))
+                    lock (flashes) flashes.Add(o);
         }
 
         /// <summary>Runs the UI thread until the app is idle (or SettleSeconds have passed).</summary>
@@ -57,22 +118,30 @@ namespace DeviceHost
                 idle = Host.Pump(until - DateTime.UtcNow) == 0 ? idle + 1 : 0;
         }
 
+        /// <summary>What the person sees now.</summary>
         public string Screen()
         {
-            var text = ScreenPrinter.Render();
+            object[] gone;
+            lock (flashes)
+            {
+                var showing = Host.Overlays;
+                gone = flashes.Where(f => !showing.Contains(f)).ToArray();
+                flashes.Clear();
+            }
+            var text = ScreenPrinter.Render(gone);
             lock (notices)
             {
                 if (notices.Count > 0)
                 {
-                    text += string.Join("", notices.Select(n => "** " + n + "\n"));
+                    text += string.Join("", notices.Select(n => (n.StartsWith("!!") ? "" : "** ") + n + "\n"));
                     notices.Clear();
                 }
             }
             return text;
         }
 
-        /// <summary>Carries out one command line; returns what the person sees next (the screen, or an error line first).</summary>
-        public string Run(string line)
+        /// <summary>Carries out one command line; returns what the person sees next (the screen, an error line first).</summary>
+        public string Command(string line)
         {
             line = (line ?? "").Trim();
             if (line.Length == 0) return Screen();
@@ -97,19 +166,20 @@ namespace DeviceHost
                             error = p.Length == 2 && int.TryParse(p[1], out int n) ? Item(p[0], n) : "usage: item ID N";
                             break;
                         }
-                    case "back": Host.Back(); break;
+                    case "back": error = Back(); break;
                     case "push": error = Push(rest); break;
                     case "broadcast": error = Broadcast(rest); break;
                     case "open": error = Open(rest); break;
                     case "screen": break;
                     case "wait":
                         {
-                            if (!double.TryParse(rest, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double s)) return "usage: wait SECONDS\n";
+                            if (!double.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out double s) || s < 0) return "usage: wait SECONDS\n";
                             Host.Wait(TimeSpan.FromSeconds(s));
                             return Screen();
                         }
+                    case "help": return Usage;
                     default:
-                        return "unknown command: " + cmd + " (tap, type, item, back, push, broadcast, open, screen, wait, quit)\n";
+                        return "unknown command: " + cmd + "\n" + Usage;
                 }
             }
             catch (Exception e)
@@ -120,55 +190,73 @@ namespace DeviceHost
             return (error != null ? "!! " + error + "\n" : "") + Screen();
         }
 
-        // ---- commands ----
+        // ---- commands (each returns an error for the person, or null) ----
 
-        /// <summary>Taps a view by id name or by its text; "allow"/"deny" answer a permission prompt.</summary>
+        /// <summary>Taps a view by id name or by its text; on a dialog a button label or positive|negative|neutral; "allow"/"deny" answer a permission prompt.</summary>
         public string Tap(string target)
         {
             if (string.IsNullOrEmpty(target)) return "usage: tap ID";
             var prompt = Host.PendingPermissionRequests.FirstOrDefault();
-            if (prompt != null && (target.Equals("allow", StringComparison.OrdinalIgnoreCase) || target.Equals("deny", StringComparison.OrdinalIgnoreCase)))
+            if (prompt != null)
             {
-                bool grant = target.Equals("allow", StringComparison.OrdinalIgnoreCase);
-                foreach (var p in prompt.Waiting.ToList())
-                    Host.AnswerPermission(p, grant);
+                // the system's prompt is on top of everything and takes every touch
+                bool allow = target.Equals("allow", StringComparison.OrdinalIgnoreCase);
+                if (!allow && !target.Equals("deny", StringComparison.OrdinalIgnoreCase))
+                    return "a permission prompt is open: tap allow or tap deny";
+                Answer(prompt, allow);
                 return null;
             }
-            if (prompt != null) return "a permission prompt is open: tap allow or tap deny";
-            // dialog buttons first (the top overlay takes the touch)
             foreach (var o in Host.Overlays.Reverse())
             {
                 if (o is AlertDialog ad && ad.IsShowing)
                 {
-                    foreach (var which in new[] { DialogInterface.ButtonPositive, DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral })
-                    {
-                        var b = ad.GetButton(which);
-                        if (b != null && b.Visibility == ViewStates.Visible && string.Equals(b.Text?.Trim(), target, StringComparison.OrdinalIgnoreCase))
-                        {
-                            ad.PerformButton(which);
-                            return null;
-                        }
-                    }
+                    int which = DialogButton(ad, target);
+                    if (which != 0)
+                        return ad.PerformButton(which) ? null : "the dialog's " + target + " button did nothing";
                 }
                 var root = ScreenPrinter.OverlayRoot(o);
-                if (root == null) continue;
-                var v = ScreenPrinter.Find(root, target);
+                var v = root == null ? null : ScreenPrinter.Find(root, target);
                 if (v != null) return Click(v);
-                if (o is Dialog) return "no '" + target + "' in the dialog on top";
+                if (o is Dialog d && d.IsShowing) return "no '" + target + "' in the dialog on top";
             }
             var activity = Host.ForegroundActivity;
-            if (activity == null) return "the app shows no screen";
+            if (activity == null || Host.Background) return "the app shows no screen";
             var view = ScreenPrinter.Find(activity.Window.DecorView, target);
             return view == null ? "no visible view '" + target + "'" : Click(view);
         }
 
+        static void Answer(Host.PermissionRequest prompt, bool allow)
+        {
+            foreach (var p in prompt.Waiting.ToList())
+                Host.AnswerPermission(p, allow);
+        }
+
+        /// <summary>DialogInterface.ButtonPositive/Negative/Neutral for a label or a button name, else 0.</summary>
+        static int DialogButton(AlertDialog ad, string target)
+        {
+            switch (target.ToLowerInvariant())
+            {
+                case "positive": return DialogInterface.ButtonPositive;
+                case "negative": return DialogInterface.ButtonNegative;
+                case "neutral": return DialogInterface.ButtonNeutral;
+            }
+            foreach (var which in new[] { DialogInterface.ButtonPositive, DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral })
+            {
+                var b = ad.GetButton(which);
+                if (b != null && b.Visibility == ViewStates.Visible && string.Equals(b.Text?.Trim(), target, StringComparison.OrdinalIgnoreCase))
+                    return which;
+            }
+            return 0;
+        }
+
         static string Click(View v)
         {
-            if (!v.Enabled) return "'" + ScreenPrinter.IdName(v) + "' is disabled";
+            if (!v.Enabled) return "'" + (ScreenPrinter.IdName(v) ?? v.GetType().Name) + "' is disabled";
             v.PerformClick();
             return null;
         }
 
+        /// <summary>The top overlay's view first, then the foreground activity's.</summary>
         View FindAnywhere(string target)
         {
             foreach (var o in Host.Overlays.Reverse())
@@ -176,43 +264,65 @@ namespace DeviceHost
                 var root = ScreenPrinter.OverlayRoot(o);
                 var v = root == null ? null : ScreenPrinter.Find(root, target);
                 if (v != null) return v;
+                if (o is Dialog d && d.IsShowing) return null;
             }
             var a = Host.ForegroundActivity;
-            return a == null ? null : ScreenPrinter.Find(a.Window.DecorView, target);
+            return a == null || Host.Background ? null : ScreenPrinter.Find(a.Window.DecorView, target);
         }
 
         public string Type(string target, string text)
         {
+            if (Host.PendingPermissionRequests.Count > 0) return "a permission prompt is open: tap allow or tap deny";
             var v = FindAnywhere(target);
             if (v == null) return "no visible view '" + target + "'";
             if (!(v is EditText e)) return "'" + target + "' is not a text field";
             if (!e.Enabled) return "'" + target + "' is disabled";
             e.RequestFocus();
             e.Text = text;
+            e.SetSelection(e.Text?.Length ?? 0);
             return null;
         }
 
+        /// <summary>Picks row N of a list or spinner ("item dialog N": of the list in the dialog on top).</summary>
         public string Item(string target, int n)
         {
+            if (Host.PendingPermissionRequests.Count > 0) return "a permission prompt is open: tap allow or tap deny";
+            if (target == "dialog")
+            {
+                var ad = Host.Overlays.Reverse().OfType<AlertDialog>().FirstOrDefault(d => d.IsShowing);
+                if (ad == null || ad.Items == null) return "no dialog with a list is open";
+                return ad.PerformItem(n) ? null : "the dialog's list has no row " + n;
+            }
             var v = FindAnywhere(target);
             if (v == null) return "no visible view '" + target + "'";
-            if (v is Spinner sp)
-            {
-                sp.SetSelection(n);
-                return null;
-            }
+            if (!v.Enabled) return "'" + target + "' is disabled";
             if (v is AdapterView av)
             {
-                av.PerformItemClick(n);
+                if (n < 0 || n >= av.Count) return "'" + target + "' has " + av.Count + " rows";
+                if (v is Spinner sp) sp.SetSelection(n);
+                else av.PerformItemClick(n);
                 return null;
             }
+            if (v is Android.Support.V7.Widget.RecyclerView rv)
+                return rv.PerformItemClick(n) ? null : "'" + target + "' shows no row " + n;
             if (v is ViewGroup g && n >= 0 && n < g.ChildCount)
             {
-                // a list laid out as plain children (e.g. a RecyclerView row): tap the row
+                // a list laid out as plain children (a RecyclerView's rows): tap the row
                 g.GetChildAt(n).PerformClick();
                 return null;
             }
             return "'" + target + "' has no row " + n;
+        }
+
+        /// <summary>The back key; on a permission prompt it refuses, as on a device.</summary>
+        public string Back()
+        {
+            var prompt = Host.PendingPermissionRequests.FirstOrDefault();
+            if (prompt != null)
+                Answer(prompt, false);
+            else
+                Host.Back();
+            return null;
         }
 
         public string Push(string rest)
@@ -233,7 +343,7 @@ namespace DeviceHost
             }
         }
 
-        /// <summary>screen-off, screen-on, call-ringing, call-offhook, call-idle, connectivity, or a raw action.</summary>
+        /// <summary>screen-off, screen-on, call-ringing, call-offhook, call-idle, network-off, network-on, connectivity, or a raw action.</summary>
         public string Broadcast(string what)
         {
             switch (what.ToLowerInvariant())
@@ -244,22 +354,31 @@ namespace DeviceHost
                 case "call-offhook":
                 case "call-idle":
                     {
-                        var i = new Intent("android.intent.action.PHONE_STATE");
-                        i.PutExtra("state", what.Substring(5).ToUpperInvariant() == "OFFHOOK" ? "OFFHOOK" : what.Substring(5).ToUpperInvariant());
+                        var state = what.Substring(5).ToUpperInvariant();
+                        DeviceState.CallState = state == "RINGING" ? Android.Telephony.CallState.Ringing
+                            : state == "OFFHOOK" ? Android.Telephony.CallState.Offhook : Android.Telephony.CallState.Idle;
+                        var i = new Intent(Android.Telephony.TelephonyManager.ActionPhoneStateChanged);
+                        i.PutExtra(Android.Telephony.TelephonyManager.ExtraState, state);
                         Host.Broadcast(i);
                         return null;
                     }
-                case "connectivity":
-                    Host.Broadcast(new Intent("android.net.conn.CONNECTIVITY_CHANGE"));
+                case "network-off":
+                case "network-on":
+                    DeviceState.NetworkConnected = what.ToLowerInvariant() == "network-on";
+                    Host.Broadcast(new Intent(Android.Net.ConnectivityManager.ConnectivityAction));
                     return null;
+                case "connectivity":
+                    Host.Broadcast(new Intent(Android.Net.ConnectivityManager.ConnectivityAction));
+                    return null;
+                case "":
+                    return "usage: broadcast screen-off|screen-on|call-ringing|call-offhook|call-idle|network-off|network-on|connectivity|ACTION";
                 default:
-                    if (string.IsNullOrEmpty(what)) return "usage: broadcast screen-off|screen-on|call-ringing|call-offhook|call-idle|connectivity|ACTION";
                     Host.Broadcast(new Intent(what));
                     return null;
             }
         }
 
-        /// <summary>"open URI" delivers a VIEW intent (deep link); "open notification N" taps a posted notification.</summary>
+        /// <summary>"open URI" delivers a VIEW intent (a deep link); "open notification N" taps a posted notification.</summary>
         public string Open(string what)
         {
             var p = what.Split(' ');
@@ -277,6 +396,7 @@ namespace DeviceHost
 
         public void Dispose()
         {
+            Host.Changed -= NoteFlashes;
             Servers?.Stop();
         }
     }

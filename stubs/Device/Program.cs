@@ -1,7 +1,9 @@
 // Part of the device stand-in: the console program. Starts the device (servers, app, launcher
 // activity), prints the screen, then reads commands from standard input and prints the screen
-// after each. Options: --data DIR (keep the app's data there), --log (show server requests).
+// after each. What the app writes to the console goes to the device log (logcat.txt in the data
+// dir; also to standard error with --log). Options: --data DIR, --state NAME, --log, --no-socket.
 using System;
+using System.IO;
 
 namespace DeviceHost
 {
@@ -9,30 +11,51 @@ namespace DeviceHost
     {
         public static int Main(string[] args)
         {
-            string dataDir = null;
-            bool log = false;
-            for (int i = 0; i < args.Length; i++)
+            Device device;
+            try
             {
-                if (args[i] == "--data" && i + 1 < args.Length) dataDir = args[++i];
-                else if (args[i] == "--log") log = true;
+                device = Device.FromArgs(args);
             }
-            using (var device = new Device(dataDir) { ShowServerLog = log })
+            catch (ArgumentException e)
             {
-                Console.WriteLine("Starting the servers and the app ...");
-                device.Start();
-                Console.WriteLine("servers: appInitData " + device.Servers.AppInitUrl + ", socket.io " + device.Servers.SocketUrl + ", SmartFox 127.0.0.1:" + device.Servers.SfsPort);
-                Console.WriteLine("commands: tap ID | type ID TEXT | item ID N | back | push socket EVENT JSON | push sfs COMMAND JSON | broadcast ACTION | open URI | screen | wait SECONDS | quit");
-                Console.Write(device.Screen());
-                string line;
+                Console.Error.WriteLine(e.Message);
+                return 2;
+            }
+            var screen = Console.Out;
+            Directory.CreateDirectory(device.DataDir);
+            var logcat = new StreamWriter(Path.Combine(device.DataDir, "logcat.txt"), true) { AutoFlush = true };
+            TextWriter log = device.ShowServerLog ? new Tee(logcat, Console.Error) : (TextWriter)logcat;
+            Console.SetOut(TextWriter.Synchronized(log));
+            Console.SetError(TextWriter.Synchronized(log));
+            using (device)
+            {
+                screen.WriteLine("Starting the servers and the app (data dir " + device.DataDir + ") ...");
+                var first = device.Start();
+                screen.WriteLine("servers: appInitData " + device.Servers.AppInitUrl + ", socket.io " + device.Servers.SocketUrl + ", SmartFox 127.0.0.1:" + device.Servers.SfsPort);
+                screen.Write(Device.Usage);
+                screen.Write(first);
                 while (true)
                 {
-                    Console.Write("> ");
-                    line = Console.ReadLine();
+                    screen.Write("> ");
+                    screen.Flush();
+                    var line = Console.In.ReadLine();
                     if (line == null || line.Trim() == "quit") break;
-                    Console.Write(device.Run(line));
+                    screen.Write(device.Command(line));
                 }
             }
             return 0;
+        }
+
+        /// <summary>Writes to two writers.</summary>
+        sealed class Tee : TextWriter
+        {
+            readonly TextWriter a, b;
+            public Tee(TextWriter a, TextWriter b) { this.a = a; this.b = b; }
+            public override System.Text.Encoding Encoding { get { return a.Encoding; } }
+            public override void Write(char value) { a.Write(value); b.Write(value); }
+            public override void Write(string value) { a.Write(value); b.Write(value); }
+            public override void WriteLine(string value) { a.WriteLine(value); b.WriteLine(value); }
+            public override void Flush() { a.Flush(); b.Flush(); }
         }
     }
 }

@@ -1,12 +1,15 @@
 // Part of the device stand-in: shows the screen as text. The foreground activity's visible views
-// (id name, class, text and state), then whatever is over it: dialogs, popups, toasts, a
-// permission prompt, posted notifications and intents that left the app.
+// in tree order, indented by depth, one line each: `id-name  ClassName  "text"  [flags]` (views
+// with neither id nor text are left out, their visible children are not); then whatever is over
+// it: dialogs, popups, toasts and snackbars, a permission prompt, posted notifications, intents
+// that left the app, and crashes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Android.App;
 using Android.Content;
+using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Widget;
 
@@ -14,70 +17,82 @@ namespace DeviceHost
 {
     public static class ScreenPrinter
     {
-        public static string Render()
+        static int shownCrashes;
+
+        /// <summary>The screen; <paramref name="gone"/>: toasts and snackbars that were shown since the last screen and are gone now.</summary>
+        public static string Render(IEnumerable<object> gone = null)
         {
             var sb = new StringBuilder();
             var a = Host.ForegroundActivity;
-            if (a == null || Host.Background)
+            if (a == null || Host.Background || Host.Killed)
                 sb.AppendLine("== home screen (the app shows no screen) ==");
-            if (a != null)
+            else
             {
                 sb.AppendLine("== " + a.GetType().Name + (a.IsFinishing ? " (finishing)" : "") + " ==");
                 Walk(sb, a.Window.DecorView, 1);
             }
             foreach (var o in Host.Overlays)
-            {
-                switch (o)
-                {
-                    case AlertDialog ad:
-                        if (!ad.IsShowing) break;
-                        sb.AppendLine("-- dialog --");
-                        if (!string.IsNullOrEmpty(ad.TitleText)) sb.AppendLine("  title: " + ad.TitleText);
-                        if (!string.IsNullOrEmpty(ad.MessageText)) sb.AppendLine("  \"" + Flat(ad.MessageText) + "\"");
-                        if (ad.CustomView != null) Walk(sb, ad.CustomView, 1);
-                        if (ad.Items != null)
-                            for (int i = 0; i < ad.Items.Count; i++) sb.AppendLine("  item " + i + ": " + ad.Items[i]);
-                        var buttons = new[] { DialogInterface.ButtonPositive, DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral }
-                            .Select(w => ad.GetButton(w)).Where(b => b != null && b.Visibility == ViewStates.Visible && !string.IsNullOrEmpty(b.Text))
-                            .Select(b => "[" + b.Text + "]").ToArray();
-                        if (buttons.Length > 0) sb.AppendLine("  buttons: " + string.Join(" ", buttons));
-                        break;
-                    case Dialog d:
-                        if (!d.IsShowing) break;
-                        sb.AppendLine("-- dialog --");
-                        Walk(sb, d.Window.DecorView, 1);
-                        break;
-                    case Toast t:
-                        sb.AppendLine("-- toast: \"" + Flat(t.Text) + "\"");
-                        break;
-                    case PopupWindow p:
-                        sb.AppendLine("-- popup --");
-                        if (p.ContentView != null) Walk(sb, p.ContentView, 1);
-                        break;
-                    case View v:
-                        sb.AppendLine("-- window --");
-                        Walk(sb, v, 1);
-                        break;
-                    default:
-                        sb.AppendLine("-- " + o);
-                        break;
-                }
-            }
+                Overlay(sb, o, false);
+            foreach (var o in gone ?? Enumerable.Empty<object>())
+                Overlay(sb, o, true);
             foreach (var r in Host.PendingPermissionRequests)
-                sb.AppendLine("-- permission prompt: allow the app to use " + string.Join(", ", r.Waiting.Select(Short)) + "?  [tap allow] [tap deny]");
+                sb.AppendLine("-- permission prompt: allow " + Host.PackageName + " to use " + string.Join(", ", r.Waiting.Select(Short)) + "?  (tap allow | tap deny)");
             var notes = Host.Notifications;
             for (int i = 0; i < notes.Count; i++)
-                sb.AppendLine("-- notification " + i + ": " + Flat(notes[i].ToString()) + "  [open notification " + i + "]");
+                sb.AppendLine("-- notification " + i + ": " + Flat(notes[i].ToString()) + "  (open notification " + i + ")");
             var ext = Host.ExternalIntents;
             if (ext.Count > 0)
                 sb.AppendLine("-- left the app: " + Flat(ext[ext.Count - 1].ToString()));
-            foreach (var c in Host.Crashes.Skip(shownCrashes))
+            var crashes = Host.Crashes;
+            foreach (var c in crashes.Skip(shownCrashes))
                 sb.AppendLine("!! the app crashed: " + c.GetType().Name + ": " + Flat(c.Message));
-            shownCrashes = Host.Crashes.Count;
+            shownCrashes = crashes.Count;
             return sb.ToString();
         }
 
-        static int shownCrashes;
+        static void Overlay(StringBuilder sb, object o, bool gone)
+        {
+            switch (o)
+            {
+                case AlertDialog ad:
+                    if (!ad.IsShowing) break;
+                    sb.AppendLine("-- dialog");
+                    if (!string.IsNullOrEmpty(ad.TitleText)) sb.AppendLine("  title: \"" + Flat(ad.TitleText) + "\"");
+                    if (!string.IsNullOrEmpty(ad.MessageText)) sb.AppendLine("  \"" + Flat(ad.MessageText) + "\"");
+                    if (ad.CustomView != null) Walk(sb, ad.CustomView, 1);
+                    if (ad.Items != null)
+                        for (int i = 0; i < ad.Items.Count; i++) sb.AppendLine("  item " + i + ": \"" + Flat(ad.Items[i]) + "\"  (item dialog " + i + ")");
+                    var buttons = new[] { DialogInterface.ButtonPositive, DialogInterface.ButtonNegative, DialogInterface.ButtonNeutral }
+                        .Select(w => ad.GetButton(w)).Where(b => b != null && b.Visibility == ViewStates.Visible && !string.IsNullOrEmpty(b.Text))
+                        .Select(b => "[" + b.Text + "]").ToArray();
+                    if (buttons.Length > 0) sb.AppendLine("  buttons: " + string.Join(" ", buttons));
+                    break;
+                case Dialog d:
+                    if (!d.IsShowing) break;
+                    sb.AppendLine("-- dialog" + (string.IsNullOrEmpty(d.TitleText) ? "" : ": \"" + Flat(d.TitleText) + "\""));
+                    Walk(sb, d.Window.DecorView, 1);
+                    break;
+                case Toast t:
+                    sb.AppendLine("-- toast" + (gone ? " (shown, gone now)" : "") + ": \"" + Flat(t.Text) + "\"");
+                    break;
+                case Snackbar s:
+                    sb.AppendLine("-- snackbar" + (gone ? " (shown, gone now)" : ""));
+                    if (!gone) Walk(sb, s.View, 1);
+                    else sb.AppendLine("  \"" + Flat(s.Text) + "\"");
+                    break;
+                case PopupWindow p:
+                    sb.AppendLine("-- popup");
+                    if (p.ContentView != null) Walk(sb, p.ContentView, 1);
+                    break;
+                case View v:
+                    sb.AppendLine("-- window");
+                    Walk(sb, v, 1);
+                    break;
+                default:
+                    sb.AppendLine("-- " + Flat(o.ToString()));
+                    break;
+            }
+        }
 
         static string Short(string permission) { return permission.StartsWith("android.permission.") ? permission.Substring(19) : permission; }
 
@@ -88,33 +103,48 @@ namespace DeviceHost
         {
             switch (o)
             {
-                case AlertDialog ad: return ad.IsShowing ? ad.CustomView : null;
                 case Dialog d: return d.IsShowing ? d.Window.DecorView : null;
-                case PopupWindow p: return p.ContentView;
+                case PopupWindow p: return p.IsShowing ? p.ContentView : null;
+                case Snackbar s: return s.IsShown ? s.View : null;
+                case Toast _: return null;
                 case View v: return v;
                 default: return null;
             }
         }
 
+        /// <summary>The view's id name (Resources.GetResourceEntryName; a framework id as Android spells it, e.g. text1), or null.</summary>
         public static string IdName(View v)
         {
-            if (v.Id <= 0) return null;
-            try { return v.Resources.GetResourceEntryName(v.Id); }
+            if (v.Id == View.NoId || v.Id <= 0) return null;
+            try
+            {
+                var name = v.Resources.GetResourceEntryName(v.Id);
+                return IsFrameworkId(v.Id) && name.Length > 0 ? char.ToLowerInvariant(name[0]) + name.Substring(1) : name;
+            }
             catch (Exception) { return null; }
         }
 
+        static bool IsFrameworkId(int id) { return (uint)id >> 24 == 1; }
+
         static bool Shown(View v) { return v.Visibility == ViewStates.Visible; }
 
-        /// <summary>The first visible view whose id name or text is <paramref name="target"/>.</summary>
+        static string TextOf(View v) { return v is TextView tv ? tv.Text : null; }
+
+        /// <summary>The first visible view whose id name is <paramref name="target"/>, else the first whose text is.</summary>
         public static View Find(View root, string target)
         {
-            if (root == null || !Shown(root)) return null;
-            if (string.Equals(IdName(root), target, StringComparison.Ordinal)) return root;
-            if (root is TextView tv && !(root is EditText) && string.Equals(tv.Text?.Trim(), target, StringComparison.OrdinalIgnoreCase)) return root;
-            if (root is ViewGroup g)
+            return Find(root, v => string.Equals(IdName(v), target, StringComparison.Ordinal))
+                ?? Find(root, v => !(v is EditText) && string.Equals(TextOf(v)?.Trim(), target, StringComparison.OrdinalIgnoreCase));
+        }
+
+        static View Find(View v, Func<View, bool> match)
+        {
+            if (v == null || !Shown(v)) return null;
+            if (match(v)) return v;
+            if (v is ViewGroup g)
                 for (int i = 0; i < g.ChildCount; i++)
                 {
-                    var f = Find(g.GetChildAt(i), target);
+                    var f = Find(g.GetChildAt(i), match);
                     if (f != null) return f;
                 }
             return null;
@@ -134,20 +164,28 @@ namespace DeviceHost
                     Walk(sb, g.GetChildAt(i), depth);
         }
 
-        /// <summary>One line for a view with an id name or text, else null (its children still show).</summary>
+        /// <summary>`id-name  ClassName  "text"  [flags]` for a view with an id name or text, else null.</summary>
         static string Describe(View v)
         {
             var id = IdName(v);
+            var text = TextOf(v);
+            // the platform's own frames (android:id/content ...) add nothing for the person
+            if (id != null && IsFrameworkId(v.Id) && string.IsNullOrEmpty(text) && !(v is EditText)) id = null;
+            var flags = new List<string>();
+            if (v is EditText et && string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(et.Hint)) flags.Add("hint: \"" + Flat(et.Hint) + "\"");
+            if (id == null && string.IsNullOrEmpty(text) && flags.Count == 0) return null;
             var sb = new StringBuilder();
-            string text = null;
-            if (v is TextView tv) text = tv.Text;
-            if (id == null && string.IsNullOrEmpty(text)) return null;
-            sb.Append(id != null ? "[" + id + "] " : "").Append(v.GetType().Name);
-            if (v is CompoundButton cb) sb.Append(cb.Checked ? " [x]" : " [ ]");
-            if (!string.IsNullOrEmpty(text)) sb.Append(" \"" + Flat(text) + "\"");
-            if (v is EditText et && string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(et.Hint)) sb.Append(" (hint \"" + Flat(et.Hint) + "\")");
-            if (v is AdapterView av) sb.Append(" (" + av.Count + " rows)");
-            if (!v.Enabled) sb.Append(" (disabled)");
+            if (id != null) sb.Append(id).Append("  ");
+            sb.Append(v.GetType().Name);
+            if (!string.IsNullOrEmpty(text) || v is EditText) sb.Append("  \"" + Flat(text) + "\"");
+            if (!v.Enabled) flags.Add("disabled");
+            if (v is CompoundButton cb && cb.Checked) flags.Add("checked");
+            if (v is AdapterView av)
+            {
+                flags.Add("rows: " + av.Count);
+                if (v is Spinner sp && sp.SelectedItemPosition >= 0) flags.Add("selected: " + sp.SelectedItemPosition);
+            }
+            if (flags.Count > 0) sb.Append("  [" + string.Join(", ", flags) + "]");
             return sb.ToString();
         }
     }

@@ -69,6 +69,13 @@ namespace Server
 
             SmartFox.Sessions = GameSession;
             SmartFox.Extra = SmartFoxExtra;
+            // the login flags the app reads: rabbit hunt on (the Tomcat stand-in keeps rabbit balances), table view, no crates
+            var flags = new SFSObject();
+            flags.PutBool("isRabbitEnable", true);
+            flags.PutBool("lvs", false);
+            flags.PutBool("crateEnableData", false);
+            flags.PutBool("isNewAnimation", false);
+            SmartFox.LoginData = flags;
             AddRooms();
 
             Api.KycDecided += (userId, payload) => PushSocket("KYC_STATUS", payload.ToString(Newtonsoft.Json.Formatting.None), userId);
@@ -99,7 +106,8 @@ namespace Server
                 var o = new SFSObject();
                 o.PutDouble("chips", (double)a.RealBalance);
                 o.PutDouble("instantBonus", (double)a.BonusBalance);
-                o.PutDouble("points", (double)a.VipPoints);
+                o.PutDouble("dummyChips", (double)a.PlayChips);
+                o.PutInt("points", (int)a.VipPoints);
                 o.PutUtfString("level", "Level " + a.LoyaltyLevel);
                 return o;
             }

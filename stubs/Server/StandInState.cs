@@ -29,6 +29,8 @@ namespace Server
         /// <summary>Moved to the new app: login answers 1083.</summary>
         public bool Restricted;
         public decimal RealBalance, BonusBalance, TournamentBalance, VipPoints, WithdrawableBalance;
+        /// <summary>Play-money chips for the freeroll tables.</summary>
+        public decimal PlayChips = 10000;
         public int LoyaltyLevel = 1;
         public bool FirstDepositDone;
         /// <summary>Responsible gaming: self-excluded accounts can't deposit.</summary>

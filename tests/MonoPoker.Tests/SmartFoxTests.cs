@@ -93,6 +93,7 @@ namespace MonoPoker.Tests
             var fromJson = SFSObject.NewFromJsonData(o.ToJson());
             Assert.Equal((short)3, fromJson.GetShort("s"));
             Assert.Equal(new[] { 1, 2 }, fromJson.GetIntArray("ids"));
+            Assert.Equal(2, fromJson.GetSFSArray("ids").GetDouble(1));
             Assert.Equal("MTTLobby#7", fromJson.GetUtfStringArray("rooms")[1]);
         }
 

@@ -71,6 +71,17 @@ namespace Android.App
 		}
 	}
 
+	public enum FragmentTransit
+	{
+		Unset = -1,
+		None = 0,
+		EnterMask = 4096,
+		ExitMask = 8192,
+		FragmentOpen = 4097,
+		FragmentFade = 4099,
+		FragmentClose = 8194,
+	}
+
 	public enum TrimMemory
 	{
 		Complete = 80,
@@ -133,7 +144,7 @@ namespace Android.App
 
 		public string Title { get; set; }
 
-		public string TitleFormatted => Title;
+		public Java.Lang.ICharSequence TitleFormatted => Title == null ? null : new Java.Lang.String (Title);
 
 		public int RequestedOrientation { get; set; }
 

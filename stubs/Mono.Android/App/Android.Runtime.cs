@@ -100,6 +100,14 @@ namespace Android.Runtime
 		public JValue (IJavaObject value) : this () { l = value == null ? IntPtr.Zero : value.Handle; }
 	}
 
+	/// <summary>The peer members Xamarin.Android's bindings create (same no-VM behaviour as JniPeerMembers).</summary>
+	public sealed class XAPeerMembers : Java.Interop.JniPeerMembers
+	{
+		public XAPeerMembers (string jniPeerTypeName, Type managedPeerType) : base (jniPeerTypeName, managedPeerType) { }
+
+		public XAPeerMembers (string jniPeerTypeName, Type managedPeerType, bool isInterface) : base (jniPeerTypeName, managedPeerType, isInterface) { }
+	}
+
 	public static class JNINativeWrapper
 	{
 		public static Delegate CreateDelegate (Delegate dlg) => dlg;
@@ -385,5 +393,75 @@ namespace Android.Runtime
 		public static void RaiseThrowable (Java.Lang.Throwable throwable) => throw throwable;
 
 		public static string AndroidLogAppName => Android.App.Host.PackageName;
+	}
+}
+
+namespace Android.Runtime
+{
+	/// <summary>A java.util.Set peer: a managed set with a handle.</summary>
+	public class JavaSet<T> : Java.Lang.Object, ICollection<T>
+	{
+		readonly HashSet<T> items;
+
+		public JavaSet () { items = new HashSet<T> (); }
+
+		public JavaSet (IEnumerable<T> items) { this.items = items == null ? new HashSet<T> () : new HashSet<T> (items); }
+
+		public int Count => items.Count;
+		public bool IsReadOnly => false;
+		public void Add (T item) => items.Add (item);
+		public void Clear () => items.Clear ();
+		public bool Contains (T item) => items.Contains (item);
+		public void CopyTo (T [] array, int arrayIndex) => items.CopyTo (array, arrayIndex);
+		public bool Remove (T item) => items.Remove (item);
+		public IEnumerator<T> GetEnumerator () => items.GetEnumerator ();
+		IEnumerator IEnumerable.GetEnumerator () => items.GetEnumerator ();
+
+		public static ICollection<T> FromJniHandle (IntPtr handle, JniHandleOwnership transfer) => Java.Lang.Object.Lookup (handle) as ICollection<T>;
+
+		public static IntPtr ToLocalJniHandle (ICollection<T> items)
+		{
+			if (items == null)
+				return IntPtr.Zero;
+			if (items is Java.Lang.Object o)
+				return o.Handle;
+			return new JavaSet<T> (items).Handle;
+		}
+	}
+
+	/// <summary>A Java array peer: a managed list with a handle.</summary>
+	public sealed class JavaArray<T> : Java.Lang.Object, IList<T>
+	{
+		readonly T [] items;
+
+		public JavaArray (IList<T> items)
+		{
+			this.items = items == null ? new T [0] : new List<T> (items).ToArray ();
+		}
+
+		public T this [int index] { get => items [index]; set => items [index] = value; }
+		public int Count => items.Length;
+		public bool IsReadOnly => false;
+		public void Add (T item) => throw new NotSupportedException ();
+		public void Clear () => throw new NotSupportedException ();
+		public bool Contains (T item) => Array.IndexOf (items, item) >= 0;
+		public void CopyTo (T [] array, int arrayIndex) => items.CopyTo (array, arrayIndex);
+		public IEnumerator<T> GetEnumerator () => ((IEnumerable<T>) items).GetEnumerator ();
+		IEnumerator IEnumerable.GetEnumerator () => items.GetEnumerator ();
+		public int IndexOf (T item) => Array.IndexOf (items, item);
+		public void Insert (int index, T item) => throw new NotSupportedException ();
+		public bool Remove (T item) => throw new NotSupportedException ();
+		public void RemoveAt (int index) => throw new NotSupportedException ();
+
+		public static IList<T> FromJniHandle (IntPtr handle, JniHandleOwnership transfer) => Java.Lang.Object.Lookup (handle) as IList<T>;
+
+		public static IntPtr ToLocalJniHandle (IList<T> value)
+		{
+			if (value == null)
+				return IntPtr.Zero;
+			if (value is Java.Lang.Object o)
+				return o.Handle;
+			return new JavaArray<T> (value).Handle;
+		}
 	}
 }

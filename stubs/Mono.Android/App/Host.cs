@@ -72,8 +72,14 @@ namespace Android.App
 				?? app.GetTypes ().FirstOrDefault (t => typeof (Application).IsAssignableFrom (t) && !t.IsAbstract);
 			Application = appType != null ? (Application) Create (appType) : new Application ();
 			Application.AttachBase (FallbackContext);
-			Application.OnCreate ();
 			RegisterManifestReceivers ();
+			try {
+				Application.OnCreate ();
+			} catch (Exception e) {
+				// As for a callback from Java on a device: AndroidEnvironment.UnhandledExceptionRaiser
+				// first; unhandled, it is a crash (see Crashes).
+				ReportCrash (e);
+			}
 		}
 
 		static void ReadManifest (Assembly app)
@@ -115,7 +121,7 @@ namespace Android.App
 		/// <summary>Queues work on the UI thread.</summary>
 		public static void Post (Action action) => Looper.MainLooper.Enqueue (action, 0, null);
 
-		/// <summary>Exceptions thrown by UI-thread work (on a device the app would have crashed).</summary>
+		/// <summary>Exceptions thrown by UI-thread work and callbacks that no UnhandledExceptionRaiser handler marked handled (on a device the app would have crashed).</summary>
 		public static IReadOnlyList<Exception> Crashes {
 			get { lock (gate) return crashes.ToArray (); }
 		}
@@ -182,6 +188,11 @@ namespace Android.App
 		public static void Launch (Intent intent)
 		{
 			intent.AddFlags (ActivityFlags.NewTask);
+			Background = false;
+			// The app comes to the front over any outside screen it had opened.
+			lock (gate)
+				foreach (var e in external)
+					e.Closed = true;
 			StartActivity (Application ?? FallbackContext, intent, -1, null);
 		}
 
@@ -256,9 +267,16 @@ namespace Android.App
 				lock (gate)
 					external.Add (ext);
 				Log ("external intent: " + intent);
-				if (caller != null && caller.IsResumedState)
-					Post (() => { if (caller.IsResumedState) { caller.PerformUserLeaveHint (); } });
-				RaiseChanged ();
+				// The outside app's screen now covers ours: the foreground activity pauses and stops.
+				Post (() => {
+					var fg = ForegroundActivity;
+					if (fg != null && fg.IsResumedState && !ext.Closed) {
+						fg.PerformUserLeaveHint ();
+						Pause (fg);
+						Stop (fg);
+					}
+					RaiseChanged ();
+				});
 				return;
 			}
 			if (!(from is Activity) && (intent.Flags & ActivityFlags.NewTask) == 0 && fragment == null)
@@ -387,21 +405,24 @@ namespace Android.App
 			if (a == null)
 				return;
 			if (a.state == Activity.State.Paused) {
-				var b = new Bundle ();
-				a.PerformSaveInstanceState (b);
+				// API 28 order: onStop, then onSaveInstanceState.
 				a.PerformStop ();
+				a.PerformSaveInstanceState (new Bundle ());
 			}
 		}
 
-		static void Resume (Activity a, bool restart)
+		/// <summary>Brings a paused or stopped activity back to resumed; <paramref name="beforeResume"/> runs after its start, right before OnResume (where a device delivers results).</summary>
+		static void Resume (Activity a, bool restart, Action beforeResume = null)
 		{
 			if (a.state == Activity.State.Stopped)
 				a.PerformRestart ();
 			else if (a.state == Activity.State.Created)
 				a.PerformStart ();
-			if (!a.IsResumedState)
+			beforeResume?.Invoke ();
+			if (!a.IsResumedState && a.state != Activity.State.Destroyed && !a.IsFinishing)
 				a.PerformResume ();
-			Focus (a);
+			if (a.IsResumedState)
+				Focus (a);
 		}
 
 		static void Remove (Activity a)
@@ -426,6 +447,7 @@ namespace Android.App
 					d.PerformStop ();
 				Remove (d);
 				d.PerformDestroy ();
+				RemoveOverlaysOf (d);
 			}
 		}
 
@@ -439,15 +461,29 @@ namespace Android.App
 			Activity next;
 			lock (gate)
 				next = stack.LastOrDefault (x => !x.IsFinishing);
+			Action result = null;
 			if (a.resultTo != null && a.requestCode >= 0 && a.resultTo.IsCreatedState)
-				DeliverResult (a.resultTo, a.resultToWho, a.requestCode, a.resultCode, a.resultData);
-			if (wasTop && next != null && !next.IsResumedState)
-				Resume (next, true);
+				result = () => DeliverResult (a.resultTo, a.resultToWho, a.requestCode, a.resultCode, a.resultData);
+			if (wasTop && next != null && !next.IsResumedState && TopExternal == null)
+				Resume (next, true, result);
+			else
+				result?.Invoke ();
 			if (a.state == Activity.State.Paused || a.state == Activity.State.Started)
 				a.PerformStop ();
 			if (a.state != Activity.State.Destroyed)
 				a.PerformDestroy ();
+			RemoveOverlaysOf (a);
 			RaiseChanged ();
+		}
+
+		/// <summary>A destroyed activity's windows go with it (on a device they are "leaked" and removed).</summary>
+		static void RemoveOverlaysOf (Activity a)
+		{
+			lock (gate) {
+				overlays.RemoveAll (o => (o is Dialog d && d.Context == a) || (o is Android.Views.View v && v.Context == a));
+				// Receivers a destroyed activity left registered are "leaked": the system unregisters them.
+				receivers.RemoveAll (r => r.context == a);
+			}
 		}
 
 		static void DeliverResult (Activity to, object who, int requestCode, Result resultCode, Intent data)
@@ -546,6 +582,20 @@ namespace Android.App
 		public static void Back ()
 		{
 			Post (() => {
+				// A permission prompt on top: back dismisses it, which denies what it asked.
+				PermissionRequest req;
+				lock (gate)
+					req = permissionRequests.LastOrDefault ();
+				if (req != null) {
+					foreach (var p in req.Waiting.ToList ())
+						AnswerPermission (p, false);
+					return;
+				}
+				var ext = TopExternal;
+				if (ext != null) {
+					AnswerExternal (ext, Result.Canceled, null);
+					return;
+				}
 				object top;
 				lock (gate)
 					top = overlays.LastOrDefault (o => o is Dialog);
@@ -580,23 +630,38 @@ namespace Android.App
 			public Activity Caller { get; }
 			public Android.Support.V4.App.Fragment Fragment { get; }
 			public int RequestCode { get; }
-			public bool Answered { get; internal set; }
+			/// <summary>The outside screen was left (back, or it returned a result).</summary>
+			public bool Closed { get; internal set; }
 			public override string ToString () => Intent.ToString () + (RequestCode >= 0 ? " (for result " + RequestCode + ")" : "");
 		}
 
+		/// <summary>Every intent that left the app, oldest first.</summary>
 		public static IReadOnlyList<ExternalLaunch> ExternalIntents {
 			get { lock (gate) return external.ToArray (); }
 		}
 
-		/// <summary>The outside app returns a result (e.g. the person picked a file, or pressed back: Result.Canceled).</summary>
+		/// <summary>The outside screen now covering the app (the last one not closed), or null.</summary>
+		public static ExternalLaunch TopExternal {
+			get { lock (gate) return external.LastOrDefault (e => !e.Closed); }
+		}
+
+		/// <summary>The outside app finishes: its result (e.g. a picked file; Result.Canceled for back) goes to the caller, and the app comes back to the front.</summary>
 		public static void AnswerExternal (ExternalLaunch launch, Result result, Intent data)
 		{
-			if (launch.Answered || launch.RequestCode < 0 || launch.Caller == null)
-				return;
-			launch.Answered = true;
+			lock (gate) {
+				if (launch.Closed)
+					return;
+				launch.Closed = true;
+			}
 			Post (() => {
-				var a = launch.Caller;
-				DeliverResult (a, launch.Fragment, launch.RequestCode, result, data);
+				Action deliver = null;
+				if (launch.RequestCode >= 0 && launch.Caller != null && launch.Caller.IsCreatedState)
+					deliver = () => DeliverResult (launch.Caller, launch.Fragment, launch.RequestCode, result, data);
+				var fg = ForegroundActivity;
+				if (TopExternal == null && fg != null && !fg.IsResumedState && ScreenOn)
+					Resume (fg, true, deliver);
+				else
+					deliver?.Invoke ();
 				RaiseChanged ();
 			});
 		}
@@ -666,11 +731,22 @@ namespace Android.App
 		// Broadcasts that only registered receivers get on a device (not manifest ones).
 		static readonly string [] registeredOnly = { Intent.ActionScreenOn, Intent.ActionScreenOff, Intent.ActionBatteryChanged, "android.net.conn.CONNECTIVITY_CHANGE" };
 
-		/// <summary>Sends a broadcast to the receivers registered for its action (and the manifest receivers whose filter matches), on the UI thread.</summary>
+		// Broadcasts the system sends only to apps holding a permission.
+		static readonly Dictionary<string, string> protectedBroadcasts = new Dictionary<string, string> {
+			["android.intent.action.PHONE_STATE"] = "android.permission.READ_PHONE_STATE",
+			["android.intent.action.NEW_OUTGOING_CALL"] = "android.permission.PROCESS_OUTGOING_CALLS",
+			["android.provider.Telephony.SMS_RECEIVED"] = "android.permission.RECEIVE_SMS",
+		};
+
+		/// <summary>Sends a broadcast to the receivers registered for its action (and the manifest receivers whose filter matches), on the UI thread. A broadcast the system sends only to holders of a permission is dropped while the app lacks it.</summary>
 		public static void Broadcast (Intent intent)
 		{
 			if (intent == null)
 				return;
+			if (intent.Action != null && protectedBroadcasts.TryGetValue (intent.Action, out var needed) && CheckPermission (needed) != Permission.Granted) {
+				Log ("broadcast " + intent.Action + " not delivered: " + needed + " not granted");
+				return;
+			}
 			intent = new Intent (intent);
 			Post (() => {
 				List<(Context context, BroadcastReceiver receiver, IntentFilter filter)> targets;
@@ -702,7 +778,7 @@ namespace Android.App
 				var a = ForegroundActivity;
 				if (a == null)
 					return;
-				if (on)
+				if (on && TopExternal == null && PendingPermissionRequests.Count == 0)
 					Resume (a, true);
 				else {
 					Pause (a);
@@ -972,8 +1048,12 @@ namespace Android.App
 				var t = typeof (Host).Assembly.GetType (typeName);
 				if (t == null)
 					return null;
+				var single = t.GetField ("Instance", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 				var ctor = t.GetConstructor (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new [] { typeof (Context) }, null);
-				s = ctor != null ? ctor.Invoke (new object [] { context.ApplicationContext ?? context }) : Create (t);
+				if (single != null && t.IsAssignableFrom (single.FieldType))
+					s = single.GetValue (null);
+				else
+					s = ctor != null ? ctor.Invoke (new object [] { context.ApplicationContext ?? context }) : Create (t);
 				services [name] = s;
 				return (Java.Lang.Object) s;
 			}

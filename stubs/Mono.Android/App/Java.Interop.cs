@@ -195,6 +195,34 @@ namespace Java.Interop
 		}
 	}
 
+	/// <summary>Java-type to managed-type registrations of the bindings (kept; nothing asks Java for types here).</summary>
+	public static class TypeManager
+	{
+		static readonly System.Collections.Generic.Dictionary<string, Converter<string, Type>> packages = new System.Collections.Generic.Dictionary<string, Converter<string, Type>> ();
+
+		public static void RegisterPackages (string [] packages, Converter<string, Type> [] lookups)
+		{
+			lock (TypeManager.packages)
+				for (int i = 0; i < packages.Length && i < lookups.Length; i++)
+					TypeManager.packages [packages [i]] = lookups [i];
+		}
+
+		/// <summary>Finds "javaType:Managed.Name" in <paramref name="mappings"/> and returns the managed name (nested types joined with '+').</summary>
+		public static string LookupTypeMapping (string [] mappings, string javaType)
+		{
+			if (mappings == null || javaType == null)
+				return null;
+			foreach (var m in mappings) {
+				int i = m.IndexOf (':');
+				if (i > 0 && string.CompareOrdinal (m, 0, javaType, 0, Math.Max (i, javaType.Length)) == 0 && i == javaType.Length)
+					return m.Substring (i + 1).Replace ('/', '+');
+			}
+			return null;
+		}
+
+		public static void RegisterType (string java_class, Type t) { }
+	}
+
 	public static class JavaObjectExtensions
 	{
 		public static TResult JavaCast<TResult> (this IJavaObject instance) where TResult : class, IJavaObject

@@ -22,12 +22,24 @@ namespace Java.Lang
 			return new IntPtr (Interlocked.Add (ref lastHandle, 8));
 		}
 
+		static int registrations;
+
 		internal static void Register (IntPtr handle, object peer)
 		{
 			if (handle == IntPtr.Zero)
 				return;
-			lock (peers)
+			lock (peers) {
 				peers [handle] = new WeakReference<object> (peer);
+				// Drop the entries of collected peers now and then, so the table does not grow without bound.
+				if (++registrations % 65536 == 0) {
+					var dead = new List<IntPtr> ();
+					foreach (var kv in peers)
+						if (!kv.Value.TryGetTarget (out _))
+							dead.Add (kv.Key);
+					foreach (var h in dead)
+						peers.Remove (h);
+				}
+			}
 		}
 
 		internal static void Unregister (IntPtr handle)

@@ -2,7 +2,7 @@
 // Android.Opengl, Android.Transitions, Android.Telecom, Android.Icu.Text, Android.Speech,
 // Android.Service.Voice, Android.Renderscripts, Android.Print, Android.InputMethodServices,
 // Android.Hardware.Fingerprints, Android.Gestures, Android.AccessibilityServices, Java.Time) and the
-// support library's Android.Arch.Lifecycle. Apart from TargetApiAttribute (applied once) nothing in
+// support library's Android.Arch.Lifecycle and Android.Support.V4.OS. Apart from TargetApiAttribute (applied once) nothing in
 // them is used: each holds one memberless type that gives the namespace (`using static` lines name
 // the type).
 using System;
@@ -85,4 +85,9 @@ namespace Android.Arch.Lifecycle
 namespace Java.Time
 {
 	public sealed class Instant : Java.Lang.Object { }
+}
+
+namespace Android.Support.V4.OS
+{
+	public sealed class ConfigurationCompat : Java.Lang.Object { }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the java.nio, java.security and java.time packages of the Android platform
-// (Mono.Android's Java.Nio, Java.Security and Java.Time namespaces). The code only imports these namespaces (`using` lines)
-// and calls nothing in them, so each holds one type, with no members, that gives the namespace.
+// (Mono.Android's Java.Nio, Java.Security and Java.Time namespaces). The code only imports these
+// namespaces (`using` lines) and calls nothing in them, so each holds one type, with no members,
+// that gives the namespace.
 namespace Java.Nio
 {
     /// <summary>java.nio.ByteBuffer (no member is called).</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the java.util classes of the Android platform (Mono.Android's Java.Util namespace)
-// that the code calls: Timer and TimerTask (a background timer thread, as in Java), Date; plus the
+// that the code calls: Timer and TimerTask (a background timer thread, as in Java), Date, Locale
+// (the stand-in device's locale is en_US); plus the
 // Java.Util.Concurrent and Java.Util.Zip namespaces the code imports.
 using System;
 using System.Collections.Generic;
@@ -20,6 +21,50 @@ namespace Java.Util
         public virtual long Time { get; set; }
 
         public override string ToString() => DateTimeOffset.FromUnixTimeMilliseconds(Time).ToString("ddd MMM dd HH:mm:ss 'UTC' yyyy");
+    }
+
+    /// <summary>java.util.Locale: a language and country.</summary>
+    public sealed class Locale : Java.Lang.Object
+    {
+        public Locale(string language) : this(language, "") { }
+
+        public Locale(string language, string country)
+        {
+            Language = (language ?? throw new Java.Lang.NullPointerException()).ToLowerInvariant();
+            Country = (country ?? throw new Java.Lang.NullPointerException()).ToUpperInvariant();
+        }
+
+        /// <summary>The stand-in device's locale.</summary>
+        public static Locale Default { get; } = new Locale("en", "US");
+
+        public static Locale Us { get; } = new Locale("en", "US");
+        public static Locale English { get; } = new Locale("en", "");
+
+        public string Language { get; }
+        public string Country { get; }
+
+        /// <summary>The language's name, in English (the device's display language).</summary>
+        public string DisplayLanguage
+        {
+            get
+            {
+                if (Language.Length == 0) return "";
+                try
+                {
+                    return System.Globalization.CultureInfo.GetCultureInfo(Language).EnglishName;
+                }
+                catch (System.Globalization.CultureNotFoundException)
+                {
+                    return Language;
+                }
+            }
+        }
+
+        public override string ToString() => Country.Length == 0 ? Language : Language + "_" + Country;
+
+        public override bool Equals(object obj) => obj is Locale l && l.Language == Language && l.Country == Country;
+
+        public override int GetHashCode() => ToString().GetHashCode();
     }
 
     /// <summary>java.util.TimerTask: a task a Timer runs once or repeatedly.</summary>

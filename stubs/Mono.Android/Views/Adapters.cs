@@ -122,11 +122,11 @@ namespace Android.Widget
         public void SetNotifyOnChange(bool notify) { notifyOnChange = notify; }
         public virtual Filter Filter { get { return null; } }
         public override void NotifyDataSetChanged() { base.NotifyDataSetChanged(); notifyOnChange = true; }
-        internal void Changed2() { if (notifyOnChange) NotifyDataSetChanged(); }
-        public void Add(Java.Lang.Object o) { items.Add(o); Changed2(); }
-        public void Clear() { items.Clear(); Changed2(); }
-        public void Remove(Java.Lang.Object o) { items.Remove(o); Changed2(); }
-        public void Insert(Java.Lang.Object o, int index) { items.Insert(index, o); Changed2(); }
+        internal void ItemsChanged() { if (notifyOnChange) NotifyDataSetChanged(); }
+        public void Add(Java.Lang.Object o) { items.Add(o); ItemsChanged(); }
+        public void Clear() { items.Clear(); ItemsChanged(); }
+        public void Remove(Java.Lang.Object o) { items.Remove(o); ItemsChanged(); }
+        public void Insert(Java.Lang.Object o, int index) { items.Insert(index, o); ItemsChanged(); }
         public int GetPosition(Java.Lang.Object o) { return items.IndexOf(o); }
 
         public override View GetView(int position, View convertView, ViewGroup parent) { return Row(position, convertView, parent, resource); }
@@ -158,13 +158,13 @@ namespace Android.Widget
         protected ArrayAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public new T GetItem(int position) { return (T)items[position]; }
-        public void Add(T item) { items.Add(item); Changed2(); }
-        public void AddAll(ICollection<T> collection) { items.AddRange(collection.Cast<object>()); Changed2(); }
-        public void AddAll(params T[] collection) { items.AddRange(collection.Cast<object>()); Changed2(); }
-        public void Insert(T item, int index) { items.Insert(index, item); Changed2(); }
-        public void Remove(T item) { items.Remove(item); Changed2(); }
+        public void Add(T item) { items.Add(item); ItemsChanged(); }
+        public void AddAll(ICollection<T> collection) { items.AddRange(collection.Cast<object>()); ItemsChanged(); }
+        public void AddAll(params T[] collection) { items.AddRange(collection.Cast<object>()); ItemsChanged(); }
+        public void Insert(T item, int index) { items.Insert(index, item); ItemsChanged(); }
+        public void Remove(T item) { items.Remove(item); ItemsChanged(); }
         public int GetPosition(T item) { return items.IndexOf(item); }
-        public void Sort(IComparer<T> comparer) { var l = items.Cast<T>().ToList(); l.Sort(comparer); items.Clear(); items.AddRange(l.Cast<object>()); Changed2(); }
+        public void Sort(IComparer<T> comparer) { var l = items.Cast<T>().ToList(); l.Sort(comparer); items.Clear(); items.AddRange(l.Cast<object>()); ItemsChanged(); }
     }
 
     public class SimpleAdapter : BaseAdapter
@@ -321,7 +321,8 @@ namespace Android.Widget
         /// <summary>A tap on row N (as the device's "item ID N"): its view, position and id.</summary>
         public virtual bool PerformItemClick(int position)
         {
-            if (position < 0 || position >= Count) return false;
+            if (!Enabled || position < 0 || position >= Count) return false;
+            if (RawAdapterInternal is IListAdapter la && !la.IsEnabled(position)) return false;
             return PerformItemClick(GetChildAt(position - FirstVisiblePosition), position, GetItemIdAtPosition(position));
         }
         public bool PerformItemLongClick(View view, int position, long id)
@@ -421,6 +422,8 @@ namespace Android.Widget
             Scroll?.Invoke(this, new ScrollEventArgs(this, 0, total, total));
         }
 
+        public void SetAdapter(IListAdapter a) { Adapter = a; }
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) { return new LayoutParams(Context, attrs); }
         public ChoiceMode ChoiceMode { get; set; }
         public void SetItemChecked(int position, bool value)
         {
@@ -522,7 +525,8 @@ namespace Android.Widget
         }
         public override bool PerformItemClick(int position)
         {
-            if (position < 0 || position >= Count) return false;
+            if (!Enabled || position < 0 || position >= Count) return false;
+            if (Adapter != null && !Adapter.IsEnabled(position)) return false;
             return PerformItemClick(GetChildAt(position + headers.Count), position + headers.Count, GetItemIdAtPosition(position));
         }
         public override void SetSelection(int position) { SetSelectionFromTop(position, 0); base.SetSelection(position); }
@@ -714,7 +718,7 @@ namespace Android.Widget
         /// <summary>Picking row N from the open list selects it (ItemSelected follows).</summary>
         public override bool PerformItemClick(int position)
         {
-            if (position < 0 || position >= Count) return false;
+            if (!Enabled || position < 0 || position >= Count) return false;
             SetSelection(position);
             return true;
         }

@@ -200,6 +200,16 @@ namespace Android.Graphics
         }
         public void EraseColor(int c) { for (int i = 0; i < pixels.Length; i++) pixels[i] = c; }
         public void Recycle() { IsRecycled = true; }
+        public Config GetConfig() { return BitmapConfig; }
+        /// <summary>The alpha channel as a new bitmap (same size; a blur in the paint does not grow it here).</summary>
+        public Bitmap ExtractAlpha() { return ExtractAlpha(null, null); }
+        public Bitmap ExtractAlpha(Paint paint, int[] offsetXY)
+        {
+            var b = new Bitmap(width, height, Config.Alpha8);
+            for (int i = 0; i < pixels.Length; i++) b.pixels[i] = pixels[i] & unchecked((int)0xff000000);
+            if (offsetXY != null && offsetXY.Length >= 2) { offsetXY[0] = 0; offsetXY[1] = 0; }
+            return b;
+        }
         public Bitmap Copy(Config config, bool isMutable) { var b = new Bitmap(width, height, config) { Source = Source, ResourceId = ResourceId }; Array.Copy(pixels, b.pixels, pixels.Length); return b; }
 
         public static Bitmap CreateBitmap(int width, int height, Config config) { return new Bitmap(width, height, config); }
@@ -356,6 +366,20 @@ namespace Android.Graphics
     }
 
     public class ColorFilter : Java.Lang.Object { }
+    public class Xfermode : Java.Lang.Object { }
+    public class PorterDuffXfermode : Xfermode
+    {
+        public PorterDuff.Mode Mode { get; }
+        public PorterDuffXfermode(PorterDuff.Mode mode) { Mode = mode; }
+    }
+    public class MaskFilter : Java.Lang.Object { }
+    public class BlurMaskFilter : MaskFilter
+    {
+        public enum Blur { Normal = 0, Solid = 1, Outer = 2, Inner = 3 }
+        public float Radius { get; }
+        public Blur Style { get; }
+        public BlurMaskFilter(float radius, Blur style) { Radius = radius; Style = style; }
+    }
     public class PorterDuffColorFilter : ColorFilter
     {
         public int Color { get; private set; }
@@ -383,7 +407,7 @@ namespace Android.Graphics
         public LinearGradient(float x0, float y0, float x1, float y1, int[] colors, float[] positions, TileMode tile) { }
     }
 
-    [Flags] public enum PaintFlags { AntiAlias = 1, FilterBitmap = 2, Dither = 4, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32 }
+    [Flags] public enum PaintFlags { AntiAlias = 1, FilterBitmap = 2, Dither = 4, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32, LinearText = 64, SubpixelText = 128 }
 
     public class Paint : Java.Lang.Object
     {
@@ -414,6 +438,10 @@ namespace Android.Graphics
         public Typeface SetTypeface(Typeface t) { Typeface = t; return t; }
         public ColorFilter SetColorFilter(ColorFilter f) { ColorFilter = f; return f; }
         public Shader SetShader(Shader s) { Shader = s; return s; }
+        public Xfermode Xfermode { get; private set; }
+        public Xfermode SetXfermode(Xfermode x) { Xfermode = x; return x; }
+        public MaskFilter MaskFilter { get; private set; }
+        public MaskFilter SetMaskFilter(MaskFilter m) { MaskFilter = m; return m; }
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
         public float MeasureText(string text) { return text == null ? 0 : text.Length * TextSize * 0.55f; }
         /// <summary>Bounds of the text in a simple fixed-advance font model (0.55 em per char, ascent 0.75 em).</summary>
@@ -488,6 +516,9 @@ namespace Android.Graphics.Drawables
         public int[] State { get; private set; } = new int[0];
 
         public void SetBounds(int l, int t, int r, int b) { Bounds = new Rect(l, t, r, b); }
+        public ICallback Callback { get; private set; }
+        public void SetCallback(ICallback cb) { Callback = cb; }
+        public virtual Drawable Current { get { return this; } }
         public virtual void SetColorFilter(ColorFilter f) { ColorFilter = f; }
         public void SetColorFilter(Color color, PorterDuff.Mode mode) { ColorFilter = new PorterDuffColorFilter(color, mode); }
         public void SetColorFilter(int color, PorterDuff.Mode mode) { ColorFilter = new PorterDuffColorFilter(new Color(color), mode); }
@@ -598,14 +629,28 @@ namespace Android.Graphics.Drawables
     {
         readonly List<Drawable> frames = new List<Drawable>();
         readonly List<int> durations = new List<int>();
+        int current, generation;
         public bool IsRunning { get; private set; }
         public bool OneShot { get; set; }
         public int NumberOfFrames { get { return frames.Count; } }
         public Drawable GetFrame(int i) { return frames[i]; }
         public int GetDuration(int i) { return durations[i]; }
         public void AddFrame(Drawable frame, int duration) { frames.Add(frame); durations.Add(duration); }
-        public void Start() { IsRunning = true; }
-        public void Stop() { IsRunning = false; }
+        /// <summary>The frame shown: the first while running or looping; a one-shot run ends on its last frame.</summary>
+        public override Drawable Current { get { return frames.Count == 0 ? this : frames[current]; } }
+        public void Start()
+        {
+            if (IsRunning) return;
+            IsRunning = true;
+            current = 0;
+            int gen = ++generation;
+            if (!OneShot || frames.Count == 0) return;
+            long total = 0;
+            foreach (var d in durations) total += d;
+            var h = new Android.OS.Handler(Android.OS.Looper.MainLooper);
+            h.PostDelayed(() => { if (gen != generation) return; current = frames.Count - 1; IsRunning = false; }, Math.Max(1, total));
+        }
+        public void Stop() { IsRunning = false; generation++; }
     }
 
     public class TransitionDrawable : LayerDrawable

@@ -83,8 +83,8 @@ namespace Android.Views
                 if (type == null) throw new InflateException("Binary XML file " + attrs.PositionDescription + ": Error inflating class " + name);
                 v = Construct(type, attrs, name);
             }
+            // with no parent the XML layout_* attributes are dropped, as on a device
             if (parent != null) v.LayoutParameters = parent.GenerateLayoutParams(attrs);
-            else v.LayoutParameters = new ViewGroup.MarginLayoutParams(context, attrs);
             if (v is ViewGroup g) InflateChildren(el, g);
             v.OnFinishInflateInternal();
             return v;
@@ -160,7 +160,17 @@ namespace Android.Views
         {
             var own = typeof(View).Assembly;
             var asms = new List<Assembly> { own };
-            if (Resources.AppAssembly != null) asms.Insert(0, Resources.AppAssembly);
+            if (Resources.AppAssembly != null)
+            {
+                asms.Insert(0, Resources.AppAssembly);
+                // libraries the app references (custom views in them), loaded if not yet
+                foreach (var r in Resources.AppAssembly.GetReferencedAssemblies())
+                {
+                    Assembly a;
+                    try { a = Assembly.Load(r); } catch (Exception) { continue; }
+                    if (!asms.Contains(a) && a.GetReferencedAssemblies().Any(x => x.Name == own.GetName().Name)) asms.Add(a);
+                }
+            }
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
                 if (!asms.Contains(a) && a.GetReferencedAssemblies().Any(r => r.Name == own.GetName().Name)) asms.Add(a);
             foreach (var a in asms)

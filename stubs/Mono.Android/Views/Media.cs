@@ -84,8 +84,17 @@ namespace Android.Media
         {
             if (Array.IndexOf(allowed, state) < 0) throw new Java.Lang.IllegalStateException();
         }
+        /// <summary>start/pause/stop in a wrong state do not throw on a device: the call is ignored (error reported when after reset).</summary>
+        bool Allowed(params State[] allowed)
+        {
+            if (Array.IndexOf(allowed, state) >= 0) return true;
+            var e = new ErrorEventArgs(true, this, MediaError.Unknown, -38);
+            if (state != State.Idle || afterReset) Error?.Invoke(this, e);
+            return false;
+        }
+        bool afterReset;
 
-        public void SetDataSource(string path) { Check(State.Idle); Source = path; state = State.Initialized; if (File.Exists(path)) Duration = WavMillis(File.ReadAllBytes(path)); }
+        public void SetDataSource(string path) { Check(State.Idle); afterReset = false; Source = path; state = State.Initialized; if (File.Exists(path)) Duration = WavMillis(File.ReadAllBytes(path)); }
         public void SetDataSource(Context context, Android.Net.Uri uri) { Check(State.Idle); Source = uri?.ToString(); state = State.Initialized; }
         public void SetAudioStreamType(Stream s) { AudioStreamType = s; }
         public void SetVolume(float left, float right) { LeftVolume = left; RightVolume = right; }
@@ -97,7 +106,7 @@ namespace Android.Media
         }
         public void Start()
         {
-            Check(State.Prepared, State.Started, State.Paused, State.Completed);
+            if (!Allowed(State.Prepared, State.Started, State.Paused, State.Completed)) return;
             if (state == State.Completed) CurrentPosition = 0;
             state = State.Started;
             int gen = ++generation;
@@ -111,10 +120,10 @@ namespace Android.Media
                 Completion?.Invoke(this, EventArgs.Empty);
             }, Math.Max(0, Duration - CurrentPosition));
         }
-        public void Pause() { Check(State.Started, State.Paused); state = State.Paused; generation++; }
-        public void Stop() { Check(State.Prepared, State.Started, State.Paused, State.Stopped, State.Completed); state = State.Stopped; generation++; }
+        public void Pause() { if (!Allowed(State.Started, State.Paused)) return; state = State.Paused; generation++; }
+        public void Stop() { if (!Allowed(State.Prepared, State.Started, State.Paused, State.Stopped, State.Completed)) return; state = State.Stopped; generation++; }
         public void SeekTo(int msec) { CurrentPosition = Math.Max(0, Math.Min(msec, Duration)); }
-        public void Reset() { generation++; state = State.Idle; Source = null; ResourceId = 0; Duration = 0; CurrentPosition = 0; Looping = false; }
+        public void Reset() { generation++; state = State.Idle; afterReset = true; Source = null; ResourceId = 0; Duration = 0; CurrentPosition = 0; Looping = false; }
         public void Release() { generation++; state = State.Released; }
 
         static Android.OS.Handler handler;

@@ -364,7 +364,12 @@ namespace Android.Content.Res
                             ad.AddFrame(fid != 0 && fid != id ? GetDrawable(fid) : new ResourceDrawable(fid), dur);
                         }
                         d = ad; break;
-                    case "shape": d = new GradientDrawable(); break;
+                    case "shape":
+                        // an empty <shape/> is the project's blank placeholder for missing art (a picture): a blank bitmap
+                        if (!x.Root.HasElements && !x.Root.Attributes().Any(at => !at.IsNamespaceDeclaration))
+                            d = new BitmapDrawable(new Bitmap(1, 1, Bitmap.Config.Argb8888) { ResourceId = id });
+                        else d = new GradientDrawable();
+                        break;
                     case "selector": d = new StateListDrawable(); break;
                     case "layer-list": d = new LayerDrawable(new Drawable[0]); break;
                     default:
@@ -612,13 +617,14 @@ namespace Android.Content.Res
     {
         public Orientation Orientation = Orientation.Portrait;
         public float FontScale = 1f;
-        // TODO: Locale (Java.Util.Locale, other lane) once it exists.
+        public Java.Util.Locale Locale = Java.Util.Locale.Default;
         public UiMode UiMode = UiMode.TypeNormal | UiMode.NightNo;
         public ScreenLayout ScreenLayout = ScreenLayout.SizeNormal;
         public int ScreenWidthDp = 360, ScreenHeightDp = 640, SmallestScreenWidthDp = 360, DensityDpi = 480;
         public Configuration() { }
-        public Configuration(Configuration o) { if (o != null) { Orientation = o.Orientation; FontScale = o.FontScale; } }
+        public Configuration(Configuration o) { if (o != null) { Orientation = o.Orientation; FontScale = o.FontScale; Locale = o.Locale; } }
         public void SetToDefaults() { FontScale = 1f; }
+        public void SetLocale(Java.Util.Locale l) { Locale = l; }
     }
 
     /// <summary>The app's assets: embedded resources named assets/&lt;path&gt; in the app assembly, or files under <see cref="Root"/>.</summary>

@@ -124,7 +124,6 @@ namespace Android.Support.V7.Widget
         readonly List<ItemDecoration> decorations = new List<ItemDecoration>();
         readonly List<OnScrollListener> scrollListeners = new List<OnScrollListener>();
         readonly List<ViewHolder> holders = new List<ViewHolder>();
-        public event EventHandler<ScrollChangeEventArgs> ScrollChange2;
 
         public RecyclerView(Context context) : base(context) { }
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -152,7 +151,6 @@ namespace Android.Support.V7.Widget
         public void RemoveOnScrollListener(OnScrollListener l) { scrollListeners.Remove(l); }
         public void ClearOnScrollListeners() { scrollListeners.Clear(); }
         public void AddOnItemTouchListener(IOnItemTouchListener l) { }
-        public bool NestedScrollingEnabled2 { get; set; }
         public void ScrollToPosition(int position) { layout?.ScrollToPosition(position); }
         public void SmoothScrollToPosition(int position) { ScrollToPosition(position); }
         public void SetItemViewCacheSize(int n) { }
@@ -375,7 +373,6 @@ namespace Android.Support.V7.Widget.Helper
     }
 }
 
-namespace Android.Support.V7.CardView { }
 
 namespace Android.Support.V4.View
 {
@@ -639,9 +636,6 @@ namespace Android.Support.V4.Graphics.Drawable
 }
 
 namespace Android.Support.Graphics.Drawable { public class VectorDrawableCompat : Android.Graphics.Drawables.Drawable { } }
-namespace Android.Support.Graphics.Drawable.Animated { }
-namespace AndroidX.VectorDrawable.Graphics.Drawable { }
-namespace Android.Support.Design.Button { }
 
 namespace Android.Support.Design.Widget
 {
@@ -698,7 +692,7 @@ namespace Android.Support.Design.Widget
         }
         public Snackbar SetAction(int resId, Action<Android.Views.View> clickHandler) { return SetAction(Android.Content.Res.Resources.Current.GetString(resId), clickHandler); }
         public Snackbar SetAction(string label, Android.Views.View.IOnClickListener l) { return SetAction(label, v => l?.OnClick(v)); }
-        public Snackbar SetActionTextColor(Color color) { action.SetTextColor(color); return this; }
+        public Snackbar SetActionTextColor(int color) { action.SetTextColor(new Color(color)); return this; }
         public Snackbar SetActionTextColor(Android.Content.Res.ColorStateList colors) { action.SetTextColor(colors); return this; }
         public Snackbar SetCallback(Callback c) { callback = c; return this; }
         public Snackbar AddCallback(Callback c) { callback = c; return this; }

@@ -217,11 +217,16 @@ namespace Android.Text
         }
     }
 
-    public interface IGetChars { }
 
     public static class TextUtils
     {
-        public enum TruncateAt { Start = 0, Middle = 1, End = 2, Marquee = 3, EndSmall = 4 }
+        public sealed class TruncateAt : Java.Lang.Object
+        {
+            readonly string name;
+            TruncateAt(string n) { name = n; }
+            public static readonly TruncateAt Start = new TruncateAt("START"), Middle = new TruncateAt("MIDDLE"), End = new TruncateAt("END"), Marquee = new TruncateAt("MARQUEE"), EndSmall = new TruncateAt("END_SMALL");
+            public override string ToString() { return name; }
+        }
         public static bool IsEmpty(string s) { return string.IsNullOrEmpty(s); }
         public static bool IsEmpty(ICharSequence s) { return s == null || s.Length() == 0; }
         public static bool IsDigitsOnly(string s) { return s != null && s.All(char.IsDigit); }

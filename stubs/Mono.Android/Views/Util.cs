@@ -83,13 +83,13 @@ namespace Android.Util
     {
         public int WidthPixels, HeightPixels;
         public float Density, ScaledDensity, Xdpi, Ydpi;
-        public DisplayMetricsDensity DensityDpi;
+        public int DensityDpi;
         public const int DensityDefault = 160;
 
         /// <summary>The stand-in device: a 1080x1920 phone at density 3 (480 dpi).</summary>
         internal static DisplayMetrics Phone()
         {
-            return new DisplayMetrics { WidthPixels = 1080, HeightPixels = 1920, Density = 3f, ScaledDensity = 3f, Xdpi = 480f, Ydpi = 480f, DensityDpi = DisplayMetricsDensity.Xxhigh };
+            return new DisplayMetrics { WidthPixels = 1080, HeightPixels = 1920, Density = 3f, ScaledDensity = 3f, Xdpi = 480f, Ydpi = 480f, DensityDpi = (int)DisplayMetricsDensity.Xxhigh };
         }
         public void SetTo(DisplayMetrics o)
         {

@@ -38,6 +38,7 @@ namespace Android.Views
     }
     [Flags] public enum StatusBarVisibility { Visible = 0, Hidden = 1 }
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
+    public enum ViewFocusability { NotFocusable = 0, Focusable = 1, FocusableAuto = 16 }
     public enum TextAlignment { Inherit = 0, Gravity = 1, TextStart = 2, TextEnd = 3, Center = 4, ViewStart = 5, ViewEnd = 6 }
     public enum LayoutDirection { Ltr = 0, Rtl = 1, Inherit = 2, Locale = 3 }
     public enum DescendantFocusability { BeforeDescendants = 131072, AfterDescendants = 262144, BlockDescendants = 393216 }
@@ -197,6 +198,10 @@ namespace Android.Views
         public bool Clickable { get { return clickable; } set { clickable = value; } }
         public bool LongClickable { get { return longClickable; } set { longClickable = value; } }
         public bool Focusable { get; set; }
+        public void SetFocusable(bool focusable) { Focusable = focusable; }
+        public void SetFocusable(ViewFocusability focusable) { Focusable = focusable != ViewFocusability.NotFocusable; }
+        public void SetFocusableInTouchMode(bool b) { FocusableInTouchMode = b; }
+        public void SetClickable(bool b) { Clickable = b; }
         public bool FocusableInTouchMode { get; set; }
         public bool IsFocused { get { return focused; } }
         public virtual bool HasFocus { get { return focused || (this is ViewGroup g && g.Children.Any(c => c.HasFocus)); } }
@@ -416,6 +421,14 @@ namespace Android.Views
             return j >= 0 && j < focusables.Count ? focusables[j] : null;
         }
 
+        /// <summary>A tree added under a parent hands its tree observer's listeners to the new root's observer.</summary>
+        internal void MergeObserverInto(View parent)
+        {
+            if (ownObserver == null) return;
+            parent.ViewTreeObserver.Merge(ownObserver);
+            ownObserver = null;
+        }
+
         internal void DispatchAttached(bool value)
         {
             if (attached == value) return;
@@ -460,19 +473,27 @@ namespace Android.Views
         public void SetOnScrollChangeListener(IOnScrollChangeListener l) { scrollChangeListener = l; }
         public bool HasOnClickListeners { get { return click != null || clickListener != null; } }
 
-        /// <summary>A tap: the click listeners run (as on a device, only when the view is enabled).</summary>
+        /// <summary>Runs the click listeners (as on a device, whether or not the view is enabled; a tap goes through <see cref="Tap"/>).</summary>
         public virtual bool PerformClick()
         {
-            if (!enabled) return false;
             bool handled = false;
             if (clickListener != null) { clickListener.OnClick(this); handled = true; }
             if (click != null) { click(this, EventArgs.Empty); handled = true; }
             return handled;
         }
         public bool CallOnClick() { return PerformClick(); }
+        /// <summary>The device's tap on this view: a touch down and up at its centre, routed as a touch (touch listeners,
+        /// then OnTouchEvent, which clicks an enabled clickable view). True if something took the touch.</summary>
+        public bool Tap()
+        {
+            float cx = Width / 2f, cy = Height / 2f;
+            long t = Android.OS.SystemClock.UptimeMillis();
+            bool down = DispatchTouchEvent(MotionEvent.Obtain(t, t, MotionEventActions.Down, cx, cy, 0));
+            bool up = DispatchTouchEvent(MotionEvent.Obtain(t, t + 50, MotionEventActions.Up, cx, cy, 0));
+            return down || up;
+        }
         public virtual bool PerformLongClick()
         {
-            if (!enabled) return false;
             if (longClickListener != null && longClickListener.OnLongClick(this)) return true;
             if (longClick != null) { var e = new LongClickEventArgs(true); longClick(this, e); return e.Handled; }
             return false;
@@ -567,7 +588,7 @@ namespace Android.Views
         public bool RemoveCallbacks(Java.Lang.IRunnable action) { return UiThread.Remove(action.Run); }
 
         // ---- animation ----
-        public Android.Views.Animations.Animation Animation { get; private set; }
+        public Android.Views.Animations.Animation Animation { get; set; }
         public void StartAnimation(Android.Views.Animations.Animation animation) { Animation = animation; if (animation != null) animation.StartOn(this); }
         public void SetAnimation(Android.Views.Animations.Animation animation) { Animation = animation; }
         public void ClearAnimation() { var a = Animation; Animation = null; a?.CancelOn(this); }
@@ -701,6 +722,7 @@ namespace Android.Views
             child.LayoutParameters = @params;
             if (index < 0 || index > children.Count) children.Add(child); else children.Insert(index, child);
             child.parent = this;
+            child.MergeObserverInto(this);
             OnViewAdded(child);
             hierarchyListener?.OnChildViewAdded(this, child);
             ChildViewAdded?.Invoke(this, new ChildViewAddedEventArgs(this, child));
@@ -854,6 +876,18 @@ namespace Android.Views
         public void AddOnGlobalFocusChangeListener(IOnGlobalFocusChangeListener l) { focusListeners.Add(l); }
         public void RemoveOnGlobalFocusChangeListener(IOnGlobalFocusChangeListener l) { focusListeners.Remove(l); }
 
+        internal void Merge(ViewTreeObserver o)
+        {
+            layoutListeners.AddRange(o.layoutListeners);
+            preDrawListeners.AddRange(o.preDrawListeners);
+            scrollListeners.AddRange(o.scrollListeners);
+            focusListeners.AddRange(o.focusListeners);
+            GlobalLayout += o.GlobalLayout;
+            PreDraw += o.PreDraw;
+            ScrollChanged += o.ScrollChanged;
+            GlobalFocusChange += o.GlobalFocusChange;
+        }
+
         public void DispatchOnGlobalLayout()
         {
             foreach (var l in layoutListeners.ToArray()) l.OnGlobalLayout();
@@ -882,6 +916,8 @@ namespace Android.Views
     internal static class LayoutPass
     {
         static readonly HashSet<View> pending = new HashSet<View>();
+        /// <summary>Layout passes run at most once a frame, as on a device.</summary>
+        const long FrameMillis = 16;
         static bool posted;
 
         public static void Schedule(View v)
@@ -894,7 +930,7 @@ namespace Android.Views
                 if (posted) return;
                 posted = true;
             }
-            UiThread.Post(Run, 0);
+            UiThread.Post(Run, FrameMillis);
         }
 
         static void Run()

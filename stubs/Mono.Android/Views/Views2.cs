@@ -102,14 +102,20 @@ namespace Android.Views
         {
             var d = (ViewGroup)DecorView;
             d.RemoveAllViews();
-            if (view != null) d.AddView(view, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
+            if (view != null) d.AddView(view, view.LayoutParameters ?? new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
+            Attach();
         }
         public void SetContentView(int layoutResID)
         {
             var d = (ViewGroup)DecorView;
             d.RemoveAllViews();
             LayoutInflater.From(context).Inflate(layoutResID, d, true);
+            Attach();
         }
+        public void SetContentView(View view, ViewGroup.LayoutParams lp) { if (view != null) view.LayoutParameters = lp; SetContentView(view); }
+        /// <summary>The window's views count as on screen (layout passes, GlobalLayout, IsShown); SetContentView does it, the host may undo it.</summary>
+        public void Attach() { View.SetAttached(DecorView, true); }
+        public void Detach() { if (decor != null) View.SetAttached(decor, false); }
         public void AddContentView(View view, ViewGroup.LayoutParams lp) { ((ViewGroup)DecorView).AddView(view, lp); }
 
         public WindowManagerFlags Flags { get; private set; }

@@ -18,8 +18,6 @@ namespace Android.Webkit
     public sealed class JavascriptInterfaceAttribute : Attribute { }
 
     public enum CacheModes { Default = -1, Normal = 0, CacheElseNetwork = 1, NoCache = 2, CacheOnly = 3 }
-    public enum RenderPriority { Normal = 0, High = 1, Low = 2 }
-    public enum PluginState { On = 0, OnDemand = 1, Off = 2 }
     public enum MixedContentHandling { AlwaysAllow = 0, NeverAllow = 1, CompatibilityMode = 2 }
     public enum ClientError { Unknown = -1, HostLookup = -2, UnsupportedAuthScheme = -3, Authentication = -4, ProxyAuthentication = -5, Connect = -6, Io = -7, Timeout = -8, RedirectLoop = -9, UnsupportedScheme = -10, FailedSslHandshake = -11, BadUrl = -12, File = -13, FileNotFound = -14, TooManyRequests = -15 }
     public enum LayoutAlgorithm { Normal = 0, SingleColumn = 1, NarrowColumns = 2, TextAutosizing = 3 }
@@ -27,6 +25,8 @@ namespace Android.Webkit
 
     public abstract class WebSettings : Java.Lang.Object
     {
+        public enum RenderPriority { Normal = 0, High = 1, Low = 2 }
+        public enum PluginState { On = 0, OnDemand = 1, Off = 2 }
         public bool JavaScriptEnabled { get; set; }
         public bool DomStorageEnabled { get; set; }
         public bool DatabaseEnabled { get; set; }
@@ -53,13 +53,13 @@ namespace Android.Webkit
         public bool SupportMultipleWindows { get; private set; }
         public bool SupportZoom { get; private set; } = true;
         public RenderPriority Priority { get; private set; }
-        public PluginState PluginState { get; private set; }
+        public PluginState Plugins { get; private set; }
         public bool AppCacheEnabled { get; private set; }
         public string AppCachePath { get; private set; }
         public void SetSupportMultipleWindows(bool b) { SupportMultipleWindows = b; }
         public void SetSupportZoom(bool b) { SupportZoom = b; }
         public void SetRenderPriority(RenderPriority p) { Priority = p; }
-        public void SetPluginState(PluginState s) { PluginState = s; }
+        public void SetPluginState(PluginState s) { Plugins = s; }
         public void SetAppCacheEnabled(bool b) { AppCacheEnabled = b; }
         public void SetAppCachePath(string p) { AppCachePath = p; }
         public void SetGeolocationEnabled(bool b) { }

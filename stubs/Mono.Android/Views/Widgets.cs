@@ -362,9 +362,8 @@ namespace Android.Widget
         public void SetSelection(int start, int stop) { SetSelection(stop); }
         public void SelectAll() { selection = Length(); }
         public void ExtendSelection(int index) { selection = index; }
-        public new IEditable Text2 { get { return EditableText; } }
 
-        /// <summary>The device's typing: focus, then the text replaced character by character is not needed; one change with watchers.</summary>
+        /// <summary>The device types text: focus, then the text goes in at the cursor through the input filters, watchers running.</summary>
         public void Type(string text)
         {
             RequestFocus();
@@ -456,10 +455,9 @@ namespace Android.Widget
         public bool IsChecked { get { return isChecked; } }
         public virtual void Toggle() { Checked = !Checked; }
         public void SetOnCheckedChangeListener(IOnCheckedChangeListener l) { listener = l; }
-        /// <summary>A tap toggles, then the click listeners run.</summary>
+        /// <summary>Toggles, then the click listeners run (a tap reaches here through OnTouchEvent).</summary>
         public override bool PerformClick()
         {
-            if (!Enabled) return false;
             Toggle();
             base.PerformClick();
             return true;
@@ -1455,6 +1453,15 @@ namespace Android.Views
         void SetFixedSize(int width, int height);
         Android.Graphics.Canvas LockCanvas();
         void UnlockCanvasAndPost(Android.Graphics.Canvas canvas);
+        Surface Surface { get; }
+    }
+    public class Surface : Java.Lang.Object
+    {
+        public bool IsValid { get; internal set; } = true;
+        public Android.Graphics.Canvas LockCanvas(Android.Graphics.Rect inOutDirty) { return new Android.Graphics.Canvas(); }
+        public Android.Graphics.Canvas LockHardwareCanvas() { return new Android.Graphics.Canvas(); }
+        public void UnlockCanvasAndPost(Android.Graphics.Canvas canvas) { }
+        public void Release() { IsValid = false; }
     }
     public enum SurfaceType { Normal = 0, PushBuffers = 3 }
     public interface ISurfaceHolderCallback
@@ -1473,6 +1480,7 @@ namespace Android.Views
         public void SetFixedSize(int width, int height) { }
         public Android.Graphics.Canvas LockCanvas() { return new Android.Graphics.Canvas(); }
         public void UnlockCanvasAndPost(Android.Graphics.Canvas canvas) { }
+        public Surface Surface { get; } = new Surface();
     }
 
     public class WindowManagerBadTokenException : Java.Lang.RuntimeException

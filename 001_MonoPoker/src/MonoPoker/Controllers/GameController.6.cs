@@ -5,7 +5,6 @@ using MonoPoker.Helpers;
 using MonoPoker.Models;
 using MonoPoker.Network;
 using MonoPoker.Services;
-using MonoPoker.Settings;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.poker;
@@ -18,7 +17,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using static MonoPoker.Extensions.Extensions;
+using static MonoPoker.Helpers.Extensions;
 namespace MonoPoker.Controllers
 {
 public partial class GameController : IDisposable
@@ -255,7 +254,7 @@ public void onBountyInfo(BountyInfo objBountyInfo)
 {
 // Only the first table with this config id is updated here, unlike onBountyInfoInRoom, which
 // updates all of them.
-var objGameView = GlobalApp.Current.OpenGames.Where(a => a.model.gameConfigID == objBountyInfo.configId).FirstOrDefault();
+var objGameView = GlobalApp.Current.OpenGames.Where(a => a.model.gameConfigID.ToString() == objBountyInfo.configId).FirstOrDefault();
 if (objGameView != null)
 {
 objGameView.model.objBountyInfo = objBountyInfo;

@@ -43,7 +43,7 @@ namespace MonoPoker.Controllers
         /// The callbacks are set in the initializer, before the request starts, so a fast reply
         /// still finds them. The methods differ only in HTTP verb and the ISZIPed/ISForm flags.
         /// </summary>
-        internal TokenRequestCall<T> MakePostCallJson<T>(T objT, ApiCallParameters callParameters, Action<T> OnResponse, Action<T, string> OnError,string CallingMethodName)
+        internal TokenRequestCall<T> MakePostCallJson<T>(T objT, ApiCallParameters callParameters, Action<T> OnResponse, Action<T, string> OnError,string CallingMethodName = "")
         {
             TokenRequestCall<T> co = new TokenRequestCall<T>(CallingMethodName)
             {

@@ -99,7 +99,7 @@ namespace MonoPoker.Controllers
         }
 
 
-        public void SendRegistrationRequest(string roomName, bool reg, EntryChip entryChip, bool isLateReg)
+        public void SendRegistrationRequest(string roomName, bool reg, EntryChip entryChip, bool isLateRegister = false)
         {
             // The flag is inverted: 'reg' is the current registration state, so true sends
             // reg=false, which is an unregister request. The entry chip fields are only sent when
@@ -113,7 +113,7 @@ namespace MonoPoker.Controllers
                 oParam.PutInt("amt", entryChip.amt);
                 oParam.PutInt("initAmt", entryChip.initAmt);
             }
-            if (isLateReg)
+            if (isLateRegister)
             {
                 // Late registration goes to a different command but uses the same parameters as
                 // normal registration.

@@ -17,6 +17,7 @@ using Android.Widget;
 using Java.Interop;
 using MonoPoker.Controllers;
 using MonoPoker.Utilities;
+using MonoPoker.Global;
 using Newtonsoft.Json;
 using poker;
 using MonoPoker.Controllers.Popups;

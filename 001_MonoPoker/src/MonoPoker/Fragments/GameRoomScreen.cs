@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Views;
 
@@ -13,6 +15,14 @@ namespace MonoPoker.Fragments
     public class GameRoomScreen : FragmentActivity
     {
         private View swipeTableTypeView, potLayoutView;
+
+        public GameRoomScreen()
+        {
+        }
+
+        protected GameRoomScreen(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
 
         public List<PokerPlayer> handChallengePlayerList = new List<PokerPlayer>();
 

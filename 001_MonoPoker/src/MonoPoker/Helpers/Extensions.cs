@@ -359,10 +359,10 @@ namespace MonoPoker.Helpers
         /// <summary>
         /// Posts body to callParameters.Url (as JSON, or as form fields when isForm is true) with
         /// callParameters.CustomHeader as a header, off the calling thread. onResponse gets the
-        /// parsed reply; onError (may be null) gets the error text when the call or the parse
-        /// fails.
+        /// parsed reply; onError gets null and the error text when the call or the parse fails.
+        /// tokenSource, when given, cancels the request.
         /// </summary>
-        public static void QueryAndPost(this System.Net.Http.HttpClient client, string body, MonoPoker.Controllers.ApiCallParameters callParameters, bool isForm, Action<string> onError, Action<Newtonsoft.Json.Linq.JToken> onResponse)
+        public static void QueryAndPost(this System.Net.Http.HttpClient client, string body, MonoPoker.Controllers.ApiCallParameters callParameters, bool isForm, System.Threading.CancellationTokenSource tokenSource, Action<Newtonsoft.Json.Linq.JToken> onResponse, Action<Newtonsoft.Json.Linq.JToken, string> onError)
         {
             System.Threading.Tasks.Task.Run(async () =>
             {
@@ -383,7 +383,8 @@ namespace MonoPoker.Helpers
                     {
                         request.Headers.TryAddWithoutValidation(callParameters.CustomHeader.Key, Convert.ToString(callParameters.CustomHeader.Value));
                     }
-                    using (var response = await client.SendAsync(request).ConfigureAwait(false))
+                    var cancellation = tokenSource != null ? tokenSource.Token : System.Threading.CancellationToken.None;
+                    using (var response = await client.SendAsync(request, cancellation).ConfigureAwait(false))
                     {
                         string text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                         token = Newtonsoft.Json.Linq.JToken.Parse(text);
@@ -392,7 +393,7 @@ namespace MonoPoker.Helpers
                 catch (Exception ex)
                 {
                     LogManager.WriteToFile(LogManager.LogTags.ERROR, ex, "Extensions-QueryAndPost " + callParameters?.ApiName);
-                    onError?.Invoke(ex.Message);
+                    onError?.Invoke(null, ex.Message);
                     return;
                 }
                 onResponse?.Invoke(token);

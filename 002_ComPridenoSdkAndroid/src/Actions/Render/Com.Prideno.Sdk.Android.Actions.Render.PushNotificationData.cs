@@ -1390,7 +1390,7 @@ namespace Com.Prideno.Sdk.Android.Actions.Render
                 val[1] = new Java.Interop.JniArgumentValue((json == null) ? global::System.IntPtr.Zero : ((Java.Lang.Object)json).Handle);
                 // The runtime type is passed again, so a managed subclass gets its own Java class.
                 Java.Interop.JniObjectReference val2 = _members.InstanceMethods.StartCreateInstance(text, ((Java.Lang.Object)this).GetType(), val);
-                ((Java.Lang.Object)this).SetHandle(val2.Handle, JniHandleOwnership.TransferLocalRef);
+                SetHandle(val2.Handle, JniHandleOwnership.TransferLocalRef);
                 // The Java constructor runs only after the handle is attached.
                 _members.InstanceMethods.FinishCreateInstance(text, this, val);
             }

@@ -70,7 +70,7 @@ namespace Sfs2X.Entities.Data
         public string GetUtfString(int index) => SFSDataCodec.ToStr(Raw(index));
         public int[] GetIntArray(int index) => SFSDataCodec.ToArray(Raw(index), SFSDataCodec.ToInt);
         public string[] GetUtfStringArray(int index) => SFSDataCodec.ToArray(Raw(index), SFSDataCodec.ToStr);
-        public ISFSArray GetSFSArray(int index) => Raw(index) as ISFSArray;
+        public ISFSArray GetSFSArray(int index) => SFSDataCodec.ToSFSArray(Raw(index));
         public ISFSObject GetSFSObject(int index) => Raw(index) as ISFSObject;
 
         public IEnumerator GetEnumerator()

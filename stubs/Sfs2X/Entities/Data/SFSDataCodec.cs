@@ -62,6 +62,16 @@ namespace Sfs2X.Entities.Data
             return list.ToArray();
         }
 
+        /// <summary>An SFSArray as is; a typed array (JSON gives those for plain lists) as an SFSArray of its items.</summary>
+        internal static ISFSArray ToSFSArray(object o)
+        {
+            if (o is ISFSArray a) return a;
+            if (!(o is Array items) || o is byte[]) return null;
+            var result = new SFSArray();
+            foreach (var x in items) result.Add(new SFSDataWrapper(TypeOf(x), x));
+            return result;
+        }
+
         internal static SFSDataType TypeOf(object o)
         {
             switch (o)

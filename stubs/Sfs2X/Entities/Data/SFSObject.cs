@@ -82,7 +82,7 @@ namespace Sfs2X.Entities.Data
         public float[] GetFloatArray(string key) => SFSDataCodec.ToArray(Raw(key), SFSDataCodec.ToFloat);
         public double[] GetDoubleArray(string key) => SFSDataCodec.ToArray(Raw(key), SFSDataCodec.ToDouble);
         public string[] GetUtfStringArray(string key) => SFSDataCodec.ToArray(Raw(key), SFSDataCodec.ToStr);
-        public ISFSArray GetSFSArray(string key) => Raw(key) as ISFSArray;
+        public ISFSArray GetSFSArray(string key) => SFSDataCodec.ToSFSArray(Raw(key));
         public ISFSObject GetSFSObject(string key) => Raw(key) as ISFSObject;
 
         public void PutBool(string key, bool val) => PutTyped(key, SFSDataType.BOOL, val);

@@ -573,7 +573,7 @@ namespace MonoPoker.Priridor.entities
 
     class UserNotesSaveResponse : UserNotesResponse
 	{
-        public string respData;
+        public bool respData;
 	}
 
 	class UserNoteGetResponse : UserNotesResponse

@@ -865,7 +865,7 @@ namespace MonoPoker.Priridor.models
                     {
                         // Only all-in bets or raises write the amount into ChipsInGame, keyed by
                         // the actor's local seat. The total amount replaces any previous value.
-                        if (this.UserAction.Action == ((int)Action.BETALL_IN) || this.UserAction.Action == ((int)Action.RAISEALL_IN))
+                        if (this.UserAction.Action == ((int)poker.TableAction.BETALL_IN) || this.UserAction.Action == ((int)poker.TableAction.RAISEALL_IN))
                         {
                             this.ChipsInGame.AddOrUpdate(this.GetSeatId(this.UserAction.playerId), UserAction.totalAmount, (keys, oldvalue) => this.UserAction.totalAmount);
                         }
@@ -877,7 +877,7 @@ namespace MonoPoker.Priridor.models
 
                     // Only a fold by this player sets IsMeFolded. Other players' folds leave it
                     // unchanged.
-                    if ((this.UserAction.playerId > 0 && this.UserAction.playerId == GlobalApp.Current.GetMyPlayerId) && this.UserAction.Action == (int)Action.FOLD)
+                    if ((this.UserAction.playerId > 0 && this.UserAction.playerId == GlobalApp.Current.GetMyPlayerId) && this.UserAction.Action == (int)poker.TableAction.FOLD)
                     {
                         this.IsMeFolded = true;
                     }
