@@ -74,7 +74,15 @@ namespace DeviceHost
             if (State != null)
                 lock (Servers.State.Sync)
                     Servers.State.AddressStates["127.0.0.1"] = State;
-            Servers.Start(WithSocket);
+            try
+            {
+                Servers.Start(WithSocket);
+            }
+            catch (Exception e) when (WithSocket && Servers.Rest != null)
+            {
+                // the REST and SmartFox stand-ins are up; only the push server (node) is missing
+                Notice("!! the socket.io stand-in did not start (" + e.Message + "): push socket is off");
+            }
             Servers.Log += l => { if (ShowServerLog) Notice(l); };
             Servers.State.MessageSent += m => Notice((m.Channel == "email" ? "e-mail to " : "SMS to ") + m.To + ": " + m.Text);
             Environment.SetEnvironmentVariable(ServerStandIns.AppInitSetting, Servers.AppInitUrl);
@@ -103,8 +111,9 @@ namespace DeviceHost
         void NoteFlashes()
         {
             foreach (var o in Host.Overlays)
-                if ((o is Toast || o is Android.Support.Design.Widget.Snackbar) && !flashes.Contains(o))
-                    lock (flashes) flashes.Add(o);
+                if (o is Toast || o is Android.Support.Design.Widget.Snackbar)
+                    lock (flashes)
+                        if (!flashes.Contains(o)) flashes.Add(o);
         }
 
         /// <summary>Runs the UI thread until the app is idle (or SettleSeconds have passed).</summary>

@@ -34,15 +34,20 @@ namespace DeviceHost
                 screen.WriteLine("servers: appInitData " + device.Servers.AppInitUrl + ", socket.io " + device.Servers.SocketUrl + ", SmartFox 127.0.0.1:" + device.Servers.SfsPort);
                 screen.Write(Device.Usage);
                 screen.Write(first);
+                bool piped = Console.IsInputRedirected;
                 while (true)
                 {
                     screen.Write("> ");
                     screen.Flush();
                     var line = Console.In.ReadLine();
+                    if (piped) screen.WriteLine(line ?? "");
                     if (line == null || line.Trim() == "quit") break;
                     screen.Write(device.Command(line));
                 }
             }
+            screen.Flush();
+            // the app's own threads (sockets, timers) end with the process, as on a device
+            Environment.Exit(0);
             return 0;
         }
 

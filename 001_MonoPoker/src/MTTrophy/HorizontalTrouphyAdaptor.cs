@@ -1,4 +1,5 @@
 using System;
+using MonoPoker;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using MonoPoker;
+using Resource = MonoPoker.Resource;
 using MonoPoker.Controllers;
 using MonoPoker.Fragments;
 using MonoPoker.Global;

@@ -11,6 +11,7 @@ using Android.Graphics;
 using Android.Net;
 using Android.OS;
 using Android.Provider;
+using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Support.V7.App;
 using Android.Util;

@@ -11,7 +11,6 @@ using Android.Runtime;
 using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
-using global::SocketIoClientDotNet.Client;
 using Java.Util;
 using MonoPoker.Adapters;
 using MonoPoker.Controllers.Popups;

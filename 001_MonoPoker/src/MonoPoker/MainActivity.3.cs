@@ -20,7 +20,6 @@ using Android.Views.Animations;
 using Android.Views.InputMethods;
 using Android.Webkit;
 using Android.Widget;
-using Com.AppsFlyer.AttributionIDInvoker;
 using Com.Tomergoldst.Tooltips;
 using MonoPoker.Controllers;
 using MonoPoker.Global;

@@ -40,7 +40,6 @@ using MonoPoker.Controllers;
 using System.Net.Http;
 using System.Resources;
 
-using Attribute = Android.Util.Attribute;
 using Object = Java.Lang.Object;
 using Exception = System.Exception;
 using Environment = System.Environment;

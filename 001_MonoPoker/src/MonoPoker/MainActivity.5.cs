@@ -20,7 +20,6 @@ using Android.Support.V4.Content.Res;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
-using Com.AppsFlyer;
 using Com.Tomergoldst.Tooltips;
 using MonoPoker.Controllers;
 using MonoPoker.Controllers.Popups;

@@ -34,14 +34,12 @@ using Android.Content.PM;
 using Org.Json;
 using MonoPoker.Priridor.models;
 using MonoPoker.Fragments;
-using Com.AppsFlyer;
 using Firebase.Analytics;
 using MonoPoker.Priridor.common;
 using Java.Interop;
 using Android.Content.Res;
 using Newtonsoft.Json;
 
-using Com.AppsFlyer.Share;
 
 namespace MonoPoker
 {

@@ -25,7 +25,6 @@ using Android.Support.V4.View;
 using Com.Tomergoldst.Tooltips;
 using Newtonsoft.Json;
 using MonoPoker.Priridor.entities;
-using Com.AppsFlyer;
 using Microsoft.AppCenter.Analytics;
 
 using RelativeLayout = Android.Widget.RelativeLayout;

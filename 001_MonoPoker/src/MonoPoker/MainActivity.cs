@@ -22,7 +22,6 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Webkit;
 using Android.Widget;
-using Com.AppsFlyer;
 using Com.Tomergoldst.Tooltips;
 using CounterTextView;
 using Firebase.Analytics;

@@ -1335,7 +1335,14 @@ namespace Android.App
 			}
 		}
 
-		internal IReadOnlyList<Request> Requests {
+		internal void Reset ()
+		{
+			lock (requests)
+				requests.Clear ();
+		}
+
+		/// <summary>What the app asked to download (the device can print it).</summary>
+		public IReadOnlyList<Request> Requests {
 			get { lock (requests) return requests.ToArray (); }
 		}
 

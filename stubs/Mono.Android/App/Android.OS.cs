@@ -292,6 +292,12 @@ namespace Android.OS
 			}
 		}
 
+		internal void Clear ()
+		{
+			lock (gate)
+				queue.Clear ();
+		}
+
 		/// <summary>Number of items queued (due now or later).</summary>
 		internal int Pending {
 			get { lock (gate) return queue.Count; }

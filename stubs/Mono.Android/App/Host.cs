@@ -60,6 +60,25 @@ namespace Android.App
 		public static void Start (Assembly app, string dataDir)
 		{
 			AppAssembly = app ?? throw new ArgumentNullException (nameof (app));
+			// A fresh process: nothing of an earlier Start survives (tests start the app many times in one process).
+			Looper.MainLooper.Clear ();
+			lock (gate) {
+				stack.Clear ();
+				overlays.Clear ();
+				receivers.Clear ();
+				external.Clear ();
+				notifications.Clear ();
+				crashes.Clear ();
+				log.Clear ();
+			}
+			lock (services)
+				services.Clear ();
+			Android.Support.V4.Content.LocalBroadcastManager.Reset ();
+			DownloadManager.Instance.Reset ();
+			ClipboardManager.Instance.ClearPrimaryClip ();
+			Killed = false;
+			Background = false;
+			ScreenOn = true;
 			DataDir = Path.GetFullPath (dataDir);
 			Directory.CreateDirectory (DataDir);
 			Directory.CreateDirectory (ExternalStoragePath);
@@ -82,13 +101,22 @@ namespace Android.App
 			}
 		}
 
+		/// <summary>Reads package, versionName and versionCode from the app's AndroidManifest.xml: an embedded resource, else a file next to the assembly. Without one, the assembly name is the package.</summary>
 		static void ReadManifest (Assembly app)
 		{
-			PackageName = app.GetName ().Name;
+			declaredPermissions = null;
 			var name = app.GetManifestResourceNames ().FirstOrDefault (n => n.EndsWith ("AndroidManifest.xml", StringComparison.OrdinalIgnoreCase));
-			if (name == null)
+			Stream stream = null;
+			if (name != null)
+				stream = app.GetManifestResourceStream (name);
+			else if (!string.IsNullOrEmpty (app.Location) && File.Exists (Path.Combine (Path.GetDirectoryName (app.Location), "AndroidManifest.xml")))
+				stream = File.OpenRead (Path.Combine (Path.GetDirectoryName (app.Location), "AndroidManifest.xml"));
+			if (stream == null) {
+				if (PackageName == "app")
+					PackageName = app.GetName ().Name;
 				return;
-			using (var s = app.GetManifestResourceStream (name)) {
+			}
+			using (var s = stream) {
 				var doc = System.Xml.Linq.XDocument.Load (s);
 				var root = doc.Root;
 				System.Xml.Linq.XNamespace android = "http://schemas.android.com/apk/res/android";
@@ -96,8 +124,14 @@ namespace Android.App
 				VersionName = (string) root.Attribute (android + "versionName") ?? VersionName;
 				if (int.TryParse ((string) root.Attribute (android + "versionCode"), out var vc))
 					VersionCode = vc;
+				declaredPermissions = new HashSet<string> (root.Elements ("uses-permission").Select (e => (string) e.Attribute (android + "name")).Where (n => n != null));
 			}
 		}
+
+		// The manifest's <uses-permission> names (null when no manifest was found: then every permission counts as declared).
+		static HashSet<string> declaredPermissions;
+
+		static bool Declared (string permission) => declaredPermissions == null || declaredPermissions.Contains (permission);
 
 		static object Create (Type t)
 		{
@@ -826,6 +860,8 @@ namespace Android.App
 		{
 			if (permission == null)
 				throw new Java.Lang.IllegalArgumentException ("permission is null");
+			if (!Declared (permission))
+				return Permission.Denied;
 			if (!dangerous.Contains (permission))
 				return Permission.Granted;
 			lock (gate)
@@ -874,8 +910,9 @@ namespace Android.App
 				throw new Java.Lang.IllegalArgumentException ("permissions is null");
 			var req = new PermissionRequest (activity, fragment, permissions, requestCode);
 			for (int i = 0; i < permissions.Length; i++)
-				if (CheckPermission (permissions [i]) == Permission.Granted) {
-					req.Results [i] = Permission.Granted;
+				if (CheckPermission (permissions [i]) == Permission.Granted || !Declared (permissions [i])) {
+					// Granted ones are answered without a prompt; one the manifest does not declare is denied without one.
+					req.Results [i] = CheckPermission (permissions [i]);
 					req.Answered [i] = true;
 				}
 			if (req.Answered.All (x => x)) {

@@ -169,7 +169,13 @@ namespace Android.Support.V4.App
 		internal void DeliverActivityResult (int requestCode, Result resultCode, Intent data) => OnActivityResult (requestCode, (int) resultCode, data);
 
 		// Callbacks.
-		public virtual void OnAttach (Context context) { }
+		public virtual void OnAttach (Context context)
+		{
+			var a = Activity;
+			if (a != null)
+				OnAttach ((Android.App.Activity) a);
+		}
+
 		public virtual void OnAttach (Android.App.Activity activity) { }
 		public virtual void OnAttachFragment (Fragment childFragment) { }
 		public virtual void OnCreate (Bundle savedInstanceState) { }
@@ -207,8 +213,6 @@ namespace Android.Support.V4.App
 				switch (state) {
 				case Initializing:
 					OnAttach (Context);
-					if (Activity != null)
-						OnAttach ((Android.App.Activity) Activity);
 					manager.ParentFragment?.OnAttachFragment (this);
 					OnCreate (savedState);
 					state = Created;
@@ -429,7 +433,9 @@ namespace Android.Support.V4.App
 
 		internal void RunNow (BackStackRecord r)
 		{
-			ExecutePendingTransactions ();
+			// Only this transaction runs now; ones committed earlier stay pending (as commitNow does).
+			if (executing)
+				throw new Java.Lang.IllegalStateException ("FragmentManager is already executing transactions");
 			executing = true;
 			try {
 				Run (r);
@@ -1349,6 +1355,12 @@ namespace Android.Support.V4.Content
 		{
 			instance.context = context?.ApplicationContext ?? context;
 			return instance;
+		}
+
+		internal static void Reset ()
+		{
+			lock (instance.receivers)
+				instance.receivers.Clear ();
 		}
 
 		public void RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter)

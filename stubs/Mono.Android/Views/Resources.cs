@@ -399,15 +399,21 @@ namespace Android.Content.Res
             if (kind == null) return 0;
             Dictionary<string, int> map;
             int id;
-            // identifiers are case-sensitive on a device
-            if (byName.TryGetValue(kind, out map) && map.TryGetValue(name, out id)) return id;
+            if (!byName.TryGetValue(kind, out map)) return 0;
+            // identifiers are case-sensitive on a device; file-based resources are known there by their lower-cased file name
+            if (!FileKinds.Contains(kind)) return map.TryGetValue(name, out id) ? id : 0;
+            foreach (var kv in map) if (kv.Key.ToLowerInvariant() == name) return kv.Value;
             return 0;
         }
+
+        /// <summary>Kinds whose names come from file names (aapt wants them lower-case, so the device knows them so).</summary>
+        static readonly HashSet<string> FileKinds = new HashSet<string> { "drawable", "layout", "mipmap", "raw", "anim", "animator", "xml", "menu", "font", "interpolator", "transition" };
+        static string DeviceName(string kind, string name) { return FileKinds.Contains(kind) ? name.ToLowerInvariant() : name; }
 
         public string GetResourceEntryName(int resid)
         {
             string k, n;
-            if (TryName(resid, out k, out n)) return n;
+            if (TryName(resid, out k, out n)) return (uint)resid >> 24 == 1 ? n : DeviceName(k, n);
             throw new NotFoundException("Unable to find resource ID #0x" + resid.ToString("x"));
         }
         public string GetResourceTypeName(int resid)

@@ -160,7 +160,7 @@ namespace Android.Support.V7.Widget
         public int GetChildAdapterPosition(View child) { return GetChildViewHolder(child)?.AdapterPosition ?? NoPosition; }
         public int GetChildLayoutPosition(View child) { return GetChildAdapterPosition(child); }
         /// <summary>The device taps item N: a click on the item's view.</summary>
-        public bool PerformItemClick(int position) { var h = FindViewHolderForAdapterPosition(position); return h != null && h.ItemView.PerformClick(); }
+        public bool PerformItemClick(int position) { var h = FindViewHolderForAdapterPosition(position); return h != null && Enabled && h.ItemView.Tap(); }
 
         /// <summary>All items are created and bound (no recycling); a layout manager is needed as on a device.</summary>
         void Rebuild()

@@ -120,15 +120,14 @@ namespace Android.Util
 
     public enum LogPriority { Verbose = 2, Debug = 3, Info = 4, Warn = 5, Error = 6, Assert = 7 }
 
-    /// <summary>Logcat: lines go to standard error when <see cref="Echo"/> is on, and are kept in <see cref="Lines"/>.</summary>
+    /// <summary>Logcat: lines go to the host's log (Android.App.Host.LogLines), and to standard error when <see cref="Echo"/> is on.</summary>
     public static class Log
     {
         public static bool Echo { get; set; }
-        public static readonly List<string> Lines = new List<string>();
         static int Write(LogPriority p, string tag, string msg, Exception tr = null)
         {
             string line = p.ToString()[0] + "/" + tag + ": " + msg + (tr != null ? "\n" + tr : "");
-            lock (Lines) { Lines.Add(line); if (Lines.Count > 2000) Lines.RemoveAt(0); }
+            Android.App.Host.Log(line);
             if (Echo) Console.Error.WriteLine(line);
             return line.Length;
         }

@@ -1,6 +1,17 @@
 // Stand-in for Android.Views (View, ViewGroup, their layout params, events and listener interfaces) of the Android
 // platform (Mono.Android). Views keep their state and raise their events when the device performs them; a simple
 // layout pass gives them sizes (fixed 1080x1920 screen).
+//
+// What the device stand-in uses to act as a person would (beyond the Android API itself):
+//   View.Tap() (a touch: touch listeners, then a click if enabled and clickable), EditText.Type(text),
+//   TextView.OnEditorAction(ImeAction), AdapterView.PerformItemClick(position) (ListView/GridView rows, Spinner pick,
+//   ExpandableListView rows), RecyclerView.PerformItemClick(position), SeekBar.Drag(progress), NumberPicker.Pick(value),
+//   ViewPager.Swipe(forward), SwipeRefreshLayout.PullToRefresh(), Toolbar.PerformNavigationClick(),
+//   WebView.Navigate/OpenWindow/FailLoad/CallJavascriptInterface/JsConfirm/JsAlert/StartDownload,
+//   ClickableSpans via ((SpannedBase)textView.TextFormatted).GetSpans<ClickableSpan>(0, n).
+// What it reads: TextView.DisplayedText, ImageView.ImageResourceId, View.BackgroundResourceId, Resources.NameOf(id),
+//   Toast.Text, Snackbar.Text/View, PopupWindow.ContentView, ViewPager.CurrentPageView; Android.App.Host.Overlays holds
+//   the shown Toasts, PopupWindows, Snackbars and views added through the window manager.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -337,9 +348,15 @@ namespace Android.Views
         }
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
-        public virtual void RequestLayout() { LayoutPass.Schedule(this); }
+        public virtual void RequestLayout() { CheckThread(); LayoutPass.Schedule(this); }
         public void ForceLayout() { }
-        public virtual void Invalidate() { }
+        public virtual void Invalidate() { CheckThread(); }
+        /// <summary>As on a device, a view that is on screen may only be changed from the UI thread.</summary>
+        void CheckThread()
+        {
+            if (attached && !Android.OS.Looper.IsUiThread)
+                throw new CalledFromWrongThreadException("Only the original thread that created a view hierarchy can touch its views.");
+        }
         public void Invalidate(Rect r) { }
         public void PostInvalidate() { }
         public void PostInvalidateDelayed(long ms) { }
@@ -836,6 +853,11 @@ namespace Android.Views
                 return mode == MeasureSpecMode.Unspecified ? MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified) : MeasureSpec.MakeMeasureSpec(size, mode);
             return mode == MeasureSpecMode.Unspecified ? MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified) : MeasureSpec.MakeMeasureSpec(size, MeasureSpecMode.AtMost);
         }
+    }
+
+    public class CalledFromWrongThreadException : Java.Lang.RuntimeException
+    {
+        public CalledFromWrongThreadException(string message) : base(message) { }
     }
 
     public class LayoutAnimationController : Java.Lang.Object

@@ -113,8 +113,8 @@ namespace MonoPoker.Adapters
                 holder.ContestName.SetTypeface(null, Android.Graphics.TypefaceStyle.Bold);
                 holder.imgInfo.Visibility = Android.Views.ViewStates.Visible;
                 holder.txvJoinContest.Visibility = Android.Views.ViewStates.Gone;
-                holder.ContestName.Tag = (int)ContestList[position].LeagueId;
-                holder.txvJoinContest.Tag = (int)ContestList[position].LeagueId;
+                holder.ContestName.Tag = ContestList[position].LeagueId;
+                holder.txvJoinContest.Tag = ContestList[position].LeagueId;
 
                 List<Priridor.models.ContestChalange> cc = ContestList[position].Chalange;
 

@@ -89,7 +89,7 @@ namespace MonoPoker.Adapters
                 holder.ContestName.SetTypeface(typefaceNunitoSemibold, TypefaceStyle.Normal);
                 holder.ContestName.SetTextSize(ComplexUnitType.Px, width);
                 holder.ContestName.SetPadding(0, padding, 0, padding);
-                holder.ContestName.Tag = (int)ContestList[position].Leagueid;
+                holder.ContestName.Tag = ContestList[position].Leagueid;
                 holder.NotiCount.Text = ContestList[position].NotiCount.ToString();
 
                 if (ContestList[position].NotiCount > 0)

@@ -368,7 +368,7 @@ namespace MonoPoker.Controllers
                         // Duplicate UserId entries are collapsed to the first one. A null
                         // SpadeUsers or RecognizeUsers list throws and is only logged, leaving
                         // earlier values as they were.
-                        GlobalApp.Current.SpadeUsers = result.respData.SpadeUsers.DistinctBy(x => x.UserId).ToList();
+                        GlobalApp.Current.SpadeUsers = MonoPoker.Helpers.Extensions.DistinctBy(result.respData.SpadeUsers, x => x.UserId).ToList();
                         GlobalApp.Current.elrorio52RecognizePlayers = result.respData.RecognizeUsers.ToList();
                         GlobalApp.Current.DomainName = result.respData.domain;
                     }

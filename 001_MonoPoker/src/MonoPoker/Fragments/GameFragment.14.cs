@@ -21,14 +21,11 @@ using Org.Json;
 using Square.Picasso;
 using Newtonsoft.Json;
 using MonoPoker.Helpers;
-using Android.Tooltips;
 using static Android.Provider.MediaStore;
 using MonoPoker.Adapters;
-using Org.Apache.Http.Http.Helpers;
 using Android.Graphics.Drawables.Shapes;
 using Android.Text.Style;
 using static MonoPoker.Controllers.GameController;
-using static MonoPoker.Controllers.GameController.EmojiControl;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
 

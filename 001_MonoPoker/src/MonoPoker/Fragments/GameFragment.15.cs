@@ -18,7 +18,6 @@ using Android.Util;
 using MonoPoker.Priridor.entities;
 using MonoPoker.Helpers;
 using System.Threading.Tasks;
-using Com.Appsflyer.Internal;
 using static Android.Animation.ValueAnimator;
 using Android.Views.Animations;
 using Android.Text;

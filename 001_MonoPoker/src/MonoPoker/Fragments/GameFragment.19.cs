@@ -23,6 +23,7 @@ using poker;
 using MonoPoker.Controllers.Popups;
 using MonoPoker.Helpers;
 using Android.Graphics.Drawables.Shapes;
+using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
 using Android.Support.CustomTabs;
 using AndroidX.VectorDrawable.Graphics.Drawable;
@@ -315,7 +316,7 @@ public void ShowResponsibleGamingPopUp(string roomName, string blinds, string va
 
         public void GetBlinds()
         {
-            List<Blinds> blinds = CurrentViewModel.blindsResponse;
+            Blinds blinds = CurrentViewModel.blindsResponse;
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ using Android.Util;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
-using Android.Widget.TwoDScrollView;
 using CounterTextView;
 using Java.IO;
 using Java.Lang;

@@ -10,7 +10,6 @@ namespace MonoPoker.Fragments {
     using Android.Support.V4.App;
     using Android.Views;
     using Android.Widget;
-    using Android.Widget.Tooltips;
     using CounterTextView;
     using Android.Graphics.Drawables;
     using Newtonsoft.Json;

@@ -11,7 +11,6 @@ using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
 using Firebase.Analytics;
-using Firebase.Analytics.Sample.Helpers;
 using MonoPoker.Adapters;
 using MonoPoker.Controllers;
 using MonoPoker.Global;

@@ -27,7 +27,6 @@ using MonoPoker.Tourney;
 using MonoPoker.Utilities;
 using static MonoPoker.Utilities.Connection;
 using Newtonsoft.Json;
-using PluginCounterTextView;
 using Square.Picasso;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;

@@ -17,7 +17,6 @@ using Android.Support.V4.Content;
 using Android.Support.V4.Widget;
 using Android.Util;
 using Android.Views.Animations;
-using Android.Widget.Switches;
 using Java.Interop;
 using MonoPoker.Global;
 using MonoPoker.Helpers;

@@ -26,6 +26,7 @@ using MonoPoker.Priridor.SpadeIcons;
 using MonoPoker.Utilities;
 using Newtonsoft.Json;
 using static Android.Support.V7.Widget.RecyclerView;
+using common;
 
 namespace MonoPoker.Fragments
 {

@@ -13,7 +13,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Com.Appsflyer;
-using Com.Appsflyer.Attribution;
 using MonoPoker.Controllers;
 using MonoPoker.Controllers.Popups;
 using MonoPoker.Helpers;

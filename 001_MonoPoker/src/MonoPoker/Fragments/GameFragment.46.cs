@@ -14,6 +14,7 @@ using poker;
 using MonoPoker.Utilities;
 using static Android.Widget.SeekBar;
 using common;
+using MonoPoker.Priridor.common;
 using MonoPoker.Priridor.entities;
 using Android.OS.Storage;
 using CounterTextView;

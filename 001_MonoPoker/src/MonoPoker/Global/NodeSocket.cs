@@ -9,7 +9,7 @@ using MonoPoker.Priridor.models;
 using MonoPoker.Priridor.poker;
 using MonoPoker.Utilities;
 using Newtonsoft.Json;
-using Quobject.Collections.Immutable;
+using System.Collections.Immutable;
 using Quobject.SocketIoClientDotNet.Client;
 using Android.Content;
 using Android.App;

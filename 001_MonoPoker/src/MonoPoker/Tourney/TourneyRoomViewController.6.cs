@@ -313,7 +313,7 @@ namespace MonoPoker.Tourney
                     tv1.SetTextColor(Color.ParseColor("#808080"));
                     tv1.SetTypeface(typefaceNunito, TypefaceStyle.Normal);
                     tv1.SetTextSize(Android.Util.ComplexUnitType.Px, (float)textSize);
-                    TextView tv3 = new TextView(context);
+                    tv3 = new TextView(context);
                     tv3.LayoutParameters = textParam;
                     tv3.Gravity = GravityFlags.Center;
                     tv3.SetSingleLine(true);

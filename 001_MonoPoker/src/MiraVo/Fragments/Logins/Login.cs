@@ -142,7 +142,7 @@ namespace MonoPoker.Fragments.Logins
 
         void LoginWithOtpProvider(object sender, EventArgs e)
         {
-            InputMethodManager imm = (InputMethodManager)((LoginActivity)this.activity.Target)?.GetSystemService(Activity.InputMethodService);
+            InputMethodManager imm = (InputMethodManager)((LoginActivity)this.activity.Target)?.GetSystemService(Android.Content.Context.InputMethodService);
             imm.HideSoftInputFromWindow(((LoginActivity)this.activity.Target)?.CurrentFocus?.WindowToken, HideSoftInputFlags.NotAlways);
 
 
