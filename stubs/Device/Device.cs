@@ -91,7 +91,9 @@ namespace DeviceHost
             Host.ProcessKilled += () => Notice("the app ended its process");
             try
             {
-                Host.Start(app ?? Assembly.Load("MonoPoker"), DataDir);
+                // the app loads beside this device's copy of the platform stand-in (DeviceProcess gives each its own)
+                app = app ?? System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Host).Assembly).LoadFromAssemblyName(new AssemblyName("MonoPoker"));
+                Host.Start(app, DataDir);
                 Host.LaunchMainActivity();
             }
             catch (Exception e)
