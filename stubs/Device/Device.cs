@@ -25,6 +25,8 @@ namespace DeviceHost
             "commands: tap ID|TEXT | type ID TEXT | item ID N | back | push socket EVENT JSON | push sfs COMMAND JSON\n" +
             "          broadcast screen-off|screen-on|call-ringing|call-offhook|call-idle|network-off|network-on|ACTION\n" +
             "          open URI | open notification N | screen | wait SECONDS | quit\n" +
+            "          sdk calls [WORD] | sdk push-received|push-shown|push-clicked|push-dismissed JSON | sdk push-action ID JSON\n" +
+            "          sdk inapp-prepared|inapp-shown|inapp-dismissed JSON | sdk inapp-clicked ID JSON | sdk conversion|app-open|conversion-fail JSON\n" +
             "          (a dialog: tap BUTTON-LABEL or tap positive|negative|neutral, item dialog N; a permission prompt: tap allow | tap deny)\n";
 
         public ServerStandIns Servers { get; private set; }
@@ -71,6 +73,7 @@ namespace DeviceHost
         {
             if (started) throw new InvalidOperationException("the device is already on");
             started = true;
+            var sw = System.Diagnostics.Stopwatch.StartNew();
             if (State != null)
                 lock (Servers.State.Sync)
                     Servers.State.AddressStates["127.0.0.1"] = State;
@@ -85,6 +88,7 @@ namespace DeviceHost
             }
             Servers.Log += l => { if (ShowServerLog) Notice(l); };
             Servers.State.MessageSent += m => Notice((m.Channel == "email" ? "e-mail to " : "SMS to ") + m.To + ": " + m.Text);
+            Notice("T servers " + sw.ElapsedMilliseconds);
             Environment.SetEnvironmentVariable(ServerStandIns.AppInitSetting, Servers.AppInitUrl);
             Host.QuietPeriod = TimeSpan.FromMilliseconds(500);
             Host.Changed += NoteFlashes;
@@ -93,7 +97,9 @@ namespace DeviceHost
             {
                 // the app loads beside this device's copy of the platform stand-in (DeviceProcess gives each its own)
                 app = app ?? System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Host).Assembly).LoadFromAssemblyName(new AssemblyName("MonoPoker"));
+                Notice("T load " + sw.ElapsedMilliseconds);
                 Host.Start(app, DataDir);
+                Notice("T hoststart " + sw.ElapsedMilliseconds);
                 Host.LaunchMainActivity();
             }
             catch (Exception e)
@@ -101,7 +107,9 @@ namespace DeviceHost
                 if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
                 Notice("!! the app did not start: " + e.GetType().Name + ": " + e.Message);
             }
+            Notice("T launched " + sw.ElapsedMilliseconds);
             Settle();
+            Notice("T settled " + sw.ElapsedMilliseconds);
             return Screen();
         }
 
@@ -181,6 +189,7 @@ namespace DeviceHost
                     case "push": error = Push(rest); break;
                     case "broadcast": error = Broadcast(rest); break;
                     case "open": error = Open(rest); break;
+                    case "sdk": error = Sdk(rest); break;
                     case "screen": break;
                     case "wait":
                         {
@@ -404,6 +413,90 @@ namespace DeviceHost
             Host.Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(what)));
             return null;
         }
+
+        /// <summary>
+        /// "sdk calls [WORD]" lists the calls the app made to the analytics SDKs and to the bindings'
+        /// absent Java SDKs (those containing WORD); the others have the SDKs call back the app as
+        /// they would on a push, an in-app message or attribution data (JSON: the payload).
+        /// </summary>
+        public string Sdk(string rest)
+        {
+            var p = rest.Split(new[] { ' ' }, 2);
+            var what = p[0].ToLowerInvariant();
+            var arg = p.Length > 1 ? p[1].Trim() : "";
+            if (what == "calls")
+            {
+                foreach (var c in Libraries.AnalyticsCalls.Snapshot().Select(c => c.ToString()).Concat(Java.Interop.JavaSdkCalls.Snapshot().Select(c => c.ToString())))
+                    if (arg.Length == 0 || c.Contains(arg))
+                        Notice("call " + c);
+                return null;
+            }
+            string id = null;
+            if (what == "push-action" || what == "inapp-clicked")
+            {
+                var q = arg.Split(new[] { ' ' }, 2);
+                id = q[0];
+                arg = q.Length > 1 ? q[1] : "{}";
+            }
+            if (arg.Length == 0) arg = "{}";
+            var context = Host.Application;
+            if (what.StartsWith("push-"))
+            {
+                var cb = Registered<Com.Prideno.Sdk.Android.Callbacks.IPushNotificationCallbacks>("registerPushNotificationCallback");
+                if (cb == null) return "the app registered no push callbacks";
+                var data = new Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData(new Org.Json.JSONObject(arg), context);
+                Host.Post(() =>
+                {
+                    switch (what)
+                    {
+                        case "push-received": cb.OnPushNotificationReceived(context, data); break;
+                        case "push-shown": cb.OnPushNotificationShown(context, data); break;
+                        case "push-clicked": cb.OnPushNotificationClicked(context, data); break;
+                        case "push-dismissed": cb.OnPushNotificationDismissed(context, data); break;
+                        case "push-action": cb.OnPushNotificationActionClicked(context, data, id); break;
+                    }
+                });
+                return null;
+            }
+            if (what.StartsWith("inapp-"))
+            {
+                var cb = Registered<Com.Prideno.Sdk.Android.Callbacks.IInAppNotificationCallbacks>("registerInAppNotificationCallback");
+                if (cb == null) return "the app registered no in-app callbacks";
+                var data = new Com.Prideno.Sdk.Android.Actions.Render.InAppNotificationData(new Org.Json.JSONObject(arg));
+                Host.Post(() =>
+                {
+                    switch (what)
+                    {
+                        case "inapp-prepared": cb.OnInAppNotificationPrepared(context, data); break;
+                        case "inapp-shown": cb.OnInAppNotificationShown(context, data); break;
+                        case "inapp-clicked": cb.OnInAppNotificationClicked(context, data, id); break;
+                        case "inapp-dismissed": cb.OnInAppNotificationDismissed(context, data); break;
+                    }
+                });
+                return null;
+            }
+            if (what == "conversion" || what == "app-open" || what == "conversion-fail")
+            {
+                var cb = Libraries.AnalyticsCalls.Snapshot().LastOrDefault(c => c.Library == "AppsFlyer" && c.Member == "RegisterConversionListener")?.Arguments.OfType<Com.Appsflyer.IAppsFlyerConversionListener>().FirstOrDefault();
+                if (cb == null) return "the app registered no conversion listener";
+                var json = Newtonsoft.Json.Linq.JObject.Parse(arg);
+                Host.Post(() =>
+                {
+                    if (what == "conversion")
+                        cb.OnConversionDataSuccess(json.Properties().ToDictionary(x => x.Name, x => (Java.Lang.Object)new Java.Lang.String(x.Value.ToString())));
+                    else if (what == "app-open")
+                        cb.OnAppOpenAttribution(json.Properties().ToDictionary(x => x.Name, x => x.Value.ToString()));
+                    else
+                        cb.OnConversionDataFail(arg);
+                });
+                return null;
+            }
+            return "usage: sdk calls [WORD] | sdk push-received|push-shown|push-clicked|push-dismissed JSON | sdk push-action ID JSON | sdk inapp-prepared|inapp-shown|inapp-dismissed JSON | sdk inapp-clicked ID JSON | sdk conversion|app-open|conversion-fail JSON";
+        }
+
+        /// <summary>The callback object the app last handed to the Java SDK's <paramref name="method"/>.</summary>
+        static T Registered<T>(string method) where T : class =>
+            Java.Interop.JavaSdkCalls.Last(method)?.Arguments.OfType<T>().FirstOrDefault();
 
         public void Dispose()
         {

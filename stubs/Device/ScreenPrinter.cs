@@ -45,7 +45,11 @@ namespace DeviceHost
                 sb.AppendLine("-- left the app: " + Flat(ext[ext.Count - 1].ToString()));
             var crashes = Host.Crashes;
             foreach (var c in crashes.Skip(shownCrashes))
-                sb.AppendLine("!! the app crashed: " + c.GetType().Name + ": " + Flat(c.Message));
+            {
+                var e = c is AggregateException ae && ae.InnerExceptions.Count > 0 ? ae.InnerExceptions[0] : c;
+                var at = (e.StackTrace ?? "").Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0);
+                sb.AppendLine("!! the app crashed: " + e.GetType().Name + ": " + Flat(e.Message) + (at != null ? "  (" + at + ")" : ""));
+            }
             shownCrashes = crashes.Count;
             return sb.ToString();
         }

@@ -1,7 +1,7 @@
 // Stand-in for AppsFlyer (the Xamarin binding of the AppsFlyer Android SDK 5.x, namespace
 // Com.Appsflyer): AppsFlyerLib, AFLogger.LogLevel and IAppsFlyerConversionListener. A plain
-// stand-in: each call is recorded (Libraries.AnalyticsCalls) and nothing is sent; no attribution
-// data arrives, so the conversion listener is never called.
+// stand-in: each call is recorded (Libraries.AnalyticsCalls) and nothing is sent; attribution data
+// arrives only when the device stand-in delivers it to the registered conversion listener.
 using System;
 using System.Collections.Generic;
 using Android.App;
@@ -58,7 +58,7 @@ namespace Com.Appsflyer
         public virtual void StartTracking(Application application, string devKey) => AnalyticsCalls.Record(Lib, nameof(StartTracking), devKey);
 
         public virtual void RegisterConversionListener(Context context, IAppsFlyerConversionListener conversionListener) =>
-            AnalyticsCalls.Record(Lib, nameof(RegisterConversionListener));
+            AnalyticsCalls.Record(Lib, nameof(RegisterConversionListener), conversionListener);
 
         public virtual void SetLogLevel(AFLogger.LogLevel logLevel) => AnalyticsCalls.Record(Lib, nameof(SetLogLevel), logLevel?.ToString());
 

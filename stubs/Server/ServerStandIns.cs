@@ -105,6 +105,10 @@ namespace Server
                 if (a == null) return null;
                 var o = new SFSObject();
                 o.PutDouble("chips", (double)a.RealBalance);
+                // LobbyModel.userAccount reads the header balance from realChips (+ vipChips)
+                o.PutDouble("realChips", (double)a.RealBalance);
+                o.PutDouble("withdarwal", (double)a.WithdrawableBalance);
+                o.PutDouble("tbChips", (double)a.TournamentBalance);
                 o.PutDouble("instantBonus", (double)a.BonusBalance);
                 o.PutDouble("dummyChips", (double)a.PlayChips);
                 o.PutInt("points", (int)a.VipPoints);

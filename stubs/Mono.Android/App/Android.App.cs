@@ -1304,8 +1304,10 @@ namespace Android.App
 	}
 
 	/// <summary>
-	/// The download service: Enqueue records the request; nothing is fetched (this device has no
-	/// outside network). Host.Downloads lists what was asked for; the queries answer "pending".
+	/// The download service. This device reaches only the stand-in servers on the loopback
+	/// address: a download from there is fetched (progress, then Successful and the
+	/// DOWNLOAD_COMPLETE broadcast); any other host waits for a network it never gets
+	/// (Paused, waiting for network), as a device without a connection does.
 	/// </summary>
 	public class DownloadManager : Java.Lang.Object
 	{
@@ -1320,6 +1322,9 @@ namespace Android.App
 		public const string ColumnLocalUri = "local_uri";
 		public const string ColumnUri = "uri";
 		public const string ColumnTitle = "title";
+		public const int PausedWaitingForNetwork = 2;
+		public const int ErrorHttpDataError = 1004;
+		public const int ErrorFileError = 1001;
 
 		internal static readonly DownloadManager Instance = new DownloadManager ();
 
@@ -1330,9 +1335,59 @@ namespace Android.App
 			lock (requests) {
 				requests.Add (request);
 				request.Id = requests.Count;
-				Host.Log ("download enqueued: " + request.Uri);
-				return request.Id;
 			}
+			Host.Log ("download enqueued: " + request.Uri);
+			System.Threading.Tasks.Task.Run (() => Fetch (request));
+			return request.Id;
+		}
+
+		static bool Loopback (Android.Net.Uri uri)
+		{
+			var host = uri?.Host;
+			return host == "127.0.0.1" || host == "localhost" || host == "[::1]" || host == "::1";
+		}
+
+		async System.Threading.Tasks.Task Fetch (Request r)
+		{
+			if (!Loopback (r.Uri) || (r.Uri.Scheme != "http" && r.Uri.Scheme != "https")) {
+				r.Set (DownloadStatus.Paused, PausedWaitingForNetwork);
+				return;
+			}
+			var path = r.Destination?.Path ?? System.IO.Path.Combine (Host.ExternalStoragePath, "Download", r.Uri.LastPathSegment ?? ("download-" + r.Id));
+			try {
+				r.Set (DownloadStatus.Running, 0);
+				System.IO.Directory.CreateDirectory (System.IO.Path.GetDirectoryName (path));
+				using (var http = new System.Net.Http.HttpClient ())
+				using (var response = await http.GetAsync (r.Uri.ToString (), System.Net.Http.HttpCompletionOption.ResponseHeadersRead)) {
+					if (!response.IsSuccessStatusCode) {
+						r.Set (DownloadStatus.Failed, (int) response.StatusCode);
+					} else {
+						r.Total = response.Content.Headers.ContentLength ?? -1;
+						using (var input = await response.Content.ReadAsStreamAsync ())
+						using (var output = System.IO.File.Create (path)) {
+							var buffer = new byte [81920];
+							int n;
+							while ((n = await input.ReadAsync (buffer, 0, buffer.Length)) > 0) {
+								await output.WriteAsync (buffer, 0, n);
+								r.SoFar += n;
+							}
+						}
+						if (r.Total < 0)
+							r.Total = r.SoFar;
+						r.LocalUri = Android.Net.Uri.FromFile (new Java.IO.File (path));
+						r.Set (DownloadStatus.Successful, 0);
+					}
+				}
+			} catch (System.IO.IOException) {
+				r.Set (DownloadStatus.Failed, ErrorFileError);
+			} catch (Exception) {
+				r.Set (DownloadStatus.Failed, ErrorHttpDataError);
+			}
+			if (r.Removed)
+				return;
+			var done = new Android.Content.Intent (ActionDownloadComplete);
+			done.PutExtra (ExtraDownloadId, r.Id);
+			Host.Broadcast (done);
 		}
 
 		internal void Reset ()
@@ -1348,8 +1403,12 @@ namespace Android.App
 
 		public int Remove (params long [] ids)
 		{
-			lock (requests)
+			lock (requests) {
+				foreach (var r in requests)
+					if (ids.Contains (r.Id))
+						r.Removed = true;
 				return requests.RemoveAll (r => ids.Contains (r.Id));
+			}
 		}
 
 		public Android.Database.ICursor InvokeQuery (Query query)
@@ -1358,11 +1417,16 @@ namespace Android.App
 			lock (requests)
 				foreach (var r in requests)
 					if (query.Ids == null || query.Ids.Contains (r.Id))
-						rows.Add (new object [] { r.Id, (int) DownloadStatus.Pending, 0, -1L, 0L, null, r.Uri?.ToString (), r.Title });
+						lock (r)
+							rows.Add (new object [] { r.Id, (int) r.Status, r.Reason, r.Total, r.SoFar, r.LocalUri?.ToString (), r.Uri?.ToString (), r.Title });
 			return new Android.Database.RowsCursor (new [] { ColumnId, ColumnStatus, ColumnReason, ColumnTotalSize, ColumnBytesDownloadedSoFar, ColumnLocalUri, ColumnUri, ColumnTitle }, rows);
 		}
 
-		public Android.Net.Uri GetUriForDownloadedFile (long id) => null;
+		public Android.Net.Uri GetUriForDownloadedFile (long id)
+		{
+			lock (requests)
+				return requests.FirstOrDefault (r => r.Id == id && r.Status == DownloadStatus.Successful)?.LocalUri;
+		}
 
 		public class Request : Java.Lang.Object
 		{
@@ -1376,6 +1440,20 @@ namespace Android.App
 			internal string Title;
 			internal string Description;
 			internal Android.Net.Uri Destination;
+			internal DownloadStatus Status = DownloadStatus.Pending;
+			internal int Reason;
+			internal long Total = -1;
+			internal long SoFar;
+			internal Android.Net.Uri LocalUri;
+			internal bool Removed;
+
+			internal void Set (DownloadStatus status, int reason)
+			{
+				lock (this) {
+					Status = status;
+					Reason = reason;
+				}
+			}
 
 			public Request SetTitle (string title) { Title = title; return this; }
 			public Request SetTitle (Java.Lang.ICharSequence title) => SetTitle (title?.ToString ());

@@ -862,8 +862,16 @@ namespace Android.Content
 	{
 		internal static readonly ContentResolver Instance = new ContentResolver ();
 
+		/// <summary>The app's own FileProvider answers for its files (display name and size, as FileProvider does); no other provider exists here, so other queries find no rows.</summary>
 		public Android.Database.ICursor Query (Android.Net.Uri uri, string [] projection, string selection, string [] selectionArgs, string sortOrder)
-			=> new Android.Database.RowsCursor (projection, null);
+		{
+			var path = uri?.Scheme == "content" ? Android.Support.V4.Content.FileProvider.PathFor (uri) : null;
+			if (path == null || !File.Exists (path))
+				return new Android.Database.RowsCursor (projection, null);
+			var columns = projection ?? new [] { "_display_name", "_size" };
+			var row = columns.Select (c => c == "_display_name" ? Path.GetFileName (path) : c == "_size" ? (object) new FileInfo (path).Length : null).ToArray ();
+			return new Android.Database.RowsCursor (columns, new List<object []> { row });
+		}
 
 		public Stream OpenInputStream (Android.Net.Uri uri)
 		{

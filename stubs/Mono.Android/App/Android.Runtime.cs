@@ -118,9 +118,20 @@ namespace Android.Runtime
 	{
 		public static IntPtr Handle => IntPtr.Zero;
 
-		public static IntPtr NewString (string text) => IntPtr.Zero;
+		// A new string is a local reference: held until DeleteLocalRef, as JNI holds it.
+		static readonly Dictionary<IntPtr, object> localRefs = new Dictionary<IntPtr, object> ();
 
-		public static IntPtr NewString (Java.Lang.ICharSequence text) => IntPtr.Zero;
+		public static IntPtr NewString (string text)
+		{
+			if (text == null)
+				return IntPtr.Zero;
+			var s = new Java.Lang.String (text);
+			lock (localRefs)
+				localRefs [s.Handle] = s;
+			return s.Handle;
+		}
+
+		public static IntPtr NewString (Java.Lang.ICharSequence text) => NewString (text?.ToString ());
 
 		public static string GetString (IntPtr value, JniHandleOwnership transfer)
 		{
@@ -128,7 +139,11 @@ namespace Android.Runtime
 			return o?.ToString ();
 		}
 
-		public static void DeleteLocalRef (IntPtr handle) { }
+		public static void DeleteLocalRef (IntPtr handle)
+		{
+			lock (localRefs)
+				localRefs.Remove (handle);
+		}
 
 		public static void DeleteGlobalRef (IntPtr handle) { }
 

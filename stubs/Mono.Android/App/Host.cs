@@ -209,6 +209,20 @@ namespace Android.App
 		/// <summary>Launches the [Activity(MainLauncher = true)] with a launcher intent (queued; Pump runs it).</summary>
 		public static void LaunchMainActivity ()
 		{
+			// The launcher icon on a running task brings that task back as it was.
+			if (Activities.Count > 0) {
+				Post (() => {
+					Background = false;
+					lock (gate)
+						foreach (var e in external)
+							e.Closed = true;
+					var top = ForegroundActivity;
+					if (top != null && !top.IsResumedState && ScreenOn)
+						Resume (top, true);
+					RaiseChanged ();
+				});
+				return;
+			}
 			var t = ActivityTypes ().FirstOrDefault (x => x.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true)
 				?? throw new InvalidOperationException ("no [Activity(MainLauncher = true)] in " + AppAssembly?.GetName ().Name);
 			var intent = new Intent (Intent.ActionMain);
@@ -353,11 +367,8 @@ namespace Android.App
 						existing.Intent = intent;
 						Resume (existing, true);
 						Stop (top);
-					} else {
-						existing.PerformPause ();
-						existing.PerformNewIntent (intent);
-						existing.PerformResume ();
-					}
+					} else
+						Redeliver (existing, intent);
 					RaiseChanged ();
 					return;
 				}
@@ -366,11 +377,9 @@ namespace Android.App
 					Launch (type, intent, caller, fragment, requestCode, previous: null);
 					return;
 				}
-				if (existing == top) {
-					top.PerformPause ();
-					top.PerformNewIntent (intent);
-					top.PerformResume ();
-				} else {
+				if (existing == top)
+					Redeliver (top, intent);
+				else {
 					ClearAbove (existing, top);
 					existing.PerformNewIntent (intent);
 					Resume (existing, restart: true);
@@ -381,8 +390,24 @@ namespace Android.App
 			Launch (type, intent, caller, fragment, requestCode, previous: top);
 		}
 
+		/// <summary>A new intent for the top activity: paused around OnNewIntent when it was resumed, else delivered and then resumed.</summary>
+		static void Redeliver (Activity a, Intent intent)
+		{
+			Background = false;
+			if (a.IsResumedState) {
+				a.PerformPause ();
+				a.PerformNewIntent (intent);
+				a.PerformResume ();
+			} else {
+				a.PerformNewIntent (intent);
+				if (ScreenOn && TopExternal == null)
+					Resume (a, true);
+			}
+		}
+
 		static void Launch (Type type, Intent intent, Activity caller, Android.Support.V4.App.Fragment fragment, int requestCode, Activity previous)
 		{
+			Background = false;
 			if (previous != null && previous.IsResumedState) {
 				previous.PerformUserLeaveHint ();
 				Pause (previous);
@@ -401,8 +426,8 @@ namespace Android.App
 			if (a.IsFinishing) {
 				Remove (a);
 				a.PerformDestroy ();
-				if (previous != null && !previous.IsResumedState)
-					previous.PerformResume ();
+				if (previous != null && !previous.IsResumedState && ScreenOn)
+					Resume (previous, true);
 				RaiseChanged ();
 				return;
 			}
@@ -489,7 +514,9 @@ namespace Android.App
 
 		static void DoFinish (Activity a)
 		{
-			bool wasTop = a == ForegroundActivity || a.IsResumedState;
+			bool wasTop;
+			lock (gate)
+				wasTop = stack.LastOrDefault () == a && (a.IsResumedState || a.state == Activity.State.Paused);
 			Pause (a);
 			Remove (a);
 			Activity next;
@@ -498,7 +525,7 @@ namespace Android.App
 			Action result = null;
 			if (a.resultTo != null && a.requestCode >= 0 && a.resultTo.IsCreatedState)
 				result = () => DeliverResult (a.resultTo, a.resultToWho, a.requestCode, a.resultCode, a.resultData);
-			if (wasTop && next != null && !next.IsResumedState && TopExternal == null)
+			if (wasTop && next != null && !next.IsResumedState && TopExternal == null && ScreenOn && !Background)
 				Resume (next, true, result);
 			else
 				result?.Invoke ();
@@ -556,6 +583,20 @@ namespace Android.App
 				RaiseChanged ();
 			});
 			return true;
+		}
+
+		/// <summary>The home key: the app's task goes to the back (its top activity pauses and stops); LaunchMainActivity or Launch brings it back.</summary>
+		public static void Home ()
+		{
+			Post (() => {
+				var top = ForegroundActivity;
+				if (top != null && top.IsResumedState)
+					top.PerformUserLeaveHint ();
+				Pause (top);
+				Stop (top);
+				Background = true;
+				RaiseChanged ();
+			});
 		}
 
 		/// <summary>Set when the app killed its own process (Process.KillProcess); the device treats the app as ended.</summary>

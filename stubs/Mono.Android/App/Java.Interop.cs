@@ -1,7 +1,7 @@
 // Stand-in for Java.Interop (JniPeerMembers and the member invokers the generated bindings call,
 // JniObjectReference, JniArgumentValue, IJavaPeerable, JavaCast). No Java VM: a device without the
-// bound Java SDK; every invoke runs and answers null/0/false, a created instance gets a fresh
-// managed-only handle.
+// bound Java SDK; every invoke runs and answers 0/false, an object-returning one a placeholder
+// handle (see Java.Interop.AbsentSdk.cs), a created instance gets a fresh managed-only handle.
 using System;
 using Android.Runtime;
 
@@ -79,6 +79,16 @@ namespace Java.Interop
 		public JniArgumentValue (IntPtr value) : this () { l = value; }
 		public JniArgumentValue (JniObjectReference value) : this () { l = value.Handle; }
 		public JniArgumentValue (IJavaPeerable value) : this () { l = value == null ? IntPtr.Zero : value.PeerReference.Handle; }
+
+		internal bool Z => z;
+		internal sbyte B => b;
+		internal char C => c;
+		internal short S => s;
+		internal int I => i;
+		internal long J => j;
+		internal float F => f;
+		internal double D => d;
+		internal IntPtr L => l;
 	}
 
 	public sealed class JniType
@@ -105,8 +115,8 @@ namespace Java.Interop
 			JniPeerTypeName = jniPeerTypeName;
 			ManagedPeerType = managedPeerType;
 			JniPeerType = new JniType (jniPeerTypeName);
-			InstanceMethods = new JniInstanceMethods ();
-			StaticMethods = new JniStaticMethods ();
+			InstanceMethods = new JniInstanceMethods (this);
+			StaticMethods = new JniStaticMethods (this);
 			InstanceFields = new JniInstanceFields ();
 			StaticFields = new JniStaticFields ();
 		}
@@ -121,49 +131,82 @@ namespace Java.Interop
 
 		public sealed unsafe class JniInstanceMethods
 		{
+			readonly JniPeerMembers members;
+
+			internal JniInstanceMethods (JniPeerMembers members) { this.members = members; }
+
+			T Call<T> (string encodedMember, JniArgumentValue* parameters)
+			{
+				AbsentSdk.Record (members, encodedMember, parameters);
+				return default (T);
+			}
+
+			JniObjectReference CallObject (string encodedMember, JniArgumentValue* parameters)
+			{
+				AbsentSdk.Record (members, encodedMember, parameters);
+				return AbsentSdk.NewPlaceholder ();
+			}
+
 			/// <summary>The Java constructor is absent: the new peer gets a managed-only handle.</summary>
 			public JniObjectReference StartCreateInstance (string constructorSignature, Type declaringType, JniArgumentValue* parameters)
-				=> new JniObjectReference (Java.Lang.Object.NewHandle (), JniObjectReferenceType.Local);
+			{
+				AbsentSdk.Record (members, "<init>." + constructorSignature, parameters);
+				return new JniObjectReference (Java.Lang.Object.NewHandle (), JniObjectReferenceType.Local);
+			}
 
 			public void FinishCreateInstance (string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters) { }
 
-			public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
-			public bool InvokeVirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
-			public sbyte InvokeVirtualSByteMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public char InvokeVirtualCharMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => '\0';
-			public short InvokeVirtualInt16Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public int InvokeVirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public long InvokeVirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public float InvokeVirtualSingleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public double InvokeVirtualDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public JniObjectReference InvokeVirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default (JniObjectReference);
+			public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
+			public bool InvokeVirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
+			public sbyte InvokeVirtualSByteMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<sbyte> (encodedMember, parameters);
+			public char InvokeVirtualCharMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<char> (encodedMember, parameters);
+			public short InvokeVirtualInt16Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<short> (encodedMember, parameters);
+			public int InvokeVirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<int> (encodedMember, parameters);
+			public long InvokeVirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<long> (encodedMember, parameters);
+			public float InvokeVirtualSingleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<float> (encodedMember, parameters);
+			public double InvokeVirtualDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<double> (encodedMember, parameters);
+			public JniObjectReference InvokeVirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => CallObject (encodedMember, parameters);
 
-			public void InvokeAbstractVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
-			public bool InvokeAbstractBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
-			public int InvokeAbstractInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public long InvokeAbstractInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public double InvokeAbstractDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public JniObjectReference InvokeAbstractObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default (JniObjectReference);
+			public void InvokeAbstractVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
+			public bool InvokeAbstractBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
+			public int InvokeAbstractInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<int> (encodedMember, parameters);
+			public long InvokeAbstractInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<long> (encodedMember, parameters);
+			public double InvokeAbstractDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<double> (encodedMember, parameters);
+			public JniObjectReference InvokeAbstractObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => CallObject (encodedMember, parameters);
 
-			public void InvokeNonvirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
-			public bool InvokeNonvirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
-			public int InvokeNonvirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public long InvokeNonvirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-			public JniObjectReference InvokeNonvirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default (JniObjectReference);
+			public void InvokeNonvirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
+			public bool InvokeNonvirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
+			public int InvokeNonvirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<int> (encodedMember, parameters);
+			public long InvokeNonvirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<long> (encodedMember, parameters);
+			public JniObjectReference InvokeNonvirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => CallObject (encodedMember, parameters);
 		}
 
 		public sealed unsafe class JniStaticMethods
 		{
-			public void InvokeVoidMethod (string encodedMember, JniArgumentValue* parameters) { }
-			public bool InvokeBooleanMethod (string encodedMember, JniArgumentValue* parameters) => false;
-			public sbyte InvokeSByteMethod (string encodedMember, JniArgumentValue* parameters) => 0;
-			public char InvokeCharMethod (string encodedMember, JniArgumentValue* parameters) => '\0';
-			public short InvokeInt16Method (string encodedMember, JniArgumentValue* parameters) => 0;
-			public int InvokeInt32Method (string encodedMember, JniArgumentValue* parameters) => 0;
-			public long InvokeInt64Method (string encodedMember, JniArgumentValue* parameters) => 0;
-			public float InvokeSingleMethod (string encodedMember, JniArgumentValue* parameters) => 0;
-			public double InvokeDoubleMethod (string encodedMember, JniArgumentValue* parameters) => 0;
-			public JniObjectReference InvokeObjectMethod (string encodedMember, JniArgumentValue* parameters) => default (JniObjectReference);
+			readonly JniPeerMembers members;
+
+			internal JniStaticMethods (JniPeerMembers members) { this.members = members; }
+
+			T Call<T> (string encodedMember, JniArgumentValue* parameters)
+			{
+				AbsentSdk.Record (members, encodedMember, parameters);
+				return default (T);
+			}
+
+			public void InvokeVoidMethod (string encodedMember, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
+			public bool InvokeBooleanMethod (string encodedMember, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
+			public sbyte InvokeSByteMethod (string encodedMember, JniArgumentValue* parameters) => Call<sbyte> (encodedMember, parameters);
+			public char InvokeCharMethod (string encodedMember, JniArgumentValue* parameters) => Call<char> (encodedMember, parameters);
+			public short InvokeInt16Method (string encodedMember, JniArgumentValue* parameters) => Call<short> (encodedMember, parameters);
+			public int InvokeInt32Method (string encodedMember, JniArgumentValue* parameters) => Call<int> (encodedMember, parameters);
+			public long InvokeInt64Method (string encodedMember, JniArgumentValue* parameters) => Call<long> (encodedMember, parameters);
+			public float InvokeSingleMethod (string encodedMember, JniArgumentValue* parameters) => Call<float> (encodedMember, parameters);
+			public double InvokeDoubleMethod (string encodedMember, JniArgumentValue* parameters) => Call<double> (encodedMember, parameters);
+			public JniObjectReference InvokeObjectMethod (string encodedMember, JniArgumentValue* parameters)
+			{
+				AbsentSdk.Record (members, encodedMember, parameters);
+				return AbsentSdk.NewPlaceholder ();
+			}
 		}
 
 		public sealed class JniInstanceFields
@@ -231,6 +274,8 @@ namespace Java.Interop
 				return null;
 			if (instance is TResult r)
 				return r;
+			if (AbsentSdk.Peer (instance.Handle, typeof (TResult)) is TResult peer)
+				return peer;
 			throw new InvalidCastException ($"Unable to convert instance of type '{instance.GetType ().FullName}' to type '{typeof (TResult).FullName}'.");
 		}
 	}

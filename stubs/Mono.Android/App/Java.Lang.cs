@@ -1,7 +1,7 @@
 // Stand-in for Mono.Android's Java.Lang namespace (java.lang classes as Xamarin.Android binds them).
 // No Java VM runs here: a Java.Lang.Object made in managed code gets a fake, unique handle that maps
-// back to the object, so handle round trips (GetObject) work; handles from the bindings' JNI calls
-// are zero, which maps to null.
+// back to the object, so handle round trips (GetObject) work; a placeholder handle from the
+// bindings' JNI calls gets a peer of the asked type (Java.Interop.AbsentSdk.cs).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -109,17 +109,17 @@ namespace Java.Lang
 
 		public static T GetObject<T> (IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
 		{
-			return Lookup (handle) as T;
+			return (Lookup (handle) ?? AbsentSdk.Peer (handle, typeof (T))) as T;
 		}
 
 		public static T GetObject<T> (IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
 		{
-			return Lookup (handle) as T;
+			return (Lookup (handle) ?? AbsentSdk.Peer (handle, typeof (T))) as T;
 		}
 
 		public static object GetObject (IntPtr handle, JniHandleOwnership transfer, Type type)
 		{
-			return Lookup (handle);
+			return Lookup (handle) ?? AbsentSdk.Peer (handle, type);
 		}
 
 		public static object GetObject (IntPtr handle, JniHandleOwnership transfer)

@@ -95,39 +95,40 @@ namespace Android.Widget
         public override string ToString() { return Instance?.ToString(); }
     }
 
-    /// <summary>Rows from a list; each row is the given layout with the item's text in its TextView.</summary>
+    /// <summary>Rows from a list; each row is the given layout with the item's text in its TextView. As on a device
+    /// the adapter works on the caller's list itself (an array is a fixed-size list), and a null list is kept as null.</summary>
     public class ArrayAdapter : BaseAdapter, IFilterable
     {
         readonly Context context;
         int resource, dropDownResource, fieldId;
-        internal readonly List<object> items;
+        internal IList items;
         bool notifyOnChange = true;
 
-        public ArrayAdapter(Context context, int resource) : this(context, resource, 0, new List<object>()) { }
-        public ArrayAdapter(Context context, int resource, int textViewResourceId) : this(context, resource, textViewResourceId, new List<object>()) { }
-        public ArrayAdapter(Context context, int resource, Java.Lang.Object[] objects) : this(context, resource, 0, objects.Cast<object>().ToList()) { }
-        public ArrayAdapter(Context context, int resource, IList objects) : this(context, resource, 0, objects.Cast<object>().ToList()) { }
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList objects) : this(context, resource, textViewResourceId, objects.Cast<object>().ToList()) { }
-        internal ArrayAdapter(Context context, int resource, int textViewResourceId, List<object> objects)
+        public ArrayAdapter(Context context, int resource) : this(context, resource, 0, (IList)new List<object>()) { }
+        public ArrayAdapter(Context context, int resource, int textViewResourceId) : this(context, resource, textViewResourceId, (IList)new List<object>()) { }
+        public ArrayAdapter(Context context, int resource, Java.Lang.Object[] objects) : this(context, resource, 0, (IList)objects) { }
+        public ArrayAdapter(Context context, int resource, IList objects) : this(context, resource, 0, objects) { }
+        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList objects)
         {
             this.context = context; this.resource = resource; dropDownResource = resource; fieldId = textViewResourceId; items = objects;
         }
         protected ArrayAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { items = new List<object>(); }
 
+        internal IList Items { get { return items ?? throw new Java.Lang.NullPointerException("Attempt to invoke interface method 'int java.util.List.size()' on a null object reference"); } }
         public Context Context { get { return context; } }
-        public override int Count { get { return items.Count; } }
-        public override Java.Lang.Object GetItem(int position) { var o = items[position]; return o as Java.Lang.Object ?? (o == null ? null : new JavaHolder(o)); }
+        public override int Count { get { return Items.Count; } }
+        public override Java.Lang.Object GetItem(int position) { var o = Items[position]; return o as Java.Lang.Object ?? (o == null ? null : new JavaHolder(o)); }
         public override long GetItemId(int position) { return position; }
         public void SetDropDownViewResource(int resource) { dropDownResource = resource; }
         public void SetNotifyOnChange(bool notify) { notifyOnChange = notify; }
         public virtual Filter Filter { get { return null; } }
         public override void NotifyDataSetChanged() { base.NotifyDataSetChanged(); notifyOnChange = true; }
         internal void ItemsChanged() { if (notifyOnChange) NotifyDataSetChanged(); }
-        public void Add(Java.Lang.Object o) { items.Add(o); ItemsChanged(); }
-        public void Clear() { items.Clear(); ItemsChanged(); }
-        public void Remove(Java.Lang.Object o) { items.Remove(o); ItemsChanged(); }
-        public void Insert(Java.Lang.Object o, int index) { items.Insert(index, o); ItemsChanged(); }
-        public int GetPosition(Java.Lang.Object o) { return items.IndexOf(o); }
+        public void Add(Java.Lang.Object o) { Items.Add(o); ItemsChanged(); }
+        public void Clear() { Items.Clear(); ItemsChanged(); }
+        public void Remove(Java.Lang.Object o) { Items.Remove(o); ItemsChanged(); }
+        public void Insert(Java.Lang.Object o, int index) { Items.Insert(index, o); ItemsChanged(); }
+        public int GetPosition(Java.Lang.Object o) { return Items.IndexOf(o); }
 
         public override View GetView(int position, View convertView, ViewGroup parent) { return Row(position, convertView, parent, resource); }
         public override View GetDropDownView(int position, View convertView, ViewGroup parent) { return Row(position, convertView, parent, dropDownResource); }
@@ -137,34 +138,63 @@ namespace Android.Widget
             TextView text;
             if (fieldId == 0) text = view as TextView ?? throw new Java.Lang.IllegalStateException("ArrayAdapter requires the resource ID to be a TextView");
             else text = view.FindViewById<TextView>(fieldId);
-            var item = items[position];
+            var item = Items[position];
             text.Text = item is Java.Lang.ICharSequence cs ? cs.ToString() : item?.ToString();
             return view;
         }
         public static ArrayAdapter CreateFromResource(Context context, int textArrayResId, int textViewResId)
         {
-            return new ArrayAdapter(context, textViewResId, 0, Android.Content.Res.Resources.Current.GetStringArray(textArrayResId).Cast<object>().ToList());
+            return new ArrayAdapter(context, textViewResId, 0, (IList)Android.Content.Res.Resources.Current.GetStringArray(textArrayResId));
         }
     }
 
     public class ArrayAdapter<T> : ArrayAdapter
     {
-        public ArrayAdapter(Context context, int resource) : base(context, resource, 0, new List<object>()) { }
-        public ArrayAdapter(Context context, int resource, int textViewResourceId) : base(context, resource, textViewResourceId, new List<object>()) { }
-        public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, 0, objects.Cast<object>().ToList()) { }
-        public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource, 0, objects.Cast<object>().ToList()) { }
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, T[] objects) : base(context, resource, textViewResourceId, objects.Cast<object>().ToList()) { }
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, textViewResourceId, objects.Cast<object>().ToList()) { }
+        public ArrayAdapter(Context context, int resource) : base(context, resource, 0, (IList)new List<T>()) { }
+        public ArrayAdapter(Context context, int resource, int textViewResourceId) : base(context, resource, textViewResourceId, (IList)new List<T>()) { }
+        public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, 0, (IList)objects) { }
+        public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource, 0, Wrap(objects)) { }
+        public ArrayAdapter(Context context, int resource, int textViewResourceId, T[] objects) : base(context, resource, textViewResourceId, (IList)objects) { }
+        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, textViewResourceId, Wrap(objects)) { }
         protected ArrayAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public new T GetItem(int position) { return (T)items[position]; }
-        public void Add(T item) { items.Add(item); ItemsChanged(); }
-        public void AddAll(ICollection<T> collection) { items.AddRange(collection.Cast<object>()); ItemsChanged(); }
-        public void AddAll(params T[] collection) { items.AddRange(collection.Cast<object>()); ItemsChanged(); }
-        public void Insert(T item, int index) { items.Insert(index, item); ItemsChanged(); }
-        public void Remove(T item) { items.Remove(item); ItemsChanged(); }
-        public int GetPosition(T item) { return items.IndexOf(item); }
-        public void Sort(IComparer<T> comparer) { var l = items.Cast<T>().ToList(); l.Sort(comparer); items.Clear(); items.AddRange(l.Cast<object>()); ItemsChanged(); }
+        static IList Wrap(IList<T> list) { return list == null ? null : list as IList ?? new GenericList(list); }
+        /// <summary>A generic list seen through the non-generic interface (same storage).</summary>
+        sealed class GenericList : IList
+        {
+            readonly IList<T> l;
+            public GenericList(IList<T> l) { this.l = l; }
+            public object this[int index] { get { return l[index]; } set { l[index] = (T)value; } }
+            public bool IsFixedSize { get { return false; } }
+            public bool IsReadOnly { get { return l.IsReadOnly; } }
+            public int Count { get { return l.Count; } }
+            public bool IsSynchronized { get { return false; } }
+            public object SyncRoot { get { return this; } }
+            public int Add(object value) { l.Add((T)value); return l.Count - 1; }
+            public void Clear() { l.Clear(); }
+            public bool Contains(object value) { return value is T t && l.Contains(t); }
+            public int IndexOf(object value) { return value is T t ? l.IndexOf(t) : -1; }
+            public void Insert(int index, object value) { l.Insert(index, (T)value); }
+            public void Remove(object value) { if (value is T t) l.Remove(t); }
+            public void RemoveAt(int index) { l.RemoveAt(index); }
+            public void CopyTo(Array array, int index) { foreach (var x in l) array.SetValue(x, index++); }
+            public IEnumerator GetEnumerator() { return l.GetEnumerator(); }
+        }
+
+        public new T GetItem(int position) { return (T)Items[position]; }
+        public void Add(T item) { Items.Add(item); ItemsChanged(); }
+        public void AddAll(ICollection<T> collection) { foreach (var x in collection) Items.Add(x); ItemsChanged(); }
+        public void AddAll(params T[] collection) { foreach (var x in collection) Items.Add(x); ItemsChanged(); }
+        public void Insert(T item, int index) { Items.Insert(index, item); ItemsChanged(); }
+        public void Remove(T item) { Items.Remove(item); ItemsChanged(); }
+        public int GetPosition(T item) { return Items.IndexOf(item); }
+        public void Sort(IComparer<T> comparer)
+        {
+            var sorted = Items.Cast<T>().ToList();
+            sorted.Sort(comparer);
+            for (int i = 0; i < sorted.Count; i++) Items[i] = sorted[i];
+            ItemsChanged();
+        }
     }
 
     public class SimpleAdapter : BaseAdapter
