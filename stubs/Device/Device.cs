@@ -25,6 +25,7 @@ namespace DeviceHost
             "commands: tap ID|TEXT | type ID TEXT | item ID N | back | push socket EVENT JSON | push sfs COMMAND JSON\n" +
             "          broadcast screen-off|screen-on|call-ringing|call-offhook|call-idle|network-off|network-on|ACTION\n" +
             "          open URI | open notification N | screen | wait SECONDS | quit\n" +
+            "          broadcast network-wifi|network-mobile | drop sfs (the game server loses the connection)\n" +
             "          sdk calls [WORD] | sdk push-received|push-shown|push-clicked|push-dismissed JSON | sdk push-action ID JSON\n" +
             "          sdk inapp-prepared|inapp-shown|inapp-dismissed JSON | sdk inapp-clicked ID JSON | sdk conversion|app-open|conversion-fail JSON\n" +
             "          (a dialog: tap BUTTON-LABEL or tap positive|negative|neutral, item dialog N; a permission prompt: tap allow | tap deny)\n";
@@ -73,7 +74,6 @@ namespace DeviceHost
         {
             if (started) throw new InvalidOperationException("the device is already on");
             started = true;
-            var sw = System.Diagnostics.Stopwatch.StartNew();
             if (State != null)
                 lock (Servers.State.Sync)
                     Servers.State.AddressStates["127.0.0.1"] = State;
@@ -88,8 +88,10 @@ namespace DeviceHost
             }
             Servers.Log += l => { if (ShowServerLog) Notice(l); };
             Servers.State.MessageSent += m => Notice((m.Channel == "email" ? "e-mail to " : "SMS to ") + m.To + ": " + m.Text);
-            Notice("T servers " + sw.ElapsedMilliseconds);
             Environment.SetEnvironmentVariable(ServerStandIns.AppInitSetting, Servers.AppInitUrl);
+            // The stand-ins are the device's whole network: a request to any other host (the code's
+            // internet check names one) goes to a closed local port and fails.
+            System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:9", true, new[] { @"127\.0\.0\.1", "localhost" });
             Host.QuietPeriod = TimeSpan.FromMilliseconds(500);
             Host.Changed += NoteFlashes;
             Host.ProcessKilled += () => Notice("the app ended its process");
@@ -97,9 +99,7 @@ namespace DeviceHost
             {
                 // the app loads beside this device's copy of the platform stand-in (DeviceProcess gives each its own)
                 app = app ?? System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Host).Assembly).LoadFromAssemblyName(new AssemblyName("MonoPoker"));
-                Notice("T load " + sw.ElapsedMilliseconds);
                 Host.Start(app, DataDir);
-                Notice("T hoststart " + sw.ElapsedMilliseconds);
                 Host.LaunchMainActivity();
             }
             catch (Exception e)
@@ -107,9 +107,7 @@ namespace DeviceHost
                 if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
                 Notice("!! the app did not start: " + e.GetType().Name + ": " + e.Message);
             }
-            Notice("T launched " + sw.ElapsedMilliseconds);
             Settle();
-            Notice("T settled " + sw.ElapsedMilliseconds);
             return Screen();
         }
 
@@ -190,6 +188,10 @@ namespace DeviceHost
                     case "broadcast": error = Broadcast(rest); break;
                     case "open": error = Open(rest); break;
                     case "sdk": error = Sdk(rest); break;
+                    case "drop":
+                        if (rest != "sfs") return "usage: drop sfs\n";
+                        Servers.SmartFox.DropConnections();
+                        break;
                     case "screen": break;
                     case "wait":
                         {
@@ -388,6 +390,12 @@ namespace DeviceHost
                     Host.Broadcast(new Intent(Android.Net.ConnectivityManager.ConnectivityAction));
                     return null;
                 case "connectivity":
+                    Host.Broadcast(new Intent(Android.Net.ConnectivityManager.ConnectivityAction));
+                    return null;
+                case "network-wifi":
+                case "network-mobile":
+                    DeviceState.NetworkConnected = true;
+                    DeviceState.NetworkTypeName = what.Substring(8).ToUpperInvariant();
                     Host.Broadcast(new Intent(Android.Net.ConnectivityManager.ConnectivityAction));
                     return null;
                 case "":

@@ -17,7 +17,7 @@ namespace DeviceHost
 {
     public static class ScreenPrinter
     {
-        static int shownCrashes;
+        static int shownCrashes, shownExternal;
 
         /// <summary>The screen; <paramref name="gone"/>: toasts and snackbars that were shown since the last screen and are gone now.</summary>
         public static string Render(IEnumerable<object> gone = null)
@@ -41,8 +41,9 @@ namespace DeviceHost
             for (int i = 0; i < notes.Count; i++)
                 sb.AppendLine("-- notification " + i + ": " + Flat(notes[i].ToString()) + "  (open notification " + i + ")");
             var ext = Host.ExternalIntents;
-            if (ext.Count > 0)
-                sb.AppendLine("-- left the app: " + Flat(ext[ext.Count - 1].ToString()));
+            foreach (var x in ext.Skip(shownExternal))
+                sb.AppendLine("-- left the app: " + Flat(x.ToString()));
+            shownExternal = ext.Count;
             var crashes = Host.Crashes;
             foreach (var c in crashes.Skip(shownCrashes))
             {

@@ -65,6 +65,7 @@ namespace Server
             Api.Register(Rest);
             RegisterSocketHelpers();
             Rest.RequestLogged += l => Log?.Invoke("rest: " + l);
+            SmartFox.ExtensionReceived += (user, cmd, p) => Log?.Invoke("sfs: " + user + " " + cmd + " " + SfsParams(p));
             Rest.Start();
 
             SmartFox.Sessions = GameSession;
@@ -82,6 +83,14 @@ namespace Server
             if (withSocket)
                 Socket.Start(Rest.BaseUrl, socketPort);
             return this;
+        }
+
+        /// <summary>A request's params for the log, without the audit log ("al") every command carries.</summary>
+        static string SfsParams(ISFSObject p)
+        {
+            var copy = SFSObject.NewFromJsonData(p.ToJson());
+            copy.RemoveElement("al");
+            return copy.ToJson();
         }
 
         /// <summary>Who may log in to the game server: an open session of an account that is neither blocked nor moved to the new app.</summary>

@@ -485,8 +485,14 @@ namespace Android.App
 
 		public virtual void Show ()
 		{
-			if (IsShowing)
+			if (IsShowing) {
+				if (hidden) {
+					hidden = false;
+					Host.AddOverlay (this);
+				}
 				return;
+			}
+			hidden = false;
 			if (!created) {
 				created = true;
 				OnCreate (null);
@@ -506,8 +512,14 @@ namespace Android.App
 			}
 		}
 
+		bool hidden;
+
+		/// <summary>Hides the window; the dialog stays "showing" (Show brings it back).</summary>
 		public void Hide ()
 		{
+			if (!IsShowing)
+				return;
+			hidden = true;
 			Host.RemoveOverlay (this);
 		}
 
@@ -704,7 +716,7 @@ namespace Android.App
 			root.AddView (messageView);
 			if (items != null) {
 				listView = new Android.Widget.ListView (ctx) { Id = ListId };
-				listView.Adapter = new Android.Widget.ArrayAdapter<string> (ctx, 0, items);
+				listView.Adapter = new Android.Widget.ArrayAdapter<string> (ctx, singleChoice ? Android.Resource.Layout.SimpleListItemSingleChoice : Android.Resource.Layout.SimpleListItem1, items);
 				listView.ItemClick += (s, e) => PerformItem (e.Position);
 				root.AddView (listView);
 			}
@@ -1245,7 +1257,7 @@ namespace Android.App
 		}
 
 		public IList<RunningAppProcessInfo> RunningAppProcesses => new List<RunningAppProcessInfo> {
-			new RunningAppProcessInfo { ProcessName = Host.PackageName, Importance = Host.Activities.Count > 0 ? Importance.Foreground : Importance.Background },
+			new RunningAppProcessInfo { ProcessName = Host.PackageName, Importance = !Host.Background && Host.ForegroundActivity != null && Host.ForegroundActivity.IsResumedState ? Importance.Foreground : Importance.Background },
 		};
 
 		public bool IsLowRamDevice => false;

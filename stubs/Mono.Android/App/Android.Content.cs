@@ -649,6 +649,16 @@ namespace Android.Content
 		{
 			if (!File.Exists (path))
 				return;
+			try {
+				LoadFile ();
+			} catch (Exception) {
+				// A damaged file starts the preferences empty, as Android does with an unreadable one.
+				values.Clear ();
+			}
+		}
+
+		void LoadFile ()
+		{
 			using (var doc = System.Text.Json.JsonDocument.Parse (File.ReadAllText (path))) {
 				foreach (var p in doc.RootElement.EnumerateObject ()) {
 					var v = p.Value;

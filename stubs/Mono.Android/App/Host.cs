@@ -447,7 +447,7 @@ namespace Android.App
 			foreach (var x in Activities)
 				if (x != a)
 					x.SetFocus (false);
-			a.SetFocus (true);
+			a.SetFocus (!AllOverlays.Any (o => o is Dialog && OwnerOf (o) == a));
 		}
 
 		static void Pause (Activity a)
@@ -541,7 +541,7 @@ namespace Android.App
 		static void RemoveOverlaysOf (Activity a)
 		{
 			lock (gate) {
-				overlays.RemoveAll (o => (o is Dialog d && d.Context == a) || (o is Android.Views.View v && v.Context == a));
+				overlays.RemoveAll (o => OwnerOf (o) == a);
 				// Receivers a destroyed activity left registered are "leaked": the system unregisters them.
 				receivers.RemoveAll (r => r.context == a);
 			}
@@ -671,9 +671,7 @@ namespace Android.App
 					AnswerExternal (ext, Result.Canceled, null);
 					return;
 				}
-				object top;
-				lock (gate)
-					top = overlays.LastOrDefault (o => o is Dialog);
+				var top = Overlays.LastOrDefault (o => o is Dialog);
 				if (top is Dialog d) {
 					d.PressBack ();
 					return;
@@ -745,7 +743,32 @@ namespace Android.App
 
 		/// <summary>What is shown over the foreground activity (Dialog, and whatever the views lane adds: PopupWindow, Toast, Snackbar...), bottom first.</summary>
 		public static IReadOnlyList<object> Overlays {
+			get {
+				var fg = Background ? null : ForegroundActivity;
+				lock (gate)
+					return overlays.Where (o => Visible (o, fg)).ToArray ();
+			}
+		}
+
+		/// <summary>Every overlay shown and not yet removed, including windows of activities now behind the foreground one.</summary>
+		public static IReadOnlyList<object> AllOverlays {
 			get { lock (gate) return overlays.ToArray (); }
+		}
+
+		/// <summary>The activity a dialog or popup view belongs to (null for app-wide ones such as toasts).</summary>
+		static Activity OwnerOf (object overlay)
+		{
+			Context c = overlay is Dialog d ? d.Context : overlay is Android.Views.View v ? v.Context : null;
+			for (int i = 0; i < 8 && c != null && !(c is Activity); i++)
+				c = (c as ContextWrapper)?.BaseContext;
+			return c as Activity;
+		}
+
+		// An activity's windows show only while it is the foreground one.
+		static bool Visible (object overlay, Activity foreground)
+		{
+			var owner = OwnerOf (overlay);
+			return owner == null || owner == foreground;
 		}
 
 		/// <summary>Shows an overlay (Dialog.Show, Toast.Show, PopupWindow.ShowAtLocation... call this).</summary>
@@ -755,6 +778,9 @@ namespace Android.App
 				overlays.Remove (overlay);
 				overlays.Add (overlay);
 			}
+			// A dialog window takes the input focus from the activity under it.
+			if (overlay is Dialog)
+				Looper.RunOnUi (() => OwnerOf (overlay)?.SetFocus (false));
 			RaiseChanged ();
 		}
 
@@ -763,6 +789,12 @@ namespace Android.App
 			bool removed;
 			lock (gate)
 				removed = overlays.Remove (overlay);
+			if (removed && overlay is Dialog)
+				Looper.RunOnUi (() => {
+					var a = ForegroundActivity;
+					if (a != null && a.IsResumedState && !AllOverlays.Any (o => o is Dialog && OwnerOf (o) == a))
+						a.SetFocus (true);
+				});
 			if (removed)
 				RaiseChanged ();
 		}
@@ -779,6 +811,10 @@ namespace Android.App
 		{
 			lock (gate)
 				receivers.Add ((context, receiver, filter));
+			// The connectivity broadcast is sticky: a new receiver gets the last one at once.
+			const string connectivity = "android.net.conn.CONNECTIVITY_CHANGE";
+			if (receiver != null && filter != null && filter.HasAction (connectivity))
+				Post (() => receiver.OnReceive (context, new Intent (connectivity)));
 		}
 
 		internal static void UnregisterReceiver (BroadcastReceiver receiver)

@@ -148,11 +148,18 @@ namespace Android.Support.V4.App
 
 		public void StartActivity (Intent intent, Bundle options) => StartActivity (intent);
 
+		/// <summary>As the support library does: the activity starts it with the fragment's index in the upper 16 bits of the request code, and its OnActivityResult hands the result back here.</summary>
 		public void StartActivityForResult (Intent intent, int requestCode)
 		{
 			if (Activity == null)
 				throw new Java.Lang.IllegalStateException ("Fragment " + this + " not attached to Activity");
-			Host.StartActivity (Activity, intent, requestCode, this);
+			if (requestCode == -1) {
+				Activity.StartActivityForResult (intent, -1);
+				return;
+			}
+			if ((requestCode & 0xffff0000) != 0)
+				throw new Java.Lang.IllegalArgumentException ("Can only use lower 16 bits for requestCode");
+			Activity.StartActivityForResult (intent, Activity.EncodeRequest (this, requestCode));
 		}
 
 		public void StartActivityForResult (Intent intent, int requestCode, Bundle options) => StartActivityForResult (intent, requestCode);
@@ -161,7 +168,9 @@ namespace Android.Support.V4.App
 		{
 			if (Activity == null)
 				throw new Java.Lang.IllegalStateException ("Fragment " + this + " not attached to Activity");
-			Host.RequestPermissions (Activity, this, permissions, requestCode);
+			if ((requestCode & 0xffff0000) != 0)
+				throw new Java.Lang.IllegalArgumentException ("Can only use lower 16 bits for requestCode");
+			Host.RequestPermissions (Activity, null, permissions, Activity.EncodeRequest (this, requestCode));
 		}
 
 		public bool ShouldShowRequestPermissionRationale (string permission) => Host.ShouldShowRationale (permission);
@@ -905,13 +914,48 @@ namespace Android.Support.V4.App
 			Finish ();
 		}
 
+		// Requests made by fragments: index (upper 16 bits of the request code, minus one) -> fragment.
+		readonly Dictionary<int, Fragment> pendingFragmentRequests = new Dictionary<int, Fragment> ();
+		int nextRequestIndex;
+
+		internal int EncodeRequest (Fragment fragment, int requestCode)
+		{
+			int index = nextRequestIndex;
+			nextRequestIndex = (nextRequestIndex + 1) % 0xfffe;
+			pendingFragmentRequests [index] = fragment;
+			return ((index + 1) << 16) + (requestCode & 0xffff);
+		}
+
+		Fragment TakeRequester (int requestCode)
+		{
+			int index = (requestCode >> 16) - 1;
+			if (!pendingFragmentRequests.TryGetValue (index, out var f))
+				return null;
+			pendingFragmentRequests.Remove (index);
+			return f;
+		}
+
+		/// <summary>Hands a fragment's result to that fragment (the base call the app's override makes).</summary>
 		protected override void OnActivityResult (int requestCode, Result resultCode, Intent data)
 		{
+			SupportFragmentManager.IsStateSaved = false;
+			if ((requestCode >> 16) != 0) {
+				var f = TakeRequester (requestCode);
+				if (f != null && f.IsAdded)
+					f.OnActivityResult (requestCode & 0xffff, (int) resultCode, data);
+				return;
+			}
 			base.OnActivityResult (requestCode, resultCode, data);
 		}
 
 		public override void OnRequestPermissionsResult (int requestCode, string [] permissions, Permission [] grantResults)
 		{
+			if ((requestCode >> 16) != 0) {
+				var f = TakeRequester (requestCode);
+				if (f != null && f.IsAdded)
+					f.OnRequestPermissionsResult (requestCode & 0xffff, permissions, grantResults);
+				return;
+			}
 			base.OnRequestPermissionsResult (requestCode, permissions, grantResults);
 		}
 
@@ -919,7 +963,7 @@ namespace Android.Support.V4.App
 
 		public void SupportFinishAfterTransition () => Finish ();
 
-		public void StartActivityFromFragment (Fragment fragment, Intent intent, int requestCode) => Host.StartActivity (this, intent, requestCode, fragment);
+		public void StartActivityFromFragment (Fragment fragment, Intent intent, int requestCode) => fragment.StartActivityForResult (intent, requestCode);
 
 		public virtual void OnAttachFragment (Fragment fragment) { }
 	}

@@ -24,6 +24,12 @@ namespace Server.Rest
     public partial class Api
     {
         public decimal MinDeposit = 25, MaxDeposit = 100000;
+        /// <summary>The bonus codes the cashier offers: code and its text.</summary>
+        public readonly List<KeyValuePair<string, string>> BonusCodes = new List<KeyValuePair<string, string>>
+        {
+            new KeyValuePair<string, string>("FIRST100", "100% bonus up to 1000"),
+            new KeyValuePair<string, string>("RELOAD50", "50% bonus up to 500"),
+        };
         public readonly List<Purchase> Purchases = new List<Purchase>();
         long nextTxn = 700000;
 
@@ -173,7 +179,8 @@ namespace Server.Rest
         {
             var a = User(r);
             if (a == null) return SessionExpired();
-            return Ok(new JObject { ["bonus_codes"] = new JArray(), ["amountOption"] = Amounts(), ["promotion_text"] = "" });
+            var codes = new JArray(BonusCodes.Select((c, i) => new JObject { ["bonus_code"] = c.Key, ["msg"] = c.Value, ["order"] = i + 1 }));
+            return Ok(new JObject { ["bonus_codes"] = codes, ["amountOption"] = Amounts(), ["promotion_text"] = "" });
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Server
         public const short ErrorZone = 2, ErrorAlreadyLogged = 6, ErrorSession = 10, ErrorNoRoom = 19, ErrorRoomFull = 20;
 
         // What a request does besides answering.
-        enum Act { Echo, Rooms, RowClick, SeatRequest, Seat, JoinedList, Leave, SaveSettings, Settings, Preferences, PrivateCreate, PrivateJoin, Broadcast, None }
+        enum Act { Echo, Rooms, RowClick, SeatRequest, Seat, JoinedList, Leave, SaveSettings, Settings, Preferences, PrivateCreate, PrivateJoin, Broadcast, ClientReady, Reserve, TakeSeat, LeaveSeat, TopUp, None }
 
         sealed class Reply
         {
@@ -65,10 +65,10 @@ namespace Server
             ["user.saveUserSettings"] = R(null, Act.SaveSettings),
             ["user.getUserSettings"] = R(Command.getUserSettings, Act.Settings),
             ["game.userPreferencesJSON"] = R(Command.userPreferences, Act.Preferences),
-            ["game.clientready"] = R(Command.SeatInfo),
-            ["game.takeseat"] = R(Command.TakeSeat, Act.Echo, "{\"myChips\":0}"),
-            ["game.reserveSeat"] = R(Command.AllowTakeSeat),
-            ["game.buyinTopup"] = R(Command.TopUpResponse),
+            ["game.clientready"] = R(Command.SeatInfo, Act.ClientReady),
+            ["game.takeseat"] = R(Command.TakeSeat, Act.TakeSeat, "{\"myChips\":0}"),
+            ["game.reserveSeat"] = R(Command.AllowTakeSeat, Act.Reserve, "{\"asWaiting\":false}"),
+            ["game.buyinTopup"] = R(Command.TopUpResponse, Act.TopUp),
             ["game.waitlist"] = R(Command.WaitListUpdate),
             ["game.sittingOut"] = R(Command.SittingOut),
             ["game.userturn"] = R(Command.UserAction, Act.Broadcast),
@@ -107,7 +107,7 @@ namespace Server
             ["game.onBackground"] = R(null, Act.None),
             ["game.postBB"] = R(null, Act.None),
             ["game.updatePan"] = R(null, Act.None),
-            ["game.leaveseat"] = R(null, Act.None),
+            ["game.leaveseat"] = R(null, Act.LeaveSeat),
         };
 
         sealed class Room
@@ -118,6 +118,16 @@ namespace Server
             public int MaxUsers;
             public ISFSObject Info;
             public readonly HashSet<string> Members = new HashSet<string>();
+            /// <summary>Seat id → who sits (or has reserved) there.</summary>
+            public readonly Dictionary<int, SeatState> Seats = new Dictionary<int, SeatState>();
+        }
+
+        sealed class SeatState
+        {
+            public string Name;
+            public int PlayerId;
+            public double Chips;
+            public bool Occupied;
         }
 
         sealed class Client
@@ -155,6 +165,8 @@ namespace Server
         public ISFSObject LoginData { get; set; } = new SFSObject();
         /// <summary>(user name, request command, request params) → values to add to the response (balances and the like); may be null.</summary>
         public Func<string, string, ISFSObject, ISFSObject> Extra { get; set; }
+        /// <summary>Each extension request a logged-in user sends: (user name, command, params).</summary>
+        public event Action<string, string, ISFSObject> ExtensionReceived;
 
         public void Start(int port)
         {
@@ -179,6 +191,19 @@ namespace Server
         }
 
         public void Dispose() => Stop();
+
+        /// <summary>Closes every client connection without a goodbye (the link is lost); rooms keep their members, as after a dropped connection.</summary>
+        public void DropConnections()
+        {
+            Client[] all;
+            lock (sync)
+            {
+                all = clients.ToArray();
+                clients.Clear();
+            }
+            foreach (var c in all)
+                c.Tcp.Close();
+        }
 
         /// <summary>A room the lobby can list and join, e.g. "RING#101" with its config id, or "MTTLobby#7". Info goes out as the room's RoomData.</summary>
         public void AddRoom(string name, int configId, int maxUsers = 0, ISFSObject info = null)
@@ -491,6 +516,49 @@ namespace Server
             Send(c, ExtensionMessage(Command.RoomData, data, room.Id));
         }
 
+        /// <summary>The room's seats as the app's SeatInfo reads them (seat ids from 1 to the table's size).</summary>
+        string SeatInfoJson(Room room)
+        {
+            var seats = new Newtonsoft.Json.Linq.JArray();
+            lock (sync)
+                for (int i = 1; i <= (room.MaxUsers > 0 ? room.MaxUsers : 9); i++)
+                {
+                    room.Seats.TryGetValue(i, out var s);
+                    seats.Add(new Newtonsoft.Json.Linq.JObject
+                    {
+                        ["seatId"] = i,
+                        ["occupied"] = s != null && s.Occupied,
+                        ["reserved"] = s != null && !s.Occupied,
+                        ["playerId"] = s?.PlayerId ?? 0,
+                        ["playerName"] = s?.Name ?? "",
+                        ["chipsDecimal"] = s?.Chips ?? 0,
+                        ["chipsLeftDecimal"] = s?.Chips ?? 0,
+                        ["chipsType"] = room.Info.GetUtfString("chipType") ?? "",
+                    });
+                }
+            return new Newtonsoft.Json.Linq.JObject { ["seats"] = seats }.ToString(Newtonsoft.Json.Formatting.None);
+        }
+
+        ISFSObject SeatInfoOf(Room room)
+        {
+            var o = new SFSObject();
+            o.PutUtfString("roomName", room.Name);
+            o.PutUtfString("seatinfo", SeatInfoJson(room));
+            return o;
+        }
+
+        /// <summary>Frees the seats the user sits on or holds in the room; true when there were any.</summary>
+        bool FreeSeats(Room room, string user)
+        {
+            lock (sync)
+            {
+                var ids = room.Seats.Where(x => x.Value.Name == user).Select(x => x.Key).ToList();
+                foreach (var id in ids)
+                    room.Seats.Remove(id);
+                return ids.Count > 0;
+            }
+        }
+
         void Leave(Client c, Room room)
         {
             var m = Wire.Message(Wire.UserExitRoom);
@@ -499,6 +567,8 @@ namespace Server
             SendToRoom(room, m);
             lock (sync)
                 room.Members.Remove(c.Account.Name);
+            if (FreeSeats(room, c.Account.Name))
+                SendToRoom(room, ExtensionMessage(Command.SeatInfo, SeatInfoOf(room), room.Id));
             var update = Wire.Message(Wire.RoomUpdate);
             update.PutSFSObject("room", Describe(room));
             SendToLoggedIn(update);
@@ -506,6 +576,7 @@ namespace Server
 
         void Extension(Client c, string cmd, ISFSObject request, int roomId)
         {
+            ExtensionReceived?.Invoke(c.Account.Name, cmd, request);
             if (cmd == null || !Replies.TryGetValue(cmd, out var reply))
                 return;
             string user = c.Account.Name;
@@ -547,8 +618,10 @@ namespace Server
                         lock (sync)
                         {
                             p.PutUtfString(Command.RoombyPlayoptionStr, string.Join(",", list.Select(r => r.Name + "$" + (r.MaxUsers == 0 || r.Members.Count < r.MaxUsers ? "true" : "false"))));
-                            p.PutUtfString(Command.PlayerNamesStr, string.Join("#", list.Select(r => string.Join(",", r.Members))));
-                            p.PutUtfString("playerChips", string.Join("#", list.Select(r => string.Join(",", r.Members.Select(_ => "0")))));
+                            // an empty room is named "0 Players", the placeholder the lobby's table card looks for
+                            p.PutUtfString(Command.PlayerNamesStr, string.Join("#", list.Select(r => r.Members.Count == 0 ? "0 Players" : string.Join(",", r.Members))));
+                            // per room its stakes: buy-in low, buy-in high, small blind, big blind (the lobby's table card reads the small blind at index 2)
+                            p.PutUtfString("playerChips", string.Join("#", list.Select(r => string.Join(",", new[] { "buyInLowDecimal", "buyInHighDecimal", "smallBlindDecimal", "bigBlindDecimal" }.Select(k => r.Info.ContainsKey(k) ? r.Info.GetDouble(k).ToString(System.Globalization.CultureInfo.InvariantCulture) : "0")))));
                             p.PutUtfString("waitListCount", string.Join("#", list.Select(_ => "0")));
                         }
                         break;
@@ -634,6 +707,67 @@ namespace Server
                         p.PutInt("msg", known ? 0 : -1);
                         break;
                     }
+                case Act.ClientReady:
+                    if (room == null)
+                        return;
+                    p.PutUtfString("seatinfo", SeatInfoJson(room));
+                    break;
+                case Act.Reserve:
+                    {
+                        // A free seat is held for the player until the buy-in (reserve false lets it go).
+                        int seatId = request.GetInt("seatId");
+                        if (room == null)
+                            return;
+                        lock (sync)
+                        {
+                            room.Seats.TryGetValue(seatId, out var held);
+                            if (held != null && held.Name != user)
+                                return;
+                            if (request.GetBool("reserve") && held == null)
+                                room.Seats[seatId] = new SeatState { Name = user, PlayerId = c.Account.PlayerId };
+                            else if (!request.GetBool("reserve") && held != null && !held.Occupied)
+                                room.Seats.Remove(seatId);
+                        }
+                        p.PutBool("asWaiting", request.GetBool("isWaiting"));
+                        p.PutUtfString("EnforceBuyInData", "{\"enforceBuyIn\":false,\"enableSlider\":true,\"lastBuyInAmountDecimal\":0}");
+                        break;
+                    }
+                case Act.TakeSeat:
+                    {
+                        // The player sits down with the amount asked for, on a free seat or the one held for them.
+                        int seatId = request.GetInt("seatid");
+                        double amt = request.GetDouble("amt");
+                        if (room == null)
+                            return;
+                        lock (sync)
+                        {
+                            room.Seats.TryGetValue(seatId, out var held);
+                            if ((held != null && held.Name != user) || room.Seats.Values.Any(x => x.Name == user && x.Occupied))
+                                return;
+                            room.Seats[seatId] = new SeatState { Name = user, PlayerId = c.Account.PlayerId, Chips = amt, Occupied = true };
+                        }
+                        p.PutInt("myChips", (int)amt);
+                        break;
+                    }
+                case Act.LeaveSeat:
+                    if (room != null && FreeSeats(room, user))
+                        SendToRoom(room, ExtensionMessage(Command.SeatInfo, SeatInfoOf(room), room.Id));
+                    break;
+                case Act.TopUp:
+                    {
+                        double add = request.GetDouble("topupAmount");
+                        SeatState mine;
+                        lock (sync)
+                            mine = room?.Seats.Values.FirstOrDefault(x => x.Name == user && x.Occupied);
+                        if (mine != null)
+                            lock (sync)
+                                mine.Chips += add;
+                        p.PutUtfString("status", mine != null ? "SUCCESS" : "FAILED");
+                        p.PutUtfString("info", mine != null ? "" : "Not seated");
+                        p.PutDouble("chipsAddedDecimal", mine != null ? add : 0);
+                        p.PutDouble("totalChipsDecimal", mine?.Chips ?? 0);
+                        break;
+                    }
                 case Act.Broadcast:
                     p.PutInt("from", c.Account.PlayerId);
                     p.PutInt("playerid", c.Account.PlayerId);
@@ -652,6 +786,8 @@ namespace Server
                 SendToRoom(room, message);
             else
                 Send(c, message);
+            if (reply.Act == Act.TakeSeat || reply.Act == Act.TopUp)
+                SendToRoom(room, ExtensionMessage(Command.SeatInfo, SeatInfoOf(room), room.Id));
 
             if (reply.Act == Act.Seat)
             {

@@ -432,6 +432,7 @@ namespace MonoPoker.Controllers
                     string ctab = string.Empty;
                     Task task = Task.Factory.StartNew(() =>
                     {
+                        onGameSeat(sfsoData, roomName);
                     });
                     task.Wait(); //wait to finish the game seat
                 }

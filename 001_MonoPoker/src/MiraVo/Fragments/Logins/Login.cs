@@ -422,7 +422,7 @@ namespace MonoPoker.Fragments.Logins
             {
                 if (!string.IsNullOrEmpty(blockString))
                 {
-                    if (Int16.Parse(blockString) == 1083)
+                    if (blockString == "1083")
                     {
                         ((LoginActivity)this.activity.Target).CallUserRestrictActivity();
                     }

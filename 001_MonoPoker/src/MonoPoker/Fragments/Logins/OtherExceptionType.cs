@@ -2,11 +2,11 @@ namespace MonoPoker.Fragments.Logins
 {
     /// <summary>
     /// Error codes given to LoginActivity.LoginFailureCallBack that are not server codes.
-    /// LOGIN_ERROR is -1, the code used for a failure without a numeric server code, so it never
-    /// takes the blocked-account (28) path.
+    /// LOGIN_ERROR is 28, the code LoginFailureCallBack reads as "the message is the account-block
+    /// JSON" (Login passes it with the block data of a 1025 reply).
     /// </summary>
     public static class OtherExceptionType
     {
-        public const int LOGIN_ERROR = -1;
+        public const int LOGIN_ERROR = 28;
     }
 }
