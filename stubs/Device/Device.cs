@@ -28,6 +28,8 @@ namespace DeviceHost
             "          broadcast network-wifi|network-mobile | drop sfs (the game server loses the connection)\n" +
             "          sdk calls [WORD] | sdk push-received|push-shown|push-clicked|push-dismissed JSON | sdk push-action ID JSON\n" +
             "          sdk inapp-prepared|inapp-shown|inapp-dismissed JSON | sdk inapp-clicked ID JSON | sdk conversion|app-open|conversion-fail JSON\n" +
+            "          page WEBVIEW-ID NAME.METHOD [ARG] (the web page calls the app's script interface)\n" +
+            "          office kyc USER pan|kyc|selfie verified|rejected (the back office decides a KYC step)\n" +
             "          (a dialog: tap BUTTON-LABEL or tap positive|negative|neutral, item dialog N; a permission prompt: tap allow | tap deny)\n";
 
         public ServerStandIns Servers { get; private set; }
@@ -188,6 +190,8 @@ namespace DeviceHost
                     case "broadcast": error = Broadcast(rest); break;
                     case "open": error = Open(rest); break;
                     case "sdk": error = Sdk(rest); break;
+                    case "page": error = Page(rest); break;
+                    case "office": error = Office(rest); break;
                     case "drop":
                         if (rest != "sfs") return "usage: drop sfs\n";
                         Servers.SmartFox.DropConnections();
@@ -213,6 +217,29 @@ namespace DeviceHost
         }
 
         // ---- commands (each returns an error for the person, or null) ----
+
+        /// <summary>"page ID NAME.METHOD [ARG]": the page shown in web view ID (a person's tap in it) calls the interface the app added under NAME.</summary>
+        public string Page(string rest)
+        {
+            var p = rest.Split(new[] { ' ' }, 3);
+            int dot = p.Length >= 2 ? p[1].IndexOf('.') : -1;
+            if (dot <= 0) return "usage: page WEBVIEW-ID NAME.METHOD [ARG]";
+            if (!(FindAnywhere(p[0]) is Android.Webkit.WebView web)) return "no visible web view '" + p[0] + "'";
+            var args = p.Length > 2 ? new object[] { p[2] } : new object[0];
+            web.CallJavascriptInterface(p[1].Substring(0, dot), p[1].Substring(dot + 1), args);
+            return null;
+        }
+
+        /// <summary>"office kyc USER STEP verified|rejected": the back office's verdict on an uploaded KYC step.</summary>
+        public string Office(string rest)
+        {
+            var p = rest.Split(' ');
+            if (p.Length != 4 || p[0] != "kyc" || (p[3] != "verified" && p[3] != "rejected")) return "usage: office kyc USER pan|kyc|selfie verified|rejected";
+            Account a;
+            lock (Servers.State.Sync) a = Servers.State.Find(p[1]);
+            if (a == null) return "no account " + p[1];
+            return Servers.Api.DecideKyc(a.UserId, p[2], p[3] == "verified") ? null : "nothing of " + p[1] + " is waiting for a " + p[2] + " decision";
+        }
 
         /// <summary>Taps a view by id name or by its text; on a dialog a button label or positive|negative|neutral; "allow"/"deny" answer a permission prompt.</summary>
         public string Tap(string target)

@@ -139,7 +139,9 @@ namespace DeviceHost
         public static View Find(View root, string target)
         {
             return Find(root, v => string.Equals(IdName(v), target, StringComparison.Ordinal))
-                ?? Find(root, v => !(v is EditText) && string.Equals(TextOf(v)?.Trim(), target, StringComparison.OrdinalIgnoreCase));
+                ?? Find(root, v => !(v is EditText) && string.Equals(TextOf(v)?.Trim(), target, StringComparison.OrdinalIgnoreCase))
+                // a check box or switch the code made with neither id nor text: by its class name
+                ?? Find(root, v => v is CompoundButton && IdName(v) == null && string.IsNullOrEmpty(TextOf(v)) && v.GetType().Name == target);
         }
 
         static View Find(View v, Func<View, bool> match)
@@ -178,7 +180,7 @@ namespace DeviceHost
             if (id != null && IsFrameworkId(v.Id) && string.IsNullOrEmpty(text) && !(v is EditText)) id = null;
             var flags = new List<string>();
             if (v is EditText et && string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(et.Hint)) flags.Add("hint: \"" + Flat(et.Hint) + "\"");
-            if (id == null && string.IsNullOrEmpty(text) && flags.Count == 0) return null;
+            if (id == null && string.IsNullOrEmpty(text) && flags.Count == 0 && !(v is CompoundButton)) return null;
             var sb = new StringBuilder();
             if (id != null) sb.Append(id).Append("  ");
             sb.Append(v.GetType().Name);
@@ -190,6 +192,8 @@ namespace DeviceHost
                 flags.Add("rows: " + av.Count);
                 if (v is Spinner sp && sp.SelectedItemPosition >= 0) flags.Add("selected: " + sp.SelectedItemPosition);
             }
+            // a web page shows what it loaded
+            if (v is Android.Webkit.WebView wv && wv.Url != null) flags.Add("url: " + wv.Url);
             if (flags.Count > 0) sb.Append("  [" + string.Join(", ", flags) + "]");
             return sb.ToString();
         }

@@ -70,6 +70,9 @@ namespace Server
 
             SmartFox.Sessions = GameSession;
             SmartFox.Extra = SmartFoxExtra;
+            var mtt = new MttStandIn(State);
+            SmartFox.RoomExtra = mtt.Extra;
+            SmartFox.FollowUps = mtt.FollowUps;
             // the login flags the app reads: rabbit hunt on (the Tomcat stand-in keeps rabbit balances), table view, no crates
             var flags = new SFSObject();
             flags.PutBool("isRabbitEnable", true);
@@ -107,6 +110,19 @@ namespace Server
         /// <summary>Balances for the account reply, from the state.</summary>
         ISFSObject SmartFoxExtra(string userName, string command, ISFSObject request)
         {
+            if (command == "bdy.createNew" && !request.ContainsKey("_id"))
+            {
+                // the private-table create check: a self-excluded player (responsible gaming) may not create one
+                lock (State.Sync)
+                {
+                    var a = State.Find(userName);
+                    if (a == null) return null;
+                    var rg = new SFSObject();
+                    rg.PutBool("se", a.RgExcluded);
+                    if (a.RgExcluded) rg.PutUtfString("vt", a.RgValidity ?? "");
+                    return rg;
+                }
+            }
             if (command != "game.account" && command != "game.reloadchips") return null;
             lock (State.Sync)
             {

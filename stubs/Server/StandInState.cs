@@ -87,11 +87,12 @@ namespace Server
         public int BlindTypeId = 1;
         public HashSet<int> Registered = new HashSet<int>();
         public int Rank = 1;
+        /// <summary>A time as the game servers write it: India time (the app's clock is the server's UTC + 5:30).</summary>
+        public static DateTime ServerClock(DateTime d) { return d.ToUniversalTime().AddHours(5).AddMinutes(30); }
         public string Status(DateTime now)
         {
-            if (now < Start) return "Registering";
-            if (now < Start.AddMinutes(LateRegMinutes)) return "Late Reg.";
-            return "Running";
+            // the server's words: registering until the start, then active (the app works out the late-registration window)
+            return now < Start ? "Registering" : "Active";
         }
     }
 

@@ -336,7 +336,8 @@ namespace Android.Support.V4.App
 		readonly Fragment parent;
 		internal readonly List<Fragment> active = new List<Fragment> ();
 		readonly List<BackStackRecord> backStack = new List<BackStackRecord> ();
-		readonly List<BackStackRecord> pending = new List<BackStackRecord> ();
+		// committed transactions and asynchronous pops, run in the order they were asked for
+		readonly List<Action> pending = new List<Action> ();
 		readonly List<IOnBackStackChangedListener> listeners = new List<IOnBackStackChangedListener> ();
 		int hostState = Fragment.Initializing;
 		int nextId;
@@ -412,14 +413,14 @@ namespace Android.Support.V4.App
 			executing = true;
 			try {
 				while (true) {
-					BackStackRecord r;
+					Action r;
 					lock (pending) {
 						if (pending.Count == 0)
 							break;
 						r = pending [0];
 						pending.RemoveAt (0);
 					}
-					Run (r);
+					r ();
 					did = true;
 				}
 			} finally {
@@ -434,10 +435,15 @@ namespace Android.Support.V4.App
 				throw new Java.Lang.IllegalStateException ("Can not perform this action after onSaveInstanceState");
 			if (r.addToBackStack)
 				r.id = nextId++;
-			lock (pending)
-				pending.Add (r);
-			Looper.MainLooper.Enqueue (() => { if (!executing) ExecutePendingTransactions (); }, 0, this);
+			EnqueueAction (() => Run (r));
 			return r.addToBackStack ? r.id : -1;
+		}
+
+		void EnqueueAction (Action a)
+		{
+			lock (pending)
+				pending.Add (a);
+			Looper.MainLooper.Enqueue (() => { if (!executing) ExecutePendingTransactions (); }, 0, this);
 		}
 
 		internal void RunNow (BackStackRecord r)
@@ -472,15 +478,21 @@ namespace Android.Support.V4.App
 				l.OnBackStackChanged ();
 		}
 
-		public void PopBackStack () => Looper.MainLooper.Enqueue (() => PopBackStackImmediate (), 0, this);
+		// queued behind the transactions committed before it, as on Android
+		public void PopBackStack () => EnqueueAction (() => PopLast ());
 
-		public void PopBackStack (string name, int flags) => Looper.MainLooper.Enqueue (() => PopBackStackImmediate (name, flags), 0, this);
+		public void PopBackStack (string name, int flags) => EnqueueAction (() => PopByName (name, flags));
 
-		public void PopBackStack (int id, int flags) => Looper.MainLooper.Enqueue (() => PopBackStackImmediate (id, flags), 0, this);
+		public void PopBackStack (int id, int flags) => EnqueueAction (() => PopById (id, flags));
 
 		public bool PopBackStackImmediate ()
 		{
 			ExecutePendingTransactions ();
+			return PopLast ();
+		}
+
+		bool PopLast ()
+		{
 			if (backStack.Count == 0)
 				return false;
 			PopTo (backStack.Count - 1);
@@ -490,6 +502,11 @@ namespace Android.Support.V4.App
 		public bool PopBackStackImmediate (string name, int flags)
 		{
 			ExecutePendingTransactions ();
+			return PopByName (name, flags);
+		}
+
+		bool PopByName (string name, int flags)
+		{
 			int index = backStack.Count - 1;
 			if (name != null) {
 				index = backStack.FindLastIndex (r => r.name == name);
@@ -508,6 +525,11 @@ namespace Android.Support.V4.App
 		public bool PopBackStackImmediate (int id, int flags)
 		{
 			ExecutePendingTransactions ();
+			return PopById (id, flags);
+		}
+
+		bool PopById (int id, int flags)
+		{
 			int index = backStack.FindLastIndex (r => r.id == id);
 			if (index < 0)
 				return false;

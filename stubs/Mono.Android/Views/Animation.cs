@@ -440,13 +440,13 @@ namespace Android.Views.Animations
             HasEnded = true;
             var t = new Transformation();
             ApplyTransformation(Interpolator != null ? Interpolator.GetInterpolation(1f) : 1f, t);
-            for (int i = 0; i < RepeatCount; i++) { listener?.OnAnimationRepeat(this); AnimationRepeat?.Invoke(this, new AnimationRepeatEventArgs(this)); }
+            for (int i = 0; i < System.Math.Min(RepeatCount, 100); i++) { listener?.OnAnimationRepeat(this); AnimationRepeat?.Invoke(this, new AnimationRepeatEventArgs(this)); }
             if (target != null && target.Animation == this) target.SetAnimationInternal(null);
             listener?.OnAnimationEnd(this);
             AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
         }
 
-        public virtual long ComputeDurationHint() { return StartOffset + Duration * (RepeatCount > 0 ? RepeatCount + 1 : 1); }
+        public virtual long ComputeDurationHint() { return StartOffset + Duration * (RepeatCount > 0 ? (long)RepeatCount + 1 : 1); }
     }
 
     public class AlphaAnimation : Animation

@@ -76,7 +76,10 @@ namespace Android.Views
             View v;
             if (name == "include") return null;   // handled by InflateChildren
             if (name == "fragment")
+            {
                 v = new Android.Widget.FrameLayout(context, attrs);
+                AddFragment(v, attrs);
+            }
             else
             {
                 var type = ResolveType(name);
@@ -88,6 +91,23 @@ namespace Android.Views
             if (v is ViewGroup g) InflateChildren(el, g);
             v.OnFinishInflateInternal();
             return v;
+        }
+
+        /// <summary>
+        /// A &lt;fragment android:name="..."&gt; in an activity's layout: the fragment is created and added to
+        /// the activity's fragment manager with the element's frame (its id) as container.
+        /// </summary>
+        void AddFragment(View frame, AttributeSet attrs)
+        {
+            var cls = attrs.AndroidValue("name") ?? attrs.GetAttributeValue("", "class");
+            var host = context as Android.Support.V4.App.FragmentActivity;
+            if (cls == null || host == null) return;
+            var app = Resources.AppAssembly ?? host.GetType().Assembly;
+            Type[] types;
+            try { types = app.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
+            var type = types.FirstOrDefault(t => string.Equals(t.FullName, cls, StringComparison.OrdinalIgnoreCase) && typeof(Android.Support.V4.App.Fragment).IsAssignableFrom(t));
+            if (type == null || frame.Id <= 0) throw new InflateException("Binary XML file " + attrs.PositionDescription + ": Error inflating class fragment " + cls);
+            host.SupportFragmentManager.BeginTransaction().Add(frame.Id, (Android.Support.V4.App.Fragment)Activator.CreateInstance(type)).Commit();
         }
 
         View Construct(Type type, AttributeSet attrs, string name)

@@ -492,6 +492,21 @@ namespace Android.Content.Res
 
         public void UpdateConfiguration(Configuration config, DisplayMetrics metrics) { }
 
+        /// <summary>For the host: turns the stand-in phone (a landscape-locked activity in front gives 1920x1080 and
+        /// Orientation.Landscape, a portrait one 1080x1920).</summary>
+        internal void SetOrientation(Orientation o)
+        {
+            if (o != Orientation.Landscape && o != Orientation.Portrait) return;
+            bool landscape = o == Orientation.Landscape;
+            int longSide = Math.Max(DisplayMetrics.WidthPixels, DisplayMetrics.HeightPixels), shortSide = Math.Min(DisplayMetrics.WidthPixels, DisplayMetrics.HeightPixels);
+            DisplayMetrics.WidthPixels = landscape ? longSide : shortSide;
+            DisplayMetrics.HeightPixels = landscape ? shortSide : longSide;
+            Configuration.Orientation = o;
+            int w = (int)(DisplayMetrics.WidthPixels / DisplayMetrics.Density), h = (int)(DisplayMetrics.HeightPixels / DisplayMetrics.Density);
+            Configuration.ScreenWidthDp = w;
+            Configuration.ScreenHeightDp = h;
+        }
+
         public Theme NewTheme() { return new Theme(this); }
 
         public class Theme : Java.Lang.Object

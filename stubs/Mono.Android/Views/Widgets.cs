@@ -1345,7 +1345,7 @@ namespace Android.Widget
         public MediaController(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void SetAnchorView(View v) { }
         public void SetMediaPlayer(object player) { }
-        public new void Show() { }
+        public void Show() { }
         public void Show(int timeout) { }
         public void Hide() { }
     }

@@ -1,6 +1,6 @@
 // Stand-in for the game's cashier API and the payment gateway. Deposits start and get a
 // transaction id, but the stand-in gateway never takes a payment: every transaction stays unpaid
-// (pending until cancelled) and no balance is credited. The responsible-gaming exclusion and the
+// (pending, then failed or cancelled) and no balance is credited. The responsible-gaming exclusion and the
 // deposit limits are answered from the account's data.
 using System;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace Server.Rest
         public decimal Amount;
         public string BonusCode;
         public string Mode;
-        /// <summary>initiated, PENDING or cancelled: never APPROVED, the stand-in takes no payment.</summary>
+        /// <summary>initiated, PENDING, FAILED or cancelled: never APPROVED, the stand-in takes no payment.</summary>
         public string Status = "initiated";
         public DateTime Modified = DateTime.Now;
     }
@@ -40,13 +40,58 @@ namespace Server.Rest
             http.Add("POST", "node", "api/v1/purchase/paymentMode", L(PaymentMode));
             http.Add("GET", "node", "api/v1/purchase/appResponse", L(AppResponse));
             http.Add("POST", "node", "api/v1/purchase/cancelPurchase", L(CancelPurchase));
-            http.Add("POST", "node", "api/v1/purchase/otpPayu", L(r => User(r) == null ? SessionExpired() : Node(1040, "The payment was not completed.")));
+            http.Add("POST", "node", "api/v1/purchase/otpPayu", L(OtpPayu));
             http.Add("POST", "node", "api/v1/purchase/pg/log", L(r => Ok(null, "logged")));
             http.Add("GET", "node", "api/v1/bonus/userText", L(BonusText));
             http.Add("GET", "node", "api/v1/bonus/addedBenifitsText", L(r => User(r) == null ? SessionExpired() : Node(1041, "This bonus code is not valid.")));
             http.Add("POST", "node", "api/v1/redeem/process", L(r => User(r) == null ? SessionExpired() : Node(1042, "Withdrawals are made from the web cashier.")));
-            // the gateway's payment page: nothing is paid
-            http.Add("*", "root", "pg/pay", r => new Reply { ContentType = "text/html", Body = "<html><body><p>The payment was not completed.</p></body></html>" });
+            // the gateway: a card form asks for the bank's OTP, a UPI form gives no collect request; nothing is paid
+            http.Add("*", "root", "pg/pay", L(GatewayPay));
+        }
+
+        /// <summary>The gateway's S2S answer to the posted form (txnid, txn_s2s_flow 4 card, 2 UPI), in the shape the app reads.</summary>
+        Reply GatewayPay(Req r)
+        {
+            Purchase p = long.TryParse(r["txnid"], out long id) ? Purchases.FirstOrDefault(x => x.TxnId == id) : null;
+            if (p == null) return Reply.Json(new JObject { ["metaData"] = new JObject { ["txnStatus"] = "failed", ["message"] = "Transaction not found." } });
+            if (r["txn_s2s_flow"] == "4")
+            {
+                var num = r["ccnum"] ?? "";
+                var page = "<html><body><p>Enter the one-time password sent by your bank.</p></body></html>";
+                return Reply.Json(new JObject
+                {
+                    ["metaData"] = new JObject { ["txnId"] = p.TxnId.ToString(), ["referenceId"] = "ref" + p.TxnId, ["txnStatus"] = "Enrolled", ["message"] = "OTP sent.", ["resendOtp"] = new JObject { ["isSupported"] = true, ["attemptsLeft"] = 3 }, ["submitOtp"] = new JObject { ["attemptsLeft"] = 3 } },
+                    ["result"] = new JObject { ["otpPostUrl"] = E.RootUrl + "pg/otp/" + p.TxnId, ["acsTemplate"] = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(page)) },
+                    ["binData"] = new JObject { ["pureS2SSupported"] = true, ["issuingBank"] = "Sample Bank", ["category"] = r["pg"] ?? "", ["cardType"] = num.StartsWith("4") ? "VISA" : num.StartsWith("5") ? "MAST" : "", ["isDomestic"] = true },
+                });
+            }
+            p.Status = "FAILED";
+            p.Modified = DateTime.Now;
+            return Reply.Json(new JObject { ["status"] = "0", ["message"] = "The payment was not completed." });
+        }
+
+        /// <summary>The bank's answer to an OTP: a resend is sent, a submitted code is taken but the payment is not completed.</summary>
+        Reply OtpPayu(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            var p = FindPurchase(a, r["purchaseTxnId"]);
+            if (p == null) return Node(1044, "Transaction not found.");
+            var meta = new JObject { ["txnId"] = p.TxnId.ToString(), ["referenceId"] = r["referenceId"] ?? "" };
+            if (r["resendOtp"] == "1")
+            {
+                meta["message"] = "OTP sent.";
+                meta["resendOtp"] = new JObject { ["status"] = "success", ["attemptsLeft"] = 2 };
+            }
+            else
+            {
+                p.Status = "FAILED";
+                p.Modified = DateTime.Now;
+                meta["txnStatus"] = "failed";
+                meta["message"] = "The payment was not completed.";
+                meta["submitOtp"] = new JObject { ["status"] = "success", ["attemptsLeft"] = 2 };
+            }
+            return Ok(new JObject { ["metaData"] = meta, ["result"] = new JObject() });
         }
 
         JArray Amounts() { return new JArray(100, 500, 1000, 2000); }
@@ -121,11 +166,12 @@ namespace Server.Rest
             {
                 ["action"] = E.RootUrl + "pg/pay",
                 ["paymentMode"] = p.Mode,
-                ["pgType"] = "payu_s2s",
+                // cards and UPI are posted by the app itself (S2S); net banking and wallets open the gateway's page
+                ["pgType"] = p.Mode == "credit_card" || p.Mode == "debit_card" || p.Mode == "upi" ? "payu_s2s" : "payu",
                 ["amount"] = (double)p.Amount,
                 ["email"] = a.Email ?? "",
                 ["mobile"] = double.TryParse(a.Mobile, out double m) ? m : 0,
-                ["callbackUrl"] = E.RootUrl + "pg/pay",
+                ["callbackUrl"] = E.RootUrl + "pg/return",
                 ["orderId"] = p.TxnId.ToString(),
                 ["vpa"] = r["vpa"] ?? "",
                 ["bankCode"] = r["bankId"] ?? "",

@@ -138,7 +138,7 @@ namespace Server.Rest
             return Ok(rows);
         }
 
-        static string When(DateTime d) { return d.ToString("dd MMM yyyy hh:mm tt", En); }
+        static string When(DateTime d) { return Tournament.ServerClock(d).ToString("dd MMM yyyy hh:mm tt", En); }
 
         JObject TourneyRow(Tournament t)
         {
@@ -161,7 +161,7 @@ namespace Server.Rest
                 ["Prize"] = Num(t.Prize),
                 ["MttStatus"] = status,
                 ["StartDate"] = When(t.Start),
-                ["RegStartDate"] = When(t.Start.AddDays(-1)),
+                ["RegStartDate"] = Tournament.ServerClock(t.Start.AddDays(-1)).ToString("MM/dd/yyyy HH:mm:ss", En),
                 ["RegEndDate"] = When(t.Start.AddMinutes(t.LateRegMinutes)),
                 ["LateReg"] = t.LateRegMinutes > 0 ? "true" : "false",
                 ["LateRegPeriod"] = t.LateRegMinutes.ToString(),

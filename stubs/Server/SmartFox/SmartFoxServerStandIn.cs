@@ -34,7 +34,7 @@ namespace Server
         public const short ErrorZone = 2, ErrorAlreadyLogged = 6, ErrorSession = 10, ErrorNoRoom = 19, ErrorRoomFull = 20;
 
         // What a request does besides answering.
-        enum Act { Echo, Rooms, RowClick, SeatRequest, Seat, JoinedList, Leave, SaveSettings, Settings, Preferences, PrivateCreate, PrivateJoin, Broadcast, ClientReady, Reserve, TakeSeat, LeaveSeat, TopUp, None }
+        enum Act { Echo, Rooms, RowClick, SeatRequest, Seat, JoinedList, Leave, SaveSettings, Settings, Preferences, PrivateCreate, PrivateJoin, PrivateList, Broadcast, ClientReady, Reserve, TakeSeat, LeaveSeat, TopUp, None }
 
         sealed class Reply
         {
@@ -100,7 +100,7 @@ namespace Server
             ["mtt.currentAndNextBlinds"] = R(Command.MTTCurrentAndNextBlinds),
             ["mtt.targetTourney"] = R(Command.MTTTargetTourney),
             ["mtt.entryChipValidations"] = R(Command.MTTEntryChipValidations),
-            ["bdy.list"] = R(Command.bdylist),
+            ["bdy.list"] = R(Command.bdylist, Act.PrivateList),
             ["bdy.createNew"] = R(Command.bdyCreateNew, Act.PrivateCreate),
             ["bdy.join"] = R(Command.bdyJoin, Act.PrivateJoin),
             // Sent without a reply: the server only takes note.
@@ -144,7 +144,17 @@ namespace Server
         readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
         readonly Dictionary<string, ISFSArray> settings = new Dictionary<string, ISFSArray>();
         readonly Dictionary<string, ISFSObject> preferences = new Dictionary<string, ISFSObject>();
-        readonly Dictionary<string, string> privateTables = new Dictionary<string, string>();
+        /// <summary>A private table: its PIN, owner, its own config and room (cut from a cash stake), and who joined it by PIN.</summary>
+        sealed class PrivateTable
+        {
+            public string Pin, Owner, RoomName;
+            public int ConfigId;
+            public ISFSObject Info;
+            public DateTime Expires;
+            public readonly HashSet<string> Joined = new HashSet<string>();
+        }
+
+        readonly Dictionary<string, PrivateTable> privateTables = new Dictionary<string, PrivateTable>();
         readonly Dictionary<string, SmartFoxAccount> guests = new Dictionary<string, SmartFoxAccount>();
         TcpListener listener;
         int nextRoomId = 1, nextUserId = 1, nextGuest = 1;
@@ -167,6 +177,10 @@ namespace Server
         public Func<string, string, ISFSObject, ISFSObject> Extra { get; set; }
         /// <summary>Each extension request a logged-in user sends: (user name, command, params).</summary>
         public event Action<string, string, ISFSObject> ExtensionReceived;
+        /// <summary>(user name, request command, request params, room name) → more responses (command, params) sent after the reply, in order; may be null.</summary>
+        public Func<string, string, ISFSObject, string, IEnumerable<KeyValuePair<string, ISFSObject>>> FollowUps { get; set; }
+        /// <summary>Like Extra, for requests made in a room: (user name, command, params, room name) → values to add to the response; may be null.</summary>
+        public Func<string, string, ISFSObject, string, ISFSObject> RoomExtra { get; set; }
 
         public void Start(int port)
         {
@@ -539,6 +553,19 @@ namespace Server
             return new Newtonsoft.Json.Linq.JObject { ["seats"] = seats }.ToString(Newtonsoft.Json.Formatting.None);
         }
 
+        /// <summary>The table's state for a newcomer: no hand running (the stand-in deals none), the player's seat if any, the variant.</summary>
+        ISFSObject GameInfoOf(Room room, string user)
+        {
+            int mySeat;
+            lock (sync)
+                mySeat = room.Seats.Where(x => x.Value.Name == user && x.Value.Occupied).Select(x => x.Key).DefaultIfEmpty(-1).First();
+            var o = new SFSObject();
+            o.PutUtfString("roomName", room.Name);
+            o.PutUtfString("gameinfo", new Newtonsoft.Json.Linq.JObject { ["roundId"] = 0, ["gameState"] = "", ["whoseTurnId"] = -1, ["turnTime"] = -1, ["dealerSeatId"] = -1, ["gameTimer"] = -1, ["mySeatId"] = mySeat }.ToString(Newtonsoft.Json.Formatting.None));
+            o.PutUtfString("ringVariant", room.Info.GetUtfString("ringVariant") ?? "");
+            return o;
+        }
+
         ISFSObject SeatInfoOf(Room room)
         {
             var o = new SFSObject();
@@ -688,23 +715,73 @@ namespace Server
                     }
                 case Act.PrivateCreate:
                     {
-                        string pin;
+                        // Without a table id the request only asks whether the player may create one
+                        // (se: self-excluded, filled in by Extra); with the id of a stake
+                        // ("pt<configId>", the REST private-table options) the table is created.
+                        string stake = request.GetUtfString("_id");
+                        if (string.IsNullOrEmpty(stake))
+                        {
+                            p.PutBool("se", false);
+                            break;
+                        }
+                        Room from;
+                        lock (sync)
+                            from = int.TryParse(new string(stake.Where(char.IsDigit).ToArray()), out int stakeId)
+                                ? rooms.Values.FirstOrDefault(x => x.ConfigId == stakeId && !x.Name.StartsWith(Command.MTTLobbyRoom)) : null;
+                        if (from == null)
+                        {
+                            p.PutBool("ret", false);
+                            p.PutUtfString("reason", "This table does not exist.");
+                            break;
+                        }
+                        var table = new PrivateTable { Owner = user, Info = SFSObject.NewFromJsonData(from.Info.ToJson()), Expires = DateTime.Now.AddHours(24) };
                         lock (sync)
                         {
-                            do pin = random.Next(100000, 1000000).ToString(); while (privateTables.ContainsKey(pin));
-                            privateTables[pin] = user;
+                            do table.Pin = random.Next(100000, 1000000).ToString(); while (privateTables.ContainsKey(table.Pin));
+                            table.ConfigId = 800000 + privateTables.Count + 1;
+                            table.RoomName = "RING#" + (900000 + privateTables.Count + 1);
+                            privateTables[table.Pin] = table;
                         }
+                        table.Info.PutUtfString("roomName", table.RoomName);
+                        AddRoom(table.RoomName, table.ConfigId, from.MaxUsers, table.Info);
                         p.PutBool("ret", true);
-                        p.PutUtfString("pnr", pin);
+                        p.PutUtfString("pnr", table.Pin);
+                        p.PutInt("id", table.ConfigId);
                         break;
                     }
                 case Act.PrivateJoin:
                     {
-                        bool known;
+                        // msg: 0 joined, 1 no such table, 2 the player owns it, 3 already joined
+                        int msg;
                         lock (sync)
-                            known = privateTables.ContainsKey(request.GetUtfString("pnr") ?? "");
-                        p.PutBool("ret", known);
-                        p.PutInt("msg", known ? 0 : -1);
+                        {
+                            privateTables.TryGetValue(request.GetUtfString("pnr") ?? "", out var table);
+                            msg = table == null ? 1 : table.Owner == user ? 2 : !table.Joined.Add(user) ? 3 : 0;
+                        }
+                        p.PutBool("ret", msg == 0);
+                        p.PutInt("msg", msg);
+                        break;
+                    }
+                case Act.PrivateList:
+                    {
+                        // the player's private tables (owned or joined by PIN), as the lobby's PrivateTableList reads them
+                        var list = new Newtonsoft.Json.Linq.JArray();
+                        lock (sync)
+                            foreach (var t in privateTables.Values.Where(x => x.Owner == user || x.Joined.Contains(user)))
+                            {
+                                int sb = (int)t.Info.GetDouble("smallBlindDecimal"), bb = (int)t.Info.GetDouble("bigBlindDecimal");
+                                int bl = (int)t.Info.GetDouble("buyInLowDecimal"), bh = (int)t.Info.GetDouble("buyInHighDecimal");
+                                list.Add(new Newtonsoft.Json.Linq.JObject
+                                {
+                                    ["configId"] = t.ConfigId, ["pnr"] = t.Pin, ["tbl"] = t.RoomName,
+                                    ["own"] = t.Owner == user ? "me" : t.Owner, ["jnd"] = t.Owner == user ? "" : "yes",
+                                    ["rv"] = t.Info.GetUtfString("ringVariant") ?? "", ["gv"] = t.Info.GetUtfString("ringVariant") ?? "",
+                                    ["ct"] = t.Info.GetUtfString("chipType") ?? "", ["mxp"] = t.Info.GetInt("players"), ["mip"] = 2,
+                                    ["sb"] = sb, ["bb"] = bb, ["bl"] = bl, ["bh"] = bh, ["sbbb"] = sb + "/" + bb, ["blbh"] = bl + "/" + bh,
+                                    ["sts"] = "active", ["ed"] = t.Expires.ToString("dd-MM-yyyy|HH:mm", System.Globalization.CultureInfo.InvariantCulture),
+                                });
+                            }
+                        p.PutUtfString("BuddyTableList", new Newtonsoft.Json.Linq.JObject { ["tables"] = list }.ToString(Newtonsoft.Json.Formatting.None));
                         break;
                     }
                 case Act.ClientReady:
@@ -771,6 +848,12 @@ namespace Server
                 case Act.Broadcast:
                     p.PutInt("from", c.Account.PlayerId);
                     p.PutInt("playerid", c.Account.PlayerId);
+                    if (request.ContainsKey("amount"))
+                    {
+                        // a turn's amount as the table shows it: what was put in now and the player's total this round
+                        p.PutDouble("amtDecimal", request.GetDouble("amount"));
+                        p.PutDouble("totAmtDecimal", request.GetDouble("amount"));
+                    }
                     break;
             }
             if (reply.Response == null)
@@ -780,12 +863,26 @@ namespace Server
             if (extra != null)
                 foreach (var k in extra.GetKeys())
                     p.Put(k, extra.GetData(k));
+            var roomExtra = room == null ? null : RoomExtra?.Invoke(user, cmd, request, room.Name);
+            if (roomExtra != null)
+                foreach (var k in roomExtra.GetKeys())
+                    p.Put(k, roomExtra.GetData(k));
 
             var message = ExtensionMessage(reply.Response, p, room?.Id ?? -1);
             if (reply.Act == Act.Broadcast && room != null)
                 SendToRoom(room, message);
             else
                 Send(c, message);
+            if (reply.Act == Act.ClientReady)
+                Send(c, ExtensionMessage(Command.GameInfo, GameInfoOf(room, user), room.Id));
+            var more = FollowUps?.Invoke(user, cmd, request, room?.Name);
+            if (more != null)
+                foreach (var f in more)
+                {
+                    if (room != null && !f.Value.ContainsKey("roomName"))
+                        f.Value.PutUtfString("roomName", room.Name);
+                    Send(c, ExtensionMessage(f.Key, f.Value, room?.Id ?? -1));
+                }
             if (reply.Act == Act.TakeSeat || reply.Act == Act.TopUp)
                 SendToRoom(room, ExtensionMessage(Command.SeatInfo, SeatInfoOf(room), room.Id));
 

@@ -383,7 +383,7 @@ namespace MonoPoker.Fragments
         {
             int seekBarId = seekBar.Id;
             // Only the bet slider is handled. Other seek bars routed to this listener are ignored.
-            if (seekBarId != Resource.Id.seekBarSlider) return;
+            if (seekBarId != Resource.Id.seekbar_Game_Allin) return;
         
             {
                 if (CurrentViewModel.playerActionChoice != null)

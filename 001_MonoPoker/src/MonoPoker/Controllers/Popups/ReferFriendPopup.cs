@@ -449,7 +449,7 @@ public static ReferFriendPopup Instance(Activity mActivity)
                 RAFmessageWebview.Settings.CacheMode = CacheModes.NoCache;
                 RAFmessageWebview.Settings.DomStorageEnabled = true;
                 RAFmessageWebview.Settings.SetSupportMultipleWindows(true);
-                RAFmessageWebview.AddJavascriptInterface(new AdvantageJsInterface(context), "txn");
+                RAFmessageWebview.AddJavascriptInterface(new MonoPoker.AdvantageJsInterface(context), "txn");
 
                 imgRAFAlertOK.Click -= ImgAlertButtonOK_Click;
                 imgRAFAlertOK.Click += ImgAlertButtonOK_Click;

@@ -101,7 +101,7 @@ namespace MonoPoker.Controllers.Popups
                     responsibleGaming_webview.Settings.CacheMode=CacheModes.NoCache;
                     responsibleGaming_webview.Settings.DomStorageEnabled = true;
                     responsibleGaming_webview.Settings.SetSupportMultipleWindows(true);
-                    AdvantageJsInterface AdvantageJsInterface = new AdvantageJsInterface(mActivity);
+                    MonoPoker.AdvantageJsInterface AdvantageJsInterface = new MonoPoker.AdvantageJsInterface(mActivity);
                     // The page reaches this object from script under the name "txn".
                     responsibleGaming_webview.AddJavascriptInterface(AdvantageJsInterface, "txn");
 

@@ -1,0 +1,207 @@
+// The account jobs (issue 10: A1-A7), from the program's start through the device stand-in against
+// the server stand-ins' accounts: sign-up with a mobile number, log-in with a password or a
+// one-time code, password recovery and change, blocked and restricted accounts, log-out. One-time
+// codes are read from the SMS or e-mail the device shows, as a person would.
+using System;
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using DeviceHost;
+using Xunit;
+
+namespace MonoPoker.Tests
+{
+    /// <summary>One started phone at the login screen, shared by the tests that can go back to it.</summary>
+    public sealed class AccountPhone : IDisposable
+    {
+        public readonly DeviceProcess Phone;
+
+        public AccountPhone()
+        {
+            Phone = AccountTests.StartAtLogin();
+        }
+
+        public void Dispose() { Phone.Dispose(); }
+    }
+
+    [Collection("Device")]
+    public class AccountTests : IClassFixture<AccountPhone>
+    {
+        readonly DeviceProcess phone;
+
+        public AccountTests(AccountPhone shared) { phone = shared.Phone; }
+
+        internal static DeviceProcess StartAtLogin(params string[] args)
+        {
+            var p = new DeviceProcess(args.Length > 0 ? args : new[] { "--no-socket", "--log" });
+            p.Start();
+            p.Command("tap Continue");
+            p.Command("tap allow");
+            Until(p, "== LoginActivity ==");
+            return p;
+        }
+
+        /// <summary>Lets the app run until the screen shows <paramref name="text"/> or the time is up; returns the last screen (with what came before it).</summary>
+        static string Until(DeviceProcess p, string text, int seconds = 15)
+        {
+            var clock = Stopwatch.StartNew();
+            var seen = p.Screen();
+            while (!seen.Contains(text) && clock.Elapsed.TotalSeconds < seconds)
+                seen += p.Command("wait 1");
+            return seen;
+        }
+
+        /// <summary>Answers the SMS permission prompt if the app asks.</summary>
+        static string AllowSms(DeviceProcess p, string screen)
+        {
+            return screen.Contains("permission prompt") ? screen + p.Command("tap allow") : screen;
+        }
+
+        static string Code(string screen)
+        {
+            var m = Regex.Matches(screen, @"one-time code is (\d+)");
+            Assert.True(m.Count > 0, "no one-time code was sent:\n" + screen);
+            return m[m.Count - 1].Groups[1].Value;
+        }
+
+        /// <summary>Brings the shared phone to the password log-in form (logging out of the lobby if a test left it there).</summary>
+        string LoginForm()
+        {
+            var s = phone.Screen();
+            if (s.Contains("== MainActivity =="))
+            {
+                phone.Command("tap txtLogout");
+                s = Until(phone, "txtLoginUserName");
+            }
+            if (s.Contains("btnGetOtp"))
+                s = phone.Command("tap btnToLogin");
+            Assert.Contains("txtLoginUserName", s);
+            return s;
+        }
+
+        string LogIn(string user, string password)
+        {
+            LoginForm();
+            phone.Command("type txtLoginUserName " + user);
+            phone.Command("type txtLoginPassword " + password);
+            phone.Command("tap btnLogin");
+            return Until(phone, "== MainActivity ==");
+        }
+
+        [Fact]
+        public void SignUpWithAMobileNumberVerifiesTheCodeAndOpensTheLobby()
+        {
+            LoginForm();
+            var s = phone.Command("tap btnLoginSignup");
+            Assert.Contains("btnGetOtp  Button  [disabled]", s);
+            s = phone.Command("type etVerifyNumber 9123456789");
+            s = phone.Command("tap btnGetOtp");
+            Assert.Contains("An OTP has been sent to 9123456789.", s);
+            s = AllowSms(phone, s);
+            var code = Code(s);
+            s = phone.Command("type txtVerifyOtp " + (code == "111111" ? "222222" : "111111"));
+            s = phone.Command("tap btnVerifyOtp");
+            Assert.Contains("Invalid OTP. 2 attempt(s) left.", s);
+            phone.Command("type txtVerifyOtp " + code);
+            phone.Command("tap btnVerifyOtp");
+            s = Until(phone, "== MainActivity ==");
+            Assert.Contains("== MainActivity ==", s);
+            Assert.Matches("txtOuterUserName  TextView  \"user\\d+\"", s);
+        }
+
+        [Fact]
+        public void LogInWithAPasswordChecksTheFieldsAndThePassword()
+        {
+            LoginForm();
+            phone.Command("type txtLoginUserName ");
+            phone.Command("type txtLoginPassword ");
+            Assert.Contains("Please enter username/email/mobile!", phone.Command("tap btnLogin"));
+            phone.Command("type txtLoginUserName player1@mail.example");
+            Assert.Contains("Please enter password!", phone.Command("tap btnLogin"));
+            phone.Command("type txtLoginPassword Wrong#123");
+            var s = phone.Command("tap btnLogin");
+            Assert.Contains("Invalid username or password.", s);
+            Assert.DoesNotContain("MainActivity", s);
+            s = LogIn("player1@mail.example", "Secret#123");
+            Assert.Contains("== MainActivity ==", s);
+            Assert.Contains("txtOuterUserName  TextView  \"player1\"", s);
+        }
+
+        [Fact]
+        public void LogInWithAOneTimeCodeSentByEmail()
+        {
+            LoginForm();
+            phone.Command("type txtLoginUserName nobody");
+            phone.Command("tap tvLoginWithOtp");
+            Assert.Contains("Email or mobile does not exist.", phone.Command("tap btnforgetpassrecover"));
+            phone.Command("type txtforgetpassuser player1");
+            var s = phone.Command("tap btnforgetpassrecover");
+            Assert.Contains("chk_email_resetppfr  CheckBox  \"pl*****@mail.example\"  [checked]", s);
+            s = AllowSms(phone, phone.Command("tap btnOtpOk"));
+            Assert.Contains("e-mail to player1@mail.example", s);
+            phone.Command("type txtVerifyOtp " + Code(s));
+            phone.Command("tap btnVerifyOtp");
+            s = Until(phone, "== MainActivity ==");
+            Assert.Contains("txtOuterUserName  TextView  \"player1\"", s);
+        }
+
+        [Fact]
+        public void RecoverAForgottenPasswordAndLogInWithTheNewOne()
+        {
+            LoginForm();
+            phone.Command("tap btnLoginForgotPass");
+            phone.Command("type txtforgetpassuser player2");
+            phone.Command("tap btnforgetpassrecover");
+            var s = AllowSms(phone, phone.Command("tap btnOtpOk"));
+            Assert.Contains("e-mail to player2@mail.example", s);
+            phone.Command("type mcharVerifyotpEditTextMcharOtp " + Code(s));
+            s = phone.Command("tap mmVerifyotpBtnOk");
+            Assert.Contains("user_confirm_password", s);
+            phone.Command("type user_password NewPass#456");
+            phone.Command("type user_confirm_password NewPass#457");
+            Assert.Contains("does not match", phone.Command("tap btnOk"));
+            phone.Command("type user_confirm_password NewPass#456");
+            s = phone.Command("tap btnOk");
+            Assert.DoesNotContain("user_confirm_password", s);
+            phone.Command("tap btnOk");
+            s = LogIn("player2", "Secret#123");
+            Assert.Contains("Invalid username or password.", s);
+            s = LogIn("player2", "NewPass#456");
+            Assert.Contains("txtOuterUserName  TextView  \"player2\"", s);
+        }
+
+        [Fact]
+        public void LogOutEndsTheSessionAndShowsTheLoginForm()
+        {
+            var s = LogIn("player1", "Secret#123");
+            Assert.Contains("== MainActivity ==", s);
+            s = phone.Command("tap txtLogout");
+            s += Until(phone, "api/v1/user/logout -> 200");
+            Assert.Contains("== LoginActivity ==", s);
+            Assert.Contains("txtLoginUserName", s);
+            Assert.Contains("POST node api/v1/user/logout -> 200", s);
+        }
+
+        [Fact]
+        public void BlockedAccountShowsTheBlockAndItsDisputeAndARestrictedOneIsSentToTheNewApp()
+        {
+            using (var p = StartAtLogin())
+            {
+                p.Command("tap btnToLogin");
+                p.Command("type txtLoginUserName blocked1");
+                p.Command("type txtLoginPassword Secret#123");
+                var s = p.Command("tap btnLogin");
+                Assert.Contains("txtMessage  TextView  \"Sorry! Your account is blocked.\"", s);
+                s = p.Command("tap txtRaisedisputemsg");
+                Assert.Contains("Your dispute has been raised.", s);
+                s = p.Command("tap btnPopupClose");
+                Assert.DoesNotContain("txtRaisedisputemsg", s);
+                Assert.DoesNotContain("MainActivity", s);
+                p.Command("type txtLoginUserName restricted1");
+                s = p.Command("tap btnLogin");
+                Assert.Contains("== UserRestrictActivity ==", s);
+                s = p.Command("tap btnDownloadNow");
+                Assert.Contains("left the app: Intent { act=android.intent.action.VIEW", s);
+            }
+        }
+    }
+}

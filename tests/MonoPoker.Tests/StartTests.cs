@@ -1,0 +1,61 @@
+// The first job (issue 9), through the app's own code on the device stand-in: the splash screen asks
+// for the storage permission (a refusal brings the code's own prompt back), fetches appInitData and
+// the version and geo checks from the server stand-ins and opens the login screen; a device the
+// geo check places in a blocked state stays on the block panel.
+using System.Diagnostics;
+using DeviceHost;
+using Xunit;
+
+namespace MonoPoker.Tests
+{
+    // devices share the process's MONOPOKER_APPINIT_URL: one at a time
+    [Collection("Device")]
+    public class StartTests
+    {
+        /// <summary>Lets the app run ("wait 1") until the screen shows <paramref name="text"/> or the time is up; returns the last screen.</summary>
+        static string Until(DeviceProcess phone, string text, int seconds = 10)
+        {
+            var clock = Stopwatch.StartNew();
+            var s = phone.Screen();
+            while (!s.Contains(text) && clock.Elapsed.TotalSeconds < seconds)
+                s = phone.Command("wait 1");
+            return s;
+        }
+
+        [Fact]
+        public void SplashAsksForStorageAndOpensLoginUnlessTheStateIsBlocked()
+        {
+            using (var phone = new DeviceProcess("--no-socket"))
+            {
+                var s = phone.Start();
+                Assert.Contains("== SplashActivity ==", s);
+                Assert.Contains("buttons: [Continue] [Exit]", s);
+                Assert.Matches("permission prompt: allow .* to use WRITE_EXTERNAL_STORAGE\\?", phone.Command("tap Continue"));
+                s = phone.Command("tap deny");
+                Assert.Contains("App can not proceed until the requisite permissions are given", s);
+                Assert.DoesNotContain("LoginActivity", s);
+                phone.Command("tap Continue");
+                phone.Command("tap allow");
+                s = Until(phone, "== LoginActivity ==");
+                Assert.Contains("== LoginActivity ==", s);
+                s = phone.Command("tap btnToLogin");
+                Assert.Contains("txtLoginUserName  EditText", s);
+                Assert.Contains("txtLoginPassword  EditText", s);
+                Assert.Contains("btnLogin  Button", s);
+            }
+            using (var phone = new DeviceProcess("--no-socket", "--state", "Assam"))
+            {
+                phone.Start();
+                phone.Command("tap Continue");
+                phone.Command("tap allow");
+                var s = Until(phone, "geoMsg1");
+                Assert.Contains("== SplashActivity ==", s);
+                Assert.Contains("suspended our services and support in state of Assam", s);
+                s = phone.Command("wait 5");
+                Assert.Contains("== SplashActivity ==", s);
+                Assert.Contains("geoMsg1", s);
+                Assert.DoesNotContain("LoginActivity", s);
+            }
+        }
+    }
+}
