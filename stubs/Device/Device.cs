@@ -28,6 +28,7 @@ namespace DeviceHost
             "          broadcast network-wifi|network-mobile | drop sfs (the game server loses the connection)\n" +
             "          sdk calls [WORD] | sdk push-received|push-shown|push-clicked|push-dismissed JSON | sdk push-action ID JSON\n" +
             "          sdk inapp-prepared|inapp-shown|inapp-dismissed JSON | sdk inapp-clicked ID JSON | sdk conversion|app-open|conversion-fail JSON\n" +
+            "          pick FILE | pick (the system's document picker returns FILE / is closed)\n" +
             "          page WEBVIEW-ID NAME.METHOD [ARG] (the web page calls the app's script interface)\n" +
             "          office kyc USER pan|kyc|selfie verified|rejected (the back office decides a KYC step)\n" +
             "          (a dialog: tap BUTTON-LABEL or tap positive|negative|neutral, item dialog N; a permission prompt: tap allow | tap deny)\n";
@@ -48,6 +49,7 @@ namespace DeviceHost
         /// <summary>Toasts and snackbars that appeared since the last screen (they may be gone by the time it prints).</summary>
         readonly List<object> flashes = new List<object>();
         bool started;
+        int shownLog;
 
         public Device(string dataDir = null, StandInState state = null)
         {
@@ -148,6 +150,12 @@ namespace DeviceHost
                 flashes.Clear();
             }
             var text = ScreenPrinter.Render(gone);
+            // the sounds the device played since the last screen (the platform logs each start)
+            var logLines = Host.LogLines;
+            foreach (var l in logLines.Skip(Math.Min(shownLog, logLines.Count)))
+                if (l.StartsWith("media: playing "))
+                    text += "-- sound: " + l.Substring(15) + "\n";
+            shownLog = logLines.Count;
             lock (notices)
             {
                 if (notices.Count > 0)
@@ -191,6 +199,7 @@ namespace DeviceHost
                     case "open": error = Open(rest); break;
                     case "sdk": error = Sdk(rest); break;
                     case "page": error = Page(rest); break;
+                    case "pick": error = Pick(rest); break;
                     case "office": error = Office(rest); break;
                     case "drop":
                         if (rest != "sfs") return "usage: drop sfs\n";
@@ -227,6 +236,21 @@ namespace DeviceHost
             if (!(FindAnywhere(p[0]) is Android.Webkit.WebView web)) return "no visible web view '" + p[0] + "'";
             var args = p.Length > 2 ? new object[] { p[2] } : new object[0];
             web.CallJavascriptInterface(p[1].Substring(0, dot), p[1].Substring(dot + 1), args);
+            return null;
+        }
+
+        /// <summary>"pick FILE": the person picks FILE in the system's document picker the app opened ("pick" alone: closes it).</summary>
+        public string Pick(string path)
+        {
+            var top = Host.TopExternal;
+            if (top == null || top.Intent.Action != Intent.ActionOpenDocument) return "no document picker is open";
+            if (string.IsNullOrEmpty(path))
+            {
+                Host.AnswerExternal(top, Result.Canceled, null);
+                return null;
+            }
+            if (!File.Exists(path)) return "no file " + path;
+            Host.AnswerExternal(top, Result.Ok, new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(path))));
             return null;
         }
 
@@ -300,6 +324,9 @@ namespace DeviceHost
 
         static string Click(View v)
         {
+            // a touch on a view that takes no clicks goes to the nearest ancestor that does, as on a device
+            for (var up = v; up != null && !(up is AdapterView); up = up.Parent as View)
+                if (up.Clickable || up.HasOnClickListeners) { v = up; break; }
             if (!v.Enabled) return "'" + (ScreenPrinter.IdName(v) ?? v.GetType().Name) + "' is disabled";
             v.PerformClick();
             return null;

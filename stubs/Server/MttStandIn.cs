@@ -22,6 +22,32 @@ namespace Server
             S = state;
         }
 
+        /// <summary>The tournament's (one) table room.</summary>
+        public static string TableName(Tournament t) => "MTT#" + t.Id + "-1";
+
+        /// <summary>The table room's data as the app's RoomInfo reads it (blinds of the first level).</summary>
+        public static ISFSObject TableInfo(StandInState s, Tournament t)
+        {
+            s.BlindStructures.TryGetValue(t.BlindTypeId, out var levels);
+            var first = levels != null && levels.Count > 0 ? levels[0] : null;
+            var o = new SFSObject();
+            o.PutUtfString("roomName", TableName(t));
+            o.PutUtfString("prizeType", t.ChipType);
+            o.PutUtfString("amount", t.Prize.ToString(CultureInfo.InvariantCulture));
+            o.PutInt("minPlayers", 2);
+            o.PutInt("players", t.MaxPlayers);
+            o.PutDouble("buyInLowDecimal", 0);
+            o.PutDouble("buyInHighDecimal", 0);
+            o.PutDouble("smallBlindDecimal", first == null ? 0 : (double)first.SmallBlind);
+            o.PutDouble("bigBlindDecimal", first == null ? 0 : (double)first.BigBlind);
+            o.PutUtfString("turnTime", "20");
+            o.PutUtfString("chipType", t.ChipType);
+            o.PutUtfString("gameType", "MTT");
+            o.PutUtfString("bettingRule", t.BettingRule);
+            o.PutUtfString("ringVariant", t.Variant);
+            return o;
+        }
+
         Tournament Of(string roomName)
         {
             if (roomName == null || !roomName.StartsWith(Command.MTTLobbyRoom + "#"))
@@ -203,6 +229,21 @@ namespace Server
                     ti.PutInt("timeBankTime", 0);
                     ti.PutInt("turnTime", 20);
                     list.Add(new KeyValuePair<string, ISFSObject>(Command.MTTTourneyInfo, ti));
+                }
+                if (now >= t.Start)
+                {
+                    // the started tournament's table: its registered players sit there
+                    var table = new JObject
+                    {
+                        ["tbl"] = TableName(t),
+                        ["pl"] = t.Registered.Count,
+                        ["st"] = 0,
+                        ["lt"] = 0,
+                        ["players"] = new JArray(t.Registered.ToArray()),
+                    };
+                    var tables = new SFSObject();
+                    tables.PutUtfString("MttTableInfo", new JObject { ["mttTables"] = new JArray(table) }.ToString(Newtonsoft.Json.Formatting.None));
+                    list.Add(new KeyValuePair<string, ISFSObject>(Command.MTTTables, tables));
                 }
                 var players = new SFSObject();
                 players.PutBool("isSpadePlayerPresent", false);

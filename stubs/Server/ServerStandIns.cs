@@ -88,11 +88,17 @@ namespace Server
             return this;
         }
 
-        /// <summary>A request's params for the log, without the audit log ("al") every command carries.</summary>
+        /// <summary>A request's params for the log; of the audit log ("al") every command carries, only its parts' names.</summary>
         static string SfsParams(ISFSObject p)
         {
             var copy = SFSObject.NewFromJsonData(p.ToJson());
-            copy.RemoveElement("al");
+            if (copy.ContainsKey("al"))
+            {
+                string parts;
+                try { parts = string.Join(",", JObject.Parse(copy.GetUtfString("al")).Properties().Select(x => x.Name)); }
+                catch (Exception) { parts = "?"; }
+                copy.PutUtfString("al", parts);
+            }
             return copy.ToJson();
         }
 
@@ -123,6 +129,15 @@ namespace Server
                     return rg;
                 }
             }
+            if (command == "game.userJoinedList")
+                lock (State.Sync)
+                {
+                    // the tournaments the user is registered for (the lobby marks them "Registered")
+                    var a = State.Find(userName);
+                    var o = new SFSObject();
+                    o.PutIntArray("joinedTourneyList", a == null ? new int[0] : State.Tournaments.Where(t => t.Registered.Contains(a.UserId)).Select(t => t.Id).ToArray());
+                    return o;
+                }
             if (command != "game.account" && command != "game.reloadchips") return null;
             lock (State.Sync)
             {
@@ -150,7 +165,10 @@ namespace Server
                     foreach (var r in t.Rooms)
                         SmartFox.AddRoom(r.RoomName(t), t.ConfigId, t.MaxPlayers, RoomInfo(t, r));
                 foreach (var m in State.Tournaments)
+                {
                     SmartFox.AddRoom("MTTLobby#" + m.Id, m.Id);
+                    SmartFox.AddRoom(MttStandIn.TableName(m), m.Id, m.MaxPlayers, MttStandIn.TableInfo(State, m));
+                }
             }
         }
 

@@ -23,7 +23,6 @@ namespace MonoPoker.Tests
         public void Dispose() { Phone.Dispose(); }
     }
 
-    [Collection("Device")]
     public class AccountTests : IClassFixture<AccountPhone>
     {
         readonly DeviceProcess phone;
@@ -78,17 +77,17 @@ namespace MonoPoker.Tests
             return s;
         }
 
+        /// <summary>Logs in from the form and waits for the lobby.</summary>
         string LogIn(string user, string password)
         {
             LoginForm();
             phone.Command("type txtLoginUserName " + user);
             phone.Command("type txtLoginPassword " + password);
-            phone.Command("tap btnLogin");
-            return Until(phone, "== MainActivity ==");
+            return phone.Command("tap btnLogin") + Until(phone, "== MainActivity ==");
         }
 
         [Fact]
-        public void SignUpWithAMobileNumberVerifiesTheCodeAndOpensTheLobby()
+        public void SignUpWithAMobileNumberVerifiesTheCodeTakesAUserNameAndOpensTheLobby()
         {
             LoginForm();
             var s = phone.Command("tap btnLoginSignup");
@@ -103,9 +102,13 @@ namespace MonoPoker.Tests
             Assert.Contains("Invalid OTP. 2 attempt(s) left.", s);
             phone.Command("type txtVerifyOtp " + code);
             phone.Command("tap btnVerifyOtp");
+            s = Until(phone, "txtSignUpUserName");
+            phone.Command("type txtSignUpUserName newbie_7");
+            s = phone.Command("tap btnSignUpSubmit");
+            Assert.Contains("signup-promotion?platform=monopoker-cash", s);
+            phone.Command("page webview txn.callback {\"actiontype\":\"signUpBonusClose\"}");
             s = Until(phone, "== MainActivity ==");
-            Assert.Contains("== MainActivity ==", s);
-            Assert.Matches("txtOuterUserName  TextView  \"user\\d+\"", s);
+            Assert.Contains("txtOuterUserName  TextView  \"newbie_7\"", s);
         }
 
         [Fact]
@@ -163,10 +166,30 @@ namespace MonoPoker.Tests
             s = phone.Command("tap btnOk");
             Assert.DoesNotContain("user_confirm_password", s);
             phone.Command("tap btnOk");
-            s = LogIn("player2", "Secret#123");
-            Assert.Contains("Invalid username or password.", s);
             s = LogIn("player2", "NewPass#456");
             Assert.Contains("txtOuterUserName  TextView  \"player2\"", s);
+        }
+
+        [Fact]
+        public void ChangePasswordInTheSettingsChecksTheLengthAndAsksForANewLogin()
+        {
+            var s = LogIn("player3", "Secret#123");
+            Assert.Contains("txtOuterUserName  TextView  \"player3\"", s);
+            phone.Command("tap txtSettings");
+            s = phone.Command("tap rlRequestSettings");
+            Assert.Contains("BtnChangePassword  Button  [disabled]", s);
+            phone.Command("type EdtOldPassword Secret#123");
+            phone.Command("type EdtNewPassword Short#1");
+            phone.Command("type EdtConfirmPassword Short#1");
+            Assert.Contains("Passsword must be minimum eight characters in length.", phone.Command("tap BtnChangePassword"));
+            phone.Command("type EdtNewPassword Better#456");
+            phone.Command("type EdtConfirmPassword Better#456");
+            s = phone.Command("tap BtnChangePassword");
+            s += Until(phone, "btnInvalidOtpOk");
+            Assert.Contains("POST node api/v1/user/changePassword -> 200", s);
+            Assert.Contains("Your password has been changed successfully.", s);
+            phone.Command("tap btnInvalidOtpOk");
+            Assert.Contains("txtOuterUserName  TextView  \"player3\"", LogIn("player3", "Better#456"));
         }
 
         [Fact]

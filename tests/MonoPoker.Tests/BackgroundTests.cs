@@ -77,14 +77,17 @@ namespace MonoPoker.Tests
             Assert.Contains("WebEngage.OnActivityResumed(SplashActivity)", device.Calls("WebEngage.On"));
         }
 
-        // AN1, AN2, X3: after the log-in the events carry the player's id and name, and the lobby is the screen.
+        // AN1, AN2, AN4, X2, X3: after the log-in the events carry the player's id and name, and the lobby is the screen.
         [Fact]
         public void TheLogInIsReportedWithThePlayersIdAndTheLobbyScreen()
         {
             Assert.Contains(device.Calls("Firebase.LogEvent(UX"), c => c.Contains("user_id=1001") && c.Contains("user_name=player1"));
             Assert.Contains(device.Calls("Firebase.SetCurrentScreen"), c => c.StartsWith("Firebase.SetCurrentScreen(Lobby View, MainActivity"));
+            Assert.Contains("com/prideno/sdk/android/User.login.(Ljava/lang/String;)V(1001)", device.Calls("User.login"));
             Assert.Contains(device.Calls("Analytics.screenNavigated"), c => c.EndsWith("(lobby, System.Collections.Generic.Dictionary`2[System.String,Java.Lang.Object])"));
             Assert.Contains("AppsFlyer.TrackEvent(First_Install, {af_customer_user_id=, player_id=-1})", device.Calls("First_Install"));
+            // AN4: the audit log goes with the game-server commands, holding the parts appInitData asks for (here the location)
+            Assert.Contains("sfs: player1 game.account {\"chipType\":\"\",\"roomName\":\"\",\"al\":\"li\"}", device.StartLog);
         }
 
         // B2, B3: a switch from Wi-Fi to mobile data, then the game server loses the connection: the
@@ -95,20 +98,107 @@ namespace MonoPoker.Tests
             var s = device.Phone.Command("broadcast network-mobile");
             s += device.Phone.Command("drop sfs");
             s += device.Until("game.onBackground");
-            Assert.Contains("sfs: player1 game.onBackground {\"IsNetworkSwitch\":true}", s);
+            Assert.Contains("sfs: player1 game.onBackground {\"IsNetworkSwitch\":true,", s);
             Assert.Contains("sfs: player1 user.getUserSettings", s.Substring(s.IndexOf("game.onBackground", StringComparison.Ordinal)));
             s = device.Until("KeepAlive", 10);
             Assert.Contains("sfs: player1 KeepAlive", s);
             device.Phone.Command("broadcast network-wifi");
         }
 
-        // X5, N2: the engagement SDK reports a tap on an in-app message's button; its link opens the cashier.
+        // X5, N2: the engagement SDK reports a tap on an in-app message's button; its link opens the cashier with the amount.
         [Fact]
-        public void ATapOnAnInAppMessagesCashierButtonOpensTheCashier()
+        public void ATapOnAnInAppMessagesCashierButtonOpensTheCashierWithItsAmount()
         {
             var s = device.Phone.Command("sdk inapp-clicked b1 {\"actions\":[{\"actionEId\":\"b1\",\"actionText\":\"Add\",\"actionLink\":\"w%3A%2F%2Fp%2Fopen_url_in_browser%2Ftype%3Acashier%23amount%3A100%23bonuscode%3AX\",\"actionCategory\":\"CTA\",\"type\":\"DEEP_LINK\",\"isPrime\":true}]}");
             Assert.Contains("== CashierActivity ==", s);
-            device.Phone.Command("back");
+            Assert.Contains("txtChooseAnotherAmount  EditText  \"100\"", s);
+            BackToLobby();
+        }
+
+        // AN1: AppsFlyer's conversion data of a first launch; its cashier action opens the cashier with the amount.
+        [Fact]
+        public void AFirstLaunchConversionWithACashierActionOpensTheCashierWithItsAmount()
+        {
+            var s = device.Phone.Command("sdk conversion {\"is_first_launch\":\"true\",\"media_source\":\"campaignA\",\"actiontype\":\"cashier\",\"amount\":\"500\"}");
+            Assert.Contains("== CashierActivity ==", s);
+            Assert.Contains("txtChooseAnotherAmount  EditText  \"500\"", s);
+            BackToLobby();
+        }
+
+        void BackToLobby()
+        {
+            device.Phone.Command("tap imgBuyChipBankingLobby");
+            Assert.Contains("== MainActivity ==", device.Until("== MainActivity =="));
+        }
+    }
+
+    // B3: the game server says this account logged in on another device; the session ends with the code's message.
+    public class ForcedLogOutTests : IClassFixture<BackgroundPhone>
+    {
+        readonly BackgroundPhone device;
+
+        public ForcedLogOutTests(BackgroundPhone device) { this.device = device; }
+
+        [Fact]
+        public void ALogInOnAnotherDeviceDisconnectsThisOne()
+        {
+            var s = device.Phone.Command("push sfs userDisconnect {\"userNewDevice\":\"Pixel 7\"}");
+            Assert.Contains("alertMessage  TextView  \"Since, you have logged in on Pixel 7, you are being disconnected from this device\"", s);
+            s = device.Phone.Command("wait 6");
+            Assert.DoesNotContain("KeepAlive", s);
+        }
+    }
+
+    // B4: the game server loses the connection while a table is open; after the app logs in again
+    // the server lists the rooms the player still sits in and the app rejoins the table.
+    public class TableRestoreTests : IClassFixture<BackgroundPhone>
+    {
+        readonly BackgroundPhone device;
+
+        public TableRestoreTests(BackgroundPhone device) { this.device = device; }
+
+        [Fact]
+        public void AfterALostConnectionTheOpenTableIsRestored()
+        {
+            device.Phone.Command("tap fbView");
+            device.Phone.Command("item lvCash 0");
+            var s = device.Phone.Command("tap btnWatch") + device.Until("game.clientready");
+            Assert.Contains("== GameActivity ==", s);
+            s = device.Phone.Command("drop sfs");
+            s += device.Until("game.clientready");
+            var again = s.Substring(s.IndexOf("sfs: player1 user.getUserSettings", StringComparison.Ordinal));
+            Assert.Contains("sfs: player1 game.clientready {\"reCon\":false", again);
+            Assert.Contains("== GameActivity ==", device.Phone.Screen());
+        }
+    }
+
+    // B1: at the table, the screen goes off: the game is silent (my turn plays no sound) until it comes on again.
+    public class ScreenOffSilenceTests : IClassFixture<BackgroundPhone>
+    {
+        readonly BackgroundPhone device;
+
+        public ScreenOffSilenceTests(BackgroundPhone device) { this.device = device; }
+
+        string MyTurn(int key) => device.Phone.Command("push sfs UserTurn {\"roomName\":\"RING#5002\",\"playerid\":1001,\"gameStateKey\":" + key +
+            ",\"raiseToDecimal\":4.0,\"raiseToHighDecimal\":140.0,\"PlayerActionChoices\":\"{\\\"raiseAllowed\\\":true,\\\"raiseLowDecimal\\\":4.0,\\\"raiseHighDecimal\\\":140.0," +
+            "\\\"raiseStepDecimal\\\":1.0,\\\"callAllowed\\\":true,\\\"callAmountDecimal\\\":2.0,\\\"foldAllowed\\\":true,\\\"turnTime\\\":20,\\\"totalPotAmountDecimal\\\":3.0}\"}");
+
+        [Fact]
+        public void WithTheScreenOffMyTurnPlaysNoSoundAndWithItOnAgainItDoes()
+        {
+            device.Phone.Command("tap Skip");
+            device.Phone.Command("item lvCashFreerollRooms 1");
+            device.Until("RLSeatHolder1");
+            device.Phone.Command("tap rlSitHere");
+            device.Phone.Command("tap btnBuyOK");
+            Assert.Contains("txtUser  TextView  \"player1\"", device.Until("txtUser  TextView  \"player1\""));
+            device.Phone.Command("broadcast screen-off");
+            var s = MyTurn(7) + device.Phone.Command("wait 1");
+            Assert.Contains("button_Footer_Call", s);
+            Assert.DoesNotContain("-- sound:", s);
+            device.Phone.Command("broadcast screen-on");
+            s = MyTurn(8) + device.Phone.Command("wait 1");
+            Assert.Contains("-- sound: raw/YourTurn", s);
         }
     }
 }

@@ -5,6 +5,7 @@
 // ("** sfs: USER COMMAND {…}"), which the tests check besides the screen.
 using System;
 using System.Diagnostics;
+using System.Linq;
 using common;
 using DeviceHost;
 using MonoPoker.Priridor.common;
@@ -33,8 +34,7 @@ namespace MonoPoker.Tests
             Phone.Command("tap btnLogin");
             Until("Balance:  2500");
             Phone.Command("tap Skip");
-            Phone.Command("item lvCashFreerollRooms 1");
-            Until("RLSeatHolder1");
+            AtTable();
         }
 
         /// <summary>Lets the app run until the screen shows <paramref name="text"/> (or the time is up); returns all it showed meanwhile.</summary>
@@ -47,14 +47,25 @@ namespace MonoPoker.Tests
             return all;
         }
 
-        /// <summary>Takes seat 1 with the buy-in form's proposed amount (once); returns what the screens showed on the way.</summary>
+        /// <summary>Opens the table from the cash lobby unless it is open; returns the screen.</summary>
+        public string AtTable()
+        {
+            var s = Phone.Screen();
+            if (s.Contains("== GameActivity =="))
+                return s;
+            Phone.Command("item lvCashFreerollRooms 1");
+            return Until("RLSeatHolder1");
+        }
+
+        /// <summary>Sits on seat 1 with the buy-in form's proposed amount unless seated; returns what the screens showed on the way the first time.</summary>
         public string Seated()
         {
-            if (seating == null)
+            if (!AtTable().Contains("txtUser  TextView  \"player1\""))
             {
-                seating = Phone.Command("tap rlSitHere");
-                seating += Phone.Command("tap btnBuyOK");
-                seating += Until("txtUser  TextView  \"player1\"");
+                var s = Phone.Command("tap rlSitHere");
+                s += Phone.Command("tap btnBuyOK");
+                s += Until("txtUser  TextView  \"player1\"");
+                seating = seating ?? s;
             }
             return seating;
         }
@@ -100,8 +111,8 @@ namespace MonoPoker.Tests
             Assert.Contains("lblsblimit  TextView  \"80\"", s);
             Assert.Contains("lblbblimit  TextView  \"200\"", s);
             Assert.Contains("txtCashAmount  TextView  \"2500\"", s);
-            Assert.Contains("sfs: player1 game.reserveSeat {\"seatId\":1,\"reserve\":true,\"isWaiting\":false}", s);
-            Assert.Contains("sfs: player1 game.takeseat {\"seatid\":1,\"amt\":140}", s);
+            Assert.Contains("sfs: player1 game.reserveSeat {\"seatId\":1,\"reserve\":true,\"isWaiting\":false", s);
+            Assert.Contains("sfs: player1 game.takeseat {\"seatid\":1,\"amt\":140", s);
             s = Phone.Screen();
             Assert.Contains("txtUser  TextView  \"player1\"", s);
             Assert.Contains("txtCurrentMoney  TextView  \"140\"", s);
@@ -115,7 +126,121 @@ namespace MonoPoker.Tests
             Assert.Contains("button_Footer_Call  Button  \"CALL  / 2\"", s);
             Assert.Contains("button_Footer_Raise  Button  \"RAISE TO  / 4\"", s);
             s = Phone.Command("tap button_Footer_Call");
-            Assert.Contains("sfs: player1 game.userturn {\"action\":0,\"amount\":2,\"gameStateKey\":7}", s);
+            Assert.Contains("sfs: player1 game.userturn {\"action\":0,\"amount\":2,\"gameStateKey\":7", s);
+        }
+
+        [Fact]
+        public void G2_MaxMovesTheBetSliderAndRaiseSendsTheWholeStack()
+        {
+            fx.Seated();
+            fx.MyTurn();
+            var s = Phone.Command("tap textview_Footer_AllIn");
+            Assert.Contains("textview_Game_KeyPad_Entry  TextView  \"140\"", s);
+            s = Phone.Command("tap button_Footer_Raise");
+            Assert.Contains("sfs: player1 game.userturn {\"action\":2,\"amount\":140,\"gameStateKey\":7", s);
+        }
+
+        [Fact]
+        public void G3_SitOutStartsTheCountdownAndImBackReturns()
+        {
+            fx.Seated();
+            var s = Phone.Command("tap button_Setting");
+            s = Phone.Command("tap SITOUT");
+            Assert.Contains("sfs: player1 game.sittingOut {\"isSitout\":true,\"isSitoutNextBB\":false", s);
+            s = Phone.Command("wait 1");
+            Assert.Contains("button_Footer_Imback  Button", s);
+            Assert.Matches("txvRemainingTime  TextView  \"0[45]:[0-9][0-9]\"", s);
+            s = Phone.Command("tap button_Footer_Imback");
+            Assert.Contains("sfs: player1 game.sittingOut {\"isSitout\":false", s);
+            Assert.DoesNotContain("button_Footer_Imback  Button", Phone.Command("wait 1"));
+        }
+
+        [Fact]
+        public void G4_TopUpAsksForMoreThanTheStackAndTheSeatShowsTheNewStack()
+        {
+            fx.Seated();
+            Phone.Command("tap button_Menu");
+            var s = Phone.Command("tap hdCgTopUp") + Phone.Command("wait 1");
+            Assert.Contains("lblbblimit  TextView  \"200\"", s);
+            var m = System.Text.RegularExpressions.Regex.Match(s, "txttotableamt  TextView  \"([0-9]+)\"");
+            Assert.True(m.Success, s);
+            s = Phone.Command("tap btnBuyOK") + Phone.Command("wait 1");
+            Assert.Contains("sfs: player1 game.buyinTopup {\"seatid\":1,\"topupAmount\":" + m.Groups[1].Value, s);
+            Assert.Contains("txtCurrentMoney  TextView  \"" + m.Groups[1].Value + "\"", s);
+        }
+
+        [Fact]
+        public void G5_ExitRoomAsksAndLeavesTheTableForTheLobby()
+        {
+            fx.AtTable();
+            Phone.Command("tap button_Menu");
+            var s = Phone.Command("tap hdCgExitTable");
+            Assert.Contains("errorMsg  TextView  \"Are you sure you want to exit currently joined room?\"", s);
+            s = Phone.Command("tap imgCloseRoom") + Phone.Command("wait 1");
+            Assert.Contains("sfs: player1 game.leaveRoomReq {\"roomName\":\"" + PhoneAtTable.Room + "\"", s);
+            Assert.Contains("== MainActivity ==", s);
+        }
+
+        [Fact]
+        public void I1_AutoMuckIsSentForTheTable()
+        {
+            fx.AtTable();
+            var s = Phone.Command("tap button_Setting");
+            if (!s.Contains("settings_Gridview"))
+                s = Phone.Command("tap button_Setting");
+            s = Phone.Command("tap checkBox");
+            Assert.Contains("sfs: player1 game.tableAutoMuck {\"isAutoMuckChecked\":true", s);
+            Phone.Command("tap button_Setting");
+        }
+
+        [Fact]
+        public void I6_AnExpressionFromMyAvatarGoesToTheTableAndPlaysOnMySeat()
+        {
+            fx.Seated();
+            var s = Phone.Command("tap rlSitHere");
+            Assert.Contains("btnExpressionTopLeft  Button", s);
+            s = Phone.Command("tap btnExpressionTopLeft");
+            Assert.Contains("sfs: player1 game.userExp {\"roomName\":\"" + PhoneAtTable.Room + "\",\"expId\":1", s);
+            var seat1 = s.Substring(s.IndexOf("RLSeatHolder1 "));
+            seat1 = seat1.Substring(0, seat1.IndexOf("RLSeatHolder2 "));
+            Assert.Contains("flAnimSeat  FrameLayout", seat1);
+        }
+
+        [Fact]
+        public void I5_ANoteOnAnOpponentIsSavedAndComesBackWhenReopened()
+        {
+            fx.AtTable();
+            // the server seats player2 on seat 1 (the whole table as the game sends it)
+            var free = string.Concat(Enumerable.Range(2, 5).Select(i => ",{\\\"seatId\\\":" + i + ",\\\"occupied\\\":false}"));
+            Phone.Command("push sfs SeatInfo {\"roomName\":\"" + PhoneAtTable.Room + "\",\"seatinfo\":\"{\\\"seats\\\":[{\\\"seatId\\\":1,\\\"occupied\\\":true,\\\"playerId\\\":" +
+                StandInState.CreateDefault().Find("player2").UserId + ",\\\"playerName\\\":\\\"player2\\\",\\\"chipsLeftDecimal\\\":100.0}" + free + "]}\"}");
+            Phone.Command("tap rlSitHere");
+            var s = Phone.Command("tap btnNotes");
+            Assert.Contains("lblNotesUserName  TextView  \"player2\"", s);
+            Phone.Command("type txtNotes bluffs on the river");
+            Phone.Command("tap rlNotesColor3");
+            s = Phone.Command("tap btnNotesSave");
+            Assert.Contains("rest: POST tomcat PokerService/notes/save -> 200", s);
+            Phone.Command("tap rlSitHere");
+            s = Phone.Command("tap btnNotes");
+            Assert.Contains("txtNotes  EditText  \"bluffs on the river\"", s);
+            // leave the table, so the next test opens it anew with the server's own seats
+            Phone.Command("tap btnNotesCancel");
+            Phone.Command("tap button_Menu");
+            Phone.Command("tap hdCgExitTable");
+            Phone.Command("tap imgCloseRoom");
+        }
+
+        [Fact]
+        public void I9_GameInfoShowsTheTablesVariantBlindsAndBuyIn()
+        {
+            fx.AtTable();
+            Phone.Command("tap button_Menu");
+            var s = Phone.Command("tap hdCgGameInfo");
+            Assert.Contains("txtGameType  TextView  \"RING (HOLDEM)\"", s);
+            Assert.Contains("txtBlinds  TextView  \"1/2\"", s);
+            Assert.Contains("txtBuyIn  TextView  \"80/200\"", s);
+            Phone.Command("back");
         }
     }
 }

@@ -115,8 +115,6 @@ namespace MonoPoker
                     break;
 
                 case "signUpBonusClose":
-                    LoginActivity loginActivity1 = (LoginActivity)context;
-                    loginActivity1.congrates.StartLogin();
                     afterDeeplinkingCallback?.Invoke();
                     break;
             }

@@ -237,6 +237,10 @@ namespace Android.Content.PM
 		internal ComponentName ResolveActivityComponent (Intent intent)
 		{
 			var t = Host.ResolveActivity (intent);
+			// the system's document picker (part of Android itself) answers a request for a document;
+			// the device answers it with a file (Host.AnswerExternal)
+			if (t == null && intent.Action == Intent.ActionOpenDocument)
+				return new ComponentName ("com.android.documentsui", "com.android.documentsui.picker.PickActivity");
 			return t == null ? null : new ComponentName (Host.PackageName, t.FullName);
 		}
 

@@ -332,7 +332,8 @@ namespace Java.Lang
 		public static explicit operator bool (Boolean value) => value.value;
 	}
 
-	public sealed class Integer : Number, IComparable
+	// IConvertible: the app reads an int put in a view's Tag back with Convert.ToInt32 (SettingsAdapter).
+	public sealed class Integer : Number, IComparable, IConvertible
 	{
 		readonly int value;
 		public const int MaxValue = int.MaxValue;
@@ -354,6 +355,23 @@ namespace Java.Lang
 		public override int GetHashCode () => value;
 		public int CompareTo (Java.Lang.Object o) => value.CompareTo (((Integer) o).value);
 		public static explicit operator int (Integer value) => value.value;
+		TypeCode IConvertible.GetTypeCode () => TypeCode.Int32;
+		bool IConvertible.ToBoolean (IFormatProvider p) => ((IConvertible) value).ToBoolean (p);
+		byte IConvertible.ToByte (IFormatProvider p) => ((IConvertible) value).ToByte (p);
+		char IConvertible.ToChar (IFormatProvider p) => ((IConvertible) value).ToChar (p);
+		DateTime IConvertible.ToDateTime (IFormatProvider p) => ((IConvertible) value).ToDateTime (p);
+		decimal IConvertible.ToDecimal (IFormatProvider p) => value;
+		double IConvertible.ToDouble (IFormatProvider p) => value;
+		short IConvertible.ToInt16 (IFormatProvider p) => ((IConvertible) value).ToInt16 (p);
+		int IConvertible.ToInt32 (IFormatProvider p) => value;
+		long IConvertible.ToInt64 (IFormatProvider p) => value;
+		sbyte IConvertible.ToSByte (IFormatProvider p) => ((IConvertible) value).ToSByte (p);
+		float IConvertible.ToSingle (IFormatProvider p) => value;
+		string IConvertible.ToString (IFormatProvider p) => value.ToString (p);
+		object IConvertible.ToType (Type t, IFormatProvider p) => ((IConvertible) value).ToType (t, p);
+		ushort IConvertible.ToUInt16 (IFormatProvider p) => ((IConvertible) value).ToUInt16 (p);
+		uint IConvertible.ToUInt32 (IFormatProvider p) => ((IConvertible) value).ToUInt32 (p);
+		ulong IConvertible.ToUInt64 (IFormatProvider p) => ((IConvertible) value).ToUInt64 (p);
 	}
 
 	public sealed class Long : Number, IComparable

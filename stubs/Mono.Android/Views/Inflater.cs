@@ -88,9 +88,26 @@ namespace Android.Views
             }
             // with no parent the XML layout_* attributes are dropped, as on a device
             if (parent != null) v.LayoutParameters = parent.GenerateLayoutParams(attrs);
+            // android:onClick names a public method (View) of the context, looked up when clicked
+            string onClick = attrs.AndroidValue("onClick");
+            if (onClick != null) v.Click += (sender, e) => InvokeOnClick(v, onClick);
             if (v is ViewGroup g) InflateChildren(el, g);
             v.OnFinishInflateInternal();
             return v;
+        }
+
+        void InvokeOnClick(View v, string method)
+        {
+            for (object target = context; target != null; target = (target as ContextWrapper)?.BaseContext)
+            {
+                var m = target.GetType().GetMethod(method, new[] { typeof(View) });
+                if (m != null)
+                {
+                    m.Invoke(target, new object[] { v });
+                    return;
+                }
+            }
+            throw new Java.Lang.IllegalStateException("Could not find method " + method + "(View) in a parent or ancestor Context for android:onClick attribute defined on view class " + v.GetType().Name);
         }
 
         /// <summary>

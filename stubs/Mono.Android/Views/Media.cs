@@ -109,6 +109,7 @@ namespace Android.Media
             if (!Allowed(State.Prepared, State.Started, State.Paused, State.Completed)) return;
             if (state == State.Completed) CurrentPosition = 0;
             state = State.Started;
+            Android.App.Host.Log("media: playing " + Source);
             int gen = ++generation;
             if (Looping) return;
             UiRun(() =>

@@ -1,5 +1,5 @@
 // Stand-in for the game's REST API: accounts (log-in with password or one-time code, sign-up with
-// a mobile number, forgotten and changed passwords, session checks, log-out, block disputes).
+// a mobile number and a chosen user name, forgotten and changed passwords, session checks, log-out, block disputes).
 // Codes are checked against the stand-in's state; one-time codes go out as messages in the
 // state's outbox (the device shows them as the SMS or e-mail the person would get).
 using System;
@@ -28,6 +28,7 @@ namespace Server.Rest
             http.Add("POST", "node", "api/v1/user/login/verifyOtp", L(LoginVerifyOtp));
             http.Add("POST", "node", "api/v1/user/register/send-otp", L(RegisterSendOtp));
             http.Add("POST", "node", "api/v1/user/register", L(RegisterUser));
+            http.Add("POST", "node", "api/v1/user/update-username", L(UpdateUserName));
             http.Add("POST", "node", "api/v1/user/forgot-password/detect-user", L(ForgotDetect));
             http.Add("POST", "node", "api/v1/user/forgot-password/send-otp", L(ForgotSendOtp));
             http.Add("POST", "node", "api/v1/user/forgot-password/verify-otp", L(ForgotVerifyOtp));
@@ -206,13 +207,27 @@ namespace Server.Rest
             if (err != null) return err;
             if (S.Accounts.Any(x => x.Mobile == mobile)) return Node(1016, "This mobile number is already registered. Please login.");
             var a = S.AddAccount(null, null, mobile, null);
-            a.UserName = "user" + a.UserId;
+            // a new mobile account has no user name of its own yet: the app asks for one (SignUpDetails)
+            a.UserName = "guest#" + a.UserId;
             a.SignupCode = r["signupCode"];
             // a one-use code the app exchanges at login/verifyOtp for the first session
             var temp = new OneTimeCode { Code = S.NewCode(8), AttemptsLeft = 1, Expires = DateTime.Now.AddMinutes(S.OtpMinutes) };
             S.Codes["login:" + a.UserId] = temp;
             return Ok(new JObject { ["userId"] = a.UserId.ToString(), ["userName"] = a.UserName, ["tempotp"] = temp.Code, ["mobile"] = mobile },
                 "Registration Successful!");
+        }
+
+        /// <summary>The sign-up step that gives a new (guest) account its user name.</summary>
+        Reply UpdateUserName(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            var name = (r["userName"] ?? "").Trim();
+            if (!Regex.IsMatch(name, "^[A-Za-z0-9_]{4,16}$")) return Node(1023, "Username should have 4 to 16 letters, digits or underscores.");
+            if (!a.UserName.StartsWith("guest#", StringComparison.OrdinalIgnoreCase)) return Node(1024, "Your username is already set.");
+            if (S.Find(name) != null) return Node(1026, "This username is already taken. Please try another.");
+            a.UserName = name;
+            return Ok(null, "Welcome " + name + "! Your account is ready.");
         }
 
         // ---- forgotten password ----

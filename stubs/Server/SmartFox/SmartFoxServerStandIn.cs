@@ -34,7 +34,7 @@ namespace Server
         public const short ErrorZone = 2, ErrorAlreadyLogged = 6, ErrorSession = 10, ErrorNoRoom = 19, ErrorRoomFull = 20;
 
         // What a request does besides answering.
-        enum Act { Echo, Rooms, RowClick, SeatRequest, Seat, JoinedList, Leave, SaveSettings, Settings, Preferences, PrivateCreate, PrivateJoin, PrivateList, Broadcast, ClientReady, Reserve, TakeSeat, LeaveSeat, TopUp, None }
+        enum Act { Echo, Rooms, RowClick, SeatRequest, Seat, JoinedList, Leave, SaveSettings, Settings, Preferences, PrivateCreate, PrivateJoin, PrivateList, Broadcast, ClientReady, Reserve, TakeSeat, LeaveSeat, TopUp, SitOut, None }
 
         sealed class Reply
         {
@@ -70,7 +70,7 @@ namespace Server
             ["game.reserveSeat"] = R(Command.AllowTakeSeat, Act.Reserve, "{\"asWaiting\":false}"),
             ["game.buyinTopup"] = R(Command.TopUpResponse, Act.TopUp),
             ["game.waitlist"] = R(Command.WaitListUpdate),
-            ["game.sittingOut"] = R(Command.SittingOut),
+            ["game.sittingOut"] = R(Command.SittingOut, Act.SitOut),
             ["game.userturn"] = R(Command.UserAction, Act.Broadcast),
             ["game.leaveSeatNextHand"] = R(Command.respondLeaveSeatNextHand),
             ["game.tableAutoMuck"] = R(Command.tableAutoMuck, Act.Echo, "{\"isAutoMuckChecked\":false}"),
@@ -627,11 +627,12 @@ namespace Server
                 case Act.Rooms:
                     {
                         // Rooms of the asked config ("Id"), or the named room; fullest first is the app's choice.
+                        // A tournament's tables ("MTT#…") share its config id but are joined by name only.
                         int id = request.GetInt("Id");
                         string named = request.GetUtfString("roomName");
                         string[] names;
                         lock (sync)
-                            names = rooms.Values.Where(r => string.IsNullOrEmpty(named) ? r.ConfigId == id : r.Name == named).Select(r => r.Name).ToArray();
+                            names = rooms.Values.Where(r => string.IsNullOrEmpty(named) ? r.ConfigId == id && !r.Name.StartsWith("MTT#") : r.Name == named).Select(r => r.Name).ToArray();
                         p.PutUtfStringArray("rooms", names);
                         break;
                     }
@@ -666,6 +667,8 @@ namespace Server
                         var mine = RoomsOf(user);
                         p.PutIntArray("joinedGameList", mine.Where(r => !r.Name.StartsWith(Command.MTTLobbyRoom)).Select(r => r.ConfigId).Distinct().ToArray());
                         p.PutIntArray("joinedTourneyList", mine.Where(r => r.Name.StartsWith(Command.MTTLobbyRoom)).Select(r => r.ConfigId).Distinct().ToArray());
+                        // the sit & go tables the user sits in (LobbyController.getUserJoinedList reads the list unchecked)
+                        p.PutUtfStringArray("joinedSNGTableList", mine.Where(r => r.Name.StartsWith("STT#")).Select(r => r.Name).ToArray());
                         break;
                     }
                 case Act.Leave:
@@ -826,19 +829,31 @@ namespace Server
                         p.PutInt("myChips", (int)amt);
                         break;
                     }
+                case Act.SitOut:
+                    // no hand runs at the stand-in's tables, so a sit-out (or coming back) takes effect at once; a sit-out lasts 300 s
+                    p.PutInt("playerId", c.Account.PlayerId);
+                    p.PutBool("isRequested", false);
+                    p.PutBool("isEliminated", false);
+                    p.PutBool("enableSitoutButton", true);
+                    p.PutInt("timer", request.GetBool("isSitout") || request.GetBool("isSitoutNextBB") ? 300 : 0);
+                    break;
                 case Act.LeaveSeat:
                     if (room != null && FreeSeats(room, user))
                         SendToRoom(room, ExtensionMessage(Command.SeatInfo, SeatInfoOf(room), room.Id));
                     break;
                 case Act.TopUp:
                     {
-                        double add = request.GetDouble("topupAmount");
+                        // the amount asked for is the stack to have at the table (the app checks it lies above the stack, within the buy-in)
+                        double total = request.GetDouble("topupAmount"), add = 0;
                         SeatState mine;
                         lock (sync)
                             mine = room?.Seats.Values.FirstOrDefault(x => x.Name == user && x.Occupied);
                         if (mine != null)
                             lock (sync)
-                                mine.Chips += add;
+                            {
+                                add = total - mine.Chips;
+                                mine.Chips = total;
+                            }
                         p.PutUtfString("status", mine != null ? "SUCCESS" : "FAILED");
                         p.PutUtfString("info", mine != null ? "" : "Not seated");
                         p.PutDouble("chipsAddedDecimal", mine != null ? add : 0);
@@ -846,7 +861,10 @@ namespace Server
                         break;
                     }
                 case Act.Broadcast:
-                    p.PutInt("from", c.Account.PlayerId);
+                    // "from" is the sender's seat at the table (an item names it in the request)
+                    if (!request.ContainsKey("from"))
+                        lock (sync)
+                            p.PutInt("from", room == null ? 0 : room.Seats.Where(x => x.Value.Name == user && x.Value.Occupied).Select(x => x.Key).DefaultIfEmpty(0).First());
                     p.PutInt("playerid", c.Account.PlayerId);
                     if (request.ContainsKey("amount"))
                     {
@@ -869,7 +887,7 @@ namespace Server
                     p.Put(k, roomExtra.GetData(k));
 
             var message = ExtensionMessage(reply.Response, p, room?.Id ?? -1);
-            if (reply.Act == Act.Broadcast && room != null)
+            if ((reply.Act == Act.Broadcast || reply.Act == Act.SitOut) && room != null)
                 SendToRoom(room, message);
             else
                 Send(c, message);

@@ -39,7 +39,7 @@ namespace Sfs2X.Logging
         {
             if (level < LoggingLevel)
                 return;
-            if (EnableConsoleTrace || level == LogLevel.ERROR)
+            if (EnableConsoleTrace)
                 System.Console.Error.WriteLine("[SFS - " + level + "] " + message);
             if (EnableEventDispatching)
                 owner.DispatchLogEvent(level, new Dictionary<string, object> { { "message", message } });

@@ -982,13 +982,13 @@ namespace MonoPoker.Global
         {
             get
             {
-                if (myPlayerId == -1)
+                if (myPlayerId == -1 || !webEngageFlag)
                 {
                     try
                     {
                         // Each link is checked because this can run before connection or login has
                         // finished; in that case -1 is returned and a later call tries again.
-                        if (Current.sfsclient!=null && Current.sfsclient.smartfox!=null && Current.sfsclient.smartfox.MySelf!=null && Current.sfsclient.smartfox.MySelf.ContainsVariable("PlayerId"))
+                        if (myPlayerId == -1 && Current.sfsclient!=null && Current.sfsclient.smartfox!=null && Current.sfsclient.smartfox.MySelf!=null && Current.sfsclient.smartfox.MySelf.ContainsVariable("PlayerId"))
                         {
                             myPlayerId = ((Variable)GlobalApp.Current.sfsclient.smartfox.MySelf.GetVariable("PlayerId")).GetIntValue();
                         }

@@ -233,14 +233,14 @@ namespace MonoPoker.PG
         }
 
         /// <summary>
-        /// Compares against the server's clock from GlobalApp, not the device's. An expiry exactly
-        /// equal to now counts as valid.
+        /// Compares against the server's clock from GlobalApp, not the device's. A card is valid
+        /// through the last day of its expiry month (cardExpiryVal gives the month's first day).
         /// </summary>
         public static bool validateCardExpiry(DateTime dtExpiry)
         {
             DateTime now = GlobalApp.Current.ServerDateTime;
             //Card has been expired
-            if (dtExpiry < now)
+            if (dtExpiry.AddMonths(1) <= now)
             {
                 return false;
             }
