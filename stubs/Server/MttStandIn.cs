@@ -17,10 +17,30 @@ namespace Server
         readonly StandInState S;
         static readonly CultureInfo En = CultureInfo.CreateSpecificCulture("en-US");
 
-        public MttStandIn(StandInState state)
+        readonly SmartFoxServerStandIn smartFox;
+        /// <summary>Tournament id → player id → answer to the deal on the table.</summary>
+        readonly Dictionary<int, Dictionary<string, int>> deals = new Dictionary<int, Dictionary<string, int>>();
+
+        public MttStandIn(StandInState state, SmartFoxServerStandIn smartFox = null)
         {
             S = state;
+            this.smartFox = smartFox;
         }
+
+        /// <summary>A started tournament seats its registered players at its table with the starting stack.</summary>
+        public void SeatPlayers(Tournament t, DateTime now)
+        {
+            if (smartFox == null || now < t.Start)
+                return;
+            foreach (var id in t.Registered)
+            {
+                var a = S.FindById(id);
+                if (a != null)
+                    smartFox.Seat(TableName(t), a.UserName, a.UserId, StartingStack);
+            }
+        }
+
+        public const int StartingStack = 10000;
 
         /// <summary>The tournament's (one) table room.</summary>
         public static string TableName(Tournament t) => "MTT#" + t.Id + "-1";
@@ -50,10 +70,10 @@ namespace Server
 
         Tournament Of(string roomName)
         {
-            if (roomName == null || !roomName.StartsWith(Command.MTTLobbyRoom + "#"))
+            // the lobby "MTTLobby#<id>" or the table "MTT#<id>-1"
+            if (roomName == null || !(roomName.StartsWith(Command.MTTLobbyRoom + "#") || roomName.StartsWith("MTT#")))
                 return null;
-            int.TryParse(roomName.Substring(roomName.IndexOf('#') + 1), out int id);
-            return S.Tournaments.FirstOrDefault(t => t.Id == id);
+            return S.Tournaments.FirstOrDefault(t => roomName == Command.MTTLobbyRoom + "#" + t.Id || roomName == TableName(t));
         }
 
         static string Time(DateTime d) => Tournament.ServerClock(d).ToString("MMM d, yyyy HH:mm:ss", En);
@@ -138,6 +158,21 @@ namespace Server
                     case "mtt.reg":
                     case "mtt.lateReg":
                         return Register(t, a, request, now);
+                    case "game.dealAction":
+                        {
+                            // a deal at the table: each player's answer is kept (1 accepted, 2 rejected; 0 the players yet to answer) and sent back with the others'
+                            if (!request.GetBool("isAction"))
+                                return null;
+                            if (!deals.TryGetValue(t.Id, out var answers))
+                                deals[t.Id] = answers = new Dictionary<string, int>();
+                            foreach (var id in t.Registered)
+                                if (!answers.ContainsKey(id.ToString()))
+                                    answers[id.ToString()] = 0;
+                            answers[a.UserId.ToString()] = request.GetBool("accepted") ? 1 : 2;
+                            o.PutInt("dealStatus", 0);
+                            o.PutUtfString("playerStatusMap", JObject.FromObject(answers).ToString(Newtonsoft.Json.Formatting.None));
+                            return o;
+                        }
                 }
                 return null;
             }
@@ -170,6 +205,7 @@ namespace Server
                 if (free) a.PlayChips -= amt; else a.RealBalance -= amt;
                 t.Registered.Add(a.UserId);
                 mine = true;
+                SeatPlayers(t, now);
                 code = 200; msg = "You have successfully registered for " + t.Name + ".";
             }
             else if (!mine)
@@ -222,7 +258,7 @@ namespace Server
                     ti.PutUtfString("gameType", t.Variant);
                     ti.PutInt("reentryCount", t.Reentry ? 1 : 0);
                     ti.PutBool("reentryTourney", t.Reentry);
-                    ti.PutInt("stack", 10000);
+                    ti.PutInt("stack", StartingStack);
                     ti.PutInt("tableSize", t.MaxPlayers);
                     ti.PutBool("timeBankEnabled", false);
                     ti.PutInt("timeBankHands", 0);

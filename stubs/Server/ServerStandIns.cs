@@ -22,6 +22,7 @@ namespace Server
         public Api Api { get; private set; }
         public SocketIoServer Socket { get; private set; }
         public SmartFoxServerStandIn SmartFox { get; private set; }
+        public MttStandIn Mtt { get; private set; }
         public Endpoints Endpoints { get; private set; }
 
         /// <summary>Each line of server activity (REST requests, socket connections).</summary>
@@ -70,9 +71,9 @@ namespace Server
 
             SmartFox.Sessions = GameSession;
             SmartFox.Extra = SmartFoxExtra;
-            var mtt = new MttStandIn(State);
-            SmartFox.RoomExtra = mtt.Extra;
-            SmartFox.FollowUps = mtt.FollowUps;
+            Mtt = new MttStandIn(State, SmartFox);
+            SmartFox.RoomExtra = Mtt.Extra;
+            SmartFox.FollowUps = Mtt.FollowUps;
             // the login flags the app reads: rabbit hunt on (the Tomcat stand-in keeps rabbit balances), table view, no crates
             var flags = new SFSObject();
             flags.PutBool("isRabbitEnable", true);
@@ -168,6 +169,7 @@ namespace Server
                 {
                     SmartFox.AddRoom("MTTLobby#" + m.Id, m.Id);
                     SmartFox.AddRoom(MttStandIn.TableName(m), m.Id, m.MaxPlayers, MttStandIn.TableInfo(State, m));
+                    Mtt.SeatPlayers(m, DateTime.Now);
                 }
             }
         }

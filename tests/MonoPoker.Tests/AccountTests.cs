@@ -71,6 +71,8 @@ namespace MonoPoker.Tests
                 phone.Command("tap txtLogout");
                 s = Until(phone, "txtLoginUserName");
             }
+            if (s.Contains("txtVerifyOtpBack"))
+                s = phone.Command("tap txtVerifyOtpBack");
             if (s.Contains("btnGetOtp"))
                 s = phone.Command("tap btnToLogin");
             Assert.Contains("txtLoginUserName", s);
@@ -109,6 +111,26 @@ namespace MonoPoker.Tests
             phone.Command("page webview txn.callback {\"actiontype\":\"signUpBonusClose\"}");
             s = Until(phone, "== MainActivity ==");
             Assert.Contains("txtOuterUserName  TextView  \"newbie_7\"", s);
+        }
+
+        [Fact]
+        public void SignUpCodeAttemptsOverShowsTheAttemptsOverPopup()
+        {
+            LoginForm();
+            phone.Command("tap btnLoginSignup");
+            phone.Command("type etVerifyNumber 9123400000");
+            var s = AllowSms(phone, phone.Command("tap btnGetOtp"));
+            var wrong = Code(s) == "111111" ? "222222" : "111111";
+            for (int i = 0; i < 3; i++)
+            {
+                phone.Command("type txtVerifyOtp " + wrong);
+                s = phone.Command("tap btnVerifyOtp");
+            }
+            Assert.Contains("txtInvalidOtpTitle  TextView  \"OTP Attempts Over\"", s);
+            Assert.Contains("txtInvalidOtpMessage  TextView  \"Your attempts are over. Please try again later.\"", s);
+            s = phone.Command("tap btnInvalidOtpOk");
+            Assert.DoesNotContain("OTP Attempts Over", s);
+            Assert.Contains("txtVerifyOtp  EditText  \"\"", s);
         }
 
         [Fact]

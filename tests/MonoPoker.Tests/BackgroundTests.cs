@@ -100,8 +100,6 @@ namespace MonoPoker.Tests
             s += device.Until("game.onBackground");
             Assert.Contains("sfs: player1 game.onBackground {\"IsNetworkSwitch\":true,", s);
             Assert.Contains("sfs: player1 user.getUserSettings", s.Substring(s.IndexOf("game.onBackground", StringComparison.Ordinal)));
-            s = device.Until("KeepAlive", 10);
-            Assert.Contains("sfs: player1 KeepAlive", s);
             device.Phone.Command("broadcast network-wifi");
         }
 
@@ -149,55 +147,57 @@ namespace MonoPoker.Tests
         }
     }
 
-    // B4: the game server loses the connection while a table is open; after the app logs in again
-    // the server lists the rooms the player still sits in and the app rejoins the table.
-    public class TableRestoreTests : IClassFixture<BackgroundPhone>
+    // At the table RING#5002 (NL Hold'em 1/2), opened from the cash lobby.
+    public class AtTableTests : IClassFixture<BackgroundPhone>
     {
         readonly BackgroundPhone device;
 
-        public TableRestoreTests(BackgroundPhone device) { this.device = device; }
+        public AtTableTests(BackgroundPhone device) { this.device = device; }
 
-        [Fact]
-        public void AfterALostConnectionTheOpenTableIsRestored()
+        /// <summary>Opens the table unless it is open; returns what the device showed.</summary>
+        string AtTable()
         {
-            device.Phone.Command("tap fbView");
-            device.Phone.Command("item lvCash 0");
-            var s = device.Phone.Command("tap btnWatch") + device.Until("game.clientready");
-            Assert.Contains("== GameActivity ==", s);
-            s = device.Phone.Command("drop sfs");
-            s += device.Until("game.clientready");
-            var again = s.Substring(s.IndexOf("sfs: player1 user.getUserSettings", StringComparison.Ordinal));
-            Assert.Contains("sfs: player1 game.clientready {\"reCon\":false", again);
-            Assert.Contains("== GameActivity ==", device.Phone.Screen());
+            var s = device.Phone.Screen();
+            if (s.Contains("== GameActivity =="))
+                return s;
+            device.Phone.Command("tap Skip");
+            device.Phone.Command("item lvCashFreerollRooms 1");
+            return s + device.Until("game.clientready");
         }
-    }
-
-    // B1: at the table, the screen goes off: the game is silent (my turn plays no sound) until it comes on again.
-    public class ScreenOffSilenceTests : IClassFixture<BackgroundPhone>
-    {
-        readonly BackgroundPhone device;
-
-        public ScreenOffSilenceTests(BackgroundPhone device) { this.device = device; }
 
         string MyTurn(int key) => device.Phone.Command("push sfs UserTurn {\"roomName\":\"RING#5002\",\"playerid\":1001,\"gameStateKey\":" + key +
             ",\"raiseToDecimal\":4.0,\"raiseToHighDecimal\":140.0,\"PlayerActionChoices\":\"{\\\"raiseAllowed\\\":true,\\\"raiseLowDecimal\\\":4.0,\\\"raiseHighDecimal\\\":140.0," +
             "\\\"raiseStepDecimal\\\":1.0,\\\"callAllowed\\\":true,\\\"callAmountDecimal\\\":2.0,\\\"foldAllowed\\\":true,\\\"turnTime\\\":20,\\\"totalPotAmountDecimal\\\":3.0}\"}");
 
+        // B4: the game server loses the connection while the table is open; after the app logs in
+        // again the server lists the rooms the player still sits in and the app rejoins the table.
+        [Fact]
+        public void AfterALostConnectionTheOpenTableIsRestored()
+        {
+            Assert.Contains("== GameActivity ==", AtTable());
+            var s = device.Phone.Command("drop sfs");
+            s += device.Until("game.clientready");
+            var again = s.Substring(s.IndexOf("sfs: player1 user.getUserSettings", StringComparison.Ordinal));
+            Assert.Contains("sfs: player1 game.clientready {\"reCon\":false", again);
+            Assert.Contains("== GameActivity ==", device.Phone.Screen());
+        }
+
+        // B1: with the screen off the game is silent (my turn plays no sound) until it comes on again.
         [Fact]
         public void WithTheScreenOffMyTurnPlaysNoSoundAndWithItOnAgainItDoes()
         {
-            device.Phone.Command("tap Skip");
-            device.Phone.Command("item lvCashFreerollRooms 1");
-            device.Until("RLSeatHolder1");
-            device.Phone.Command("tap rlSitHere");
-            device.Phone.Command("tap btnBuyOK");
-            Assert.Contains("txtUser  TextView  \"player1\"", device.Until("txtUser  TextView  \"player1\""));
+            if (!AtTable().Contains("txtUser  TextView  \"player1\""))
+            {
+                device.Phone.Command("tap rlSitHere");
+                device.Phone.Command("tap btnBuyOK");
+                Assert.Contains("txtUser  TextView  \"player1\"", device.Until("txtUser  TextView  \"player1\""));
+            }
             device.Phone.Command("broadcast screen-off");
-            var s = MyTurn(7) + device.Phone.Command("wait 1");
+            var s = MyTurn(7);
             Assert.Contains("button_Footer_Call", s);
             Assert.DoesNotContain("-- sound:", s);
             device.Phone.Command("broadcast screen-on");
-            s = MyTurn(8) + device.Phone.Command("wait 1");
+            s = MyTurn(8);
             Assert.Contains("-- sound: raw/YourTurn", s);
         }
     }

@@ -235,6 +235,26 @@ namespace Server
             SendToLoggedIn(m);
         }
 
+        /// <summary>Seats a player at a room's first free seat, as the server does at a tournament's table; returns the seat id (0: full or no such room).</summary>
+        public int Seat(string roomName, string name, int playerId, double chips)
+        {
+            lock (sync)
+            {
+                if (!rooms.TryGetValue(roomName, out var room))
+                    return 0;
+                var mine = room.Seats.FirstOrDefault(x => x.Value.Name == name);
+                if (mine.Value != null)
+                    return mine.Key;
+                for (int i = 1; i <= (room.MaxUsers > 0 ? room.MaxUsers : 9); i++)
+                    if (!room.Seats.ContainsKey(i))
+                    {
+                        room.Seats[i] = new SeatState { Name = name, PlayerId = playerId, Chips = chips, Occupied = true };
+                        return i;
+                    }
+                return 0;
+            }
+        }
+
         public void RemoveRoom(string name)
         {
             Room room;

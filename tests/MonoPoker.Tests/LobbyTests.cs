@@ -1,0 +1,221 @@
+// The lobby's jobs (issue 11), through the app's own code on the device stand-in: one device logs in
+// once (splash → login → MainActivity, SmartFox log-in by session token) and each test goes from the
+// cash lobby as a person would. With --log the screen carries the requests the servers got
+// ("** sfs: USER COMMAND {…}", "** rest: …"), which is what the tests check besides the screen.
+using System;
+using System.Diagnostics;
+using DeviceHost;
+using Xunit;
+
+namespace MonoPoker.Tests
+{
+    [Collection("device")]
+    public class LobbyTests : IClassFixture<LoggedInPhone>
+    {
+        readonly LoggedInPhone fx;
+        DeviceProcess Phone => fx.Phone;
+
+        public LobbyTests(LoggedInPhone fx)
+        {
+            this.fx = fx;
+            // every test starts in the cash lobby's Hold'em tables, in table view
+            var s = Phone.Command("screen");
+            if (s.Contains("== GameActivity =="))
+                s = Phone.Command("tap button_Lobby");
+            s = Phone.Command("tap tvCashGameHoldem");
+            // the private-table panel hides the view switch; the CASH header (opened, not folded) shows it again
+            for (int i = 0; i < 2 && !s.Contains("fbView  FloatingActionButton"); i++)
+                s = Phone.Command("tap txtCashOuter");
+            if (s.Contains("lvCash  ListView"))
+                Phone.Command("tap fbView");
+        }
+
+        /// <summary>Asserts the server got <paramref name="line"/>; its log line may come with a later screen.</summary>
+        void Sent(ref string s, string line)
+        {
+            if (!s.Contains(line))
+                s += fx.Until(line, 5);
+            Assert.Contains(line, s);
+        }
+
+        [Fact]
+        public void L1_LogInFillsTheCashLobbyAndEachVariantListsItsTables()
+        {
+            var s = fx.FirstLobby;
+            Assert.Contains("== MainActivity ==", s);
+            Assert.Contains("sfs: player1 game.account", s);
+            Assert.Contains("txtOuterUserName  TextView  \"player1\"", s);
+            Assert.Contains("rest: GET node api/v1/game/tableList", s);
+            Assert.Contains("txtRoomName  TextView  \"NL Hold'em 1/2\"", s);
+            Assert.Contains("txtTotalRoomPlayer  TextView  \"9/9\"", s);
+
+            s = Phone.Command("tap tvCashGame2");
+            Assert.Contains("lvCashFreerollRooms  ListView  [rows: 1]", s);
+            Assert.Contains("txtRoomName  TextView  \"PL Omaha 2/5\"", s);
+
+            s = Phone.Command("tap txtFreeRollOuter");
+            Assert.Contains("txtRoomName  TextView  \"NL Hold'em 50/100\"", s);
+            Assert.DoesNotContain("NL Hold'em 1/2", s);
+            Phone.Command("tap txtFreeRollOuter");
+        }
+
+        [Fact]
+        public void L2_FilterBySeatsNeedsOneSeatCountAndTheViewSwitchIsSaved()
+        {
+            var s = Phone.Command("tap fbFilter");
+            Assert.Contains("txt_LobbyFilterInfo  TextView  \"Sort & Filter\"", s);
+            foreach (var seats in new[] { 2, 4, 6, 8, 9 })
+                Phone.Command("tap chk" + seats + "Max");
+            s = Phone.Command("tap btnApply");
+            Assert.Contains("txtLobbyFilterErrorText  TextView", s);
+            Phone.Command("tap chk9Max");
+            s = Phone.Command("tap btnApply");
+            Assert.DoesNotContain("btnApply", s);
+            Assert.Contains("lvCashFreerollRooms  ListView  [rows: 1]", s);
+            Assert.Contains("txtRoomName  TextView  \"NL Hold'em 5/10\"", s);
+
+            Phone.Command("tap fbFilter");
+            foreach (var seats in new[] { 2, 4, 6, 8 })
+                Phone.Command("tap chk" + seats + "Max");
+            s = Phone.Command("tap btnApply");
+            Assert.Contains("lvCashFreerollRooms  ListView  [rows: 4]", s);
+
+            s = Phone.Command("tap fbView");
+            Sent(ref s, "sfs: player1 game.userPreferencesJSON {\"isConfigView\":true");
+            Assert.Contains("lvCash  ListView  [rows: 3]", s);
+            Assert.Contains("btnPlay  TextView  \"Play\"", s);
+            s = Phone.Command("tap fbView");
+            Assert.Contains("lvCashFreerollRooms  ListView  [rows: 4]", s);
+        }
+
+        [Fact]
+        public void L3_AStakeShowsItsTablesAndPlayOpensTheTable()
+        {
+            Phone.Command("tap fbView");
+            fx.Until("lvCash  ListView", 5);
+            var s = Phone.Command("item lvCash 0");
+            Sent(ref s, "sfs: player1 game.rowclickdata {\"gameConfigId\":101");
+            Assert.Contains("tvTableNumber  TextView  \"NL Hold'em 1/2\"", s);
+            Assert.Contains("btnWatch  TextView  \"play\"", s);
+            s = Phone.Command("tap btnWatch");
+            s += fx.Until("== GameActivity ==");
+            Assert.Contains("== GameActivity ==", s);
+            Sent(ref s, "sfs: player1 game.clientready");
+        }
+
+        /// <summary>Creates a private table (the first offered stake) and returns the lobby's private-table list after it.</summary>
+        string CreatePrivateTable()
+        {
+            Phone.Command("tap txtPrivateTable");
+            var s = Phone.Command("tap imgAlertButtonCreate");
+            Sent(ref s, "sfs: player1 bdy.createNew");
+            s += fx.Until("ctoBtn  AppCompatButton", 5);
+            Assert.Contains("ctoBtn  AppCompatButton", s);
+            s = Phone.Command("tap ctoBtn") + fx.Until("Table created successfully.", 5);
+            Assert.Contains("\"Table created successfully.\"", s);
+            return Phone.Command("tap txtPrivateTable") + fx.Until("privateTableListView", 5);
+        }
+
+        /// <summary>The lobby's list of my private tables, after creating one if there is none.</summary>
+        string MyPrivateTables()
+        {
+            var s = Phone.Command("tap txtPrivateTable") + fx.Until("privateTableListView  ListView", 3);
+            return s.Contains("privateTableListView  ListView") ? s : CreatePrivateTable();
+        }
+
+        [Fact]
+        public void P1_MyPrivateTablesAreListedAndOneOpensFromItsRow()
+        {
+            var s = MyPrivateTables();
+            Assert.Contains("txtTableNamePrivateTable  TextView  \"Owner: me\"", s);
+            Assert.Contains("txtBlindsPrivateTable  TextView  \"Blinds: ", s);
+            s = Phone.Command("item privateTableListView 0") + fx.Until("txtJoinPrivateTable", 5);
+            Sent(ref s, "sfs: player1 game.rowclickdata {\"gameConfigId\":8000");
+            s = Phone.Command("tap txtJoinPrivateTable");
+            s += fx.Until("== GameActivity ==");
+            Assert.Contains("== GameActivity ==", s);
+            Sent(ref s, "sfs: player1 game.clientready");
+        }
+
+        [Fact]
+        public void P2_P3_APrivateTablesPinIsSharedAndJoiningByPinNamesTheOwnerOrAnUnknownPin()
+        {
+            MyPrivateTables();
+            var s = Phone.Command("item privateTableListView 0") + fx.Until("txtPinPrivateTable", 5);
+            var pin = System.Text.RegularExpressions.Regex.Match(s, "txtPinPrivateTable  TextView  \"(\\d{6})\"").Groups[1].Value;
+            Assert.NotEqual("", pin);
+            s = Phone.Command("tap txtSharePrivateTable");
+            Phone.Command("back");
+            Assert.Contains("-- left the app: Intent { act=android.intent.action.CHOOSER", s);
+            Phone.Command("tap imgSharePopUpClosePrivateTable");
+
+            s = Phone.Command("tap imgAlertButtonJoin");
+            Assert.Contains("alertMessage  TextView  \"Please enter PIN number.\"", s);
+            Phone.Command("tap btnAlertOkSecond");
+            Phone.Command("type txtPrivateTablePin " + pin);
+            s = Phone.Command("tap imgAlertButtonJoin");
+            Sent(ref s, "sfs: player1 bdy.join {\"pnr\":\"" + pin + "\"");
+            Assert.Contains("You are the owner of this table. Table is already available for you to play.", s);
+            Phone.Command("tap btnAlertOkSecond");
+            Phone.Command("type txtPrivateTablePin 000000");
+            s = Phone.Command("tap imgAlertButtonJoin");
+            Assert.Contains("alertMessage  TextView  \"This table does not exist.\"", s);
+            Phone.Command("tap btnAlertOkSecond");
+        }
+
+        [Fact]
+        public void P2_APlayerCreatesPrivateTablesUpToThreeAndNoMore()
+        {
+            var s = Phone.Command("tap txtPrivateTable") + fx.Until("LLPleaseWaitLobbyPrivateTable", 2);
+            for (int i = 0; i < 3 && !s.Contains("privateTableListView  ListView  [rows: 3]"); i++)
+                s = CreatePrivateTable();
+            Assert.Contains("privateTableListView  ListView  [rows: 3]", s);
+            s = Phone.Command("tap imgAlertButtonCreate");
+            Assert.Contains("alertMessage  TextView  \"You already have created maximum number of allowed tables.\"", s);
+            Assert.DoesNotContain("ctoBtn", s);
+            Phone.Command("tap btnAlertOkSecond");
+        }
+
+        [Fact]
+        public void R1_TheLimitsPageOpensFromSettingsAndAServerLimitNoticeShowsTheLimit()
+        {
+            Phone.Command("tap txtSettings");
+            fx.Until("tvResponsibleGaming", 5);
+            var s = Phone.Command("tap tvResponsibleGaming");
+            Assert.Contains("webview_responsible_gaming  WebView  [url: https://www.cardroom.example/responsibleGaming?token=", s);
+            Assert.Contains("&platform=monopoker-cash&", s);
+            s = Phone.Command("tap imgResponsibleGamingClose");
+            Assert.DoesNotContain("webview_responsible_gaming", s);
+
+            s = Phone.Command("push sfs respgame {\"respGamingSetting\":\"10/20\",\"vt\":\"05-03-2031 10:30:00\",\"cTab\":\"bl\"}");
+            Assert.Contains("You have imposed a table limit of 10/20 on Ring game play.", s);
+            Assert.Contains("You can change your settings after", s);
+            Assert.Contains("05-03-2031 10:30:00", s);
+            Phone.Command("tap btnProceedToSitPopUp");
+        }
+
+        [Fact]
+        public void R2_ContactUsListsTheSupportAddressesAndOpensTheLegalPages()
+        {
+            var s = Phone.Command("tap txtContactUs");
+            Assert.Contains("txvEmailEquery  TextView  \"info@company.example\"", s);
+            Assert.Contains("txvCall  TextView  \"1800-000-0000\"", s);
+            s = Phone.Command("tap txvTerms");
+            Assert.Contains("left the app: Intent { act=android.intent.action.VIEW dat=https://www.cardroom.example/terms-of-use }", s);
+            Phone.Command("back");
+            s = Phone.Command("tap txvPrivacy");
+            Assert.Contains("dat=https://www.cardroom.example/privacy-policy", s);
+            Phone.Command("back");
+        }
+
+        [Fact]
+        public void N3_AnAdminMessageFromThePushSocketShowsInTheLobby()
+        {
+            var s = Phone.Command("push socket adminmessage {\"showLobby\":true,\"adminMsg\":\"Server maintenance at 18:00\",\"act_nam\":\"\",\"act_val\":\"\"}");
+            s += fx.Until("lblAdminMsg");
+            Assert.Contains("lblAdminMsg  TextView  \"Server maintenance at 18:00\"", s);
+            s = Phone.Command("tap imgClose");
+            Assert.DoesNotContain("lblAdminMsg", s);
+        }
+    }
+}

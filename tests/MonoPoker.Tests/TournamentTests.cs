@@ -1,0 +1,211 @@
+// The tournaments' jobs (issue 13), through the app's own code on the device stand-in: one device
+// logs in once (LoggedInPhone, as the lobby's tests) and each test starts from the TOURNAMENTS tab.
+// The stand-in's tournaments: Daily Guaranteed (9001, featured, 100+10, starts in 2 h), Freeroll
+// Hour (9002), Satellite Step 1 (9003) and Bounty Builder (9004, started 10 min ago, 60 min of late
+// registration). The screen carries the requests the game server got ("** sfs: USER COMMAND {…}").
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DeviceHost;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+namespace MonoPoker.Tests
+{
+    /// <summary>Runs a class's tests in the order of their names (the tournament's jobs build on each other: T3 seats player1 at the running tournament that T6 deals at).</summary>
+    public class ByName : ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+            => testCases.OrderBy(t => t.TestMethod.Method.Name, StringComparer.Ordinal);
+    }
+
+    [Collection("device")]
+    [TestCaseOrderer("MonoPoker.Tests.ByName", "MonoPoker.Tests")]
+    public class TournamentTests : IClassFixture<LoggedInPhone>
+    {
+        readonly LoggedInPhone fx;
+        DeviceProcess Phone => fx.Phone;
+
+        public TournamentTests(LoggedInPhone fx)
+        {
+            this.fx = fx;
+            // every test starts on the tournaments tab (All), with no tournament lobby or alert open
+            var s = Phone.Screen();
+            if (s.Contains("== GameActivity =="))
+                s = Phone.Command("tap button_Lobby");
+            if (s.Contains("btnAlertOkSecond"))
+                s = Phone.Command("tap btnAlertOkSecond");
+            if (s.Contains("txtMTTPopUpTourneyItemDetails"))
+                s = Phone.Command("tap btnClose");
+            if (!s.Contains("lvTourneyRooms"))
+                Phone.Command("tap txtTourneyOuter");
+            Phone.Command("tap tvTourney");
+        }
+
+        static string Row(string name, string state) => "txtTourneyRoomName  TextView  \"" + name + "\"\n    txtTourneyState  TextView  \"" + state + "\"";
+
+        [Fact]
+        public void T1_TheTournamentsTabListsEachCategoryWithItsState()
+        {
+            var s = Phone.Screen().Replace("\r", "");
+            Assert.Contains("lvTourneyRooms  ListView  [rows: 4]", s);
+            Assert.Contains("tvTourneyFeatured  TextView  \"Daily Guaranteed\"", s);
+            Assert.Contains(Row("Daily Guaranteed", "Register"), s);
+            Assert.Contains(Row("Satellite Step 1", "Register"), s);
+            // started 10 minutes ago with an hour of late registration (Playing once the late-registration test joined it)
+            Assert.Matches("Bounty Builder\"\n    txtTourneyState  TextView  \"(Late Reg\\.|Playing)\"", s);
+            Assert.Contains("txtTourneyEntryFee  TextView  \"Buy In: 100+10\"", s);
+
+            s = Phone.Command("tap tvTourneyFreeroll");
+            Assert.Contains("lvTourneyRooms  ListView  [rows: 1]", s);
+            Assert.Contains("txtTourneyRoomName  TextView  \"Freeroll Hour\"", s);
+            s = Phone.Command("tap tvTourneySatellite");
+            Assert.Contains("lvTourneyRooms  ListView  [rows: 1]", s);
+            Assert.Contains("txtTourneyRoomName  TextView  \"Satellite Step 1\"", s);
+        }
+
+        [Fact]
+        public void T2_ATournamentOpensItsLobbyWithItsDetailsAndCloseLeavesIt()
+        {
+            var s = Phone.Command("item lvTourneyRooms 0") + fx.Until("txtRegisterNow");
+            Assert.Contains("sfs: player1 game.joinRoom {\"Id\":9001", s);
+            Assert.Contains("sfs: player1 mtt.clientready", s);
+            Assert.Contains("txtMTTPopUpTourneyItemDetails  TextView  \"Daily Guaranteed\"", s);
+            Assert.Contains("txtMTTPopUpEntryFeeValue  TextView  \"₹ 110 (Registration)\"", s);
+            Assert.Contains("txtMTTPopUpLateRegistration  TextView  \"Allowed for 60 Minutes\"", s);
+            Assert.Contains("txtMTTPopUpTourneyStartingStack  TextView  \"10000 Chips\"", s);
+            Assert.Contains("txtRegisterNow  TextView  \"REGISTER\"", s);
+
+            s = Phone.Command("tap btnClose");
+            Assert.Contains("sfs: player1 game.leaveRoomReq {\"roomName\":\"MTTLobby#9001\"", s);
+            Assert.DoesNotContain("txtMTTPopUpTourneyItemDetails", s);
+        }
+
+        [Fact]
+        public void T3_RegisterNeedsAnEntryOptionTakesTheBuyInAndUnregisterGivesItBack()
+        {
+            Phone.Command("item lvTourneyRooms 0");
+            fx.Until("txtRegisterNow");
+            var s = Phone.Command("tap txtRegisterNow");
+            Assert.Contains("sfs: player1 mtt.entryChipValidations", s);
+            // 2500 less the 55 the late registration took
+            Assert.Contains("txtAvailableChipsValue  TextView  \"2445\"", s);
+            s = Phone.Command("tap btnEntryRegisterNow");
+            Assert.Contains("alertMessage  TextView  \"Please select a checkbox\"", s);
+            Phone.Command("tap btnAlertOkSecond");
+
+            Phone.Command("tap CheckBox");
+            s = Phone.Command("tap btnEntryRegisterNow");
+            Assert.Contains("sfs: player1 mtt.reg {\"reg\":true,\"type\":\"real\",\"amt\":110,\"initAmt\":100", s);
+            Assert.Contains("alertMessage  TextView  \"You have successfully registered for Daily Guaranteed.\"", s);
+            Assert.Contains("txtRegisterNow  TextView  \"UNREGISTER\"", s);
+            Assert.Contains("txtMTTPopUpRegisteredPlayersOnRegistering  TextView  \"1 of Max 900\"", s);
+            s = Phone.Command("tap btnAlertOkSecond");
+            Assert.Contains(Row("Daily Guaranteed", "Joined"), s.Replace("\r", ""));
+
+            s = Phone.Command("tap txtRegisterNow");
+            Assert.Contains("alertMessage  TextView  \"Are you sure you want to unregister?\"", s);
+            s = Phone.Command("tap btnAlertYes");
+            Assert.Contains("sfs: player1 mtt.reg {\"reg\":false", s);
+            Assert.Contains("alertMessage  TextView  \"You have been unregistered from Daily Guaranteed.\"", s);
+            Assert.Contains("txtRegisterNow  TextView  \"REGISTER\"", s);
+            Phone.Command("tap btnAlertOkSecond");
+            s = Phone.Command("tap txtRegisterNow");
+            Assert.Contains("txtAvailableChipsValue  TextView  \"2445\"", s);
+            Phone.Command("tap TxtClose_l");
+        }
+
+        [Fact]
+        public void T3_LateRegistrationRunsAfterTheStart()
+        {
+            Phone.Command("item lvTourneyRooms 3");
+            var s = fx.Until("txtRegisterNow");
+            Assert.Contains("txtRegisterNow  TextView  \"LATE REGISTRATION\"", s);
+            s = Phone.Command("tap txtRegisterNow");
+            Assert.Contains("txtAvailableChipsValue  TextView  \"2500\"", s);
+            Phone.Command("tap CheckBox");
+            s = Phone.Command("tap btnEntryRegisterNow");
+            Assert.Contains("sfs: player1 mtt.lateReg {\"reg\":true,\"type\":\"real\",\"amt\":55", s);
+            Assert.Contains("alertMessage  TextView  \"You have successfully registered for Bounty Builder.\"", s);
+            Assert.Contains("txtRegisterNow  TextView  \"JOIN YOUR TABLE\"", s);
+        }
+
+        [Fact]
+        public void T4_ARunningTournamentsTableOpensFromItsLobby()
+        {
+            Phone.Command("item lvTourneyRooms 3");
+            fx.Until("txtRegisterNow");
+            var s = Phone.Command("tap txtMTTPopUpGameRoomList");
+            Assert.Contains("txtMTTPopUpGameRoomListTotalTables  TextView  \"Total Tables Running: 1\"", s);
+            Assert.Contains("txtTableName  TextView  \"9004-1\"", s);
+            // player2 sits there; player1 watches (or plays, once the late-registration test seated them)
+            Assert.Matches("btnPlayWatch  TextView  \"(Watch|Play)\"", s);
+            s = Phone.Command("tap btnPlayWatch") + fx.Until("== GameActivity ==");
+            Assert.Contains("sfs: player1 game.leaveRoomReq {\"roomName\":\"MTTLobby#9004\"", s);
+            Assert.Contains("== GameActivity ==", s);
+            Assert.Contains("txtTableName1  TextView  \"MTT#9004..\"", s);
+        }
+
+        [Fact]
+        public void T8_TheSitAndGoTabListsItsTablesAndARowSeatsThePlayer()
+        {
+            var s = Phone.Command("tap txtSNGouter");
+            Assert.Contains("rest: GET node api/v1/game/tableList", s);
+            Assert.Contains("txtRoomName  TextView  \"Hold'em Sit & Go 100+10\"", s);
+            Assert.Contains("txtBuyIn  TextView  \"Buy-In: 100+10\"", s);
+            s = Phone.Command("item lvCashFreerollRooms 0") + fx.Until("== GameActivity ==");
+            Assert.Contains("sfs: player1 game.clientready {\"reCon\":false,\"seatMe\":true", s);
+            Assert.Contains("sfs: player1 game.account {\"chipType\":\"REAL\",\"roomName\":\"STT#", s);
+            Assert.Contains("== GameActivity ==", s);
+        }
+
+        /// <summary>From the lobby to the running tournament's table, as in T4.</summary>
+        void ToTheBountyBuilderTable()
+        {
+            Phone.Command("item lvTourneyRooms 3");
+            fx.Until("txtRegisterNow");
+            Phone.Command("tap txtMTTPopUpGameRoomList");
+            Phone.Command("tap btnPlayWatch");
+            fx.Until("txtTableName1  TextView  \"MTT#9004..\"");
+        }
+
+        [Fact]
+        public void T6_ASeatedPlayerAcceptsTheDealAtTheTable()
+        {
+            // player1 sits at Bounty Builder's table since the late registration (T3)
+            Phone.Command("item lvTourneyRooms 3");
+            var s = fx.Until("txtRegisterNow");
+            Assert.Contains("txtRegisterNow  TextView  \"JOIN YOUR TABLE\"", s);
+            Phone.Command("tap txtRegisterNow");
+            fx.Until("txtTableName1  TextView  \"MTT#9004..\"");
+            // the server offers the deal: 5000 split between player1 (1001) and player2 (1002)
+            s = Phone.Command("push sfs dealInfo {\"roomName\":\"MTT#9004-1\",\"dealInfo\":\"{\\\"playerStatusMap\\\":{\\\"1001\\\":0,\\\"1002\\\":0},\\\"playerPrizeMap\\\":{\\\"1001\\\":3000,\\\"1002\\\":2000},\\\"totalPrize\\\":5000,\\\"timeLeft\\\":30,\\\"dealStatus\\\":0,\\\"acceptedCount\\\":0}\"}");
+            Assert.Contains("txtChipAmount  TextView  \"5000\"", s);
+            Assert.Contains("txtFooterSuggestion  TextView  \"0/2 players have accepted the deal\"", s);
+            s = Phone.Command("tap btnAccept1");
+            Assert.Contains("sfs: player1 game.dealAction {\"isSwitch\":false,\"switchOn\":false,\"isAction\":true,\"accepted\":true", s);
+            Assert.Contains("txtFooterSuggestion  TextView  \"1/2 players have accepted the deal\"", s);
+        }
+
+        [Fact]
+        public void T7_ThePrizePopupAsksForAValidPanAndAnSngLossIsShown()
+        {
+            ToTheBountyBuilderTable();
+            var s = Phone.Command("push sfs Message {\"type\":[\"WINNING_DETAILS\",\"\"],\"roomName\":\"MTT#9004-1\",\"winningAmount\":[500],\"winType\":[\"real\"],\"bountyAmount\":25,\"panReq\":true,\"isForceEnd\":false,\"mttRank\":2}");
+            Assert.Contains("txt_tourney_position  TextView  \"Rank : 2nd place\"", s);
+            Assert.Contains("txt_ticket_to_msg  TextView  \"TOURNEY PRIZE : 500 Real\"", s);
+            Assert.Contains("txt_bounty_amount  TextView  \"BOUNTY WINNINGS : ₹ 25\"", s);
+            Phone.Command("type txt_pancard_num ABCD1234F");
+            s = Phone.Command("tap txt_close_winning_pop_up");
+            Assert.Contains("txt_pan_validation_error  TextView  \"Please enter a valid pancard number and try again.\"", s);
+            Phone.Command("type txt_pancard_num ABCDE1234F");
+            s = Phone.Command("tap txt_close_winning_pop_up");
+            Assert.Contains("sfs: player1 game.updatePan", s);
+            Assert.DoesNotContain("txt_tourney_position", s);
+
+            s = Phone.Command("push sfs STTLooser {\"roomName\":\"MTT#9004-1\",\"SttEndingInfo\":\"You finished 2nd in Bounty Builder.\"}");
+            Assert.Contains("errorMsg  TextView  \"You finished 2nd in Bounty Builder.\"", s);
+        }
+    }
+}
