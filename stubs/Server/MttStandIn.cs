@@ -158,6 +158,21 @@ namespace Server
                     case "mtt.reg":
                     case "mtt.lateReg":
                         return Register(t, a, request, now);
+                    case "game.rebuy":
+                        {
+                            // a rebuy or add-on at the table is paid from the balance of its entry chip's type
+                            if (request.GetBool("isCancelled"))
+                                return null;
+                            int amt = request.GetInt("amt");
+                            bool free = request.GetUtfString("type") == "freeroll";
+                            bool ok = (free ? a.PlayChips : a.RealBalance) >= amt;
+                            if (ok && free) a.PlayChips -= amt;
+                            else if (ok) a.RealBalance -= amt;
+                            o.PutBool("ret", ok);
+                            o.PutInt("code", ok ? 200 : 400);
+                            o.PutUtfString("msg", ok ? "" : "You don't have sufficient balance.");
+                            return o;
+                        }
                     case "game.dealAction":
                         {
                             // a deal at the table: each player's answer is kept (1 accepted, 2 rejected; 0 the players yet to answer) and sent back with the others'

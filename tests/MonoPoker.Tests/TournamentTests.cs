@@ -171,6 +171,23 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void T5_TheRebuyWindowOffersARebuyAndOkSendsIt()
+        {
+            // player1 sits at Bounty Builder's table since the late registration (T3)
+            Phone.Command("item lvTourneyRooms 3");
+            fx.Until("txtRegisterNow");
+            Phone.Command("tap txtRegisterNow");
+            fx.Until("txtTableName1  TextView  \"MTT#9004..\"");
+            var s = Phone.Command("push sfs RebuyChipInfo {\"roomName\":\"MTT#9004-1\",\"openPopup\":true,\"RebuyChipInfo\":\"{\\\"rebuyLeft\\\":2,\\\"isAddon\\\":false,\\\"countDown\\\":30,\\\"rebuyChipInfo\\\":{\\\"entryChips\\\":[{\\\"type\\\":\\\"real\\\",\\\"amt\\\":55,\\\"initAmt\\\":50}]},\\\"chipsToBeGranted\\\":10000}\"}");
+            Assert.Contains("txtRebuyAmount  TextView  \"₹ 55 Real\"", s);
+            Assert.Contains("txtRebuyStack  TextView  \"10000\"", s);
+            Assert.Contains("radioBtn1x  RadioButton  [checked]", s);
+            s = Phone.Command("tap btnRebuyOK");
+            Assert.Contains("sfs: player1 game.rebuy {\"isAddon\":false,\"amt\":55,\"type\":\"real\",\"initAmt\":50", s);
+            Assert.DoesNotContain("btnRebuyOK", s);
+        }
+
+        [Fact]
         public void T6_ASeatedPlayerAcceptsTheDealAtTheTable()
         {
             // player1 sits at Bounty Builder's table since the late registration (T3)
