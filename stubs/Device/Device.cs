@@ -19,7 +19,7 @@ using Server;
 
 namespace DeviceHost
 {
-    public class Device : IDisposable
+    public partial class Device : IDisposable
     {
         public const string Usage =
             "commands: tap ID|TEXT | type ID TEXT | item ID N | back | push socket EVENT JSON | push sfs COMMAND JSON\n" +
@@ -31,6 +31,8 @@ namespace DeviceHost
             "          pick FILE | pick (the system's document picker returns FILE / is closed)\n" +
             "          page WEBVIEW-ID NAME.METHOD [ARG] (the web page calls the app's script interface)\n" +
             "          office kyc USER pan|kyc|selfie verified|rejected (the back office decides a KYC step)\n" +
+            "          camera shoot|cancel (the system camera takes a photo / is closed) | submit WEBVIEW-ID (the page posts its form)\n" +
+            "          home (the home key) | grant PERMISSION (in the system settings) | date YYYY-MM-DD (on the date picker)\n" +
             "          (a dialog: tap BUTTON-LABEL or tap positive|negative|neutral, item dialog N; a permission prompt: tap allow | tap deny)\n";
 
         public ServerStandIns Servers { get; private set; }
@@ -200,7 +202,12 @@ namespace DeviceHost
                     case "sdk": error = Sdk(rest); break;
                     case "page": error = Page(rest); break;
                     case "pick": error = Pick(rest); break;
+                    case "camera": error = Camera(rest); break;
+                    case "submit": error = Submit(rest); break;
                     case "office": error = Office(rest); break;
+                    case "grant": error = Grant(rest); break;
+                    case "date": error = PickDate(rest); break;
+                    case "home": error = Home(); break;
                     case "drop":
                         if (rest != "sfs") return "usage: drop sfs\n";
                         Servers.SmartFox.DropConnections();
@@ -506,7 +513,7 @@ namespace DeviceHost
             {
                 var cb = Registered<Com.Prideno.Sdk.Android.Callbacks.IPushNotificationCallbacks>("registerPushNotificationCallback");
                 if (cb == null) return "the app registered no push callbacks";
-                var data = new Com.Prideno.Sdk.Android.Actions.Render.PushNotificationData(new Org.Json.JSONObject(arg), context);
+                var data = PushData(arg, context);
                 Host.Post(() =>
                 {
                     switch (what)

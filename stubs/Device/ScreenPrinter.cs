@@ -133,6 +133,9 @@ namespace DeviceHost
 
         static bool Shown(View v) { return v.Visibility == ViewStates.Visible; }
 
+        /// <summary>A pager shows (and takes touches on) its current page only.</summary>
+        static bool OffPage(ViewGroup g, View child) { return g is Android.Support.V4.View.ViewPager p && p.CurrentPageView != null && child != p.CurrentPageView; }
+
         static string TextOf(View v) { return v is TextView tv ? tv.Text : null; }
 
         /// <summary>The first visible view whose id name is <paramref name="target"/>, else the first whose text is.</summary>
@@ -151,6 +154,7 @@ namespace DeviceHost
             if (v is ViewGroup g)
                 for (int i = 0; i < g.ChildCount; i++)
                 {
+                    if (OffPage(g, g.GetChildAt(i))) continue;
                     var f = Find(g.GetChildAt(i), match);
                     if (f != null) return f;
                 }
@@ -168,7 +172,8 @@ namespace DeviceHost
             }
             if (v is ViewGroup g)
                 for (int i = 0; i < g.ChildCount; i++)
-                    Walk(sb, g.GetChildAt(i), depth);
+                    if (!OffPage(g, g.GetChildAt(i)))
+                        Walk(sb, g.GetChildAt(i), depth);
         }
 
         /// <summary>`id-name  ClassName  "text"  [flags]` for a view with an id name or text, else null.</summary>

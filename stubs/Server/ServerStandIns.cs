@@ -164,7 +164,12 @@ namespace Server
             {
                 foreach (var t in State.Tables)
                     foreach (var r in t.Rooms)
+                    {
                         SmartFox.AddRoom(r.RoomName(t), t.ConfigId, t.MaxPlayers, RoomInfo(t, r));
+                        // the players the state has at a cash table hold their seats there
+                        for (int i = 1; t.GameType == "RING" && i <= r.UserCount; i++)
+                            SmartFox.Seat(r.RoomName(t), "p" + r.TableId + "_" + i, 900000 + r.TableId * 10 + i, r.AvgStack);
+                    }
                 foreach (var m in State.Tournaments)
                 {
                     SmartFox.AddRoom("MTTLobby#" + m.Id, m.Id);

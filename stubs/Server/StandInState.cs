@@ -41,6 +41,8 @@ namespace Server
         public string KycDocType = "", KycDocNumber = "", KycStatus = "";
         public string SelfieStatus = "";
         public double RabbitBalance;
+        /// <summary>Tournaments this account won (its virtual trophies).</summary>
+        public List<Trophy> Trophies = new List<Trophy>();
     }
 
     public class CashTable
@@ -154,6 +156,10 @@ namespace Server
         public readonly List<Tournament> Tournaments = new List<Tournament>();
         public readonly Dictionary<int, List<BlindLevel>> BlindStructures = new Dictionary<int, List<BlindLevel>>();
         public readonly List<PrivateTableRow> PrivateTables = new List<PrivateTableRow>();
+        /// <summary>CMS banners (promotions), contests/leagues and the trophy rules (see Rest/Api.Promotions.cs).</summary>
+        public readonly List<Banner> Banners = new List<Banner>();
+        public readonly List<Contest> Contests = new List<Contest>();
+        public readonly List<string> TrophyCriteria = new List<string>();
 
         /// <summary>States where the service is suspended (the geo-block).</summary>
         public readonly List<string> BlockedStates = new List<string> { "Assam", "Odisha", "Telangana", "Andhra Pradesh", "Sikkim", "Nagaland" };
@@ -303,6 +309,11 @@ namespace Server
             var sng = new CashTable { ConfigId = ++cfg, GameType = "STT", Variant = "HOLDEM", ChipType = "REAL", MaxPlayers = 6, SmallBlind = 10, BigBlind = 20, MinBuyIn = 100, MaxBuyIn = 100, Fee = 10, Prize = 600, BlindTypeId = 1, Status = "Registering" };
             sng.Rooms.Add(new TableRoom { TableId = ++table, UserCount = 2, AvgStack = 1500 });
             s.Tables.Add(sng);
+            // anti-bump-hunting stakes: the server picks the table and the seat (lobby.play → buy-in form → lobby.seatRequest);
+            // the second one's only table is full, so a player waits in its queue for a seat
+            Stake("OMAHA_5", "cash", 6, 10, 20, 1, 3);
+            Stake("OMAHA_5", "cash", 6, 25, 50, 1, 6);
+            foreach (var t in s.Tables.Skip(s.Tables.Count - 2)) t.AntiBumHunting = true;
 
             var now = DateTime.Now;
             s.Tournaments.Add(new Tournament { Id = 9001, Name = "Daily Guaranteed", Categories = { "featured", "guaranteed" }, BuyIn = 100, Fee = 10, Prize = 10000, Start = now.AddHours(2), LateRegMinutes = 60, Rebuy = true, Addon = true, Rank = 1 });
@@ -314,6 +325,15 @@ namespace Server
             decimal sbv = 10;
             for (int i = 1; i <= 12; i++) { levels.Add(new BlindLevel { Level = i, SmallBlind = sbv, BigBlind = sbv * 2, Ante = i > 4 ? sbv / 5 : 0, Minutes = 10 }); sbv = Math.Round(sbv * 1.5m); }
             s.BlindStructures[1] = levels;
+
+            s.Banners.Add(new Banner { Id = "b1", Name = "Welcome Bonus", Places = { "promotions", "lobby" }, Url = "https://www.cardroom.example/promotions/welcome-bonus", Start = now.AddDays(-5), End = now.AddDays(30) });
+            s.Banners.Add(new Banner { Id = "b2", Name = "Weekend Freeroll", Places = { "promotions" }, Url = "https://www.cardroom.example/promotions/weekend-freeroll", Start = now.AddDays(-1), End = now.AddDays(2) });
+            s.Banners.Add(new Banner { Id = "b3", Name = "Diwali Leaderboard", Places = { "promotions" }, Url = "https://www.cardroom.example/promotions/diwali", Start = now.AddDays(-40), End = now.AddDays(-10) });
+            s.Contests.Add(new Contest { LeagueId = "701", Name = "Daily Hand Challenge", LeagueType = "daily", ContestType = "challenge", Variant = "HOLDEM", BigBlind = 2, Hands = 50, Reward = "100 Bonus", Start = now.AddHours(-3), End = now.AddHours(21) });
+            s.Contests.Add(new Contest { LeagueId = "702", Name = "Weekly Leaderboard", LeagueType = "weekly", ContestType = "leaderboard", LeaderBoard = true, Start = now.AddDays(-2), End = now.AddDays(5) });
+            p1.Trophies.Add(new Trophy { TourneyName = "Sunday Special", Date = now.AddDays(-6) });
+            s.TrophyCriteria.Add("Win a tournament to earn its trophy.");
+            s.TrophyCriteria.Add("Trophies of the last 12 months are shown.");
             return s;
         }
     }

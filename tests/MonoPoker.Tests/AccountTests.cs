@@ -3,7 +3,6 @@
 // one-time code, password recovery and change, blocked and restricted accounts, log-out. One-time
 // codes are read from the SMS or e-mail the device shows, as a person would.
 using System;
-using System.Diagnostics;
 using System.Text.RegularExpressions;
 using DeviceHost;
 using Xunit;
@@ -32,21 +31,8 @@ namespace MonoPoker.Tests
         internal static DeviceProcess StartAtLogin(params string[] args)
         {
             var p = new DeviceProcess(args.Length > 0 ? args : new[] { "--no-socket", "--log" });
-            p.Start();
-            p.Command("tap Continue");
-            p.Command("tap allow");
-            Until(p, "== LoginActivity ==");
+            p.StartAtLogin();
             return p;
-        }
-
-        /// <summary>Lets the app run until the screen shows <paramref name="text"/> or the time is up; returns the last screen (with what came before it).</summary>
-        static string Until(DeviceProcess p, string text, int seconds = 15)
-        {
-            var clock = Stopwatch.StartNew();
-            var seen = p.Screen();
-            while (!seen.Contains(text) && clock.Elapsed.TotalSeconds < seconds)
-                seen += p.Command("wait 1");
-            return seen;
         }
 
         /// <summary>Answers the SMS permission prompt if the app asks.</summary>
@@ -69,7 +55,7 @@ namespace MonoPoker.Tests
             if (s.Contains("== MainActivity =="))
             {
                 phone.Command("tap txtLogout");
-                s = Until(phone, "txtLoginUserName");
+                s = phone.Until("txtLoginUserName");
             }
             if (s.Contains("txtVerifyOtpBack"))
                 s = phone.Command("tap txtVerifyOtpBack");
@@ -85,7 +71,7 @@ namespace MonoPoker.Tests
             LoginForm();
             phone.Command("type txtLoginUserName " + user);
             phone.Command("type txtLoginPassword " + password);
-            return phone.Command("tap btnLogin") + Until(phone, "== MainActivity ==");
+            return phone.Command("tap btnLogin") + phone.Until("== MainActivity ==");
         }
 
         [Fact]
@@ -104,12 +90,12 @@ namespace MonoPoker.Tests
             Assert.Contains("Invalid OTP. 2 attempt(s) left.", s);
             phone.Command("type txtVerifyOtp " + code);
             phone.Command("tap btnVerifyOtp");
-            s = Until(phone, "txtSignUpUserName");
+            s = phone.Until("txtSignUpUserName");
             phone.Command("type txtSignUpUserName newbie_7");
             s = phone.Command("tap btnSignUpSubmit");
             Assert.Contains("signup-promotion?platform=monopoker-cash", s);
             phone.Command("page webview txn.callback {\"actiontype\":\"signUpBonusClose\"}");
-            s = Until(phone, "== MainActivity ==");
+            s = phone.Until("== MainActivity ==");
             Assert.Contains("txtOuterUserName  TextView  \"newbie_7\"", s);
         }
 
@@ -165,7 +151,7 @@ namespace MonoPoker.Tests
             Assert.Contains("e-mail to player1@mail.example", s);
             phone.Command("type txtVerifyOtp " + Code(s));
             phone.Command("tap btnVerifyOtp");
-            s = Until(phone, "== MainActivity ==");
+            s = phone.Until("== MainActivity ==");
             Assert.Contains("txtOuterUserName  TextView  \"player1\"", s);
         }
 
@@ -207,7 +193,7 @@ namespace MonoPoker.Tests
             phone.Command("type EdtNewPassword Better#456");
             phone.Command("type EdtConfirmPassword Better#456");
             s = phone.Command("tap BtnChangePassword");
-            s += Until(phone, "btnInvalidOtpOk");
+            s += phone.Until("btnInvalidOtpOk");
             Assert.Contains("POST node api/v1/user/changePassword -> 200", s);
             Assert.Contains("Your password has been changed successfully.", s);
             phone.Command("tap btnInvalidOtpOk");
@@ -220,7 +206,7 @@ namespace MonoPoker.Tests
             var s = LogIn("player1", "Secret#123");
             Assert.Contains("== MainActivity ==", s);
             s = phone.Command("tap txtLogout");
-            s += Until(phone, "api/v1/user/logout -> 200");
+            s += phone.Until("api/v1/user/logout -> 200");
             Assert.Contains("== LoginActivity ==", s);
             Assert.Contains("txtLoginUserName", s);
             Assert.Contains("POST node api/v1/user/logout -> 200", s);

@@ -4,7 +4,6 @@
 // and a lost connection. "sdk calls" lists what the app handed the analytics stand-ins and the
 // bindings' absent Java SDKs; "--log" shows the requests the game-server stand-in received.
 using System;
-using System.Diagnostics;
 using System.Linq;
 using DeviceHost;
 using Xunit;
@@ -20,29 +19,11 @@ namespace MonoPoker.Tests
 
         public BackgroundPhone()
         {
-            var log = Phone.Start();
-            log += Phone.Command("tap Continue");
-            log += Phone.Command("tap allow");
-            log += Until("== LoginActivity ==");
-            log += Phone.Command("tap btnToLogin");
-            log += Phone.Command("type txtLoginUserName player1");
-            log += Phone.Command("type txtLoginPassword Secret#123");
-            log += Phone.Command("tap btnLogin");
-            log += Until("game.userJoinedList");
-            StartLog = log;
+            StartLog = Phone.StartAtLogin() + Phone.LogIn("game.userJoinedList");
         }
 
         /// <summary>Lets the app run until what it shows (with the server log) contains <paramref name="text"/>; returns all it showed meanwhile.</summary>
-        public string Until(string text, int seconds = 15)
-        {
-            var clock = Stopwatch.StartNew();
-            var all = Phone.Screen();
-            if (all.Contains(text))
-                return all;
-            while (!all.Contains(text) && clock.Elapsed.TotalSeconds < seconds)
-                all += Phone.Command("wait 1");
-            return all;
-        }
+        public string Until(string text, int seconds = 15) => Phone.Until(text, seconds);
 
         /// <summary>The lines "sdk calls WORD" lists.</summary>
         public string[] Calls(string word) =>
@@ -51,7 +32,7 @@ namespace MonoPoker.Tests
         public void Dispose() => Phone.Dispose();
     }
 
-    public class BackgroundTests : IClassFixture<BackgroundPhone>
+    public partial class BackgroundTests : IClassFixture<BackgroundPhone>
     {
         readonly BackgroundPhone device;
 

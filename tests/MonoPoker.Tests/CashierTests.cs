@@ -3,7 +3,6 @@
 // would. The payment gateway stand-in takes no payment, so a deposit ends as a failure. With --log
 // the screen carries the requests the REST stand-in got ("** rest: …").
 using System;
-using System.Diagnostics;
 using DeviceHost;
 using MonoPoker.PG;
 using Xunit;
@@ -16,26 +15,12 @@ namespace MonoPoker.Tests
 
         public CashierPhone()
         {
-            Phone.Start();
-            Phone.Command("tap Continue");
-            Phone.Command("tap allow");
-            Until("== LoginActivity ==");
-            Phone.Command("tap btnToLogin");
-            Phone.Command("type txtLoginUserName player1");
-            Phone.Command("type txtLoginPassword Secret#123");
-            Phone.Command("tap btnLogin");
-            Until("Balance:  2500");
+            Phone.StartAtLogin();
+            Phone.LogIn("Balance:  2500");
         }
 
         /// <summary>Lets the app run until the screen shows <paramref name="text"/> (or the time is up); returns all it showed meanwhile.</summary>
-        public string Until(string text, int seconds = 15)
-        {
-            var clock = Stopwatch.StartNew();
-            var all = Phone.Screen();
-            while (!all.Contains(text) && clock.Elapsed.TotalSeconds < seconds)
-                all += Phone.Command("wait 1");
-            return all;
-        }
+        public string Until(string text, int seconds = 15) => Phone.Until(text, seconds);
 
         /// <summary>Answers the camera prompt, if it is up.</summary>
         public string Allow()
@@ -72,7 +57,7 @@ namespace MonoPoker.Tests
     }
 
     [Collection("device")]
-    public class CashierTests : IClassFixture<CashierPhone>
+    public partial class CashierTests : IClassFixture<CashierPhone>
     {
         readonly CashierPhone fx;
         DeviceProcess Phone => fx.Phone;
@@ -274,16 +259,28 @@ namespace MonoPoker.Tests
             Assert.Contains("rest: POST node api/v1/redeem/user/kyc/upload -> 200", s);
             s = Phone.Command("office kyc player1 kyc verified") + fx.Until("Verified Successfully", 25);
             Assert.Contains("Verified Successfully", s);
-            // now the selfie step opens; it takes a photo, and this device has no camera app
+            // now the selfie step opens; it takes a photo with the device's camera
             fx.Until("Take Selfie", 5);
             Phone.Command("tap txtselfietab");
             fx.Until("Take Selfie");
             s = Phone.Screen();
             Assert.Contains("txtUploadSelfie  TextView  \"Take Selfie\"", s);
             Assert.DoesNotContain("verified first to continue with SELFIE", s);
-            s = Phone.Command("tap txtUploadSelfie") + fx.Until("You don't have Camera.");
-            Assert.Contains("You don't have Camera.", s);
+            // the camera opens for the photo; closed without one, nothing changes
+            s = Phone.Command("tap txtUploadSelfie") + fx.Allow();
+            Assert.Contains("act=android.media.action.IMAGE_CAPTURE", s);
+            s = Phone.Command("camera cancel");
+            Assert.Contains("txtUploadSelfie  TextView  \"Take Selfie\"", s);
             Assert.DoesNotContain("selfie/upload", s);
+            Phone.Command("tap txtUploadSelfie");
+            s = Phone.Command("camera shoot");
+            Assert.Contains("imgSelfiePreview  ImageView", s);
+            Assert.Contains("txtUploadSelfie  TextView  \"Submit\"", s);
+            s = Phone.Command("tap txtUploadSelfie");
+            Assert.Contains("rest: POST node api/v1/redeem/user/selfie/upload -> 200", s);
+            s = Phone.Command("office kyc player1 selfie verified") + fx.Until("txtSelfieStatus  TextView  \"Verified\"", 25);
+            Assert.Contains("rest: GET node api/v1/redeem/user/selfie/status -> 200", s);
+            Assert.Contains("txtSelfieStatus  TextView  \"Verified\"", s);
             System.IO.File.Delete(png);
         }
 

@@ -10,7 +10,7 @@ using Xunit;
 namespace MonoPoker.Tests
 {
     [Collection("device")]
-    public class LobbyTests : IClassFixture<LoggedInPhone>
+    public partial class LobbyTests : IClassFixture<LoggedInPhone>
     {
         readonly LoggedInPhone fx;
         DeviceProcess Phone => fx.Phone;

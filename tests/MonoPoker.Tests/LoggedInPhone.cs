@@ -2,7 +2,6 @@
 // login → MainActivity, SmartFox log-in by session token). With --log the screen carries the requests
 // the servers got ("** sfs: USER COMMAND {…}", "** rest: …").
 using System;
-using System.Diagnostics;
 using DeviceHost;
 
 namespace MonoPoker.Tests
@@ -15,27 +14,14 @@ namespace MonoPoker.Tests
 
         public LoggedInPhone()
         {
-            Phone.Start();
-            Phone.Command("tap Continue");
-            Phone.Command("tap allow");
-            Until("== LoginActivity ==");
-            Phone.Command("tap btnToLogin");
-            Phone.Command("type txtLoginUserName player1");
-            Phone.Command("type txtLoginPassword Secret#123");
-            FirstLobby = Phone.Command("tap btnLogin") + Until("Balance:  2500");
+            Phone.StartAtLogin();
+            FirstLobby = Phone.LogIn("Balance:  2500");
             // the push socket connects after the game server's log-in
             FirstLobby += Until("socket.io: CONNECT");
         }
 
         /// <summary>Lets the app run until the screen shows <paramref name="text"/> (or the time is up); returns all it showed meanwhile.</summary>
-        public string Until(string text, int seconds = 15)
-        {
-            var clock = Stopwatch.StartNew();
-            var all = Phone.Screen();
-            while (!all.Contains(text) && clock.Elapsed.TotalSeconds < seconds)
-                all += Phone.Command("wait 1");
-            return all;
-        }
+        public string Until(string text, int seconds = 15) => Phone.Until(text, seconds);
 
         public void Dispose() => Phone.Dispose();
     }

@@ -4,7 +4,6 @@
 // ("push sfs COMMAND JSON"); with --log the screen carries the requests the server got
 // ("** sfs: USER COMMAND {…}"), which the tests check besides the screen.
 using System;
-using System.Diagnostics;
 using System.Linq;
 using common;
 using DeviceHost;
@@ -24,28 +23,14 @@ namespace MonoPoker.Tests
 
         public PhoneAtTable()
         {
-            Phone.Start();
-            Phone.Command("tap Continue");
-            Phone.Command("tap allow");
-            Until("== LoginActivity ==");
-            Phone.Command("tap btnToLogin");
-            Phone.Command("type txtLoginUserName player1");
-            Phone.Command("type txtLoginPassword Secret#123");
-            Phone.Command("tap btnLogin");
-            Until("Balance:  2500");
+            Phone.StartAtLogin();
+            Phone.LogIn("Balance:  2500");
             Phone.Command("tap Skip");
             AtTable();
         }
 
         /// <summary>Lets the app run until the screen shows <paramref name="text"/> (or the time is up); returns all it showed meanwhile.</summary>
-        public string Until(string text, int seconds = 15)
-        {
-            var clock = Stopwatch.StartNew();
-            var all = Phone.Screen();
-            while (!all.Contains(text) && clock.Elapsed.TotalSeconds < seconds)
-                all += Phone.Command("wait 1");
-            return all;
-        }
+        public string Until(string text, int seconds = 15) => Phone.Until(text, seconds);
 
         /// <summary>Opens the table from the cash lobby unless it is open; returns the screen.</summary>
         public string AtTable()
@@ -82,7 +67,7 @@ namespace MonoPoker.Tests
     }
 
     [Collection("Device")]
-    public class TableTests : IClassFixture<PhoneAtTable>
+    public partial class TableTests : IClassFixture<PhoneAtTable>
     {
         readonly PhoneAtTable fx;
         DeviceProcess Phone => fx.Phone;

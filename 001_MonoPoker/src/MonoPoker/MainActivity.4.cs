@@ -592,7 +592,7 @@ namespace MonoPoker
         {
             try
             {
-                TextView listViewContestId = e.View.FindViewById<TextView>(Resource.Id.tvlistViewContestId);
+                TextView listViewContestId = e.View.FindViewById<TextView>(Resource.Id.contestTxvName);
                 contestIdTag = listViewContestId.Tag.ToString();
                 //For Game Analytics
                 string gCategory = "CONTESTS#";

@@ -959,6 +959,8 @@ namespace Android.App
 			Day = dayOfMonth;
 			DateSet = callBack;
 			SetButtonAction (DialogInterface.ButtonPositive, "OK", () => DateSet?.Invoke (this, new DateSetEventArgs (Year, Month, Day)));
+			picker = new Android.Widget.DatePicker (context);
+			picker.UpdateDate (year, monthOfYear, dayOfMonth);
 			SetButtonAction (DialogInterface.ButtonNegative, "Cancel", null);
 		}
 
@@ -968,7 +970,10 @@ namespace Android.App
 
 		event EventHandler<DateSetEventArgs> DateSet;
 
-		public Android.Widget.DatePicker DatePicker => null;
+		readonly Android.Widget.DatePicker picker;
+
+		/// <summary>The dialog's picker (its MinDate/MaxDate bound what the person can pick).</summary>
+		public Android.Widget.DatePicker DatePicker => picker;
 
 		/// <summary>The date the person picks (the device sets it before pressing OK).</summary>
 		public void UpdateDate (int year, int month, int dayOfMonth)
@@ -976,6 +981,7 @@ namespace Android.App
 			Year = year;
 			Month = month;
 			Day = dayOfMonth;
+			picker.UpdateDate (year, month, dayOfMonth);
 		}
 
 		public class DateSetEventArgs : EventArgs
@@ -1242,11 +1248,16 @@ namespace Android.App
 
 		public int LargeMemoryClass => 512;
 
-		/// <summary>The app's own task: its activities, top first.</summary>
+		/// <summary>The tasks, top first: the home screen's when the app was sent to the back, then the app's own (its activities).</summary>
 		public IList<RunningTaskInfo> GetRunningTasks (int maxNum)
 		{
 			var stack = Host.Activities;
 			var r = new List<RunningTaskInfo> ();
+			if (Host.Background && maxNum > 0) {
+				var home = new ComponentName ("com.android.launcher3", "com.android.launcher3.Launcher");
+				r.Add (new RunningTaskInfo { TopActivity = home, BaseActivity = home, NumActivities = 1 });
+				maxNum--;
+			}
 			if (stack.Count > 0 && maxNum > 0)
 				r.Add (new RunningTaskInfo {
 					TopActivity = stack [stack.Count - 1].ComponentName,

@@ -241,6 +241,9 @@ namespace Android.Content.PM
 			// the device answers it with a file (Host.AnswerExternal)
 			if (t == null && intent.Action == Intent.ActionOpenDocument)
 				return new ComponentName ("com.android.documentsui", "com.android.documentsui.picker.PickActivity");
+			// so does the system's camera a request for a photo (the device takes it: "camera shoot")
+			if (t == null && intent.Action == Android.Provider.MediaStore.ActionImageCapture)
+				return new ComponentName ("com.android.camera2", "com.android.camera.CaptureActivity");
 			return t == null ? null : new ComponentName (Host.PackageName, t.FullName);
 		}
 

@@ -82,6 +82,9 @@ namespace Android.App
 			DataDir = Path.GetFullPath (dataDir);
 			Directory.CreateDirectory (DataDir);
 			Directory.CreateDirectory (ExternalStoragePath);
+			// the shared storage's standard folders, as a device has them
+			foreach (var d in new [] { "Pictures", "Download", "DCIM", "Documents" })
+				Directory.CreateDirectory (Path.Combine (ExternalStoragePath, d));
 			SharedPreferences.Forget ();
 			LoadPermissions ();
 			ReadManifest (app);
@@ -1039,6 +1042,18 @@ namespace Android.App
 			else
 				req.Activity?.OnRequestPermissionsResult (req.RequestCode, req.Permissions, req.Results);
 			RaiseChanged ();
+		}
+
+		/// <summary>The person grants a runtime permission the manifest declares in the system settings (the app asks for nothing). False for one it does not declare.</summary>
+		public static bool GrantPermission (string permission)
+		{
+			if (!Declared (permission) || !dangerous.Contains (permission))
+				return false;
+			lock (gate) {
+				granted.Add (permission);
+				SavePermissions ();
+			}
+			return true;
 		}
 
 		/// <summary>Takes back a grant (as from the system settings).</summary>

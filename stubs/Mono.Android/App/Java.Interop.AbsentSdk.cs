@@ -229,8 +229,8 @@ namespace Java.Interop
 			return Peer (NewPlaceholder ().Handle, type);
 		}
 
-		/// <summary>Keeps a call made through JniPeerMembers, decoding the arguments from the JNI signature.</summary>
-		internal static unsafe void Record (JniPeerMembers members, string encodedMember, JniArgumentValue* parameters)
+		/// <summary>Keeps a call made through JniPeerMembers, decoding the arguments from the JNI signature; returns them.</summary>
+		internal static unsafe object [] Record (JniPeerMembers members, string encodedMember, JniArgumentValue* parameters)
 		{
 			var args = new List<object> ();
 			int open = encodedMember.IndexOf ('(');
@@ -249,6 +249,7 @@ namespace Java.Interop
 				}
 			}
 			Record (members?.JniPeerTypeName, encodedMember, args.ToArray ());
+			return args.ToArray ();
 		}
 
 		internal static void Record (string javaClass, string member, object [] args) => JavaSdkCalls.Record (javaClass, member, args);

@@ -1,7 +1,8 @@
 // Stand-in for Java.Interop (JniPeerMembers and the member invokers the generated bindings call,
 // JniObjectReference, JniArgumentValue, IJavaPeerable, JavaCast). No Java VM: a device without the
 // bound Java SDK; every invoke runs and answers 0/false, an object-returning one a placeholder
-// handle (see Java.Interop.AbsentSdk.cs), a created instance gets a fresh managed-only handle.
+// handle (see Java.Interop.AbsentSdk.cs), a created instance gets a fresh managed-only handle; an
+// object the device backed with values answers those (Java.Interop.SdkObjects.cs).
 using System;
 using Android.Runtime;
 
@@ -118,7 +119,7 @@ namespace Java.Interop
 			InstanceMethods = new JniInstanceMethods (this);
 			StaticMethods = new JniStaticMethods (this);
 			InstanceFields = new JniInstanceFields ();
-			StaticFields = new JniStaticFields ();
+			StaticFields = new JniStaticFields (this);
 		}
 
 		public string JniPeerTypeName { get; }
@@ -135,15 +136,18 @@ namespace Java.Interop
 
 			internal JniInstanceMethods (JniPeerMembers members) { this.members = members; }
 
-			T Call<T> (string encodedMember, JniArgumentValue* parameters)
+			// An object the device backed with values (JavaSdkObjects) answers with them.
+			T Call<T> (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
 			{
-				AbsentSdk.Record (members, encodedMember, parameters);
-				return default (T);
+				var args = AbsentSdk.Record (members, encodedMember, parameters);
+				return JavaSdkObjects.Answer (self, encodedMember, args, out var v) && v != null ? (T) Convert.ChangeType (v, typeof (T)) : default (T);
 			}
 
-			JniObjectReference CallObject (string encodedMember, JniArgumentValue* parameters)
+			JniObjectReference CallObject (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
 			{
-				AbsentSdk.Record (members, encodedMember, parameters);
+				var args = AbsentSdk.Record (members, encodedMember, parameters);
+				if (JavaSdkObjects.Answer (self, encodedMember, args, out var v))
+					return new JniObjectReference ((v as IJavaObject)?.Handle ?? IntPtr.Zero, JniObjectReferenceType.Local);
 				return AbsentSdk.NewPlaceholder ();
 			}
 
@@ -156,29 +160,29 @@ namespace Java.Interop
 
 			public void FinishCreateInstance (string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters) { }
 
-			public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
-			public bool InvokeVirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
-			public sbyte InvokeVirtualSByteMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<sbyte> (encodedMember, parameters);
-			public char InvokeVirtualCharMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<char> (encodedMember, parameters);
-			public short InvokeVirtualInt16Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<short> (encodedMember, parameters);
-			public int InvokeVirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<int> (encodedMember, parameters);
-			public long InvokeVirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<long> (encodedMember, parameters);
-			public float InvokeVirtualSingleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<float> (encodedMember, parameters);
-			public double InvokeVirtualDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<double> (encodedMember, parameters);
-			public JniObjectReference InvokeVirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => CallObject (encodedMember, parameters);
+			public void InvokeVirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, self, parameters);
+			public bool InvokeVirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, self, parameters);
+			public sbyte InvokeVirtualSByteMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<sbyte> (encodedMember, self, parameters);
+			public char InvokeVirtualCharMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<char> (encodedMember, self, parameters);
+			public short InvokeVirtualInt16Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<short> (encodedMember, self, parameters);
+			public int InvokeVirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<int> (encodedMember, self, parameters);
+			public long InvokeVirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<long> (encodedMember, self, parameters);
+			public float InvokeVirtualSingleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<float> (encodedMember, self, parameters);
+			public double InvokeVirtualDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<double> (encodedMember, self, parameters);
+			public JniObjectReference InvokeVirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => CallObject (encodedMember, self, parameters);
 
-			public void InvokeAbstractVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
-			public bool InvokeAbstractBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
-			public int InvokeAbstractInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<int> (encodedMember, parameters);
-			public long InvokeAbstractInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<long> (encodedMember, parameters);
-			public double InvokeAbstractDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<double> (encodedMember, parameters);
-			public JniObjectReference InvokeAbstractObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => CallObject (encodedMember, parameters);
+			public void InvokeAbstractVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, self, parameters);
+			public bool InvokeAbstractBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, self, parameters);
+			public int InvokeAbstractInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<int> (encodedMember, self, parameters);
+			public long InvokeAbstractInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<long> (encodedMember, self, parameters);
+			public double InvokeAbstractDoubleMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<double> (encodedMember, self, parameters);
+			public JniObjectReference InvokeAbstractObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => CallObject (encodedMember, self, parameters);
 
-			public void InvokeNonvirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
-			public bool InvokeNonvirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, parameters);
-			public int InvokeNonvirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<int> (encodedMember, parameters);
-			public long InvokeNonvirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<long> (encodedMember, parameters);
-			public JniObjectReference InvokeNonvirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => CallObject (encodedMember, parameters);
+			public void InvokeNonvirtualVoidMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, self, parameters);
+			public bool InvokeNonvirtualBooleanMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<bool> (encodedMember, self, parameters);
+			public int InvokeNonvirtualInt32Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<int> (encodedMember, self, parameters);
+			public long InvokeNonvirtualInt64Method (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => Call<long> (encodedMember, self, parameters);
+			public JniObjectReference InvokeNonvirtualObjectMethod (string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => CallObject (encodedMember, self, parameters);
 		}
 
 		public sealed unsafe class JniStaticMethods
@@ -226,7 +230,12 @@ namespace Java.Interop
 
 		public sealed class JniStaticFields
 		{
-			public JniObjectReference GetObjectValue (string encodedMember) => default (JniObjectReference);
+			readonly JniPeerMembers members;
+
+			internal JniStaticFields (JniPeerMembers members) { this.members = members; }
+
+			/// <summary>A Java enum's constant is there (one object per constant); other static fields hold nothing.</summary>
+			public JniObjectReference GetObjectValue (string encodedMember) => JavaSdkObjects.EnumConstant (members, encodedMember);
 			public bool GetBooleanValue (string encodedMember) => false;
 			public int GetInt32Value (string encodedMember) => 0;
 			public long GetInt64Value (string encodedMember) => 0;

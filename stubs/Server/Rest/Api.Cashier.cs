@@ -45,7 +45,8 @@ namespace Server.Rest
             http.Add("GET", "node", "api/v1/bonus/userText", L(BonusText));
             http.Add("GET", "node", "api/v1/bonus/addedBenifitsText", L(r => User(r) == null ? SessionExpired() : Node(1041, "This bonus code is not valid.")));
             http.Add("POST", "node", "api/v1/redeem/process", L(r => User(r) == null ? SessionExpired() : Node(1042, "Withdrawals are made from the web cashier.")));
-            // the gateway: a card form asks for the bank's OTP, a UPI form gives no collect request; nothing is paid
+            // the gateway: a card form asks for the bank's OTP, a UPI form gives no collect request, its own page (net banking,
+            // wallet) returns "failure" to the callback URL; nothing is paid
             http.Add("*", "root", "pg/pay", L(GatewayPay));
         }
 
@@ -67,6 +68,16 @@ namespace Server.Rest
             }
             p.Status = "FAILED";
             p.Modified = DateTime.Now;
+            // the gateway's own page (net banking, wallets: no S2S flow) sends the browser back to the
+            // merchant's return address with the outcome, as a form that posts itself
+            if (string.IsNullOrEmpty(r["txn_s2s_flow"]))
+                return new Reply
+                {
+                    ContentType = "text/html",
+                    Body = "<html><body onload=\"document.forms[0].submit();\"><form method=\"post\" action=\"" + E.RootUrl + "pg/return\">" +
+                        "<input type=\"hidden\" name=\"txnid\" value=\"" + p.TxnId + "\"/><input type=\"hidden\" name=\"status\" value=\"failure\"/>" +
+                        "<input type=\"hidden\" name=\"error_Message\" value=\"The payment was not completed.\"/></form></body></html>",
+                };
             return Reply.Json(new JObject { ["status"] = "0", ["message"] = "The payment was not completed." });
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the game's REST API: lobby lists (cash and sit-and-go stakes with their tables,
 // tournaments, blind structures, private-table options), the server clock, CMS texts and the
-// gamification calls (no contests run in the stand-in, so those lists are empty).
+// claim and progress calls of the gamification service (banners, contest lists and hand-challenge
+// enrolment are in Api.Promotions.cs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -28,11 +29,7 @@ namespace Server.Rest
             http.Add("GET", "node", "api/v1/cms/pageInfo/{page}", L(CmsPage));
             http.Add("GET", "node", "api/v1/cms/cmsInfo", L(CmsPage));
             http.Add("GET", "node", "api/v1/cms/vip_terms_api", L(VipTerms));
-            http.Add("GET", "node", "api/v1/cms/banner/get-banners-v2", r => Ok(new JObject { ["promotions"] = new JArray() }));
-            http.Add("GET", "node", "api/v1/gamification/contests/challenges/notification/count", L(r => User(r) == null ? SessionExpired() : Ok(new JArray())));
             http.Add("GET", "node", "api/v1/gamification/hitTheCard/user/challenge/cards", L(r => User(r) == null ? SessionExpired() : Ok(new JObject())));
-            http.Add("POST", "node", "api/v1/gamification/lobby/contests/enrollStatus", L(r => User(r) == null ? SessionExpired() : Ok(null, "No contest running")));
-            http.Add("*", "node", "api/v1/gamification/league/register", L(r => User(r) == null ? SessionExpired() : Node(1060, "No contest running")));
             http.Add("*", "node", "api/v1/gamification/contest/claim", L(r => User(r) == null ? SessionExpired() : Node(1060, "No contest running")));
             http.Add("*", "node", "api/v1/gamification/cgc/progressBar", L(r => User(r) == null ? SessionExpired() : Node(1060, "No contest running")));
             http.Add("*", "node", "api/v1/bonus/scratchcode/checkscratchcode", L(r => User(r) == null ? SessionExpired() : Node(1045, "Invalid scratch code.")));
@@ -87,7 +84,7 @@ namespace Server.Rest
                 ["Prize"] = Num(t.Prize),
                 ["PrizeType"] = t.ChipType,
                 ["Type"] = t.ChipType,
-                ["Fee"] = t.GameType == "STT" ? Num(t.MinBuyIn) + "+" + Num(t.Fee) : Num(t.MinBuyIn) + " - " + Num(t.MaxBuyIn),
+                ["Fee"] = t.GameType == "STT" ? Num(t.MinBuyIn) + "+" + Num(t.Fee) : Num(t.MinBuyIn) + "/" + Num(t.MaxBuyIn),   // the app splits a cash row's buy-in at "/" (BuyInFormPopUp, PlayGame)
                 ["buyInText"] = t.GameType == "STT" ? Num(t.MinBuyIn) + "+" + Num(t.Fee) : Num(t.MinBuyIn) + " - " + Num(t.MaxBuyIn),
                 ["IsZoom"] = t.IsZoom,
                 ["IS_ANONYNOUMS_TABLE"] = t.Anonymous ? "true" : "false",

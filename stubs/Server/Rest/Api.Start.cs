@@ -59,7 +59,9 @@ namespace Server.Rest
             http.Add("GET", "node", "api/v1/website/deviceVersion/{app}/{version}", L(DeviceVersion));
             http.Add("GET", "node", "api/v1/website/geoIp/block", L(GeoBlock));
             RegisterAccount(http);
+            RegisterPromotions(http);
             RegisterLobby(http);
+            RegisterPrefs(http);
             RegisterTomcat(http);
             RegisterCashier(http);
             RegisterKyc(http);

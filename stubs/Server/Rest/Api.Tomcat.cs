@@ -1,6 +1,7 @@
 // Stand-in for the game's Tomcat services (PokerService, pokerrest) and the refer-a-friend
-// service: opponent notes, player categories, device reports, rabbit-hunt chips, trophies and
+// service: opponent notes, device reports, rabbit-hunt chips and
 // referral figures, kept per account in the stand-in's state.
+// (Player categories, recognitions and the hand-history mail: Api.Prefs.cs.)
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,20 +22,12 @@ namespace Server.Rest
             http.Add("GET", "tomcat", "PokerService/notes/get", L(NoteGet));
             http.Add("POST", "tomcat", "PokerService/notes/save", L(NoteSave));
             http.Add("DELETE", "tomcat", "PokerService/notes/delete", L(NoteDelete));
-            http.Add("*", "tomcat", "PokerService/user/getCategorizedUsers", L(r => Tomcat(200, "Success", new JObject { ["SpadeUsers"] = new JArray(), ["RecognizeUsers"] = new JArray(), ["domain"] = "", ["statsData"] = "" })));
-            http.Add("*", "tomcat", "PokerService/user/getRecognizedUserData", L(r => Tomcat(200, "No recognition", new JObject { ["types"] = new JArray() })));
             // the server's answer on which device data it wants: none
             http.Add("*", "tomcat", "pokerrest/apistatus", r => Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "", ["data"] = new JObject { ["lang"] = false, ["apps"] = false, ["location"] = false, ["sms"] = false, ["encryption"] = false }.ToString(Newtonsoft.Json.Formatting.None) }));
             http.Add("POST", "tomcat", "pokerrest/appuser/v1/deviceinfo", L(DeviceReport));
             http.Add("POST", "tomcat", "pokerrest/appuser/v1/appnames", L(DeviceReport));
             http.Add("*", "tomcat", "pokerrest/rabbithunt/v1/getdata", L(RabbitGet));
             http.Add("*", "tomcat", "pokerrest/rabbithunt/v1/transferchips", L(RabbitTransfer));
-            http.Add("*", "tomcat", "pokerrest/userreports/v1/myVirtualTrophy", L(r => Tomcat(200, "No trophies", new JArray())));
-            http.Add("*", "tomcat", "pokerrest/userreports/v1/virtualTrophyCriteria", L(r => Tomcat(200, "", new JArray())));
-            // no hands are played at the stand-in's tables, so there is no history to mail
-            http.Add("GET", "tomcat", "pokerrest/emailHandHistory/v1/handHistoryData", L(r => User(r) == null
-                ? Reply.Json(new JObject { ["responseCode"] = 401, ["responseMsg"] = "Session ID invalid, Login again.." })
-                : Reply.Json(new JObject { ["responseCode"] = 200, ["responseMsg"] = "No hand history found for your selection." })));
             http.Add("GET", "raf", "RAFService/RAFBonus", L(RafBonus));
             http.Add("GET", "raf", "RAFService/RAFHistory", L(RafHistory));
             http.Add("GET", "raf", "RAFService/RAFPolicy", L(r => Ok(new JObject { ["page_description"] = "<p>Refer a friend: you earn a bonus when a friend you referred makes a first deposit.</p>" })));

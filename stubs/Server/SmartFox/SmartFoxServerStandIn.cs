@@ -28,13 +28,13 @@ namespace Server
         public int PlayerId { get; private set; }
     }
 
-    public sealed class SmartFoxServerStandIn : IDisposable
+    public sealed partial class SmartFoxServerStandIn : IDisposable
     {
         // Error codes of this stand-in. 10 is the one the app answers with a fresh credential login.
         public const short ErrorZone = 2, ErrorAlreadyLogged = 6, ErrorSession = 10, ErrorNoRoom = 19, ErrorRoomFull = 20;
 
         // What a request does besides answering.
-        enum Act { Echo, Rooms, RowClick, SeatRequest, Seat, JoinedList, Leave, SaveSettings, Settings, Preferences, PrivateCreate, PrivateJoin, PrivateList, Broadcast, ClientReady, Reserve, TakeSeat, LeaveSeat, TopUp, SitOut, None }
+        enum Act { Echo, Rooms, RowClick, JoinedList, Leave, SaveSettings, Settings, Preferences, PrivateCreate, PrivateJoin, PrivateList, Broadcast, ClientReady, Reserve, TakeSeat, LeaveSeat, TopUp, SitOut, Play, SeatQueue, Watch, Unjoin, WaitList, Hand, None }
 
         sealed class Reply
         {
@@ -54,11 +54,11 @@ namespace Server
             ["vip.toVIP"] = R(Command.ToVIP, Act.Echo, "{\"ret\":true,\"inGameConversion\":false}"),
             ["game.joinRoom"] = R(Command.JoinRoom, Act.Rooms),
             ["game.rowclickdata"] = R(Command.RowClickData, Act.RowClick),
-            ["lobby.play"] = R(Command.BuyInData, Act.Echo, "{\"bid\":\"{}\"}"),
-            ["lobby.seatRequest"] = R(Command.seatRequest, Act.Seat, "{\"wls\":false}"),
-            ["lobby.watch"] = R(Command.seatRequest, Act.SeatRequest, "{\"wls\":true}"),
-            ["lobby.unjoin"] = R(Command.unjoin, Act.SeatRequest, "{\"wls\":false}"),
-            ["lobby.cancelseat"] = R(Command.unjoin, Act.SeatRequest, "{\"wls\":true}"),
+            ["lobby.play"] = R(Command.BuyInData, Act.Play),
+            ["lobby.seatRequest"] = R(Command.seatRequest, Act.SeatQueue),
+            ["lobby.watch"] = R(Command.seatRequest, Act.Watch),
+            ["lobby.unjoin"] = R(Command.unjoin, Act.Unjoin),
+            ["lobby.cancelseat"] = R(Command.unjoin, Act.Unjoin),
             ["game.userJoinedList"] = R(Command.userJoinedList, Act.JoinedList),
             [Command.LeaveRoomReq] = R(Command.LeaveRoomReq, Act.Leave),
             ["game.hideMttGame"] = R(Command.LeaveRoomReq, Act.Leave),
@@ -69,7 +69,7 @@ namespace Server
             ["game.takeseat"] = R(Command.TakeSeat, Act.TakeSeat, "{\"myChips\":0}"),
             ["game.reserveSeat"] = R(Command.AllowTakeSeat, Act.Reserve, "{\"asWaiting\":false}"),
             ["game.buyinTopup"] = R(Command.TopUpResponse, Act.TopUp),
-            ["game.waitlist"] = R(Command.WaitListUpdate),
+            ["game.waitlist"] = R(Command.WaitListUpdate, Act.WaitList),
             ["game.sittingOut"] = R(Command.SittingOut, Act.SitOut),
             ["game.userturn"] = R(Command.UserAction, Act.Broadcast),
             ["game.leaveSeatNextHand"] = R(Command.respondLeaveSeatNextHand),
@@ -78,14 +78,14 @@ namespace Server
             ["game.dealAction"] = R(Command.DealStatus),
             ["game.userExp"] = R(Command.userExp, Act.Broadcast, "{\"expId\":0}"),
             ["game.sendItem"] = R(Command.sendItem, Act.Broadcast, "{\"to\":0,\"itemId\":0}"),
-            ["game.previousHand"] = R(Command.previousHand),
+            ["game.previousHand"] = R(Command.previousHand, Act.Hand),
             ["game.rebuyChipInfo"] = R(Command.RebuyChipInfo),
             ["game.rebuy"] = R(Command.Rebuy),
-            ["game.discardedCard"] = R(Command.discardedCard),
-            ["game.selectedCard"] = R(Command.selectedCard),
-            ["game.muck"] = R(Command.Muck),
-            ["game.tease"] = R(Command.Tease),
-            ["game.userabbit"] = R(Command.Rabbit),
+            ["game.discardedCard"] = R(Command.discardedCard, Act.Hand),
+            ["game.selectedCard"] = R(Command.selectedCard, Act.Hand),
+            ["game.muck"] = R(Command.Rabbit, Act.Hand),
+            ["game.tease"] = R(Command.Rabbit, Act.Hand),
+            ["game.userabbit"] = R(Command.CommunityCard, Act.Hand),
             ["game.reEnter"] = R(Command.reEnterChip),
             ["game.reentryInfo"] = R(Command.reEnterChip),
             ["game.report"] = R(Command.report),
@@ -272,6 +272,7 @@ namespace Server
         /// <summary>Sends an extension response to every logged-in client.</summary>
         public void Push(string cmd, ISFSObject parameters)
         {
+            NoteHand(cmd, parameters);
             SendToLoggedIn(ExtensionMessage(cmd, parameters ?? new SFSObject(), -1));
         }
 
@@ -583,6 +584,7 @@ namespace Server
             o.PutUtfString("roomName", room.Name);
             o.PutUtfString("gameinfo", new Newtonsoft.Json.Linq.JObject { ["roundId"] = 0, ["gameState"] = "", ["whoseTurnId"] = -1, ["turnTime"] = -1, ["dealerSeatId"] = -1, ["gameTimer"] = -1, ["mySeatId"] = mySeat }.ToString(Newtonsoft.Json.Formatting.None));
             o.PutUtfString("ringVariant", room.Info.GetUtfString("ringVariant") ?? "");
+            o.PutUtfString("userPreferences", PreferencesJson(user));
             return o;
         }
 
@@ -597,13 +599,18 @@ namespace Server
         /// <summary>Frees the seats the user sits on or holds in the room; true when there were any.</summary>
         bool FreeSeats(Room room, string user)
         {
+            int freed;
             lock (sync)
             {
                 var ids = room.Seats.Where(x => x.Value.Name == user).Select(x => x.Key).ToList();
                 foreach (var id in ids)
                     room.Seats.Remove(id);
-                return ids.Count > 0;
+                freed = ids.Count;
             }
+            // a freed seat goes to the table's waiting list or the stake's queue (SmartFoxServerStandIn.Seat.cs)
+            if (freed > 0)
+                OfferSeats(room);
+            return freed > 0;
         }
 
         void Leave(Client c, Room room)
@@ -665,23 +672,24 @@ namespace Server
                         p.PutInt("configId", id);
                         lock (sync)
                         {
-                            p.PutUtfString(Command.RoombyPlayoptionStr, string.Join(",", list.Select(r => r.Name + "$" + (r.MaxUsers == 0 || r.Members.Count < r.MaxUsers ? "true" : "false"))));
-                            // an empty room is named "0 Players", the placeholder the lobby's table card looks for
-                            p.PutUtfString(Command.PlayerNamesStr, string.Join("#", list.Select(r => r.Members.Count == 0 ? "0 Players" : string.Join(",", r.Members))));
+                            p.PutUtfString(Command.RoombyPlayoptionStr, string.Join(",", list.Select(r => r.Name + "$" + (FreeSeat(r) > 0 ? "true" : "false"))));
+                            // who sits or watches there; an empty room is named "0 Players", the placeholder the lobby's table card looks for
+                            p.PutUtfString(Command.PlayerNamesStr, string.Join("#", list.Select(r => PlayersAt(r).Count == 0 ? "0 Players" : string.Join(",", PlayersAt(r)))));
                             // per room its stakes: buy-in low, buy-in high, small blind, big blind (the lobby's table card reads the small blind at index 2)
                             p.PutUtfString("playerChips", string.Join("#", list.Select(r => string.Join(",", new[] { "buyInLowDecimal", "buyInHighDecimal", "smallBlindDecimal", "bigBlindDecimal" }.Select(k => r.Info.ContainsKey(k) ? r.Info.GetDouble(k).ToString(System.Globalization.CultureInfo.InvariantCulture) : "0")))));
-                            p.PutUtfString("waitListCount", string.Join("#", list.Select(_ => "0")));
+                            p.PutUtfString("waitListCount", string.Join("#", list.Select(r => Waiting(r).Count.ToString())));
                         }
                         break;
                     }
-                case Act.Seat:
-                case Act.SeatRequest:
-                    {
-                        int gcId = request.GetInt("gcId");
-                        lock (sync)
-                            p.PutInt("uc", rooms.Values.Where(r => r.ConfigId == gcId).Sum(r => r.Members.Count));
-                        break;
-                    }
+                case Act.Play:
+                case Act.SeatQueue:
+                case Act.Watch:
+                case Act.Unjoin:
+                case Act.WaitList:
+                    // the lobby's quick-seat and the waiting lists (SmartFoxServerStandIn.Seat.cs)
+                    if (!Seating(c, user, reply.Act, request, room, p))
+                        return;
+                    break;
                 case Act.JoinedList:
                     {
                         var mine = RoomsOf(user);
@@ -689,6 +697,8 @@ namespace Server
                         p.PutIntArray("joinedTourneyList", mine.Where(r => r.Name.StartsWith(Command.MTTLobbyRoom)).Select(r => r.ConfigId).Distinct().ToArray());
                         // the sit & go tables the user sits in (LobbyController.getUserJoinedList reads the list unchecked)
                         p.PutUtfStringArray("joinedSNGTableList", mine.Where(r => r.Name.StartsWith("STT#")).Select(r => r.Name).ToArray());
+                        // the stakes whose queue the user waits in, as "configId#smallBlind#bigBlind"
+                        p.PutUtfStringArray("waitingConfigList", WaitingConfigs(user));
                         break;
                     }
                 case Act.Leave:
@@ -729,7 +739,7 @@ namespace Server
                                 preferences[user] = prefs = new SFSObject();
                             foreach (var k in request.GetKeys())
                                 if (k != "al")
-                                    prefs.Put(k, request.GetData(k));
+                                    prefs.Put(PreferenceField(k), request.GetData(k));
                             json = prefs.ToJson();
                         }
                         p = new SFSObject();
@@ -828,6 +838,9 @@ namespace Server
                             else if (!request.GetBool("reserve") && held != null && !held.Occupied)
                                 room.Seats.Remove(seatId);
                         }
+                        // a seat let go goes to the next waiting player (SmartFoxServerStandIn.Seat.cs)
+                        if (!request.GetBool("reserve"))
+                            OfferSeats(room);
                         p.PutBool("asWaiting", request.GetBool("isWaiting"));
                         p.PutUtfString("EnforceBuyInData", "{\"enforceBuyIn\":false,\"enableSlider\":true,\"lastBuyInAmountDecimal\":0}");
                         break;
@@ -880,6 +893,9 @@ namespace Server
                         p.PutDouble("totalChipsDecimal", mine?.Chips ?? 0);
                         break;
                     }
+                case Act.Hand:
+                    HandRequest(c, cmd, request, room, p);
+                    return;
                 case Act.Broadcast:
                     // "from" is the sender's seat at the table (an item names it in the request)
                     if (!request.ContainsKey("from"))
@@ -924,22 +940,8 @@ namespace Server
             if (reply.Act == Act.TakeSeat || reply.Act == Act.TopUp)
                 SendToRoom(room, ExtensionMessage(Command.SeatInfo, SeatInfoOf(room), room.Id));
 
-            if (reply.Act == Act.Seat)
-            {
-                // The server seats the player, unless already in a room of the config: it joins the
-                // fullest room of the config that has a free seat.
-                int gcId = request.GetInt("gcId");
-                string target = null;
-                lock (sync)
-                {
-                    var ofConfig = rooms.Values.Where(r => r.ConfigId == gcId && !r.Name.StartsWith(Command.MTTLobbyRoom)).ToList();
-                    if (!ofConfig.Any(r => r.Members.Contains(user)))
-                        target = ofConfig.Where(r => r.MaxUsers == 0 || r.Members.Count < r.MaxUsers)
-                                         .OrderByDescending(r => r.Members.Count).Select(r => r.Name).FirstOrDefault();
-                }
-                if (target != null)
-                    Join(c, target, -1, false);
-            }
+            if (reply.Act == Act.SeatQueue || reply.Act == Act.Watch)
+                AfterSeating(c, user, reply.Act, request);
         }
     }
 }

@@ -67,11 +67,11 @@ namespace MonoPoker.Controllers
                         // config view always lists every seat-size-enabled table.
                         if (!UserPrefrences.IsConfigView)
                         {
-                            if (GlobalApp.Current.lobbyfilter.cashFilter.hideEmptyTables)
+                            if (UserPrefrences.HideEmptyTables)
                             {
                                 games = games.Cast<Game>().Where(p => p.UserCount != 0).ToList();
                             }
-                            if (GlobalApp.Current.lobbyfilter.cashFilter.hideFullTables)
+                            if (UserPrefrences.HideFullTables)
                             {
                                 // A table whose UserCount exceeds MaxPlayers is not treated as
                                 // full and stays visible.

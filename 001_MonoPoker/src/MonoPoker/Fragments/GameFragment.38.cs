@@ -53,7 +53,7 @@ namespace MonoPoker.Fragments
                 else
                 {
                     Dictionary<string, object> param = new Dictionary<string, object>();
-                    param.Add("userId", GlobalApp.Current.GetMyPlayerId.ToString());
+                    param.Add("userId", playerid.ToString());
                     // The popup appears only when the reply has code 200, non-null data and at
                     // least one recognition type. Any other reply shows nothing and caches
                     // nothing, so the next tap on the same seat calls the service again.
