@@ -194,14 +194,7 @@ namespace Server
         {
             listener?.Stop();
             listener = null;
-            Client[] all;
-            lock (sync)
-            {
-                all = clients.ToArray();
-                clients.Clear();
-            }
-            foreach (var c in all)
-                c.Tcp.Close();
+            DropConnections();
         }
 
         public void Dispose() => Stop();
