@@ -206,10 +206,15 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
-        public void T7_ThePrizePopupAsksForAValidPanAndAnSngLossIsShown()
+        public void T7_ABreakCountsDownThePrizePopupAsksForAValidPanAndAnSngLossIsShown()
         {
             ToTheBountyBuilderTable();
-            var s = Phone.Command("push sfs Message {\"type\":[\"WINNING_DETAILS\",\"\"],\"roomName\":\"MTT#9004-1\",\"winningAmount\":[500],\"winType\":[\"real\"],\"bountyAmount\":25,\"panReq\":true,\"isForceEnd\":false,\"mttRank\":2}");
+            // a break of 6 s (the app takes 2 off): its popup counts down and goes at zero
+            var s = Phone.Command("push sfs breakTimer {\"roomName\":\"MTT#9004-1\",\"breakTimeLeft\":6}") + fx.Until("cartTimer4  TextView  \"1\"");
+            Assert.Contains("cartTimer4  TextView  \"1\"", s);
+            Assert.DoesNotContain("cartTimer4", Phone.Command("wait 3"));
+
+            s = Phone.Command("push sfs Message {\"type\":[\"WINNING_DETAILS\",\"\"],\"roomName\":\"MTT#9004-1\",\"winningAmount\":[500],\"winType\":[\"real\"],\"bountyAmount\":25,\"panReq\":true,\"isForceEnd\":false,\"mttRank\":2}");
             Assert.Contains("txt_tourney_position  TextView  \"Rank : 2nd place\"", s);
             Assert.Contains("txt_ticket_to_msg  TextView  \"TOURNEY PRIZE : 500 Real\"", s);
             Assert.Contains("txt_bounty_amount  TextView  \"BOUNTY WINNINGS : ₹ 25\"", s);

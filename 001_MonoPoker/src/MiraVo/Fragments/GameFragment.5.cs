@@ -575,9 +575,7 @@ namespace MonoPoker.Fragments
                         // thread.
                         CurrentViewModel.AddOnTimeLeft = new System.Timers.Timer(1000);
                         CurrentViewModel.AddOnTimeLeft.Enabled = true;
-                        CurrentViewModel.AddOnTimeLeft.Elapsed += (sender, e) =>
-                        {
-                        };
+                        CurrentViewModel.AddOnTimeLeft.Elapsed += OnTourneyBreakTimer(defaultSecondsLeft, txtMinute1, txtMinute2, txtSecond1, txtSecond2);
                         // Assets are cleared after the popup is shown, so the break view is up
                         // before the table is emptied.
                         RemoveAssetsOnBreakTimer();

@@ -364,7 +364,7 @@ namespace MonoPoker.Fragments
                     }
                     // Only minutes and seconds are shown in the four digit views; hours and days
                     // are not displayed.
-                    if (minutes_1 > 0 || minutes_2 > 0 || seconds_1 > 0 || seconds_2 > 0)
+                    if (seconds_left > 0)
                     {
                         LogManager.WriteToFile(LogManager.LogTags.MTT_BREAK_TIMER, "OnTourneyBreakTimer", "Updating timer values", CurrentViewModel.RoomName);
                         txtMinute1.Text = minutes_1.ToString();
