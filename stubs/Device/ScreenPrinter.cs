@@ -199,6 +199,8 @@ namespace DeviceHost
             }
             // a web page shows what it loaded
             if (v is Android.Webkit.WebView wv && wv.Url != null) flags.Add("url: " + wv.Url);
+            // a picture shows the drawable it was set to
+            if (v is ImageView iv && iv.ImageResourceId != 0) flags.Add("image: " + Android.Content.Res.Resources.NameOf(iv.ImageResourceId));
             if (flags.Count > 0) sb.Append("  [" + string.Join(", ", flags) + "]");
             return sb.ToString();
         }

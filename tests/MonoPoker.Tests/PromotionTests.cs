@@ -139,6 +139,8 @@ namespace MonoPoker.Tests
             s = Phone.Command("push socket levelUpdate {\"userId\":\"1001\",\"levelName\":\"Jacks Den\",\"crowns\":50}");
             s = Shows(s, "txtPopUpRange  TextView  \"You have climbed up to the  Jacks Den.\"");
             Assert.Contains("txtPopUpCrown  TextView  \"Your have been awarded 50 Crowns.\"", s);
+            // the lobby's badge shows the new level
+            Shows(s, "imgadvantage52  ImageView  [image: drawable/Jacksden]");
             s = Phone.Command("tap txtPopUpHeading");
             Assert.DoesNotContain("txtPopUpRange", s);
         }

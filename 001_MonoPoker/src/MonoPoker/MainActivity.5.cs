@@ -128,7 +128,7 @@ namespace MonoPoker
         public void ShowPopUpLoyaltyLevelUpdate(LoyaltyLevelUpdate objLoyaltyLevelUpdate) 
 		{
             LoyaltyUpdatePopup.ShowLoyaltyUpdatePopup(this, objLoyaltyLevelUpdate, SubPopUpHolder, typefaceCalibri);
-            ShowLoyalty(objLoyaltyLevelUpdate.levelName);
+            RunOnUiThread(() => ShowLoyalty(objLoyaltyLevelUpdate.levelName));
         }
 
         public void OpenAdvantageLink(String url)
