@@ -65,7 +65,8 @@ namespace MonoPoker.Tests
             Assert.Contains(device.Calls("Firebase.LogEvent(UX"), c => c.Contains("user_id=1001") && c.Contains("user_name=player1"));
             Assert.Contains(device.Calls("Firebase.SetCurrentScreen"), c => c.StartsWith("Firebase.SetCurrentScreen(Lobby View, MainActivity"));
             Assert.Contains("com/prideno/sdk/android/User.login.(Ljava/lang/String;)V(1001)", device.Calls("User.login"));
-            Assert.Contains(device.Calls("Analytics.screenNavigated"), c => c.EndsWith("(lobby, System.Collections.Generic.Dictionary`2[System.String,Java.Lang.Object])"));
+            // X2, X3: through the binding's invokers (the screen data crosses as a Java map)
+            Assert.Contains(device.Calls("Analytics.screenNavigated"), c => c.EndsWith("(lobby, Android.Runtime.JavaDictionary`2[System.String,Java.Lang.Object])"));
             Assert.Contains("AppsFlyer.TrackEvent(First_Install, {af_customer_user_id=, player_id=-1})", device.Calls("First_Install"));
             // AN4: the audit log goes with the game-server commands, holding the parts appInitData asks for (here the location)
             Assert.Contains("sfs: player1 game.account {\"chipType\":\"\",\"roomName\":\"\",\"al\":\"li\"}", device.StartLog);
