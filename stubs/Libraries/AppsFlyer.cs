@@ -1,7 +1,8 @@
 // Stand-in for AppsFlyer (the Xamarin binding of the AppsFlyer Android SDK 5.x, namespace
 // Com.Appsflyer): AppsFlyerLib, AFLogger.LogLevel and IAppsFlyerConversionListener. A plain
 // stand-in: each call is recorded (Libraries.AnalyticsCalls) and nothing is sent; attribution data
-// arrives only when the device stand-in delivers it to the registered conversion listener.
+// arrives when the device stand-in delivers it to the registered conversion listener, and a deep
+// link's query values go to its app-open callback (SendDeepLinkData).
 using System;
 using System.Collections.Generic;
 using Android.App;
@@ -44,6 +45,7 @@ namespace Com.Appsflyer
         const string Lib = "AppsFlyer";
         readonly object gate = new object();
         string uid;
+        IAppsFlyerConversionListener listener;
 
         AppsFlyerLib() { }
 
@@ -52,13 +54,17 @@ namespace Com.Appsflyer
         public virtual AppsFlyerLib Init(string devKey, IAppsFlyerConversionListener conversionListener, Context context)
         {
             AnalyticsCalls.Record(Lib, nameof(Init), devKey);
+            listener = conversionListener ?? listener;
             return this;
         }
 
         public virtual void StartTracking(Application application, string devKey) => AnalyticsCalls.Record(Lib, nameof(StartTracking), devKey);
 
-        public virtual void RegisterConversionListener(Context context, IAppsFlyerConversionListener conversionListener) =>
+        public virtual void RegisterConversionListener(Context context, IAppsFlyerConversionListener conversionListener)
+        {
             AnalyticsCalls.Record(Lib, nameof(RegisterConversionListener), conversionListener);
+            listener = conversionListener;
+        }
 
         public virtual void SetLogLevel(AFLogger.LogLevel logLevel) => AnalyticsCalls.Record(Lib, nameof(SetLogLevel), logLevel?.ToString());
 
@@ -74,7 +80,18 @@ namespace Com.Appsflyer
             AnalyticsCalls.Record(Lib, nameof(TrackEvent), eventName, copy);
         }
 
-        public virtual void SendDeepLinkData(Activity activity) => AnalyticsCalls.Record(Lib, nameof(SendDeepLinkData), activity?.GetType().Name);
+        /// <summary>A deep link the activity was opened with: its query values go to the app-open callback (later, on the UI thread), as the SDK hands a link it resolves.</summary>
+        public virtual void SendDeepLinkData(Activity activity)
+        {
+            AnalyticsCalls.Record(Lib, nameof(SendDeepLinkData), activity?.GetType().Name);
+            var link = activity?.Intent?.Data;
+            var cb = listener;
+            if (link == null || cb == null) return;
+            var values = new Dictionary<string, string>();
+            foreach (var name in link.QueryParameterNames)
+                values[name] = link.GetQueryParameter(name);
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() => cb.OnAppOpenAttribution(values));
+        }
 
         /// <summary>This install's AppsFlyer id: "millis-random", made on first use.</summary>
         public virtual string GetAppsFlyerUID(Context context)

@@ -1,7 +1,8 @@
 // The first job (issue 9), through the app's own code on the device stand-in: the splash screen asks
 // for the storage permission (a refusal brings the code's own prompt back), fetches appInitData and
 // the version and geo checks from the server stand-ins and opens the login screen; a device the
-// geo check places in a blocked state stays on the block panel.
+// geo check places in a blocked state stays on the block panel. A marketing link opened while the app
+// runs takes the person to its target after the log-in.
 using System.Diagnostics;
 using DeviceHost;
 using Xunit;
@@ -42,6 +43,15 @@ namespace MonoPoker.Tests
                 Assert.Contains("txtLoginUserName  EditText", s);
                 Assert.Contains("txtLoginPassword  EditText", s);
                 Assert.Contains("btnLogin  Button", s);
+                // S4: a marketing link opened at the login screen; its target (the cashier with the amount) opens after the log-in
+                s = phone.Command("open https://talrodor.onelink.me/paLO/offer?actiontype=cashier&amount=500");
+                Assert.DoesNotContain("!!", s);
+                Assert.Contains("== LoginActivity ==", s);
+                phone.Command("type txtLoginUserName player1");
+                phone.Command("type txtLoginPassword Secret#123");
+                phone.Command("tap btnLogin");
+                s = Until(phone, "== CashierActivity ==");
+                Assert.Contains("txtChooseAnotherAmount  EditText  \"500\"", s);
             }
             using (var phone = new DeviceProcess("--no-socket", "--state", "Assam"))
             {

@@ -203,11 +203,16 @@ namespace Android.App
 			get { lock (gate) return stack.LastOrDefault (a => !a.IsFinishing) ?? stack.LastOrDefault (); }
 		}
 
+		/// <summary>A singleInstance activity is alone in a task of its own; the others share the app's task, whose root is its lowest activity.</summary>
 		internal static bool IsRoot (Activity a)
 		{
+			if (ModeOf (a.GetType ()) == LaunchMode.SingleInstance)
+				return true;
 			lock (gate)
-				return stack.Count > 0 && stack [0] == a;
+				return stack.FirstOrDefault (x => ModeOf (x.GetType ()) != LaunchMode.SingleInstance) == a;
 		}
+
+		static LaunchMode ModeOf (Type t) => t.GetCustomAttribute<ActivityAttribute> ()?.LaunchMode ?? LaunchMode.Multiple;
 
 		/// <summary>Launches the [Activity(MainLauncher = true)] with a launcher intent (queued; Pump runs it).</summary>
 		public static void LaunchMainActivity ()
@@ -357,6 +362,18 @@ namespace Android.App
 				((mode == LaunchMode.SingleTop || (flags & ActivityFlags.SingleTop) != 0) && existing == top) ||
 				(flags & ActivityFlags.ReorderToFront) != 0);
 
+			// From a singleInstance activity the intent goes to the app's task (NEW_TASK): when it
+			// names that task's root activity, the task comes forward as it was, with no second copy.
+			if (!reuse && caller != null && ModeOf (caller.GetType ()) == LaunchMode.SingleInstance && (flags & ActivityFlags.ClearTop) == 0 && existing != null && IsRoot (existing)) {
+				Activity front;
+				lock (gate)
+					front = stack.LastOrDefault (a => !a.IsFinishing && ModeOf (a.GetType ()) != LaunchMode.SingleInstance);
+				if (front != null && !front.IsResumedState && ScreenOn)
+					Resume (front, true);
+				RaiseChanged ();
+				return;
+			}
+
 			if (reuse) {
 				bool recreate = (flags & ActivityFlags.ClearTop) != 0 && mode == LaunchMode.Multiple && (flags & ActivityFlags.SingleTop) == 0;
 				if ((flags & ActivityFlags.ReorderToFront) != 0 && (flags & ActivityFlags.ClearTop) == 0) {
@@ -499,7 +516,8 @@ namespace Android.App
 			List<Activity> doomed;
 			lock (gate) {
 				int i = target == null ? 0 : stack.IndexOf (target) + (includeTarget ? 0 : 1);
-				doomed = stack.Skip (i).ToList ();
+				// a singleInstance activity is in a task of its own: clearing the app's task leaves it
+				doomed = stack.Skip (i).Where (a => a == target || ModeOf (a.GetType ()) != LaunchMode.SingleInstance).ToList ();
 			}
 			doomed.Reverse ();
 			foreach (var d in doomed) {
