@@ -33,6 +33,7 @@ namespace DeviceHost
             "          office kyc USER pan|kyc|selfie verified|rejected (the back office decides a KYC step)\n" +
             "          camera shoot|cancel (the system camera takes a photo / is closed) | submit WEBVIEW-ID (the page posts its form)\n" +
             "          home (the home key) | grant PERMISSION (in the system settings) | date YYYY-MM-DD (on the date picker)\n" +
+            "          location LAT LON [STATE] (a GPS fix; the geocoder places it in STATE)\n" +
             "          (a dialog: tap BUTTON-LABEL or tap positive|negative|neutral, item dialog N; a permission prompt: tap allow | tap deny)\n";
 
         public ServerStandIns Servers { get; private set; }
@@ -206,6 +207,7 @@ namespace DeviceHost
                     case "submit": error = Submit(rest); break;
                     case "office": error = Office(rest); break;
                     case "grant": error = Grant(rest); break;
+                    case "location": error = Location(rest); break;
                     case "date": error = PickDate(rest); break;
                     case "home": error = Home(); break;
                     case "drop":

@@ -1,7 +1,8 @@
 // The first job (issue 9), through the app's own code on the device stand-in: the splash screen asks
 // for the storage permission (a refusal brings the code's own prompt back), fetches appInitData and
 // the version and geo checks from the server stand-ins and opens the login screen; a device the
-// geo check places in a blocked state stays on the block panel. A marketing link opened while the app
+// geo check places in a blocked state stays on the block panel unless the location it shares is in an
+// allowed state. A marketing link opened while the app
 // runs takes the person to its target after the log-in.
 using System.Diagnostics;
 using DeviceHost;
@@ -21,6 +22,14 @@ namespace MonoPoker.Tests
             while (!s.Contains(text) && clock.Elapsed.TotalSeconds < seconds)
                 s = phone.Command("wait 1");
             return s;
+        }
+
+        /// <summary>"click here" on the geo panel, allows the location, and the device gets a fix at "LAT LON STATE".</summary>
+        static void ShareLocation(DeviceProcess phone, string place)
+        {
+            Assert.Contains("ACCESS_FINE_LOCATION?", phone.Command("tap geoShareClickHere"));
+            phone.Command("tap allow");
+            phone.Command("location " + place);
         }
 
         [Fact]
@@ -65,6 +74,21 @@ namespace MonoPoker.Tests
                 Assert.Contains("== SplashActivity ==", s);
                 Assert.Contains("geoMsg1", s);
                 Assert.DoesNotContain("LoginActivity", s);
+                // S3: the person shares the location, and it is in a blocked state
+                ShareLocation(phone, "26.14 91.74 Assam");
+                s = Until(phone, "Access Denied");
+                Assert.Contains("geoMsg2  TextView  \"Sorry! Access Denied. The location shared is Assam.\"", s);
+                Assert.DoesNotContain("LoginActivity", phone.Command("wait 2"));
+            }
+            // S3: the address places the device in Assam, but the location it shares is in Delhi
+            using (var phone = new DeviceProcess("--no-socket", "--state", "Assam"))
+            {
+                phone.Start();
+                phone.Command("tap Continue");
+                phone.Command("tap allow");
+                Until(phone, "geoShareClickHere");
+                ShareLocation(phone, "28.61 77.21 Delhi");
+                Assert.Contains("== LoginActivity ==", Until(phone, "== LoginActivity =="));
             }
         }
     }
