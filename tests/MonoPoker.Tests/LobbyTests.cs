@@ -103,7 +103,7 @@ namespace MonoPoker.Tests
             Sent(ref s, "sfs: player1 game.clientready");
         }
 
-        /// <summary>Creates a private table (the first offered stake) and returns the lobby's private-table list after it.</summary>
+        /// <summary>Creates a private table (the first offered stake, after a look at another variant's) and returns the lobby's private-table list after it.</summary>
         string CreatePrivateTable()
         {
             Phone.Command("tap txtPrivateTable");
@@ -111,6 +111,12 @@ namespace MonoPoker.Tests
             Sent(ref s, "sfs: player1 bdy.createNew");
             s += fx.Until("ctoBtn  AppCompatButton", 5);
             Assert.Contains("ctoBtn  AppCompatButton", s);
+            // P2: the variant picked sets the stakes offered (OMAHA: 2/5), and so does going back to the first (HOLDEM: 10/20)
+            s = Phone.Command("item spinnerGameVariant 1");
+            Assert.Contains("item  TextView  \"2/5\"", s);
+            Assert.Contains("buyInTV  AppCompatTextView  \"200/500\"", s);
+            s = Phone.Command("item spinnerGameVariant 0");
+            Assert.Contains("buyInTV  AppCompatTextView  \"800/2000\"", s);
             s = Phone.Command("tap ctoBtn") + fx.Until("Table created successfully.", 5);
             Assert.Contains("\"Table created successfully.\"", s);
             return Phone.Command("tap txtPrivateTable") + fx.Until("privateTableListView", 5);

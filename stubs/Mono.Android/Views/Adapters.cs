@@ -313,6 +313,8 @@ namespace Android.Widget
         }
         internal virtual void OnSelectionSet(int position) { }
         internal void ClearSelectionInternal() { selected = InvalidPosition; }
+        /// <summary>A new adapter (AbsSpinner.resetList): no selection was reported yet, so the next one is.</summary>
+        internal void ResetListInternal() { selected = lastReported = InvalidPosition; }
 
         bool checkPosted;
         /// <summary>As on a device, OnItemSelected is reported after layout when the selection changed.</summary>
@@ -701,7 +703,7 @@ namespace Android.Widget
                 if (adapter is BaseAdapter old) old.Changed -= OnChanged;
                 adapter = value;
                 if (adapter is BaseAdapter b) b.Changed += OnChanged;
-                ClearSelectionInternal();
+                ResetListInternal();
                 if (adapter != null && adapter.Count > 0) SetSelection(0); else ShowSelected();
             }
         }
