@@ -206,6 +206,10 @@ namespace MonoPoker.Tests
             var s = Phone.Command("tap txtContactUs");
             Assert.Contains("txvEmailEquery  TextView  \"info@company.example\"", s);
             Assert.Contains("txvCall  TextView  \"1800-000-0000\"", s);
+            // the device's mail app takes the support address
+            s = Phone.Command("tap txvEmailEquery");
+            Assert.Contains("left the app: Intent { act=android.intent.action.VIEW dat=mailto:info@company.example?subject=ISSUE", s);
+            Phone.Command("back");
             s = Phone.Command("tap txvTerms");
             Assert.Contains("left the app: Intent { act=android.intent.action.VIEW dat=https://www.cardroom.example/terms-of-use }", s);
             Phone.Command("back");

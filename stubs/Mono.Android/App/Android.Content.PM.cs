@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's Android.Content.PM namespace (PackageManager, PackageInfo, Permission,
 // ScreenOrientation, LaunchMode, ConfigChanges) and Android.Manifest's permission names. This device
-// has one installed app: the one Android.App.Host started; its version comes from its manifest.
+// has the app Android.App.Host started (its version comes from its manifest), a browser (Chrome: web
+// links) and a mail app (mailto: links); the intents these answer leave the app.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -173,8 +174,20 @@ namespace Android.Content.PM
 			public NameNotFoundException (string name) : base (name) { }
 		}
 
+		/// <summary>The other apps on the device: a browser and a mail app (package, activity, the intents they answer).</summary>
+		static readonly (string package, string activity, Func<Intent, bool> answers) [] otherApps = {
+			("com.android.chrome", "com.google.android.apps.chrome.Main", i => i.Action == Intent.ActionView && (i.Data?.Scheme == "http" || i.Data?.Scheme == "https")),
+			("com.google.android.gm", "com.google.android.gm.ComposeActivityGmailExternal", i => (i.Action == Intent.ActionView || i.Action == Intent.ActionSendto) && i.Data?.Scheme == "mailto"),
+		};
+
+		static (string package, string activity, Func<Intent, bool> answers) OtherApp (Intent intent) =>
+			otherApps.FirstOrDefault (a => (intent.Package == null || intent.Package == a.package) && intent.Component == null && a.answers (intent));
+
 		public PackageInfo GetPackageInfo (string packageName, PackageInfoFlags flags)
 		{
+			if (packageName != Host.PackageName && otherApps.Any (a => a.package == packageName))
+				return new PackageInfo { PackageName = packageName, VersionName = "1.0", VersionCode = 1, FirstInstallTime = installTime, LastUpdateTime = installTime, Signatures = new Signature [0],
+					Activities = otherApps.Where (a => a.package == packageName).Select (a => new ActivityInfo { Name = a.activity, PackageName = packageName }).ToArray () };
 			if (packageName != Host.PackageName)
 				throw new NameNotFoundException (packageName);
 			var info = new PackageInfo {
@@ -222,13 +235,16 @@ namespace Android.Content.PM
 
 		public IList<ApplicationInfo> GetInstalledApplications (PackageInfoFlags flags) => new List<ApplicationInfo> { GetApplicationInfo (Host.PackageName, flags) };
 
-		/// <summary>Only the app's own activities answer intents on this device.</summary>
+		/// <summary>The app's own activities answer intents on this device, and the browser and the mail app theirs.</summary>
 		public IList<ResolveInfo> QueryIntentActivities (Intent intent, PackageInfoFlags flags)
 		{
 			var r = new List<ResolveInfo> ();
 			var t = Host.ResolveActivity (intent);
 			if (t != null)
 				r.Add (new ResolveInfo { ActivityInfo = new ActivityInfo { Name = t.FullName, PackageName = Host.PackageName } });
+			var other = OtherApp (intent);
+			if (t == null && other.package != null)
+				r.Add (new ResolveInfo { ActivityInfo = new ActivityInfo { Name = other.activity, PackageName = other.package } });
 			return r;
 		}
 
@@ -244,6 +260,9 @@ namespace Android.Content.PM
 			// so does the system's camera a request for a photo (the device takes it: "camera shoot")
 			if (t == null && intent.Action == Android.Provider.MediaStore.ActionImageCapture)
 				return new ComponentName ("com.android.camera2", "com.android.camera.CaptureActivity");
+			var other = OtherApp (intent);
+			if (t == null && other.package != null)
+				return new ComponentName (other.package, other.activity);
 			return t == null ? null : new ComponentName (Host.PackageName, t.FullName);
 		}
 
