@@ -34,6 +34,8 @@ namespace DeviceHost
             "          camera shoot|cancel (the system camera takes a photo / is closed) | submit WEBVIEW-ID (the page posts its form)\n" +
             "          home (the home key) | grant PERMISSION (in the system settings) | date YYYY-MM-DD (on the date picker)\n" +
             "          location LAT LON [STATE] (a GPS fix; the geocoder places it in STATE)\n" +
+            "          ime ID done|next|go|send|search (the keyboard's action key) | seek ID N (drags a seek bar to N)\n" +
+            "          (ID#N: the N-th shown view with that id, from 1, e.g. tap seat#3)\n" +
             "          (a dialog: tap BUTTON-LABEL or tap positive|negative|neutral, item dialog N; a permission prompt: tap allow | tap deny)\n";
 
         public ServerStandIns Servers { get; private set; }
@@ -194,6 +196,18 @@ namespace DeviceHost
                         {
                             var p = rest.Split(' ');
                             error = p.Length == 2 && int.TryParse(p[1], out int n) ? Item(p[0], n) : "usage: item ID N";
+                            break;
+                        }
+                    case "ime":
+                        {
+                            var p = rest.Split(' ');
+                            error = p.Length == 2 ? Ime(p[0], p[1]) : "usage: ime ID done|next|go|send|search";
+                            break;
+                        }
+                    case "seek":
+                        {
+                            var p = rest.Split(' ');
+                            error = p.Length == 2 && int.TryParse(p[1], out int n) ? Seek(p[0], n) : "usage: seek ID N";
                             break;
                         }
                     case "back": error = Back(); break;
@@ -365,6 +379,33 @@ namespace DeviceHost
             e.RequestFocus();
             e.Text = text;
             e.SetSelection(e.Text?.Length ?? 0);
+            return null;
+        }
+
+        /// <summary>"ime ID ACTION": the keyboard's action key (done, next, go, send, search) on text field ID.</summary>
+        public string Ime(string target, string action)
+        {
+            if (Host.PendingPermissionRequests.Count > 0) return "a permission prompt is open: tap allow or tap deny";
+            if (!Enum.TryParse(action, true, out Android.Views.InputMethods.ImeAction code) || !Enum.IsDefined(typeof(Android.Views.InputMethods.ImeAction), code))
+                return "usage: ime ID done|next|go|send|search";
+            var v = FindAnywhere(target);
+            if (v == null) return "no visible view '" + target + "'";
+            if (!(v is EditText e)) return "'" + target + "' is not a text field";
+            if (!e.Enabled) return "'" + target + "' is disabled";
+            e.RequestFocus();
+            e.OnEditorAction(code);
+            return null;
+        }
+
+        /// <summary>"seek ID N": drags the seek bar's thumb to N.</summary>
+        public string Seek(string target, int progress)
+        {
+            if (Host.PendingPermissionRequests.Count > 0) return "a permission prompt is open: tap allow or tap deny";
+            var v = FindAnywhere(target);
+            if (v == null) return "no visible view '" + target + "'";
+            if (!(v is SeekBar bar)) return "'" + target + "' is not a seek bar";
+            if (!bar.Enabled) return "'" + target + "' is disabled";
+            bar.Drag(progress);
             return null;
         }
 

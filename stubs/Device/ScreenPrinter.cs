@@ -141,6 +141,13 @@ namespace DeviceHost
         /// <summary>The first visible view whose id name is <paramref name="target"/>, else the first whose text is.</summary>
         public static View Find(View root, string target)
         {
+            // "ID#N": the N-th shown view (from 1) with that id name, in the screen's order
+            var nth = System.Text.RegularExpressions.Regex.Match(target, @"^(.+)#([1-9]\d*)$");
+            if (nth.Success)
+            {
+                int n = int.Parse(nth.Groups[2].Value);
+                return Find(root, v => string.Equals(IdName(v), nth.Groups[1].Value, StringComparison.Ordinal) && --n == 0);
+            }
             return Find(root, v => string.Equals(IdName(v), target, StringComparison.Ordinal))
                 ?? Find(root, v => !(v is EditText) && string.Equals(TextOf(v)?.Trim(), target, StringComparison.OrdinalIgnoreCase))
                 // a check box or switch the code made with neither id nor text: by its class name
