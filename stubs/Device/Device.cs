@@ -97,6 +97,13 @@ namespace DeviceHost
             }
             Servers.Log += l => { if (ShowServerLog) Notice(l); };
             Servers.State.MessageSent += m => Notice((m.Channel == "email" ? "e-mail to " : "SMS to ") + m.To + ": " + m.Text);
+            // an SMS reaches this phone's inbox a second later (the carrier's delivery), and the app
+            // as SMS_RECEIVED while it holds RECEIVE_SMS
+            Servers.State.MessageSent += m =>
+            {
+                if (m.Channel != "email")
+                    new Android.OS.Handler(Android.OS.Looper.MainLooper).PostDelayed(() => Host.Broadcast(DeviceState.ReceiveSms("VM-TALROD", m.Text)), 1000);
+            };
             Environment.SetEnvironmentVariable(ServerStandIns.AppInitSetting, Servers.AppInitUrl);
             // The stand-ins are the device's whole network: a request to any other host (the code's
             // internet check names one) goes to a closed local port and fails.

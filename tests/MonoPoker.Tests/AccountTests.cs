@@ -35,10 +35,10 @@ namespace MonoPoker.Tests
             return p;
         }
 
-        /// <summary>Answers the SMS permission prompt if the app asks.</summary>
-        static string AllowSms(DeviceProcess p, string screen)
+        /// <summary>Refuses the app the reading of SMS if it asks (the person types the codes, wrong ones too).</summary>
+        static string DenySms(DeviceProcess p, string screen)
         {
-            return screen.Contains("permission prompt") ? screen + p.Command("tap allow") : screen;
+            return screen.Contains("permission prompt") ? screen + p.Command("tap deny") : screen;
         }
 
         static string Code(string screen)
@@ -83,7 +83,7 @@ namespace MonoPoker.Tests
             s = phone.Command("type etVerifyNumber 9123456789");
             s = phone.Command("tap btnGetOtp");
             Assert.Contains("An OTP has been sent to 9123456789.", s);
-            s = AllowSms(phone, s);
+            s = DenySms(phone, s);
             var code = Code(s);
             s = phone.Command("type txtVerifyOtp " + (code == "111111" ? "222222" : "111111"));
             s = phone.Command("tap btnVerifyOtp");
@@ -105,7 +105,7 @@ namespace MonoPoker.Tests
             LoginForm();
             phone.Command("tap btnLoginSignup");
             phone.Command("type etVerifyNumber 9123400000");
-            var s = AllowSms(phone, phone.Command("tap btnGetOtp"));
+            var s = DenySms(phone, phone.Command("tap btnGetOtp"));
             var wrong = Code(s) == "111111" ? "222222" : "111111";
             for (int i = 0; i < 3; i++)
             {
@@ -147,7 +147,7 @@ namespace MonoPoker.Tests
             phone.Command("type txtforgetpassuser player1");
             var s = phone.Command("tap btnforgetpassrecover");
             Assert.Contains("chk_email_resetppfr  CheckBox  \"pl*****@mail.example\"  [checked]", s);
-            s = AllowSms(phone, phone.Command("tap btnOtpOk"));
+            s = DenySms(phone, phone.Command("tap btnOtpOk"));
             Assert.Contains("e-mail to player1@mail.example", s);
             phone.Command("type txtVerifyOtp " + Code(s));
             phone.Command("tap btnVerifyOtp");
@@ -162,7 +162,7 @@ namespace MonoPoker.Tests
             phone.Command("tap btnLoginForgotPass");
             phone.Command("type txtforgetpassuser player2");
             phone.Command("tap btnforgetpassrecover");
-            var s = AllowSms(phone, phone.Command("tap btnOtpOk"));
+            var s = DenySms(phone, phone.Command("tap btnOtpOk"));
             Assert.Contains("e-mail to player2@mail.example", s);
             phone.Command("type mcharVerifyotpEditTextMcharOtp " + Code(s));
             s = phone.Command("tap mmVerifyotpBtnOk");

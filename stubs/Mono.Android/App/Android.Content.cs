@@ -872,15 +872,36 @@ namespace Android.Content
 	{
 		internal static readonly ContentResolver Instance = new ContentResolver ();
 
-		/// <summary>The app's own FileProvider answers for its files (display name and size, as FileProvider does); no other provider exists here, so other queries find no rows.</summary>
+		/// <summary>The app's own FileProvider answers for its files (display name and size, as FileProvider does), and the SMS provider for the inbox; no other provider exists here, so other queries find no rows.</summary>
 		public Android.Database.ICursor Query (Android.Net.Uri uri, string [] projection, string selection, string [] selectionArgs, string sortOrder)
 		{
+			if (uri?.Scheme == "content" && uri.Authority == "sms")
+				return QuerySms (projection, selection, sortOrder);
 			var path = uri?.Scheme == "content" ? Android.Support.V4.Content.FileProvider.PathFor (uri) : null;
 			if (path == null || !File.Exists (path))
 				return new Android.Database.RowsCursor (projection, null);
 			var columns = projection ?? new [] { "_display_name", "_size" };
 			var row = columns.Select (c => c == "_display_name" ? Path.GetFileName (path) : c == "_size" ? (object) new FileInfo (path).Length : null).ToArray ();
 			return new Android.Database.RowsCursor (columns, new List<object []> { row });
+		}
+
+		/// <summary>The SMS provider (content://sms, content://sms/inbox): the messages the device received, for an app holding READ_SMS. It takes the selection "date&gt;N" and the order "date [asc|desc] [limit N]" (newest first by default).</summary>
+		static Android.Database.ICursor QuerySms (string [] projection, string selection, string sortOrder)
+		{
+			if (Android.App.Host.CheckPermission ("android.permission.READ_SMS") != PM.Permission.Granted)
+				throw new Java.Lang.SecurityException ("Permission Denial: reading com.android.providers.telephony.SmsProvider requires android.permission.READ_SMS");
+			var rows = Android.StandIn.DeviceState.Inbox;
+			var after = System.Text.RegularExpressions.Regex.Match (selection ?? "", @"^\s*date\s*>\s*(\d+)\s*$");
+			var order = System.Text.RegularExpressions.Regex.Match (sortOrder ?? "", @"^\s*(date(\s+(asc|desc))?)?(\s+limit\s+(\d+))?\s*$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			if (!after.Success && !string.IsNullOrWhiteSpace (selection) || !order.Success)
+				throw new Android.Database.SQLException ("the stand-in's SMS provider takes only date>N and date [asc|desc] [limit N]: " + selection + " / " + sortOrder);
+			if (after.Success)
+				rows = rows.Where (m => m.Date > long.Parse (after.Groups [1].Value)).ToList ();
+			rows = (order.Groups [3].Value.ToLowerInvariant () == "asc" ? rows.OrderBy (m => m.Date) : rows.OrderByDescending (m => m.Date)).ToList ();
+			if (order.Groups [5].Success)
+				rows = rows.Take (int.Parse (order.Groups [5].Value)).ToList ();
+			var columns = projection ?? new [] { "_id", "address", "date", "body", "type" };
+			return new Android.Database.RowsCursor (columns, rows.Select (m => columns.Select (c => c == "_id" ? m.Id : c == "address" ? m.Address : c == "date" ? m.Date : c == "body" ? m.Body : c == "type" ? (object) 1 : null).ToArray ()).ToList ());
 		}
 
 		public Stream OpenInputStream (Android.Net.Uri uri)

@@ -2,7 +2,7 @@
 // hardware and the radio would supply (network, location fix, providers, telephony, identity).
 // The device program (stubs/Device) and the tests set it; the platform classes in this folder
 // (ConnectivityManager, TelephonyManager, LocationManager, the fused location client, Geocoder,
-// Settings.Secure) read it. Nothing here is decided for the app: a location
+// Settings.Secure, the SMS provider) read it. Nothing here is decided for the app: a location
 // exists only once it is set.
 using System;
 using System.Collections.Generic;
@@ -99,6 +99,26 @@ namespace Android.StandIn
         }
 
         // ---- SMS ----
+
+        /// <summary>One message in the device's SMS inbox.</summary>
+        public sealed class StoredSms
+        {
+            public long Id; public string Address; public long Date; public string Body;
+        }
+
+        static readonly List<StoredSms> inbox = new List<StoredSms>();
+
+        /// <summary>An SMS arrives: the inbox keeps it (content://sms/inbox) and the SMS_RECEIVED broadcast for it is returned.</summary>
+        public static Android.Content.Intent ReceiveSms(string sender, string body)
+        {
+            lock (gate) inbox.Add(new StoredSms { Id = inbox.Count + 1, Address = sender, Date = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), Body = body });
+            return NewSmsReceivedIntent(sender, body);
+        }
+
+        internal static List<StoredSms> Inbox
+        {
+            get { lock (gate) return new List<StoredSms>(inbox); }
+        }
 
         /// <summary>
         /// An SMS_RECEIVED broadcast intent carrying one message, as the radio would deliver it.

@@ -116,7 +116,7 @@ namespace Server.Rest
             otp.AttemptsLeft = S.OtpAttempts;
             otp.Expires = DateTime.Now.AddMinutes(S.OtpMinutes);
             otp.Channel = channel;
-            S.Notify(channel == "email" ? "email" : "sms", to, "Your one-time code is " + otp.Code + ". It is valid for " + S.OtpMinutes + " minutes.");
+            S.Notify(channel == "email" ? "email" : "sms", to, "Your Talrodor one-time code is " + otp.Code + " (valid for " + S.OtpMinutes + " minutes).");
             return null;
         }
 
