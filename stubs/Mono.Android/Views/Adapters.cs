@@ -691,7 +691,15 @@ namespace Android.Widget
     {
         ISpinnerAdapter adapter;
         protected AbsSpinner(Context context) : base(context) { }
-        protected AbsSpinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected AbsSpinner(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            // android:entries: as on a device, the spinner gets an ArrayAdapter over that string array
+            int entries = Android.Content.Res.Resources.Current.ResolveReference((attrs as AttributeSet)?.AndroidValue("entries"));
+            if (entries == 0) return;
+            var a = new ArrayAdapter(context, Android.Resource.Layout.SimpleSpinnerItem, 0, (IList)Android.Content.Res.Resources.Current.GetStringArray(entries));
+            a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+            Adapter = a;
+        }
         protected AbsSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public override ISpinnerAdapter Adapter
         {
