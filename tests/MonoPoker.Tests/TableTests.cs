@@ -56,11 +56,27 @@ namespace MonoPoker.Tests
         }
 
         /// <summary>The server gives me the turn: call 2, raise 4 to 140.</summary>
-        public string MyTurn()
+        public string MyTurn(int gameStateKey = 7)
         {
-            return Phone.Command("push sfs UserTurn {\"roomName\":\"" + Room + "\",\"playerid\":" + MyId + ",\"gameStateKey\":7,\"raiseToDecimal\":4.0,\"raiseToHighDecimal\":140.0," +
+            return Phone.Command("push sfs UserTurn {\"roomName\":\"" + Room + "\",\"playerid\":" + MyId + ",\"gameStateKey\":" + gameStateKey + ",\"raiseToDecimal\":4.0,\"raiseToHighDecimal\":140.0," +
                 "\"PlayerActionChoices\":\"{\\\"raiseAllowed\\\":true,\\\"raiseLowDecimal\\\":4.0,\\\"raiseHighDecimal\\\":140.0,\\\"raiseStepDecimal\\\":1.0,\\\"callAllowed\\\":true," +
                 "\\\"callAmountDecimal\\\":2.0,\\\"foldAllowed\\\":true,\\\"turnTime\\\":20,\\\"totalPotAmountDecimal\\\":3.0}\"}");
+        }
+
+        static string Card(string face, int value, string suit, int suitValue) =>
+            "{\\\"face\\\":{\\\"text\\\":\\\"" + face + "\\\",\\\"value\\\":" + value + "},\\\"suit\\\":{\\\"text\\\":\\\"" + suit + "\\\",\\\"value\\\":" + suitValue + "}}";
+
+        /// <summary>The server deals me K♥ 10♠.</summary>
+        public string Deal()
+        {
+            return Phone.Command("push sfs HoleCard {\"roomName\":\"" + Room + "\",\"HoleCard\":\"{\\\"holeCards\\\":[" + Card("K", 13, "H", 2) + "," + Card("10", 10, "S", 3) + "]}\"}");
+        }
+
+        /// <summary>The server deals the flop: a new betting round, nothing of mine in its pot yet.</summary>
+        public string Flop()
+        {
+            return Phone.Command("push sfs CommunityCard {\"roomName\":\"" + Room + "\",\"CommunityCard\":\"{\\\"isMultiRun\\\":false,\\\"communityCards\\\":[" +
+                Card("2", 2, "C", 0) + "," + Card("7", 7, "D", 1) + "," + Card("A", 14, "H", 2) + "],\\\"multiRunCommCards\\\":[]}\"}");
         }
 
         public void Dispose() => Phone.Dispose();
@@ -107,11 +123,35 @@ namespace MonoPoker.Tests
         public void G2_OnMyTurnCallSendsTheCallAndTheActionPanelOffersCallAndRaise()
         {
             fx.Seated();
+            fx.Deal();
             var s = fx.MyTurn();
             Assert.Contains("button_Footer_Call  Button  \"CALL  / 2\"", s);
             Assert.Contains("button_Footer_Raise  Button  \"RAISE TO  / 4\"", s);
             s = Phone.Command("tap button_Footer_Call");
             Assert.Contains("sfs: player1 game.userturn {\"action\":0,\"amount\":2,\"gameStateKey\":7", s);
+            // the turn panel gives way to the auto-action boxes; CALL ANY ticked answers my next turn
+            Assert.DoesNotContain("button_Footer_Call", s);
+            Assert.Contains("checkbox_Game_CallAny  CheckBox  \"CALL ANY\"", s);
+            Phone.Command("tap checkbox_Game_CallAny");
+            s = fx.MyTurn(8);
+            if (!s.Contains("\"gameStateKey\":8"))
+                s += fx.Until("\"gameStateKey\":8", 5);
+            Assert.Contains("sfs: player1 game.userturn {\"action\":0,\"amount\":2,\"isAA\":true,\"gameStateKey\":8", s);
+        }
+
+        [Fact]
+        public void G2_AnAmountTypedOnTheKeypadIsTheRaiseSent()
+        {
+            fx.Seated();
+            fx.Flop();
+            fx.MyTurn();
+            Phone.Command("tap textview_Game_KeyPad_Entry");
+            Phone.Command("tap textview_Keypad_Three");
+            var s = Phone.Command("tap textview_Keypad_Five");
+            Assert.Contains("textview_Game_KeyPad_Entry  TextView  \"35\"", s);
+            Phone.Command("tap textview_Keypad_Ok");
+            s = Phone.Command("tap button_Footer_Raise");
+            Assert.Contains("sfs: player1 game.userturn {\"action\":2,\"amount\":35,\"gameStateKey\":7", s);
         }
 
         [Fact]
