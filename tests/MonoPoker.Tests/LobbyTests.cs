@@ -103,14 +103,17 @@ namespace MonoPoker.Tests
             Sent(ref s, "sfs: player1 game.clientready");
         }
 
-        /// <summary>Creates a private table (the first offered stake) and returns the lobby's private-table list after it.</summary>
+        /// <summary>Creates a private table with 6 seats picked (the offered stake) and returns the lobby's private-table list after it.</summary>
         string CreatePrivateTable()
         {
             Phone.Command("tap txtPrivateTable");
             var s = Phone.Command("tap imgAlertButtonCreate");
             Sent(ref s, "sfs: player1 bdy.createNew");
-            s += fx.Until("ctoBtn  AppCompatButton", 5);
+            s += fx.Until("item  TextView  \"10/20\"", 5);
             Assert.Contains("ctoBtn  AppCompatButton", s);
+            // Hold'em comes with 2 (10/20), 6 (1/2) and 9 seats: the smallest is offered first, the picked size offers its stake
+            s = Phone.Command("tap size6RB");
+            Assert.Matches("spinnerBlinds  Spinner  \\[rows: 1, selected: 0\\]\n\\s+item  TextView  \"1/2\"", s);
             s = Phone.Command("tap ctoBtn") + fx.Until("Table created successfully.", 5);
             Assert.Contains("\"Table created successfully.\"", s);
             return Phone.Command("tap txtPrivateTable") + fx.Until("privateTableListView", 5);

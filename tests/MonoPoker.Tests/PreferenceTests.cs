@@ -158,10 +158,8 @@ namespace MonoPoker.Tests
             Sent(ref s, "sfs: player1 user.saveUserSettings {\"keys\":[{\"keyName\":\"cardtype\",\"keyValue\":\"" + (classic ? "4color" : "classic") + "\"");
         }
 
-        // The count list of the cash-game mode has no entries (nothing in the code fills it): hand
-        // history by tournaments and by dates.
         [Fact]
-        public void I10_HandHistoryOfTheLastTournamentsIsMailed()
+        public void I10_HandHistoryOfTheLastTournamentsAndOfTheLastCashHandsIsMailed()
         {
             fx.Settings();
             Phone.Command("tap rlEmailHandHistorySettings");
@@ -171,6 +169,13 @@ namespace MonoPoker.Tests
             s += fx.Until("will be mailed", 5);
             Assert.Contains("rest: GET tomcat pokerrest/emailHandHistory/v1/handHistoryData -> 200", s);
             Assert.Contains("\"The hand history of your last 5 tournaments will be mailed to player1@mail.example.\"", s);
+
+            // the cash-game mode's count list: the second count
+            Phone.Command("tap cashgamerdb");
+            Phone.Command("item spinnerEmailHandHistory 1");
+            s = Phone.Command("tap email_submit");
+            s += fx.Until("hands will be mailed", 5);
+            Assert.Contains("\"The hand history of your last 10 cash game hands will be mailed to player1@mail.example.\"", s);
         }
 
         [Fact]
