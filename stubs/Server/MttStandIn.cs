@@ -20,6 +20,12 @@ namespace Server
         readonly SmartFoxServerStandIn smartFox;
         /// <summary>Tournament id → player id → answer to the deal on the table.</summary>
         readonly Dictionary<int, Dictionary<string, int>> deals = new Dictionary<int, Dictionary<string, int>>();
+        /// <summary>Tournament id → the players whose deal switch is on.</summary>
+        readonly Dictionary<int, HashSet<int>> dealSwitches = new Dictionary<int, HashSet<int>>();
+        /// <summary>(tournament id, player id) → the rebuys, add-ons and re-entries the player made.</summary>
+        readonly Dictionary<(int, int), int> rebuys = new Dictionary<(int, int), int>(), addons = new Dictionary<(int, int), int>(), reentries = new Dictionary<(int, int), int>();
+        /// <summary>User → why the last rebuy was refused (sent to the table after the reply).</summary>
+        readonly Dictionary<string, string> refused = new Dictionary<string, string>();
 
         public MttStandIn(StandInState state, SmartFoxServerStandIn smartFox = null)
         {
@@ -86,6 +92,79 @@ namespace Server
             ["initAmt"] = (int)t.BuyIn,
         };
 
+        /// <summary>The bounty on each entry (a bounty tournament's, half the buy-in), taken with the entry.</summary>
+        static int Bounty(Tournament t) => t.Bounty ? (int)(t.BuyIn / 2) : 0;
+
+        /// <summary>What an entry takes from the balance: the entry chip's amount and the bounty the entry form adds to it.</summary>
+        static decimal Cost(Tournament t) => t.BuyIn + t.Fee + Bounty(t);
+
+        /// <summary>The prizes as MttPrize reads them: the pool (the guarantee, or the entries' buy-ins when more), one paid place per three entries (at least one) with shares falling by place, places first..last.</summary>
+        static ISFSObject Prizes(Tournament t, int first, int last)
+        {
+            int entries = t.Registered.Count, paid = Math.Max(1, entries / 3);
+            int pool = (int)Math.Max(t.Prize, entries * t.BuyIn), bounties = entries * Bounty(t);
+            string type = (string)EntryChip(t)["type"];
+            var places = new JArray();
+            for (int rank = Math.Max(1, first); rank <= Math.Min(paid, last); rank++)
+            {
+                int prize = pool * (paid - rank + 1) * 2 / (paid * (paid + 1));
+                places.Add(new JObject { ["rnk"] = rank, ["prize"] = prize, ["chipType"] = type, ["prizeList"] = new JArray(new JObject { ["prize"] = prize, ["chipType"] = type }) });
+            }
+            var o = new SFSObject();
+            o.PutUtfString("MttPrizeInfo", new JObject { ["mttPrizes"] = places, ["chipType"] = type, ["gameDetail"] = t.Name }.ToString(Newtonsoft.Json.Formatting.None));
+            o.PutUtfString("pzPoolType", new JObject { [type] = pool }.ToString(Newtonsoft.Json.Formatting.None));
+            o.PutInt("pc", paid);
+            o.PutInt("totalPoolAmt", pool);
+            o.PutInt("totalRegAmt", pool - bounties);
+            o.PutInt("totalBountyAmt", bounties);
+            return o;
+        }
+
+        /// <summary>The entries ranked by their chips at the table (the starting stack before the start), as MttRank reads them.</summary>
+        List<JObject> Ranks(Tournament t)
+        {
+            var list = new List<JObject>();
+            foreach (var id in t.Registered)
+            {
+                var a = S.FindById(id);
+                if (a == null)
+                    continue;
+                double chips = smartFox?.ChipsOf(TableName(t), a.UserName) ?? StartingStack;
+                list.Add(new JObject { ["usr"] = a.UserName, ["uid"] = a.UserId, ["ch"] = chips, ["chipType"] = (string)EntryChip(t)["type"], ["reEntCount"] = reentries.TryGetValue((t.Id, a.UserId), out var n) ? n : 0 });
+            }
+            list = list.OrderByDescending(x => (double)x["ch"]).ThenBy(x => (int)x["uid"]).ToList();
+            for (int i = 0; i < list.Count; i++)
+                list[i]["rnk"] = i + 1;
+            return list;
+        }
+
+        /// <summary>A message the table shows ("Message" INFO).</summary>
+        static ISFSObject Info(string roomName, string msg)
+        {
+            var o = new SFSObject();
+            o.PutUtfStringArray("type", new[] { "INFO", msg });
+            o.PutUtfString("roomName", roomName);
+            return o;
+        }
+
+        /// <summary>The account update the lobby's header reads after the balance changed.</summary>
+        static ISFSObject AccountOf(Account a)
+        {
+            var o = new SFSObject();
+            o.PutUtfString("chipType", "");
+            o.PutUtfString("roomName", "");
+            o.PutDouble("chips", (double)a.RealBalance);
+            o.PutDouble("realChips", (double)a.RealBalance);
+            o.PutDouble("withdarwal", (double)a.WithdrawableBalance);
+            o.PutDouble("tbChips", (double)a.TournamentBalance);
+            o.PutDouble("instantBonus", (double)a.BonusBalance);
+            o.PutDouble("dummyChips", (double)a.PlayChips);
+            o.PutDouble("vipChipsInPlay", 0);
+            o.PutInt("points", (int)a.VipPoints);
+            o.PutUtfString("level", "Level " + a.LoyaltyLevel);
+            return o;
+        }
+
         bool LateRegOn(Tournament t, DateTime now) => now >= t.Start && now < t.Start.AddMinutes(t.LateRegMinutes);
         bool RegOpen(Tournament t, DateTime now) => now < t.Start.AddMinutes(t.LateRegMinutes);
 
@@ -143,8 +222,8 @@ namespace Server
                                 [(string)chip["type"]] = new JObject
                                 {
                                     ["entryChip"] = chip,
-                                    ["valid"] = bal >= (int)chip["amt"],
-                                    ["status"] = bal >= (int)chip["amt"] ? "" : "Insufficient balance",
+                                    ["valid"] = bal >= Cost(t),
+                                    ["status"] = bal >= Cost(t) ? "" : "Insufficient balance",
                                     ["tourneyName"] = t.Name,
                                 },
                             };
@@ -158,23 +237,106 @@ namespace Server
                     case "mtt.reg":
                     case "mtt.lateReg":
                         return Register(t, a, request, now);
+                    case "mtt.prizes":
+                        return Prizes(t, request.GetInt("stIndex"), request.GetInt("edIndex"));
+                    case "mtt.rankListPerPage":
+                        {
+                            // ten entries a page
+                            int page = Math.Max(1, request.GetInt("pageNo"));
+                            o.PutUtfString("MttRankInfo", new JObject { ["mttRanks"] = new JArray(Ranks(t).Skip((page - 1) * 10).Take(10)) }.ToString(Newtonsoft.Json.Formatting.None));
+                            return o;
+                        }
+                    case "mtt.myRank":
+                        o.PutInt("rank", (int?)Ranks(t).FirstOrDefault(x => (int)x["uid"] == a.UserId)?["rnk"] ?? -1);
+                        return o;
+                    case "mtt.reEnter":
+                    case "game.reEnter":
+                        {
+                            // the lobby's answer (MTTResponse) or the table's message
+                            string msg = ReEnter(t, a, now, out bool ok);
+                            if (cmd == "game.reEnter")
+                                return Info(roomName, msg);
+                            o.PutBool("ret", ok);
+                            o.PutInt("code", ok ? 200 : 400);
+                            o.PutUtfString("msg", msg);
+                            o.PutUtfString("amt", Cost(t).ToString(CultureInfo.InvariantCulture));
+                            return o;
+                        }
+                    case "game.reentryInfo":
+                        {
+                            // the re-entry form: the entry chip, the bounty and the re-entries left
+                            reentries.TryGetValue((t.Id, a.UserId), out int used);
+                            var info = new JObject
+                            {
+                                ["entryChipInfo"] = new JObject { ["entryChips"] = new JArray(EntryChip(t)) },
+                                ["bountyAmt"] = Bounty(t),
+                                ["numReEntryLeft"] = t.Reentry ? Math.Max(0, MaxReentries - used) : 0,
+                                ["countDown"] = 30,
+                            };
+                            o.PutUtfString("ReEntryChipInfo", info.ToString(Newtonsoft.Json.Formatting.None));
+                            o.PutDouble("realBal", (double)a.RealBalance);
+                            o.PutDouble("vipBal", 0);
+                            return o;
+                        }
+                    case "game.rebuyChipInfo":
+                        {
+                            // the rebuy (or add-on) window: the tournament's entry chip for a starting stack
+                            bool addon = request.GetBool("isAddon");
+                            rebuys.TryGetValue((t.Id, a.UserId), out int rebought);
+                            addons.TryGetValue((t.Id, a.UserId), out int added);
+                            var info = new JObject
+                            {
+                                ["rebuyLeft"] = t.Rebuy ? Math.Max(0, MaxRebuys - rebought) : 0,
+                                ["addonLeft"] = t.Addon ? Math.Max(0, 1 - added) : 0,
+                                ["isAddon"] = addon,
+                                ["isFinalAddon"] = request.GetBool("isFinalAddon"),
+                                ["countDown"] = 30,
+                                ["rebuyChipInfo"] = new JObject { ["entryChips"] = new JArray(EntryChip(t)) },
+                                ["chipsToBeGranted"] = StartingStack,
+                            };
+                            o.PutUtfString("RebuyChipInfo", info.ToString(Newtonsoft.Json.Formatting.None));
+                            o.PutBool("openPopup", true);
+                            return o;
+                        }
                     case "game.rebuy":
                         {
-                            // a rebuy or add-on at the table is paid from the balance of its entry chip's type
-                            if (request.GetBool("isCancelled"))
+                            // a rebuy or add-on at the table is paid from the balance of its entry chip's type and adds a starting stack to the seat
+                            if (request.GetBool("isCancelled") || !request.ContainsKey("amt"))
                                 return null;
                             int amt = request.GetInt("amt");
                             bool free = request.GetUtfString("type") == "freeroll";
-                            bool ok = (free ? a.PlayChips : a.RealBalance) >= amt;
+                            double? chips = smartFox?.ChipsOf(TableName(t), a.UserName);
+                            bool ok = (free ? a.PlayChips : a.RealBalance) >= amt && chips != null;
                             if (ok && free) a.PlayChips -= amt;
                             else if (ok) a.RealBalance -= amt;
+                            if (ok)
+                            {
+                                var done = request.GetBool("isAddon") ? addons : rebuys;
+                                done[(t.Id, a.UserId)] = (done.TryGetValue((t.Id, a.UserId), out int n) ? n : 0) + 1;
+                                smartFox.SetChips(TableName(t), a.UserName, chips.Value + StartingStack);
+                            }
+                            string msg = ok ? "" : chips == null ? "You are not seated at this tournament's table." : "You don't have sufficient balance.";
+                            if (ok) refused.Remove(user); else refused[user] = msg;
                             o.PutBool("ret", ok);
                             o.PutInt("code", ok ? 200 : 400);
-                            o.PutUtfString("msg", ok ? "" : "You don't have sufficient balance.");
+                            o.PutUtfString("msg", msg);
                             return o;
                         }
                     case "game.dealAction":
                         {
+                            if (request.GetBool("isSwitch"))
+                            {
+                                // the player's deal switch: the table hears who asks for a deal; all of them asking makes it
+                                if (!dealSwitches.TryGetValue(t.Id, out var on))
+                                    dealSwitches[t.Id] = on = new HashSet<int>();
+                                if (request.GetBool("switchOn")) on.Add(a.UserId); else on.Remove(a.UserId);
+                                var status = new SFSObject();
+                                status.PutInt("total", t.Registered.Count);
+                                status.PutIntArray("requestedPlayers", on.OrderBy(x => x).ToArray());
+                                status.PutBool("dealSuccess", t.Registered.All(on.Contains));
+                                smartFox?.PushToRoom(TableName(t), Command.DealSwitchStatus, status);
+                                return null;
+                            }
                             // a deal at the table: each player's answer is kept (1 accepted, 2 rejected; 0 the players yet to answer) and sent back with the others'
                             if (!request.GetBool("isAction"))
                                 return null;
@@ -202,7 +364,7 @@ namespace Server
             int code;
             string msg;
             bool free = t.BuyIn + t.Fee == 0;
-            decimal amt = t.BuyIn + t.Fee;
+            decimal amt = Cost(t);
             if (want && mine)
             {
                 code = 400; msg = "You are already registered for this tournament.";
@@ -221,6 +383,9 @@ namespace Server
                 t.Registered.Add(a.UserId);
                 mine = true;
                 SeatPlayers(t, now);
+                // a table the player already watches sees them sit down
+                if (now >= t.Start)
+                    smartFox?.SendSeats(TableName(t));
                 code = 200; msg = "You have successfully registered for " + t.Name + ".";
             }
             else if (!mine)
@@ -244,10 +409,39 @@ namespace Server
             return o;
         }
 
+        public const int MaxRebuys = 2, MaxReentries = 1;
+
+        /// <summary>A registered player's re-entry while registration is open: takes the entry from the balance and seats a new starting stack; returns the message.</summary>
+        string ReEnter(Tournament t, Account a, DateTime now, out bool ok)
+        {
+            ok = false;
+            reentries.TryGetValue((t.Id, a.UserId), out int used);
+            bool free = t.BuyIn + t.Fee == 0;
+            if (!t.Reentry)
+                return "This tournament has no re-entry.";
+            if (!t.Registered.Contains(a.UserId))
+                return "You are not registered for this tournament.";
+            if (now < t.Start || !RegOpen(t, now))
+                return "Re-entry is not open for this tournament.";
+            if (used >= MaxReentries)
+                return "You have no re-entries left.";
+            if ((free ? a.PlayChips : a.RealBalance) < Cost(t))
+                return "You don't have sufficient balance to re-enter.";
+            if (free) a.PlayChips -= Cost(t); else a.RealBalance -= Cost(t);
+            reentries[(t.Id, a.UserId)] = used + 1;
+            ok = true;
+            if (smartFox != null && !smartFox.SetChips(TableName(t), a.UserName, StartingStack))
+            {
+                smartFox.Seat(TableName(t), a.UserName, a.UserId, StartingStack);
+                smartFox.SendSeats(TableName(t));
+            }
+            return "You have re-entered " + t.Name + ".";
+        }
+
         /// <summary>The responses a real lobby sends after the reply: status, account, tourney info and, last, the registered players (which opens the lobby).</summary>
         public IEnumerable<KeyValuePair<string, ISFSObject>> FollowUps(string user, string cmd, ISFSObject request, string roomName)
         {
-            if (cmd != "mtt.clientready" && cmd != "mtt.reg" && cmd != "mtt.lateReg")
+            if (cmd != "mtt.clientready" && cmd != "mtt.reg" && cmd != "mtt.lateReg" && cmd != "mtt.reEnter" && cmd != "game.reEnter" && cmd != "game.rebuy")
                 return null;
             lock (S.Sync)
             {
@@ -257,6 +451,15 @@ namespace Server
                     return null;
                 var now = DateTime.Now;
                 var list = new List<KeyValuePair<string, ISFSObject>>();
+                // a refused rebuy is told at the table; a registration, re-entry or rebuy updates the header's balance
+                if (cmd == "game.rebuy" && refused.Remove(user, out var why))
+                    list.Add(new KeyValuePair<string, ISFSObject>(Command.Message, Info(roomName, why)));
+                if (cmd != "mtt.clientready")
+                {
+                    list.Add(new KeyValuePair<string, ISFSObject>(Command.Account, AccountOf(a)));
+                    if (cmd.StartsWith("game."))
+                        return list;
+                }
                 var acc = new SFSObject();
                 acc.PutBool("reg", t.Registered.Contains(a.UserId));
                 if (cmd == "mtt.clientready")
@@ -280,6 +483,7 @@ namespace Server
                     ti.PutInt("timeBankTime", 0);
                     ti.PutInt("turnTime", 20);
                     list.Add(new KeyValuePair<string, ISFSObject>(Command.MTTTourneyInfo, ti));
+                    list.Add(new KeyValuePair<string, ISFSObject>(Command.MTTPrizes, Prizes(t, 1, 10)));
                 }
                 if (now >= t.Start)
                 {

@@ -319,7 +319,7 @@ namespace Server
             s.Tournaments.Add(new Tournament { Id = 9001, Name = "Daily Guaranteed", Categories = { "featured", "guaranteed" }, BuyIn = 100, Fee = 10, Prize = 10000, Start = now.AddHours(2), LateRegMinutes = 60, Rebuy = true, Addon = true, Rank = 1 });
             s.Tournaments.Add(new Tournament { Id = 9002, Name = "Freeroll Hour", Categories = { "freeroll" }, BuyIn = 0, Fee = 0, Prize = 500, ChipType = "dummy", Start = now.AddMinutes(45), LateRegMinutes = 30, Rank = 2 });
             s.Tournaments.Add(new Tournament { Id = 9003, Name = "Satellite Step 1", Categories = { "satellite" }, BuyIn = 20, Fee = 2, Prize = 1000, Start = now.AddHours(5), LateRegMinutes = 20, Reentry = true, Rank = 3 });
-            s.Tournaments.Add(new Tournament { Id = 9004, Name = "Bounty Builder", Categories = { "guaranteed" }, BuyIn = 50, Fee = 5, Prize = 5000, Start = now.AddMinutes(-10), LateRegMinutes = 60, Bounty = true, Rank = 4, Registered = { p2.UserId } });
+            s.Tournaments.Add(new Tournament { Id = 9004, Name = "Bounty Builder", Categories = { "guaranteed" }, BuyIn = 50, Fee = 5, Prize = 5000, Start = now.AddMinutes(-10), LateRegMinutes = 60, Bounty = true, Reentry = true, Rank = 4, Registered = { p2.UserId } });
 
             var levels = new List<BlindLevel>();
             decimal sbv = 10;

@@ -86,7 +86,7 @@ namespace Server
             ["game.muck"] = R(Command.Rabbit, Act.Hand),
             ["game.tease"] = R(Command.Rabbit, Act.Hand),
             ["game.userabbit"] = R(Command.CommunityCard, Act.Hand),
-            ["game.reEnter"] = R(Command.reEnterChip),
+            ["game.reEnter"] = R(Command.Message),
             ["game.reentryInfo"] = R(Command.reEnterChip),
             ["game.report"] = R(Command.report),
             ["mtt.reg"] = R(Command.MTTReg),
