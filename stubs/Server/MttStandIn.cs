@@ -175,6 +175,8 @@ namespace Server
             {
                 var t = Of(roomName);
                 var a = S.Find(user);
+                if (cmd == "game.takeseat" && a != null && roomName.StartsWith("STT#"))
+                    return SitAndGoEntry(a, roomName);
                 if (t == null || a == null)
                     return null;
                 var now = DateTime.Now;
@@ -409,6 +411,24 @@ namespace Server
             return o;
         }
 
+        /// <summary>A seat at a sit &amp; go registers the player: its buy-in and fee are taken from the balance of the stake's chips, or the seat is let go with a message.</summary>
+        ISFSObject SitAndGoEntry(Account a, string roomName)
+        {
+            var stake = S.Tables.FirstOrDefault(x => x.Rooms.Any(r => r.RoomName(x) == roomName));
+            if (stake == null)
+                return null;
+            bool free = stake.ChipType.ToLower() != "real";
+            decimal cost = stake.MinBuyIn + stake.Fee;
+            if ((free ? a.PlayChips : a.RealBalance) < cost)
+            {
+                smartFox?.Unseat(roomName, a.UserName);
+                refused[a.UserName] = "You don't have sufficient balance to register.";
+                return null;
+            }
+            if (free) a.PlayChips -= cost; else a.RealBalance -= cost;
+            return null;
+        }
+
         public const int MaxRebuys = 2, MaxReentries = 1;
 
         /// <summary>A registered player's re-entry while registration is open: takes the entry from the balance and seats a new starting stack; returns the message.</summary>
@@ -441,12 +461,16 @@ namespace Server
         /// <summary>The responses a real lobby sends after the reply: status, account, tourney info and, last, the registered players (which opens the lobby).</summary>
         public IEnumerable<KeyValuePair<string, ISFSObject>> FollowUps(string user, string cmd, ISFSObject request, string roomName)
         {
-            if (cmd != "mtt.clientready" && cmd != "mtt.reg" && cmd != "mtt.lateReg" && cmd != "mtt.reEnter" && cmd != "game.reEnter" && cmd != "game.rebuy")
+            if (cmd != "mtt.clientready" && cmd != "mtt.reg" && cmd != "mtt.lateReg" && cmd != "mtt.reEnter" && cmd != "game.reEnter" && cmd != "game.rebuy" && cmd != "game.takeseat")
                 return null;
             lock (S.Sync)
             {
                 var t = Of(roomName);
                 var a = S.Find(user);
+                if (cmd == "game.takeseat" && a != null && roomName != null && roomName.StartsWith("STT#"))
+                    return refused.Remove(user, out var no)
+                        ? new[] { new KeyValuePair<string, ISFSObject>(Command.Message, Info(roomName, no)) }
+                        : new[] { new KeyValuePair<string, ISFSObject>(Command.Account, AccountOf(a)) };
                 if (t == null || a == null)
                     return null;
                 var now = DateTime.Now;

@@ -199,6 +199,9 @@ namespace Server
             o.PutUtfString("ringVariant", t.Variant);
             o.PutBool("isAnonynounsTable", t.Anonymous);
             o.PutBool("isAntiBumHunting", t.AntiBumHunting);
+            // a sit & go's one way in: its buy-in and fee, in the stake's chips
+            if (t.GameType == "STT")
+                o.PutUtfString("entryChipValidationMap", new JObject { [t.ChipType.ToLower()] = new JObject { ["chipType"] = t.ChipType.ToLower(), ["amt"] = (int)t.MinBuyIn, ["valid"] = true, ["fees"] = (int)t.Fee } }.ToString(Newtonsoft.Json.Formatting.None));
             return o;
         }
 

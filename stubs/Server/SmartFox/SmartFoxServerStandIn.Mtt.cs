@@ -29,6 +29,15 @@ namespace Server
             return true;
         }
 
+        /// <summary>Lets the player's seat in the room go (the seats go out with the reply that seated them).</summary>
+        public void Unseat(string roomName, string name)
+        {
+            lock (sync)
+                if (rooms.TryGetValue(roomName, out var room))
+                    foreach (var id in room.Seats.Where(x => x.Value.Name == name).Select(x => x.Key).ToList())
+                        room.Seats.Remove(id);
+        }
+
         /// <summary>Sends the room's seats to everyone in it.</summary>
         public void SendSeats(string roomName)
         {
