@@ -83,14 +83,32 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void T2_ARunningTournamentsLobbyShowsItsPrizesAndRanking()
+        {
+            // Bounty Builder: 5000 guaranteed, player2's entry (player1 registers late in T3)
+            Phone.Command("item lvTourneyRooms 3");
+            fx.Until("txtRegisterNow");
+            var s = Phone.Command("tap txtMTTPopUpPrizeStructure") + fx.Until("TextView  \"1st\"");
+            Assert.Contains("sfs: player1 mtt.prizes {\"stIndex\":1", s);
+            Assert.Contains("txtPrizePool  TextView  \"₹ 5000", s);
+            Assert.Contains("txtPlacesPaid  TextView  \"1\"", s);
+            Assert.Contains("txtPrizeStuctureBountyCount  TextView  \"25\"", s);
+            s = Phone.Command("tap txtMTTPopUpCurrentRanking") + fx.Until("tvPlayerName");
+            Assert.Contains("sfs: player1 mtt.myRank", s);
+            Assert.Contains("sfs: player1 mtt.rankListPerPage {\"pageNo\":1", s);
+            Assert.Contains("tvPlayerChips  TextView  \"10000\"\n        tvPlayerName  TextView  \"player2\"", s.Replace("\r", ""));
+            Assert.Contains("txtPlayerRank  TextView  \"1\"", s);
+        }
+
+        [Fact]
         public void T3_RegisterNeedsAnEntryOptionTakesTheBuyInAndUnregisterGivesItBack()
         {
             Phone.Command("item lvTourneyRooms 0");
             fx.Until("txtRegisterNow");
             var s = Phone.Command("tap txtRegisterNow");
             Assert.Contains("sfs: player1 mtt.entryChipValidations", s);
-            // 2500 less the 55 the late registration took
-            Assert.Contains("txtAvailableChipsValue  TextView  \"2445\"", s);
+            // 2500 less the 55 + 25 (bounty) the late registration took
+            Assert.Contains("txtAvailableChipsValue  TextView  \"2420\"", s);
             s = Phone.Command("tap btnEntryRegisterNow");
             Assert.Contains("alertMessage  TextView  \"Please select a checkbox\"", s);
             Phone.Command("tap btnAlertOkSecond");
@@ -103,6 +121,9 @@ namespace MonoPoker.Tests
             Assert.Contains("txtMTTPopUpRegisteredPlayersOnRegistering  TextView  \"1 of Max 900\"", s);
             s = Phone.Command("tap btnAlertOkSecond");
             Assert.Contains(Row("Daily Guaranteed", "Joined"), s.Replace("\r", ""));
+            s = Phone.Command("tap txtMTTPopUpPlayerRegistered") + fx.Until("TextView  \"player1\"");
+            Assert.Contains("sfs: player1 mtt.rankListPerPage {\"pageNo\":1", s);
+            Assert.Contains("TextView  \"1\"\n        TextView  \"player1\"", s.Replace("\r", ""));
 
             s = Phone.Command("tap txtRegisterNow");
             Assert.Contains("alertMessage  TextView  \"Are you sure you want to unregister?\"", s);
@@ -112,16 +133,22 @@ namespace MonoPoker.Tests
             Assert.Contains("txtRegisterNow  TextView  \"REGISTER\"", s);
             Phone.Command("tap btnAlertOkSecond");
             s = Phone.Command("tap txtRegisterNow");
-            Assert.Contains("txtAvailableChipsValue  TextView  \"2445\"", s);
+            Assert.Contains("txtAvailableChipsValue  TextView  \"2420\"", s);
             Phone.Command("tap TxtClose_l");
         }
 
         [Fact]
         public void T3_LateRegistrationRunsAfterTheStart()
         {
+            // player1 watches the running table first, then registers late from the lobby
+            ToTheBountyBuilderTable();
+            Phone.Command("tap button_Lobby");
+            Phone.Command("tap txtTourneyOuter");
+            Phone.Command("tap tvTourney");
             Phone.Command("item lvTourneyRooms 3");
             var s = fx.Until("txtRegisterNow");
             Assert.Contains("txtRegisterNow  TextView  \"LATE REGISTRATION\"", s);
+            Assert.Contains("txtMTTPopUpEntryFeeValue  TextView  \"₹ 55 (Registration) + 25 (Bounty)\"", s);
             s = Phone.Command("tap txtRegisterNow");
             Assert.Contains("txtAvailableChipsValue  TextView  \"2500\"", s);
             Phone.Command("tap CheckBox");
@@ -129,6 +156,37 @@ namespace MonoPoker.Tests
             Assert.Contains("sfs: player1 mtt.lateReg {\"reg\":true,\"type\":\"real\",\"amt\":55", s);
             Assert.Contains("alertMessage  TextView  \"You have successfully registered for Bounty Builder.\"", s);
             Assert.Contains("txtRegisterNow  TextView  \"JOIN YOUR TABLE\"", s);
+            // the entry and its bounty are taken, and the header hears of it
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2420\"", s);
+            // the table player1 watched shows them seated
+            Phone.Command("tap btnAlertOkSecond");
+            s = Phone.Command("tap txtRegisterNow") + fx.Until("txtUser  TextView  \"player1\"");
+            Assert.Contains("== GameActivity ==", s);
+            Assert.Contains("txtUser  TextView  \"player1\"", s);
+        }
+
+        [Fact]
+        public void T3_TheTableOffersAReEntryThatTakesTheEntryOnce()
+        {
+            Phone.Command("item lvTourneyRooms 3");
+            fx.Until("txtRegisterNow");
+            Phone.Command("tap txtRegisterNow");
+            fx.Until("txtTableName1  TextView  \"MTT#9004..\"");
+            // the server offers a re-entry at the table
+            const string offer = "push sfs reEnterChip {\"roomName\":\"MTT#9004-1\",\"ReEntryChipInfo\":\"{\\\"entryChipInfo\\\":{\\\"entryChips\\\":[{\\\"type\\\":\\\"real\\\",\\\"amt\\\":55,\\\"initAmt\\\":50}]},\\\"bountyAmt\\\":25,\\\"numReEntryLeft\\\":1,\\\"countDown\\\":30}\",\"realBal\":2420.0}";
+            var s = Phone.Command(offer);
+            Assert.Contains("btnTourneyRegister  TextView  \"RE-ENTER\"", s);
+            Phone.Command("tap CheckBox");
+            s = Phone.Command("tap btnTourneyRegister") + fx.Until("errorMsg  TextView  \"You have re-entered");
+            Assert.Contains("sfs: player1 game.reEnter {\"type\":\"real\",\"amt\":55", s);
+            Assert.Contains("errorMsg  TextView  \"You have re-entered Bounty Builder.\"", s);
+            // one re-entry each
+            Phone.Command(offer);
+            Phone.Command("tap CheckBox");
+            s = Phone.Command("tap btnTourneyRegister") + fx.Until("errorMsg  TextView  \"You have no re-entries left.\"");
+            Assert.Contains("errorMsg  TextView  \"You have no re-entries left.\"", s);
+            s = Phone.Command("tap button_Lobby") + fx.Until("Balance:  2340");
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2340\"", s);
         }
 
         [Fact]
@@ -158,9 +216,18 @@ namespace MonoPoker.Tests
             Assert.Contains("sfs: player1 game.clientready {\"reCon\":false,\"seatMe\":true", s);
             Assert.Contains("sfs: player1 game.account {\"chipType\":\"REAL\",\"roomName\":\"STT#", s);
             Assert.Contains("== GameActivity ==", s);
+            // a seat opens the entry form with the sit & go's one entry option; REGISTER seats player1 and takes 100 + 10
+            s = Phone.Command("tap rlSitHere");
+            Assert.Contains("imgCloseRoom  TextView  \"REGISTER\"", s);
+            Phone.Command("tap CheckBox");
+            s = Phone.Command("tap imgCloseRoom") + fx.Until("txtUser  TextView  \"player1\"");
+            Assert.Contains("sfs: player1 game.takeseat {\"seatid\":1,\"amt\":100,\"chipType\":\"real\"", s);
+            Assert.Contains("txtUser  TextView  \"player1\"", s);
+            s = Phone.Command("tap button_Lobby") + fx.Until("Balance:  2175");
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2175\"", s);
         }
 
-        /// <summary>From the lobby to the running tournament's table, as in T4.</summary>
+        /// <summary>From the lobby to the running tournament's table, as in T4 (watching until player1 registers).</summary>
         void ToTheBountyBuilderTable()
         {
             Phone.Command("item lvTourneyRooms 3");
@@ -182,9 +249,15 @@ namespace MonoPoker.Tests
             Assert.Contains("txtRebuyAmount  TextView  \"₹ 55 Real\"", s);
             Assert.Contains("txtRebuyStack  TextView  \"10000\"", s);
             Assert.Contains("radioBtn1x  RadioButton  [checked]", s);
-            s = Phone.Command("tap btnRebuyOK");
+            s = Phone.Command("tap btnRebuyOK") + fx.Until("txtCurrentMoney  TextView  \"20,000\"");
             Assert.Contains("sfs: player1 game.rebuy {\"isAddon\":false,\"amt\":55,\"type\":\"real\",\"initAmt\":50", s);
             Assert.DoesNotContain("btnRebuyOK", s);
+            // the seat gets the new stack
+            Assert.Contains("txtUser  TextView  \"player1\"\n      txtCurrentMoney  TextView  \"20,000\"", s.Replace("\r", ""));
+            // a rebuy the balance can't pay is refused at the table
+            Phone.Command("push sfs RebuyChipInfo {\"roomName\":\"MTT#9004-1\",\"openPopup\":true,\"RebuyChipInfo\":\"{\\\"rebuyLeft\\\":1,\\\"isAddon\\\":false,\\\"countDown\\\":30,\\\"rebuyChipInfo\\\":{\\\"entryChips\\\":[{\\\"type\\\":\\\"real\\\",\\\"amt\\\":5000,\\\"initAmt\\\":5000}]},\\\"chipsToBeGranted\\\":10000}\"}");
+            s = Phone.Command("tap btnRebuyOK") + fx.Until("errorMsg  TextView  \"You don't have sufficient balance.\"");
+            Assert.Contains("errorMsg  TextView  \"You don't have sufficient balance.\"", s);
         }
 
         [Fact]
@@ -203,6 +276,14 @@ namespace MonoPoker.Tests
             s = Phone.Command("tap btnAccept1");
             Assert.Contains("sfs: player1 game.dealAction {\"isSwitch\":false,\"switchOn\":false,\"isAction\":true,\"accepted\":true", s);
             Assert.Contains("txtFooterSuggestion  TextView  \"1/2 players have accepted the deal\"", s);
+
+            // player2 asks for a deal: the switch shows; player1 turns it on and the table hears the switch status
+            s = Phone.Command("push sfs DealSwitchStatus {\"roomName\":\"MTT#9004-1\",\"total\":2,\"requestedPlayers\":[1002],\"dealSuccess\":false}");
+            Assert.Contains("DealMakingSwitch  LinearLayout", s);
+            Assert.Contains("imgSwitchOff  ImageView", s);
+            s = Phone.Command("tap DealMakingSwitch") + fx.Until("imgSwitchOn  ImageView");
+            Assert.Contains("sfs: player1 game.dealAction {\"isSwitch\":true,\"switchOn\":true,\"isAction\":false", s);
+            Assert.Contains("imgSwitchOn  ImageView", s);
         }
 
         [Fact]
