@@ -1,7 +1,9 @@
 // Stand-in for the game server's tournament (MTT) lobby side: the answers to the app's mtt.*
 // requests in an "MTTLobby#<id>" room, computed from StandInState's tournaments and accounts
 // (details on clientready, entry options checked against the balance, registration that takes and
-// refunds the buy-in). Wired into the SmartFox stand-in by ServerStandIns (Extra + FollowUps).
+// refunds the buy-in, prizes and ranks from the entries) and the table's requests (re-entry, rebuy,
+// deal and deal switch), plus a Sit & Go seat's entry. Wired into the SmartFox stand-in by
+// ServerStandIns (Extra + FollowUps).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
