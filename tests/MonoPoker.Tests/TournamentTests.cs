@@ -166,27 +166,31 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
-        public void T3_TheTableOffersAReEntryThatTakesTheEntryOnce()
+        public void T3_TheLobbyOffersAReEntryThatTakesTheEntryOnce()
         {
+            // the server offers player1 a re-entry in the lobby: RE-ENTER takes the entry and its bounty
             Phone.Command("item lvTourneyRooms 3");
             fx.Until("txtRegisterNow");
+            var s = Phone.Command("push sfs ReEnterButton {\"roomName\":\"MTTLobby#9004\",\"showReEnterButton\":true}");
+            Assert.Contains("txtRegisterNow  TextView  \"RE-ENTER\"", s);
             Phone.Command("tap txtRegisterNow");
+            Phone.Command("tap CheckBox");
+            s = Phone.Command("tap btnEntryRegisterNow") + fx.Until("Balance:  2340");
+            Assert.Contains("sfs: player1 mtt.reEnter {\"type\":\"real\",\"amt\":55", s);
+            Assert.Contains("alertMessage  TextView  \"You have re-entered Bounty Builder.\"", s);
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2340\"", s);
+            Phone.Command("tap btnAlertOkSecond");
+
+            // one re-entry each: the table's offer is refused
+            Phone.Command("tap txtMTTPopUpGameRoomList");
+            Phone.Command("tap btnPlayWatch");
             fx.Until("txtTableName1  TextView  \"MTT#9004..\"");
-            // the server offers a re-entry at the table
-            const string offer = "push sfs reEnterChip {\"roomName\":\"MTT#9004-1\",\"ReEntryChipInfo\":\"{\\\"entryChipInfo\\\":{\\\"entryChips\\\":[{\\\"type\\\":\\\"real\\\",\\\"amt\\\":55,\\\"initAmt\\\":50}]},\\\"bountyAmt\\\":25,\\\"numReEntryLeft\\\":1,\\\"countDown\\\":30}\",\"realBal\":2420.0}";
-            var s = Phone.Command(offer);
+            s = Phone.Command("push sfs reEnterChip {\"roomName\":\"MTT#9004-1\",\"ReEntryChipInfo\":\"{\\\"entryChipInfo\\\":{\\\"entryChips\\\":[{\\\"type\\\":\\\"real\\\",\\\"amt\\\":55,\\\"initAmt\\\":50}]},\\\"bountyAmt\\\":25,\\\"numReEntryLeft\\\":1,\\\"countDown\\\":30}\",\"realBal\":2340.0}");
             Assert.Contains("btnTourneyRegister  TextView  \"RE-ENTER\"", s);
             Phone.Command("tap CheckBox");
-            s = Phone.Command("tap btnTourneyRegister") + fx.Until("errorMsg  TextView  \"You have re-entered");
-            Assert.Contains("sfs: player1 game.reEnter {\"type\":\"real\",\"amt\":55", s);
-            Assert.Contains("errorMsg  TextView  \"You have re-entered Bounty Builder.\"", s);
-            // one re-entry each
-            Phone.Command(offer);
-            Phone.Command("tap CheckBox");
             s = Phone.Command("tap btnTourneyRegister") + fx.Until("errorMsg  TextView  \"You have no re-entries left.\"");
+            Assert.Contains("sfs: player1 game.reEnter {\"type\":\"real\",\"amt\":55", s);
             Assert.Contains("errorMsg  TextView  \"You have no re-entries left.\"", s);
-            s = Phone.Command("tap button_Lobby") + fx.Until("Balance:  2340");
-            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2340\"", s);
         }
 
         [Fact]
