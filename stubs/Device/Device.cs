@@ -43,6 +43,9 @@ namespace DeviceHost
         public bool ShowServerLog { get; set; }
         /// <summary>The state the stand-in's address lookup places this device in (null: the stand-in's default).</summary>
         public string State { get; set; }
+        /// <summary>The newest and the oldest allowed app versions the version check answers with (null: the stand-in's own).</summary>
+        public string LatestVersion { get; set; }
+        public string MinVersion { get; set; }
         /// <summary>Start the socket.io push server (needs node).</summary>
         public bool WithSocket { get; set; } = true;
 
@@ -59,20 +62,22 @@ namespace DeviceHost
             Servers = new ServerStandIns(state);
         }
 
-        /// <summary>A device set up from the program's options: --data DIR, --state NAME, --log, --no-socket.</summary>
+        /// <summary>A device set up from the program's options: --data DIR, --state NAME, --latest VERSION, --min VERSION, --log, --no-socket.</summary>
         public static Device FromArgs(string[] args)
         {
-            string dataDir = null, state = null;
+            string dataDir = null, state = null, latest = null, min = null;
             bool log = false, socket = true;
             for (int i = 0; i < (args ?? new string[0]).Length; i++)
             {
                 if (args[i] == "--data" && i + 1 < args.Length) dataDir = args[++i];
                 else if (args[i] == "--state" && i + 1 < args.Length) state = args[++i];
+                else if (args[i] == "--latest" && i + 1 < args.Length) latest = args[++i];
+                else if (args[i] == "--min" && i + 1 < args.Length) min = args[++i];
                 else if (args[i] == "--log") log = true;
                 else if (args[i] == "--no-socket") socket = false;
-                else throw new ArgumentException("unknown option " + args[i] + " (options: --data DIR, --state NAME, --log, --no-socket)");
+                else throw new ArgumentException("unknown option " + args[i] + " (options: --data DIR, --state NAME, --latest VERSION, --min VERSION, --log, --no-socket)");
             }
-            return new Device(dataDir) { State = state, ShowServerLog = log, WithSocket = socket };
+            return new Device(dataDir) { State = state, LatestVersion = latest, MinVersion = min, ShowServerLog = log, WithSocket = socket };
         }
 
         /// <summary>Starts the servers, the app process (its [Application] OnCreate) and the launcher activity; returns the first screen.</summary>
@@ -83,6 +88,11 @@ namespace DeviceHost
             if (State != null)
                 lock (Servers.State.Sync)
                     Servers.State.AddressStates["127.0.0.1"] = State;
+            lock (Servers.State.Sync)
+            {
+                Servers.State.LatestVersion = LatestVersion ?? Servers.State.LatestVersion;
+                Servers.State.MinVersion = MinVersion ?? Servers.State.MinVersion;
+            }
             try
             {
                 Servers.Start(WithSocket);

@@ -1,7 +1,7 @@
 // Part of the device stand-in: the console program. Starts the device (servers, app, launcher
 // activity), prints the screen, then reads commands from standard input and prints the screen
 // after each. What the app writes to the console goes to the device log (logcat.txt in the data
-// dir; also to standard error with --log). Options: --data DIR, --state NAME, --log, --no-socket.
+// dir; also to standard error with --log). Options: --data DIR, --state NAME, --latest VERSION, --min VERSION, --log, --no-socket.
 using System;
 using System.IO;
 

@@ -57,5 +57,31 @@ namespace MonoPoker.Tests
                 Assert.DoesNotContain("LoginActivity", s);
             }
         }
+
+        // S2: below the oldest allowed version the update is mandatory (Exit ends the app); below the newest it is offered and installs
+        [Fact]
+        public void S2_AnUpdateIsDownloadedAndInstalledAndAMandatoryOneExits()
+        {
+            using (var phone = new DeviceProcess("--no-socket", "--latest", "1.2", "--min", "1.1"))
+            {
+                phone.Start();
+                phone.Command("tap Continue");
+                phone.Command("tap allow");
+                var s = Until(phone, "buttons: [OK] [Exit]");
+                Assert.Contains("Newer version of this app is available", s);
+                s = phone.Command("tap Exit");
+                Assert.Contains("the app ended its process", s);
+            }
+            using (var phone = new DeviceProcess("--no-socket", "--log", "--latest", "1.2"))
+            {
+                phone.Start();
+                phone.Command("tap Continue");
+                phone.Command("tap allow");
+                Assert.Contains("buttons: [OK] [Remind Later]", Until(phone, "Remind Later"));
+                var s = phone.Command("tap OK") + Until(phone, "package-archive");
+                Assert.Contains("GET root downloads/monopoker-cash-phone-1.2.apk -> 200", s);
+                Assert.Contains("-- left the app: Intent { act=android.intent.action.VIEW dat=content://com.talrodor.cashApp/files/sdcard/monopoker-update-1.2.apk typ=application/vnd.android.package-archive", s);
+            }
+        }
     }
 }

@@ -58,6 +58,7 @@ namespace Server.Rest
             http.Add("GET", "root", "api/v1/website/appInitData/{app}", L(AppInitData));
             http.Add("GET", "node", "api/v1/website/deviceVersion/{app}/{version}", L(DeviceVersion));
             http.Add("GET", "node", "api/v1/website/geoIp/block", L(GeoBlock));
+            http.Add("GET", "root", "downloads/{file}", L(Download));
             RegisterAccount(http);
             RegisterPromotions(http);
             RegisterLobby(http);
@@ -119,6 +120,13 @@ namespace Server.Rest
                 ["redemptionFlag"] = true,
             };
             return Ok(data);
+        }
+
+        /// <summary>The APK that deviceVersion names (of the newest version): a blank file.</summary>
+        Reply Download(Req r)
+        {
+            if (!r["file"].EndsWith("-" + S.LatestVersion + ".apk", StringComparison.Ordinal)) return Reply.Code(404, "not found");
+            return new Reply { ContentType = "application/vnd.android.package-archive", Bytes = new byte[0] };
         }
 
         /// <summary>

@@ -69,6 +69,8 @@ namespace Server.Rest
         public int Status = 200;
         public string ContentType = "application/json";
         public string Body;
+        /// <summary>A file's bytes (images, the APK), sent instead of Body when set.</summary>
+        public byte[] Bytes;
         public static Reply Json(JToken body) { return new Reply { Body = body.ToString(Formatting.None) }; }
         public static Reply Code(int status, string text = "") { return new Reply { Status = status, ContentType = "text/plain", Body = text }; }
     }
@@ -165,7 +167,7 @@ namespace Server.Rest
             catch { }
             try
             {
-                var bytes = Encoding.UTF8.GetBytes(reply.Body ?? "");
+                var bytes = reply.Bytes ?? Encoding.UTF8.GetBytes(reply.Body ?? "");
                 ctx.Response.StatusCode = reply.Status;
                 ctx.Response.ContentType = reply.ContentType + "; charset=utf-8";
                 ctx.Response.ContentLength64 = bytes.Length;
