@@ -81,6 +81,16 @@ namespace Server
             flags.PutBool("crateEnableData", false);
             flags.PutBool("isNewAnimation", false);
             SmartFox.LoginData = flags;
+            SmartFox.SpendRabbit = user =>
+            {
+                lock (State.Sync)
+                {
+                    var a = State.Find(user);
+                    if (a == null || a.RabbitBalance < 1) return false;
+                    a.RabbitBalance--;
+                    return true;
+                }
+            };
             AddRooms();
 
             Api.KycDecided += (userId, payload) => PushSocket("KYC_STATUS", payload.ToString(Newtonsoft.Json.Formatting.None), userId);

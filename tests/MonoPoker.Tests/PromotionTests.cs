@@ -122,6 +122,11 @@ namespace MonoPoker.Tests
             s = Phone.Command("tap imgbtnMore");
             Assert.Contains("-- left the app: Intent { act=android.intent.action.CHOOSER", s);
             Phone.Command("back");
+            // the policy page is the server's HTML
+            s = Phone.Command("tap txtReferEarnPolicy");
+            s = Shows(s, "termsAndConditionWebView  WebView  [disabled, url: data:text/html;charset=utf-8,<p>Refer a friend: you earn a bonus");
+            Assert.Contains("rest: GET raf RAFService/RAFPolicy -> 200", s);
+            Phone.Command("tap imgcross");
             s = Phone.Command("tap txtHistory");
             s = Shows(s, "txtReferredFriend  TextView  \"0\"");
             Assert.Contains("rest: GET raf RAFService/RAFHistory", s);
@@ -177,6 +182,8 @@ namespace MonoPoker.Tests
             var s = Phone.Command("tap txtSettings");
             s = Shows(s, "txtRabbitBalance  TextView  \"Rabbit balance: 5\"");
             Assert.Contains("rest: GET tomcat pokerrest/rabbithunt/v1/getdata", s);
+            s = Phone.Command("tap tvEarnRabbits");
+            Assert.Contains("txtRabbitInfo  TextView  \"Cash games: 50 hands earn 1 rabbits. Time: 60 minutes earn 1 rabbits. MTT: 5 tourneys earn 2 rabbits. STT: 10 tourneys earn 1 rabbits.\"", s);
             Phone.Command("tap rlRabbitHunt");
             Phone.Command("type etRabbitUsername player2");
             Phone.Command("type etRabbitTransferAmount 9");

@@ -166,6 +166,21 @@ namespace MonoPoker.Tests
             Assert.Contains("== MainActivity ==", s);
         }
 
+        // G6: a rabbit hunt costs one of player1's 5 rabbits; the lobby's settings show the balance
+        // (checked here, on one table: HandTests keeps two tables open, whose tabs a trip to the lobby upsets)
+        [Fact]
+        public void G6_TheRabbitHuntCostsARabbit()
+        {
+            fx.Seated();
+            var s = Phone.Command("push sfs Tease {\"roomName\":\"" + PhoneAtTable.Room + "\",\"timeLeft\":10,\"israbbit\":true,\"timestamp\":\"\",\"duration\":10}");
+            s = Phone.Command("tap button_Footer_RabbitHunt") + Phone.Command("wait 1");
+            Assert.Contains("sfs: player1 game.userabbit {", s);
+            Phone.Command("push sfs RoundEnd {\"roomName\":\"" + PhoneAtTable.Room + "\",\"delay\":0}");
+            Phone.Command("tap button_Lobby");
+            s = Phone.Command("tap txtSettings") + fx.Until("Rabbit balance: 4", 5);
+            Assert.Contains("txtRabbitBalance  TextView  \"Rabbit balance: 4\"", s);
+        }
+
         [Fact]
         public void I1_AutoMuckIsSentForTheTable()
         {

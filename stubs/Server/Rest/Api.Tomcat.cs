@@ -22,15 +22,16 @@ namespace Server.Rest
             http.Add("GET", "tomcat", "PokerService/notes/get", L(NoteGet));
             http.Add("POST", "tomcat", "PokerService/notes/save", L(NoteSave));
             http.Add("DELETE", "tomcat", "PokerService/notes/delete", L(NoteDelete));
-            // the server's answer on which device data it wants: none
-            http.Add("*", "tomcat", "pokerrest/apistatus", r => Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "", ["data"] = new JObject { ["lang"] = false, ["apps"] = false, ["location"] = false, ["sms"] = false, ["encryption"] = false }.ToString(Newtonsoft.Json.Formatting.None) }));
+            http.Add("*", "tomcat", "pokerrest/apistatus", L(ApiStatus));
             http.Add("POST", "tomcat", "pokerrest/appuser/v1/deviceinfo", L(DeviceReport));
             http.Add("POST", "tomcat", "pokerrest/appuser/v1/appnames", L(DeviceReport));
+            http.Add("POST", "tomcat", "pokerrest/userlanguage", L(DeviceReport));
+            http.Add("POST", "tomcat", "pokerrest/userapps", L(DeviceReport));
             http.Add("*", "tomcat", "pokerrest/rabbithunt/v1/getdata", L(RabbitGet));
             http.Add("*", "tomcat", "pokerrest/rabbithunt/v1/transferchips", L(RabbitTransfer));
             http.Add("GET", "raf", "RAFService/RAFBonus", L(RafBonus));
             http.Add("GET", "raf", "RAFService/RAFHistory", L(RafHistory));
-            http.Add("GET", "raf", "RAFService/RAFPolicy", L(r => Ok(new JObject { ["page_description"] = "<p>Refer a friend: you earn a bonus when a friend you referred makes a first deposit.</p>" })));
+            http.Add("GET", "raf", "RAFService/RAFPolicy", L(r => new Reply { ContentType = "text/html", Body = "<p>Refer a friend: you earn a bonus when a friend you referred makes a first deposit.</p>" }));
         }
 
         static Reply TomcatExpired() { return Tomcat(401, "Session ID invalid, Login again.."); }
@@ -78,8 +79,17 @@ namespace Server.Rest
             if (a == null) return TomcatExpired();
             var report = (JObject)r.Body.DeepClone();
             report["path"] = r.Path;
+            report["sessionUserId"] = a.UserId;
             DeviceReports.Add(report);
             return Tomcat(200, "Success", new JObject { ["status"] = true });
+        }
+
+        /// <summary>The device data the server wants: the phone's language and its app list, until the user's have come.</summary>
+        Reply ApiStatus(Req r)
+        {
+            var a = User(r);
+            bool Wants(string path) { return a != null && !DeviceReports.Any(x => (string)x["path"] == path && (int)x["sessionUserId"] == a.UserId); }
+            return Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "", ["data"] = new JObject { ["lang"] = Wants("pokerrest/userlanguage"), ["apps"] = Wants("pokerrest/userapps"), ["location"] = false, ["sms"] = false, ["encryption"] = false }.ToString(Newtonsoft.Json.Formatting.None) });
         }
 
         JObject RabbitJson(Account a)
@@ -88,8 +98,10 @@ namespace Server.Rest
             {
                 ["rabbitBalance"] = a.RabbitBalance,
                 ["configData"] = new JArray(
-                    new JObject { ["numOfRabbits"] = 1, ["count"] = 50, ["type"] = "hands", ["status"] = "active" },
-                    new JObject { ["numOfRabbits"] = 5, ["count"] = 200, ["type"] = "hands", ["status"] = "active" }),
+                    new JObject { ["numOfRabbits"] = 1, ["count"] = 50, ["type"] = "HANDS", ["status"] = "active" },
+                    new JObject { ["numOfRabbits"] = 1, ["count"] = 60, ["type"] = "MINUTES", ["status"] = "active" },
+                    new JObject { ["numOfRabbits"] = 2, ["count"] = 5, ["type"] = "MTT", ["status"] = "active" },
+                    new JObject { ["numOfRabbits"] = 1, ["count"] = 10, ["type"] = "STT", ["status"] = "active" }),
             };
         }
 

@@ -28,6 +28,9 @@ namespace Server
             public bool RabbitUsed;
         }
 
+        /// <summary>Takes one rabbit from the player (user name) for a rabbit hunt; false when he has none. Unset: hunts are free.</summary>
+        public Func<string, bool> SpendRabbit { get; set; }
+
         readonly Dictionary<string, HandRecord> handNow = new Dictionary<string, HandRecord>();
         readonly Dictionary<string, HandRecord> handBefore = new Dictionary<string, HandRecord>();
 
@@ -182,12 +185,15 @@ namespace Server
                     }
                 case "game.userabbit":
                     {
-                        // the board is run out from the cards nobody was seen to hold, for the whole table
+                        // the board is run out from the cards nobody was seen to hold, for the whole table; the hunt costs the player a rabbit
                         List<string> board;
                         lock (sync)
-                        {
                             if (hand.RabbitUsed || hand.Board.Count >= 5 || DateTime.UtcNow > hand.OfferEnds)
                                 return;
+                        if (SpendRabbit != null && !SpendRabbit(c.Account.Name))
+                            return;
+                        lock (sync)
+                        {
                             hand.RabbitUsed = true;
                             var seen = new HashSet<string>(hand.Board.Concat(hand.Hole.Values.SelectMany(x => x)).Concat(hand.Discarded.Values));
                             var deck = Suits.SelectMany(s => Faces.Select(f => s + f)).Where(x => !seen.Contains(x)).ToList();
