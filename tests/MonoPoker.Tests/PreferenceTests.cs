@@ -73,6 +73,21 @@ namespace MonoPoker.Tests
             fx.Until("RLSeatHolder1");
         }
 
+        /// <summary>Logs out and in as <paramref name="user"/>; returns the cash lobby's Hold'em tables once the game server answered the log-in.</summary>
+        string LogInAs(string user)
+        {
+            // with a table open the app asks first
+            if (Phone.Command("tap txtLogout").Contains("btnAlertYes  "))
+                Phone.Command("tap btnAlertYes");
+            fx.Until("txtLoginUserName");
+            Phone.Command("type txtLoginUserName " + user);
+            Phone.Command("type txtLoginPassword Secret#123");
+            Phone.Command("tap btnLogin");
+            fx.Until("sfs: " + user + " user.getUserSettings");
+            Phone.Command("wait 1");
+            return CashTables();
+        }
+
         [Fact]
         public void I2_HideEmptyTablesIsSavedAndTheLobbyLeavesThemOutAndASeatPreferenceIsSavedOrCleared()
         {
@@ -83,6 +98,11 @@ namespace MonoPoker.Tests
             Assert.Contains("chkSettingHideEmptyTables  CheckBox  [checked]", s);
             Sent(ref s, "sfs: player1 game.userPreferencesJSON {\"UP_HIDE_EMPTY_TABLES\":true");
             s = CashTables();
+            Assert.DoesNotContain("\"0/6\"", s);
+            Assert.Contains("txtTotalRoomPlayer  TextView  \"3/6\"", s);
+            // a log-in brings the player's own preferences: player2 saved none, player1's come back
+            Assert.Contains("txtTotalRoomPlayer  TextView  \"0/6\"", LogInAs("player2"));
+            s = LogInAs("player1");
             Assert.DoesNotContain("\"0/6\"", s);
             Assert.Contains("txtTotalRoomPlayer  TextView  \"3/6\"", s);
 
@@ -156,6 +176,9 @@ namespace MonoPoker.Tests
             s = Phone.Command("tap btnThemeApply");
             Assert.Contains("\"Saved Successfully .\"", s);
             Sent(ref s, "sfs: player1 user.saveUserSettings {\"keys\":[{\"keyName\":\"cardtype\",\"keyValue\":\"" + (classic ? "4color" : "classic") + "\"");
+            // the table themes appInitData lists open the table chooser
+            s = Phone.Command("tap rlTableThemeSettings");
+            Assert.Contains("btnTableThemeApply  Button", s);
         }
 
         // The count list of the cash-game mode has no entries (nothing in the code fills it): hand

@@ -1,8 +1,8 @@
 // Stand-in for the game server's side of the player's preferences (game.userPreferencesJSON): the
 // lobby's settings send their values under the UP_* key names, and the server keeps them in the
 // player's preference object under that object's own field names, which is what it answers with
-// (the app reads the answer, and the game info's copy of it at a table, as its GlobalUserPrefrences
-// entity).
+// (the app reads the answer, the game info's copy of it at a table, and the copy that follows the
+// settings after the log-in, as its GlobalUserPrefrences entity).
 using System.Collections.Generic;
 using Sfs2X.Entities.Data;
 
@@ -24,6 +24,14 @@ namespace Server
 
         /// <summary>The preference object's field a request key is kept under (other keys, e.g. seatId9Table, are field names already).</summary>
         static string PreferenceField(string key) => PreferenceFields.TryGetValue(key, out var field) ? field : key;
+
+        /// <summary>The player's saved preferences as the lobby gets them after the log-in (with its settings).</summary>
+        ISFSObject PreferencesOf(string user)
+        {
+            var o = new SFSObject();
+            o.PutUtfString("userPreferences", PreferencesJson(user));
+            return o;
+        }
 
         /// <summary>The player's preference object as the game info brings it to a table.</summary>
         string PreferencesJson(string user)

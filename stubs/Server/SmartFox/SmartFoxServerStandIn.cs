@@ -922,6 +922,8 @@ namespace Server
                 Send(c, message);
             if (reply.Act == Act.ClientReady)
                 Send(c, ExtensionMessage(Command.GameInfo, GameInfoOf(room, user), room.Id));
+            if (reply.Act == Act.Settings)
+                Send(c, ExtensionMessage(Command.userPreferences, PreferencesOf(user), -1));
             var more = FollowUps?.Invoke(user, cmd, request, room?.Name);
             if (more != null)
                 foreach (var f in more)
