@@ -174,6 +174,8 @@ namespace Server
         public string LatestVersion = "1.0";
         public string MinVersion = "1.0";
         public string ReleaseNote = "";
+        /// <summary>The parts of the audit log appInitData asks the app for: app, device, network info and location.</summary>
+        public bool AppInfoFlag = true, DeviceInfoFlag = true, NetworkInfoFlag = true, GeoLocInfoFlag = true;
 
         public int OtpMinutes = 4;
         public int OtpAttempts = 3;

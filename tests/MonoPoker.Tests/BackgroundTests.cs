@@ -67,8 +67,8 @@ namespace MonoPoker.Tests
             Assert.Contains("com/prideno/sdk/android/User.login.(Ljava/lang/String;)V(1001)", device.Calls("User.login"));
             Assert.Contains(device.Calls("Analytics.screenNavigated"), c => c.EndsWith("(lobby, System.Collections.Generic.Dictionary`2[System.String,Java.Lang.Object])"));
             Assert.Contains("AppsFlyer.TrackEvent(First_Install, {af_customer_user_id=, player_id=-1})", device.Calls("First_Install"));
-            // AN4: the audit log goes with the game-server commands, holding the parts appInitData asks for (here the location)
-            Assert.Contains("sfs: player1 game.account {\"chipType\":\"\",\"roomName\":\"\",\"al\":\"li\"}", device.StartLog);
+            // AN4: the audit log goes with the game-server commands, holding the parts appInitData asks for (app, device, network, location)
+            Assert.Contains("sfs: player1 game.account {\"chipType\":\"\",\"roomName\":\"\",\"al\":\"ai,di,ni,li\"}", device.StartLog);
         }
 
         // B2, B3: a switch from Wi-Fi to mobile data, then the game server loses the connection: the
@@ -81,6 +81,10 @@ namespace MonoPoker.Tests
             s += device.Until("game.onBackground");
             Assert.Contains("sfs: player1 game.onBackground {\"IsNetworkSwitch\":true,", s);
             Assert.Contains("sfs: player1 user.getUserSettings", s.Substring(s.IndexOf("game.onBackground", StringComparison.Ordinal)));
+            // AN4: the log-in after it posts the phone's language and app list, which the server's apistatus still asks for
+            s += device.Until("pokerrest/userapps -> 200");
+            Assert.Contains("rest: POST tomcat pokerrest/userlanguage -> 200", s);
+            Assert.Contains("rest: POST tomcat pokerrest/userapps -> 200", s);
             device.Phone.Command("broadcast network-wifi");
         }
 

@@ -59,6 +59,7 @@ namespace Server.Rest
             http.Add("GET", "node", "api/v1/website/deviceVersion/{app}/{version}", L(DeviceVersion));
             http.Add("GET", "node", "api/v1/website/geoIp/block", L(GeoBlock));
             http.Add("GET", "root", "downloads/{file}", L(Download));
+            http.Add("GET", "root", "themes/{file}", r => BgImgs.Concat(TableImgs).Contains(r["file"]) ? new Reply { ContentType = "image/png", Bytes = BlankPng } : Reply.Code(404, "not found"));
             RegisterAccount(http);
             RegisterPromotions(http);
             RegisterLobby(http);
@@ -66,6 +67,15 @@ namespace Server.Rest
             RegisterTomcat(http);
             RegisterCashier(http);
             RegisterKyc(http);
+        }
+
+        /// <summary>The table themes' images (backgrounds and tables, ids from 1): blank pictures.</summary>
+        static readonly string[] BgImgs = { "bg1.png", "bg2.png" }, TableImgs = { "table1.png", "table2.png" };
+        static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+
+        static JArray Images(string[] names)
+        {
+            return new JArray(names.Select((n, i) => new JObject { ["id"] = i + 1, ["thumbImg"] = n, ["fullImg"] = n }));
         }
 
         Reply AppInitData(Req r)
@@ -87,11 +97,14 @@ namespace Server.Rest
                     ["nodeSocketUrl"] = E.SocketUrl,
                 },
                 ["defaultImgs"] = new JObject { ["bgImgId"] = 1, ["tableImgId"] = 1 },
-                ["appInfoFlag"] = false,
-                ["deviceInfoFlag"] = false,
-                ["networkInfoFlag"] = false,
+                ["imagePath"] = E.RootUrl + "themes/",
+                ["bgImgs"] = Images(BgImgs),
+                ["tableImgs"] = Images(TableImgs),
+                ["appInfoFlag"] = S.AppInfoFlag,
+                ["deviceInfoFlag"] = S.DeviceInfoFlag,
+                ["networkInfoFlag"] = S.NetworkInfoFlag,
                 // the app then reports its shared location in the "al" header, which the geo check reads
-                ["geoLocInfoFlag"] = true,
+                ["geoLocInfoFlag"] = S.GeoLocInfoFlag,
                 ["showFreerollTab"] = true,
                 ["isJuspay"] = false,
                 ["cashierUrl"] = "cashierionic",
