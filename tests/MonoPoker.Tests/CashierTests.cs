@@ -99,6 +99,11 @@ namespace MonoPoker.Tests
             Assert.DoesNotContain("initiatePurchase", s);
             fx.ToLobby();
             AddCash();
+            // the code's benefits, from the cashier's list of bonus codes
+            s = Phone.Command("tap llBonusCodes") + fx.Until("txtBonusCodeBenifits", 5);
+            Assert.Contains("txtBonusCodeBenifits  TextView  \"1. FIRST100: 100% bonus up to 1000\"", s);
+            Assert.Contains("rest: GET node api/v1/bonus/addedBenifitsText -> 200", s);
+            Phone.Command("tap btnClose");
         }
 
         // C4 (card) and C5: the card checks, the bank's OTP screen, and the failed deposit
@@ -281,6 +286,9 @@ namespace MonoPoker.Tests
             s = Phone.Command("office kyc player1 selfie verified") + fx.Until("txtSelfieStatus  TextView  \"Verified\"", 25);
             Assert.Contains("rest: GET node api/v1/redeem/user/selfie/status -> 200", s);
             Assert.Contains("txtSelfieStatus  TextView  \"Verified\"", s);
+            // the preview shows the uploaded photo, which the server serves back
+            s += fx.Until("docs/selfie_1001.jpg", 5);
+            Assert.Contains("rest: GET root docs/selfie_1001.jpg -> 200", s);
             System.IO.File.Delete(png);
         }
 

@@ -43,7 +43,7 @@ namespace Server.Rest
             http.Add("POST", "node", "api/v1/purchase/otpPayu", L(OtpPayu));
             http.Add("POST", "node", "api/v1/purchase/pg/log", L(r => Ok(null, "logged")));
             http.Add("GET", "node", "api/v1/bonus/userText", L(BonusText));
-            http.Add("GET", "node", "api/v1/bonus/addedBenifitsText", L(r => User(r) == null ? SessionExpired() : Node(1041, "This bonus code is not valid.")));
+            http.Add("GET", "node", "api/v1/bonus/addedBenifitsText", L(BenefitsText));
             http.Add("POST", "node", "api/v1/redeem/process", L(r => User(r) == null ? SessionExpired() : Node(1042, "Withdrawals are made from the web cashier.")));
             // the gateway: a card form asks for the bank's OTP, a UPI form gives no collect request, its own page (net banking,
             // wallet) returns "failure" to the callback URL; nothing is paid
@@ -230,6 +230,15 @@ namespace Server.Rest
             p.Status = "cancelled";
             p.Modified = DateTime.Now;
             return Ok(TxnJson(a, p), "Transaction cancelled.");
+        }
+
+        /// <summary>What a bonus code of the cashier's list adds to the deposit; another code is not valid.</summary>
+        Reply BenefitsText(Req r)
+        {
+            if (User(r) == null) return SessionExpired();
+            var code = BonusCodes.FirstOrDefault(c => string.Equals(c.Key, (r["bonusCode"] ?? "").Trim(), StringComparison.OrdinalIgnoreCase));
+            if (code.Key == null) return Node(1041, "This bonus code is not valid.");
+            return Ok(new JObject { ["bonusBenifits"] = new JArray(new JObject { ["msg"] = code.Key + ": " + code.Value }) });
         }
 
         Reply BonusText(Req r)

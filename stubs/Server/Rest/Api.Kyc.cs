@@ -16,6 +16,8 @@ namespace Server.Rest
         /// <summary>Raised when the back office decides a KYC step: (userId, KYC_STATUS payload).</summary>
         public event Action<int, JObject> KycDecided;
         int nextDocId = 300;
+        /// <summary>Uploaded files under the names the answers give them (pan_, kyc1_, kyc2_, selfie_ and the user id), served under docs/.</summary>
+        readonly Dictionary<string, byte[]> docs = new Dictionary<string, byte[]>();
 
         void RegisterKyc(RestServer http)
         {
@@ -32,6 +34,7 @@ namespace Server.Rest
             http.Add("POST", "node", "api/v1/redeem/user/aadhar/profile", L(AadharProfile));
             http.Add("POST", "node", "api/v1/redeem/user/selfie/upload", L(SelfieUpload));
             http.Add("GET", "node", "api/v1/redeem/user/selfie/status", L(SelfieStatus));
+            http.Add("GET", "root", "docs/{file}", L(r => docs.TryGetValue(r["file"], out var d) ? new Reply { ContentType = "image/jpeg", Bytes = d } : Reply.Code(404, "not found")));
             http.Add("GET", "root", "aadhar/{id}", r => new Reply { ContentType = "text/html", Body = "<html><body><p>Verification request received. It is pending review.</p></body></html>" });
         }
 
@@ -64,6 +67,7 @@ namespace Server.Rest
             if (!PanPattern.IsMatch(pan)) return Node(1051, "Please enter a valid pancard number and try again.");
             if (r.Files.Count == 0) return Node(1052, "File not found. please check.");
             a.PanNumber = pan;
+            docs["pan_" + a.UserId + ".jpg"] = r.Files.Values.First();
             a.PanStatus = "pending";
             return Ok(PanJson(a), "Verification Pending");
         }
@@ -129,6 +133,9 @@ namespace Server.Rest
             if (r.Files.Count == 0) return Node(1052, "File not found. please check.");
             a.KycDocType = r["docType"] ?? "";
             a.KycDocNumber = number;
+            int side = 0;
+            foreach (var f in r.Files.Values)
+                docs["kyc" + ++side + "_" + a.UserId + ".jpg"] = f;
             a.KycStatus = "pending";
             var pan = PanJson(a);
             pan["status"] = "pending";
@@ -162,6 +169,7 @@ namespace Server.Rest
             if (a.PanStatus != "verified" || a.KycStatus != "verified") return Node(1056, "Please get your PAN & KYC verified first.");
             if (r.Files.Count == 0) return Node(1052, "File not found. please check.");
             a.SelfieStatus = "pending";
+            docs["selfie_" + a.UserId + ".jpg"] = r.Files.Values.First();
             var pan = PanJson(a);
             pan["status"] = "pending";
             return Ok(pan, "Verification Pending");
