@@ -68,8 +68,8 @@ namespace MonoPoker.Tests
             // X2, X3: through the binding's invokers (the screen data crosses as a Java map)
             Assert.Contains(device.Calls("Analytics.screenNavigated"), c => c.EndsWith("(lobby, Android.Runtime.JavaDictionary`2[System.String,Java.Lang.Object])"));
             Assert.Contains("AppsFlyer.TrackEvent(First_Install, {af_customer_user_id=, player_id=-1})", device.Calls("First_Install"));
-            // AN4: the audit log goes with the game-server commands, holding the parts appInitData asks for (here the location)
-            Assert.Contains("sfs: player1 game.account {\"chipType\":\"\",\"roomName\":\"\",\"al\":\"li\"}", device.StartLog);
+            // AN4: the audit log goes with the game-server commands, holding the parts appInitData asks for (app, device, network, location)
+            Assert.Contains("sfs: player1 game.account {\"chipType\":\"\",\"roomName\":\"\",\"al\":\"ai,di,ni,li\"}", device.StartLog);
         }
 
         // B2, B3: a switch from Wi-Fi to mobile data, then the game server loses the connection: the
@@ -82,6 +82,10 @@ namespace MonoPoker.Tests
             s += device.Until("game.onBackground");
             Assert.Contains("sfs: player1 game.onBackground {\"IsNetworkSwitch\":true,", s);
             Assert.Contains("sfs: player1 user.getUserSettings", s.Substring(s.IndexOf("game.onBackground", StringComparison.Ordinal)));
+            // AN4: the log-in after it posts the phone's language and app list, which the server's apistatus still asks for
+            s += device.Until("pokerrest/userapps -> 200");
+            Assert.Contains("rest: POST tomcat pokerrest/userlanguage -> 200", s);
+            Assert.Contains("rest: POST tomcat pokerrest/userapps -> 200", s);
             device.Phone.Command("broadcast network-wifi");
         }
 
