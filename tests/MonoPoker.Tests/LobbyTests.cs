@@ -122,6 +122,7 @@ namespace MonoPoker.Tests
             Assert.Matches("spinnerBlinds  Spinner  \\[rows: 1, selected: 0\\]\n\\s+item  TextView  \"1/2\"", s);
             s = Phone.Command("tap ctoBtn") + fx.Until("Table created successfully.", 5);
             Assert.Contains("\"Table created successfully.\"", s);
+            Sent(ref s, "sfs: player1 bdy.createNew {\"_id\":\"pt101\"");
             return Phone.Command("tap txtPrivateTable") + fx.Until("privateTableListView", 5);
         }
 
