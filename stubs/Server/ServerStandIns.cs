@@ -71,6 +71,8 @@ namespace Server
 
             SmartFox.Sessions = GameSession;
             SmartFox.Extra = SmartFoxExtra;
+            SmartFox.Charge = Charge;
+            Api.SeatedAt = SmartFox.SeatedAt;
             Mtt = new MttStandIn(State, SmartFox);
             SmartFox.RoomExtra = Mtt.Extra;
             SmartFox.FollowUps = Mtt.FollowUps;
@@ -145,7 +147,8 @@ namespace Server
                 var a = State.Find(userName);
                 if (a == null) return null;
                 var o = new SFSObject();
-                o.PutDouble("chips", (double)a.RealBalance);
+                // the chips of the asked chip type: play chips for a play-chip ("dummy") table
+                o.PutDouble("chips", (double)(request.GetUtfString("chipType") == "dummy" ? a.PlayChips : a.RealBalance));
                 // LobbyModel.userAccount reads the header balance from realChips (+ vipChips)
                 o.PutDouble("realChips", (double)a.RealBalance);
                 o.PutDouble("withdarwal", (double)a.WithdrawableBalance);
@@ -155,6 +158,20 @@ namespace Server
                 o.PutInt("points", (int)a.VipPoints);
                 o.PutUtfString("level", "Level " + a.LoyaltyLevel);
                 return o;
+            }
+        }
+
+        /// <summary>Takes a cash table's buy-in from the balance of its chip type (play chips at a "dummy" table); a negative amount gives a stack back.</summary>
+        bool Charge(string userName, string chipType, double amount)
+        {
+            lock (State.Sync)
+            {
+                var a = State.Find(userName);
+                bool play = chipType == "dummy";
+                if (a == null || (decimal)amount > (play ? a.PlayChips : a.RealBalance)) return false;
+                if (play) a.PlayChips -= (decimal)amount;
+                else a.RealBalance -= (decimal)amount;
+                return true;
             }
         }
 

@@ -36,6 +36,12 @@ namespace Server.Rest
             http.Add("*", "node", "api/v1/bonus/scratchcode/scratchcodeapply", L(r => User(r) == null ? SessionExpired() : Node(1045, "Invalid scratch code.")));
         }
 
+        /// <summary>Room name → how many sit there now (the game server's seats); unset: the state's UserCount.</summary>
+        public Func<string, int> SeatedAt { get; set; }
+
+        /// <summary>A table's player count: who sits at a cash table, else the state's count.</summary>
+        int Users(CashTable t, TableRoom r) { return t.GameType == "RING" && SeatedAt != null ? SeatedAt(r.RoomName(t)) : r.UserCount; }
+
         static string Num(decimal v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
 
         static string VariantName(string v)
@@ -62,11 +68,11 @@ namespace Server.Rest
             var tables = new JArray(t.Rooms.Select(r => new JObject
             {
                 ["Id"] = r.RoomName(t),
-                ["UserCount"] = r.UserCount,
+                ["UserCount"] = Users(t, r),
                 ["avgStack"] = r.AvgStack,
-                ["Status"] = t.GameType == "STT" ? t.Status : (r.UserCount >= t.MaxPlayers ? "Full" : "Open"),
+                ["Status"] = t.GameType == "STT" ? t.Status : (Users(t, r) >= t.MaxPlayers ? "Full" : "Open"),
             }));
-            int users = t.Rooms.Sum(r => r.UserCount);
+            int users = t.Rooms.Sum(r => Users(t, r));
             return new JObject
             {
                 ["Id"] = t.ConfigId,

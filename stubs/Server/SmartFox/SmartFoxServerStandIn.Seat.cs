@@ -107,6 +107,13 @@ namespace Server
                 return tables.Sum(r => r.Seats.Values.Count(x => x.Occupied));
         }
 
+        /// <summary>How many sit at the room now (the lobby's player count); 0 for no such room.</summary>
+        public int SeatedAt(string roomName)
+        {
+            lock (sync)
+                return rooms.TryGetValue(roomName, out var room) ? SeatedAt(new List<Room> { room }) : 0;
+        }
+
         /// <summary>What a buy-in may spend, from the account reply's values: play chips at a freeroll stake, else real chips less the tournament bonus (as the buy-in form counts them).</summary>
         static double Spendable(ISFSObject account, string chipType)
         {
@@ -167,6 +174,7 @@ namespace Server
                         double amount = request.ContainsKey("bid") ? request.GetDouble("bid") : 0;
                         double balance = Spendable(Extra?.Invoke(user, "game.account", new SFSObject()), ct);
                         bool allowed = amount >= Value(info, "buyInLowDecimal") && amount <= Value(info, "buyInHighDecimal") && amount <= balance;
+                        Room seated = null;
                         lock (sync)
                         {
                             bool there = tables.Any(r => r.Seats.Values.Any(x => x.Name == user)) || InQueue(gcId, user);
@@ -182,7 +190,7 @@ namespace Server
                                     seat = at == null ? 0 : FreeSeat(at);
                                 }
                                 if (at != null)
-                                    at.Seats[seat] = new SeatState { Name = user, PlayerId = c.Account.PlayerId, Chips = amount, Occupied = true };
+                                    (seated = at).Seats[seat] = new SeatState { Name = user, PlayerId = c.Account.PlayerId, Chips = amount, Occupied = true };
                                 else
                                 {
                                     if (!queues.TryGetValue(gcId, out var queue))
@@ -191,6 +199,9 @@ namespace Server
                                 }
                             }
                         }
+                        // the buy-in (checked against the balance above) leaves the account
+                        if (seated != null)
+                            Pay(seated, user, amount);
                         break;
                     }
                 case Act.Unjoin:
@@ -322,6 +333,7 @@ namespace Server
             }
             if (next != null)
             {
+                Pay(room, next.User, next.Bid);
                 var to = ClientOf(next.User);
                 if (to != null)
                 {

@@ -181,6 +181,8 @@ namespace Server
         public Func<string, string, ISFSObject, string, IEnumerable<KeyValuePair<string, ISFSObject>>> FollowUps { get; set; }
         /// <summary>Like Extra, for requests made in a room: (user name, command, params, room name) → values to add to the response; may be null.</summary>
         public Func<string, string, ISFSObject, string, ISFSObject> RoomExtra { get; set; }
+        /// <summary>(user name, chip type, amount) → takes a cash table's buy-in from the account (a negative amount gives a stack back); false when the balance lacks it; may be null.</summary>
+        public Func<string, string, double, bool> Charge { get; set; }
 
         public void Start(int port)
         {
@@ -593,17 +595,41 @@ namespace Server
         bool FreeSeats(Room room, string user)
         {
             int freed;
+            double stack;
             lock (sync)
             {
                 var ids = room.Seats.Where(x => x.Value.Name == user).Select(x => x.Key).ToList();
+                stack = ids.Where(id => room.Seats[id].Occupied).Sum(id => room.Seats[id].Chips);
                 foreach (var id in ids)
                     room.Seats.Remove(id);
                 freed = ids.Count;
             }
+            // the stack goes back to the account
+            if (stack > 0)
+                Pay(room, user, -stack);
             // a freed seat goes to the table's waiting list or the stake's queue (SmartFoxServerStandIn.Seat.cs)
             if (freed > 0)
                 OfferSeats(room);
             return freed > 0;
+        }
+
+        /// <summary>The player's sit-out state as the app reads it: a sit-out asked for is in effect (requested) for 300 s.</summary>
+        static ISFSObject SitOutOf(ISFSObject p, Client c, bool sitOut, bool nextBB)
+        {
+            p.PutInt("playerId", c.Account.PlayerId);
+            p.PutBool("isSitout", sitOut);
+            p.PutBool("isSitoutNextBB", nextBB);
+            p.PutBool("isRequested", sitOut);
+            p.PutBool("isEliminated", false);
+            p.PutBool("enableSitoutButton", true);
+            p.PutInt("timer", sitOut || nextBB ? 300 : 0);
+            return p;
+        }
+
+        /// <summary>Takes an amount for a cash table's seat from the user's account (negative: gives it back); true when taken.</summary>
+        bool Pay(Room room, string user, double amount)
+        {
+            return !room.Name.StartsWith("RING#") || Charge == null || Charge(user, room.Info.GetUtfString("chipType") ?? "", amount);
         }
 
         void Leave(Client c, Room room)
@@ -850,18 +876,18 @@ namespace Server
                             room.Seats.TryGetValue(seatId, out var held);
                             if ((held != null && held.Name != user) || room.Seats.Values.Any(x => x.Name == user && x.Occupied))
                                 return;
-                            room.Seats[seatId] = new SeatState { Name = user, PlayerId = c.Account.PlayerId, Chips = amt, Occupied = true };
                         }
+                        // the buy-in leaves the account
+                        if (!Pay(room, user, amt))
+                            return;
+                        lock (sync)
+                            room.Seats[seatId] = new SeatState { Name = user, PlayerId = c.Account.PlayerId, Chips = amt, Occupied = true };
                         p.PutInt("myChips", (int)amt);
                         break;
                     }
                 case Act.SitOut:
                     // no hand runs at the stand-in's tables, so a sit-out (or coming back) takes effect at once; a sit-out lasts 300 s
-                    p.PutInt("playerId", c.Account.PlayerId);
-                    p.PutBool("isRequested", false);
-                    p.PutBool("isEliminated", false);
-                    p.PutBool("enableSitoutButton", true);
-                    p.PutInt("timer", request.GetBool("isSitout") || request.GetBool("isSitoutNextBB") ? 300 : 0);
+                    SitOutOf(p, c, request.GetBool("isSitout"), request.GetBool("isSitoutNextBB"));
                     break;
                 case Act.LeaveSeat:
                     if (room != null && FreeSeats(room, user))
@@ -874,15 +900,17 @@ namespace Server
                         SeatState mine;
                         lock (sync)
                             mine = room?.Seats.Values.FirstOrDefault(x => x.Name == user && x.Occupied);
-                        if (mine != null)
+                        // what is added leaves the account
+                        bool paid = mine != null && Pay(room, user, total - mine.Chips);
+                        if (paid)
                             lock (sync)
                             {
                                 add = total - mine.Chips;
                                 mine.Chips = total;
                             }
-                        p.PutUtfString("status", mine != null ? "SUCCESS" : "FAILED");
-                        p.PutUtfString("info", mine != null ? "" : "Not seated");
-                        p.PutDouble("chipsAddedDecimal", mine != null ? add : 0);
+                        p.PutUtfString("status", paid ? "SUCCESS" : "FAILED");
+                        p.PutUtfString("info", paid ? "" : mine == null ? "Not seated" : "Insufficient balance");
+                        p.PutDouble("chipsAddedDecimal", paid ? add : 0);
                         p.PutDouble("totalChipsDecimal", mine?.Chips ?? 0);
                         break;
                     }
@@ -932,6 +960,13 @@ namespace Server
                 }
             if (reply.Act == Act.TakeSeat || reply.Act == Act.TopUp)
                 SendToRoom(room, ExtensionMessage(Command.SeatInfo, SeatInfoOf(room), room.Id));
+            // a new seat's sit-out state: playing, and the sit-out buttons on
+            if (reply.Act == Act.TakeSeat)
+            {
+                var state = new SFSObject();
+                state.PutUtfString("roomName", room.Name);
+                Send(c, ExtensionMessage(Command.SittingOut, SitOutOf(state, c, false, false), room.Id));
+            }
 
             if (reply.Act == Act.SeatQueue || reply.Act == Act.Watch)
                 AfterSeating(c, user, reply.Act, request);
