@@ -104,6 +104,33 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void G1_L4_TheBuyInLeavesTheBalanceAndTheLobbyCountsMeAtTheTable()
+        {
+            fx.Seated();
+            var m = System.Text.RegularExpressions.Regex.Match(Phone.Screen(), "txtUser  TextView  \"player1\"\\s+txtCurrentMoney  TextView  \"([0-9]+)\"");
+            Assert.True(m.Success);
+            Phone.Command("tap button_Lobby");
+            // the lobby lists the tables anew: I sit at the second NL Hold'em 1/2 table
+            Phone.Command("tap tvCashGame2");
+            var s = Phone.Command("tap tvCashGameHoldem") + fx.Until("\"1/6\"", 5);
+            Assert.Contains("txtTotalRoomPlayer  TextView  \"1/6\"", s);
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  " + (2500 - int.Parse(m.Groups[1].Value)) + "\"", s);
+            fx.AtTable();
+        }
+
+        [Fact]
+        public void G3_SitOutAllTablesSitsMeOutAndASecondTapBringsMeBack()
+        {
+            fx.Seated();
+            var s = Phone.Command("tap btn_SitOutAllTable");
+            Assert.Contains("sfs: player1 game.sittingOut {\"isSitout\":true", s);
+            Assert.Contains("button_Footer_Imback  Button", Phone.Command("wait 1"));
+            s = Phone.Command("tap btn_SitOutAllTable");
+            Assert.Contains("sfs: player1 game.sittingOut {\"isSitout\":false", s);
+            Assert.DoesNotContain("button_Footer_Imback  Button", Phone.Command("wait 1"));
+        }
+
+        [Fact]
         public void G2_OnMyTurnCallSendsTheCallAndTheActionPanelOffersCallAndRaise()
         {
             fx.Seated();
@@ -157,13 +184,15 @@ namespace MonoPoker.Tests
         [Fact]
         public void G5_ExitRoomAsksAndLeavesTheTableForTheLobby()
         {
-            fx.AtTable();
+            fx.Seated();
             Phone.Command("tap button_Menu");
             var s = Phone.Command("tap hdCgExitTable");
             Assert.Contains("errorMsg  TextView  \"Are you sure you want to exit currently joined room?\"", s);
             s = Phone.Command("tap imgCloseRoom") + Phone.Command("wait 1");
             Assert.Contains("sfs: player1 game.leaveRoomReq {\"roomName\":\"" + PhoneAtTable.Room + "\"", s);
             Assert.Contains("== MainActivity ==", s);
+            // my stack went back to the account
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2500\"", s + fx.Until("Balance:  2500", 5));
         }
 
         [Fact]
