@@ -73,6 +73,7 @@ namespace Server
             SmartFox.Extra = SmartFoxExtra;
             SmartFox.Charge = Charge;
             Api.SeatedAt = SmartFox.SeatedAt;
+            SmartFox.HandPlayed += Api.HandPlayed;
             Mtt = new MttStandIn(State, SmartFox);
             SmartFox.RoomExtra = Mtt.Extra;
             SmartFox.FollowUps = Mtt.FollowUps;
@@ -216,6 +217,9 @@ namespace Server
             o.PutUtfString("ringVariant", t.Variant);
             o.PutBool("isAnonynounsTable", t.Anonymous);
             o.PutBool("isAntiBumHunting", t.AntiBumHunting);
+            o.PutBool("isDynamic", t.Dynamic);
+            o.PutInt("isMR", t.MultiRun);
+            o.PutInt("siLimit", t.SendItemLimit);
             return o;
         }
 
@@ -230,14 +234,27 @@ namespace Server
                     return a == null ? Reply.Code(401, "") : Reply.Json(new JObject { ["userId"] = a.UserId });
                 }
             });
-            // no bounty or money-bag promotion runs at the stand-in's tables
+            // the bounty and money-bag promotions of the table's stake (StandInState.CashPromotions)
             Rest.Add("POST", "root", "socketio/getPromotionData", r =>
             {
                 lock (State.Sync)
                 {
                     var a = State.BySession(r["token"]);
                     if (a == null) return Reply.Json(new JObject { ["respCode"] = 401, ["message"] = "Session ID invalid, Login again.." });
-                    return Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "No promotion running", ["respData"] = null });
+                    var p = State.CashPromotions.FirstOrDefault(x => x.ConfigId.ToString() == r["configId"]);
+                    if (p == null) return Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "No promotion running", ["respData"] = null });
+                    string cid = p.ConfigId.ToString();
+                    return Reply.Json(new JObject
+                    {
+                        ["respCode"] = 200,
+                        ["message"] = "Success",
+                        ["respData"] = new JObject
+                        {
+                            ["configId"] = p.ConfigId,
+                            ["bountyData"] = new JObject { ["isEnable"] = p.BountyLevel > 0, ["configId"] = cid, ["bountyLevel"] = p.BountyLevel, ["isBountyTable"] = p.BountyLevel > 0, ["campaignId"] = p.CampaignId },
+                            ["moneyBagData"] = new JObject { ["isEnable"] = p.MoneyBagHands > 0, ["cid"] = p.ConfigId, ["ct"] = "cash", ["tgt"] = p.MoneyBagHands, ["count"] = 0, ["campaignId"] = p.CampaignId, ["configId"] = cid },
+                        },
+                    });
                 }
             });
         }

@@ -58,6 +58,12 @@ namespace Server
         public int MaxPlayers = 6;
         public decimal SmallBlind, BigBlind, MinBuyIn, MaxBuyIn, Fee, Prize;
         public bool IsZoom, Anonymous, AntiBumHunting, AutoBuyIn;
+        /// <summary>The server opens more tables of the stake as they fill (isDynamic: next table, in-game contests).</summary>
+        public bool Dynamic;
+        /// <summary>isMR: 1 offers run it twice, 2 runs it twice always.</summary>
+        public int MultiRun;
+        /// <summary>Items a player may send at one of its tables (siLimit).</summary>
+        public int SendItemLimit = 10;
         public int BlindTypeId;
         public string Status = "Registering";
         /// <summary>Table ids of the rooms of this stake; the SmartFox room is "RING#id" / "STT#id".</summary>
@@ -159,6 +165,7 @@ namespace Server
         /// <summary>CMS banners (promotions), contests/leagues and the trophy rules (see Rest/Api.Promotions.cs).</summary>
         public readonly List<Banner> Banners = new List<Banner>();
         public readonly List<Contest> Contests = new List<Contest>();
+        public readonly List<CashPromotion> CashPromotions = new List<CashPromotion>();
         public readonly List<string> TrophyCriteria = new List<string>();
 
         /// <summary>States where the service is suspended (the geo-block).</summary>
@@ -314,6 +321,9 @@ namespace Server
             Stake("OMAHA_5", "cash", 6, 10, 20, 1, 3);
             Stake("OMAHA_5", "cash", 6, 25, 50, 1, 6);
             foreach (var t in s.Tables.Skip(s.Tables.Count - 2)) t.AntiBumHunting = true;
+            // NL Hold'em 1/2 is a dynamic stake; PL Omaha 2/5 runs it twice
+            s.Tables[0].Dynamic = true;
+            s.Tables[3].MultiRun = 1;
 
             var now = DateTime.Now;
             s.Tournaments.Add(new Tournament { Id = 9001, Name = "Daily Guaranteed", Categories = { "featured", "guaranteed" }, BuyIn = 100, Fee = 10, Prize = 10000, Start = now.AddHours(2), LateRegMinutes = 60, Rebuy = true, Addon = true, Rank = 1 });
@@ -331,6 +341,8 @@ namespace Server
             s.Banners.Add(new Banner { Id = "b3", Name = "Diwali Leaderboard", Places = { "promotions" }, Url = "https://www.cardroom.example/promotions/diwali", Start = now.AddDays(-40), End = now.AddDays(-10) });
             s.Contests.Add(new Contest { LeagueId = "701", Name = "Daily Hand Challenge", LeagueType = "daily", ContestType = "challenge", Variant = "HOLDEM", BigBlind = 2, Hands = 50, Reward = "100 Bonus", Start = now.AddHours(-3), End = now.AddHours(21) });
             s.Contests.Add(new Contest { LeagueId = "702", Name = "Weekly Leaderboard", LeagueType = "weekly", ContestType = "leaderboard", LeaderBoard = true, Start = now.AddDays(-2), End = now.AddDays(5) });
+            // a bounty runs on the NL Hold'em 1/2 stake
+            s.CashPromotions.Add(new CashPromotion { ConfigId = 101, BountyLevel = 3, CampaignId = "bounty-101" });
             p1.Trophies.Add(new Trophy { TourneyName = "Sunday Special", Date = now.AddDays(-6) });
             s.TrophyCriteria.Add("Win a tournament to earn its trophy.");
             s.TrophyCriteria.Add("Trophies of the last 12 months are shown.");

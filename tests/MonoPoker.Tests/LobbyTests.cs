@@ -103,6 +103,27 @@ namespace MonoPoker.Tests
             Sent(ref s, "sfs: player1 game.clientready");
         }
 
+        [Fact]
+        public void L4_APlayChipTableTakesMySeatFromMyPlayChips()
+        {
+            // PL Omaha 50/100 plays for play chips: its buy-in (4000 to 10,000) is more than my real balance
+            Phone.Command("tap txtFreeRollOuter");
+            var s = Phone.Command("tap tvFreeRollGame2") + fx.Until("PL Omaha 50/100", 5);
+            Phone.Command("item lvCashFreerollRooms 0");
+            fx.Until("rlSitHere", 10);
+            s = Phone.Command("tap rlSitHere") + fx.Until("btnBuyOK", 5);
+            Assert.Contains("sfs: player1 game.account {\"chipType\":\"dummy\"", s);
+            Assert.Contains("txtCashAmount  TextView  \"10,000\"", s);
+            s = Phone.Command("tap btnBuyOK") + fx.Until("txtUser  TextView  \"player1\"");
+            Assert.Contains("txtUser  TextView  \"player1\"", s);
+            Assert.Contains("txtCurrentMoney  TextView  \"7000\"", s);
+            Phone.Command("tap button_Menu");
+            Phone.Command("tap hdCgExitTable");
+            Phone.Command("tap imgCloseRoom");
+            fx.Until("== MainActivity ==", 5);
+            Phone.Command("tap txtFreeRollOuter");
+        }
+
         /// <summary>Creates a private table (the first offered stake) and returns the lobby's private-table list after it.</summary>
         string CreatePrivateTable()
         {

@@ -98,8 +98,9 @@ namespace MonoPoker.Tests
             fx.Until("lvCash  ListView", 5);
             Phone.Command("item lvCash 0");
             fx.Until("btnWatch", 5);
-            Phone.Command("tap btnWatch");
-            fx.Until("== GameActivity ==");
+            // the stake's bounty (the stand-in's promotion of NL Hold'em 1/2) shows at the table
+            s = Shows(Phone.Command("tap btnWatch"), "Textview_Bounty_Count  TextView  \"BOUNTY COUNT - 3\"", 10);
+            Assert.Contains("rest: POST root socketio/getPromotionData", s);
             // the table asks for its hand challenge when it comes back from a lost connection
             s = Phone.Command("drop sfs");
             s = Shows(s, "txtMessage  TextView  \"Play 50 hands, win 100 Bonus: ENROLL\"", 10);

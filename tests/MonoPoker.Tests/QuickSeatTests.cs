@@ -65,7 +65,13 @@ namespace MonoPoker.Tests
             Sent(ref s, "sfs: player1 lobby.seatRequest {\"gcId\":110,\"sid\":4,\"bid\":1400");
             Assert.Contains("== GameActivity ==", s);
             Assert.Contains("txtUser  TextView  \"player1\"", s);
+            // the buy-in left my balance; leaving gives the stack back
+            s = Phone.Command("tap button_Lobby") + fx.Until("Balance:  1100", 5);
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  1100\"", s);
+            Phone.Command("tap flOpenTable1");
+            fx.Until("== GameActivity ==", 5);
             LeaveTable();
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2500\"", fx.Until("Balance:  2500", 5));
         }
 
         [Fact]

@@ -186,7 +186,11 @@ namespace MonoPoker.Tests
         {
             fx.Seated();
             Phone.Command("tap button_Menu");
-            var s = Phone.Command("tap hdCgExitTable");
+            // NL Hold'em 1/2 is a dynamic stake: the menu offers its next table
+            var s = Phone.Screen();
+            Assert.Contains("hdCgNextTable  TextView", s);
+            Assert.DoesNotContain("hdCgNextTable  TextView  [disabled]", s);
+            s = Phone.Command("tap hdCgExitTable");
             Assert.Contains("errorMsg  TextView  \"Are you sure you want to exit currently joined room?\"", s);
             s = Phone.Command("tap imgCloseRoom") + Phone.Command("wait 1");
             Assert.Contains("sfs: player1 game.leaveRoomReq {\"roomName\":\"" + PhoneAtTable.Room + "\"", s);

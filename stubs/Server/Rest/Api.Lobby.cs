@@ -1,7 +1,6 @@
 // Stand-in for the game's REST API: lobby lists (cash and sit-and-go stakes with their tables,
-// tournaments, blind structures, private-table options), the server clock, CMS texts and the
-// claim and progress calls of the gamification service (banners, contest lists and hand-challenge
-// enrolment are in Api.Promotions.cs).
+// tournaments, blind structures, private-table options), the server clock and CMS texts (banners,
+// contest lists, hand-challenge enrolment, progress and claim are in Api.Promotions.cs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,8 +29,6 @@ namespace Server.Rest
             http.Add("GET", "node", "api/v1/cms/cmsInfo", L(CmsPage));
             http.Add("GET", "node", "api/v1/cms/vip_terms_api", L(VipTerms));
             http.Add("GET", "node", "api/v1/gamification/hitTheCard/user/challenge/cards", L(r => User(r) == null ? SessionExpired() : Ok(new JObject())));
-            http.Add("*", "node", "api/v1/gamification/contest/claim", L(r => User(r) == null ? SessionExpired() : Node(1060, "No contest running")));
-            http.Add("*", "node", "api/v1/gamification/cgc/progressBar", L(r => User(r) == null ? SessionExpired() : Node(1060, "No contest running")));
             http.Add("*", "node", "api/v1/bonus/scratchcode/checkscratchcode", L(r => User(r) == null ? SessionExpired() : Node(1045, "Invalid scratch code.")));
             http.Add("*", "node", "api/v1/bonus/scratchcode/scratchcodeapply", L(r => User(r) == null ? SessionExpired() : Node(1045, "Invalid scratch code.")));
         }

@@ -1,7 +1,8 @@
 // Stand-in for the game's promotion services: the CMS banners (get-banners-v2), the gamification
-// contests/leagues (the lobby's contest list and leaderboards, a table's hand challenge and the
-// enrolment in it) and the pokerrest virtual trophies, answered from the stand-in's state
-// (StandInState.Banners, Contests, Account.Trophies, TrophyCriteria).
+// contests/leagues (the lobby's contest list and leaderboards, a table's hand challenge, the
+// enrolment in it, its progress and the claim of its reward), the cash stakes' bounty and money bag
+// (StandInState.CashPromotions) and the pokerrest virtual trophies, answered from the stand-in's
+// state (StandInState.Banners, Contests, Account.Trophies, TrophyCriteria).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,6 +33,15 @@ namespace Server
         public int BigBlind, Hands;
         /// <summary>Hands each enrolled player has played in it.</summary>
         public Dictionary<int, int> Played = new Dictionary<int, int>();
+        /// <summary>Players who claimed the reward.</summary>
+        public HashSet<int> Claimed = new HashSet<int>();
+    }
+
+    /// <summary>A cash stake's promotions (socket.io getPromotionData): its bounty level and the hands to its money bag (0: none).</summary>
+    public class CashPromotion
+    {
+        public int ConfigId, BountyLevel, MoneyBagHands;
+        public string CampaignId;
     }
 
     /// <summary>A tournament an account won.</summary>
@@ -52,6 +62,8 @@ namespace Server.Rest
             http.Add("GET", "node", "api/v1/gamification/contests/challenges/notification/count", L(ContestList));
             http.Add("POST", "node", "api/v1/gamification/lobby/contests/enrollStatus", L(HandChallengeStatus));
             http.Add("*", "node", "api/v1/gamification/league/register", L(LeagueRegister));
+            http.Add("*", "node", "api/v1/gamification/cgc/progressBar", L(ContestProgress));
+            http.Add("*", "node", "api/v1/gamification/contest/claim", L(ContestClaim));
             http.Add("*", "tomcat", "pokerrest/userreports/v1/myVirtualTrophy", L(MyTrophies));
             http.Add("*", "tomcat", "pokerrest/userreports/v1/virtualTrophyCriteria", L(r => Reply.Json(new JObject { ["VirutalTrophyKnowMoreData"] = new JArray(S.TrophyCriteria) })));
         }
@@ -144,6 +156,62 @@ namespace Server.Rest
             if (c == null) return Node(1060, "No contest running");
             if (!c.Enrolled.Add(a.UserId)) return Node(1005, "You are already enrolled.");
             return Ok(HandChallengeJson(c, a, r.Int("configId", -1), 0), "Enrolled");
+        }
+
+        /// <summary>A hand ended at a table where the user sat: it counts for the hand challenges of the table's stake the user is enrolled in.</summary>
+        public void HandPlayed(string roomName, string userName)
+        {
+            lock (S.Sync)
+            {
+                var a = S.Find(userName);
+                var t = S.Tables.FirstOrDefault(x => x.Rooms.Any(r => r.RoomName(x) == roomName));
+                var c = t == null ? null : HandChallengeFor(t.Variant, t.BigBlind);
+                if (a == null || c == null || !c.Enrolled.Contains(a.UserId)) return;
+                c.Played.TryGetValue(a.UserId, out int played);
+                c.Played[a.UserId] = played + 1;
+            }
+        }
+
+        /// <summary>cgc/progressBar: the hand challenge of the table's stake with the player's progress (claim 1: the reward waits, -1: claimed).</summary>
+        Reply ContestProgress(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            var c = HandChallengeFor(r["gv"], r.Dec("bb"));
+            if (c == null) return Node(1060, "No contest running");
+            c.Played.TryGetValue(a.UserId, out int played);
+            var step = new JObject { ["target"] = c.Hands.ToString(), ["bonus"] = c.Reward, ["index"] = 1, ["gameVariant"] = c.Variant, ["bigBlind"] = c.BigBlind, ["priceType"] = "bonus" };
+            return Ok(new JArray(new JObject
+            {
+                ["leagueId"] = c.LeagueId, ["leagueType"] = c.LeagueType, ["displayName"] = c.Name, ["type"] = c.ContestType,
+                ["challenges"] = new JArray(step),
+                ["claim"] = c.Claimed.Contains(a.UserId) ? -1 : played >= c.Hands ? 1 : 0,
+                ["userInfo"] = new JObject
+                {
+                    ["registered"] = c.Enrolled.Contains(a.UserId), ["isTpt"] = false, ["points"] = played.ToString(),
+                    ["currentChallenge"] = new JObject { ["target"] = c.Hands.ToString(), ["bonus"] = c.Reward, ["index"] = 1, ["ori_target"] = c.Hands },
+                },
+            }));
+        }
+
+        /// <summary>contest/claim: an enrolled player who played the challenge's hands gets its reward (as bonus) once.</summary>
+        Reply ContestClaim(Req r)
+        {
+            var a = User(r);
+            if (a == null) return SessionExpired();
+            var now = DateTime.Now;
+            var c = S.Contests.FirstOrDefault(x => x.LeagueId == r["leagueId"] && x.Start <= now && now < x.End);
+            if (c == null) return Node(1060, "No contest running");
+            c.Played.TryGetValue(a.UserId, out int played);
+            if (!c.Enrolled.Contains(a.UserId) || played < c.Hands) return Node(1061, "Play " + (c.Hands - played) + " more hands to claim the reward.");
+            if (!c.Claimed.Add(a.UserId)) return Node(1062, "The reward is already claimed.");
+            decimal.TryParse(new string((c.Reward ?? "").TakeWhile(char.IsDigit).ToArray()), out decimal bonus);
+            a.BonusBalance += bonus;
+            return Ok(new JObject
+            {
+                ["claimMessage"] = "You won " + c.Reward + "!", ["challengeMessage"] = c.Name + ": " + played + " hands played",
+                ["bonus"] = bonus.ToString(), ["prizeType"] = "bonus", ["userBalance"] = a.BonusBalance.ToString(),
+            });
         }
 
         /// <summary>The asking player's trophies, newest first.</summary>

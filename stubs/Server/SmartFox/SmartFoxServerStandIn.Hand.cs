@@ -111,7 +111,19 @@ namespace Server
                         break;
                 }
             }
+            // the hand counts for everyone seated at the table
+            if (cmd == Command.RoundEnd && HandPlayed != null)
+            {
+                List<string> seated;
+                lock (sync)
+                    seated = rooms.TryGetValue(roomName, out var room) ? room.Seats.Values.Where(x => x.Occupied).Select(x => x.Name).ToList() : new List<string>();
+                foreach (var user in seated)
+                    HandPlayed(roomName, user);
+            }
         }
+
+        /// <summary>(room name, user name): a hand ended at the table where the user sits.</summary>
+        public event Action<string, string> HandPlayed;
 
         /// <summary>A player's request about the hand (Act.Hand): answers it from the room's hand.</summary>
         void HandRequest(Client c, string cmd, ISFSObject request, Room room, ISFSObject p)

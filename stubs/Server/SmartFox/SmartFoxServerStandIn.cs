@@ -144,6 +144,8 @@ namespace Server
         readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
         readonly Dictionary<string, ISFSArray> settings = new Dictionary<string, ISFSArray>();
         readonly Dictionary<string, ISFSObject> preferences = new Dictionary<string, ISFSObject>();
+        /// <summary>"room#user" → items the user sent at that table.</summary>
+        readonly Dictionary<string, int> itemsSent = new Dictionary<string, int>();
         /// <summary>A private table: its PIN, owner, its own config and room (cut from a cash stake), and who joined it by PIN.</summary>
         sealed class PrivateTable
         {
@@ -580,7 +582,21 @@ namespace Server
             o.PutUtfString("gameinfo", new Newtonsoft.Json.Linq.JObject { ["roundId"] = 0, ["gameState"] = "", ["whoseTurnId"] = -1, ["turnTime"] = -1, ["dealerSeatId"] = -1, ["gameTimer"] = -1, ["mySeatId"] = mySeat }.ToString(Newtonsoft.Json.Formatting.None));
             o.PutUtfString("ringVariant", room.Info.GetUtfString("ringVariant") ?? "");
             o.PutUtfString("userPreferences", PreferencesJson(user));
+            // the items the player may still send here
+            if (room.Info.ContainsKey("siLimit"))
+                o.PutInt("siLimit", ItemsLeft(room, user, 0));
             return o;
+        }
+
+        /// <summary>Counts <paramref name="sent"/> more items of the user at the room; returns how many the table's siLimit leaves.</summary>
+        int ItemsLeft(Room room, string user, int sent)
+        {
+            lock (sync)
+            {
+                itemsSent.TryGetValue(room.Name + "#" + user, out int count);
+                itemsSent[room.Name + "#" + user] = count += sent;
+                return Math.Max(0, room.Info.GetInt("siLimit") - count);
+            }
         }
 
         ISFSObject SeatInfoOf(Room room)
@@ -950,6 +966,14 @@ namespace Server
                 Send(c, message);
             if (reply.Act == Act.ClientReady)
                 Send(c, ExtensionMessage(Command.GameInfo, GameInfoOf(room, user), room.Id));
+            // a sent item counts against the table's limit: the sender hears how many are left
+            if (cmd == "game.sendItem" && room != null && room.Info.ContainsKey("siLimit"))
+            {
+                var left = new SFSObject();
+                left.PutUtfString("roomName", room.Name);
+                left.PutInt("count", ItemsLeft(room, user, 1));
+                Send(c, ExtensionMessage(Command.itemCount, left, room.Id));
+            }
             var more = FollowUps?.Invoke(user, cmd, request, room?.Name);
             if (more != null)
                 foreach (var f in more)

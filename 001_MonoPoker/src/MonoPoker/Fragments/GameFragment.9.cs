@@ -641,6 +641,9 @@ namespace MonoPoker.Fragments
                             // second OnCreateView does not send it again.
                             CurrentViewModel.IsClientReady = true;
                         SendAccountRequest();
+                        // a joined cash table asks for its config's promotions (bounty, money bag)
+                        if (CurrentViewModel.roomInfo.gameType.Trim().ToUpper() == GlobalApp.Current.RING)
+                            GetPromotionData();
                     }
 
                     FindControlsAndRegisterEvents();
