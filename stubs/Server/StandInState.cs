@@ -339,7 +339,7 @@ namespace Server
             s.Banners.Add(new Banner { Id = "b1", Name = "Welcome Bonus", Places = { "promotions", "lobby" }, Url = "https://www.cardroom.example/promotions/welcome-bonus", Start = now.AddDays(-5), End = now.AddDays(30) });
             s.Banners.Add(new Banner { Id = "b2", Name = "Weekend Freeroll", Places = { "promotions" }, Url = "https://www.cardroom.example/promotions/weekend-freeroll", Start = now.AddDays(-1), End = now.AddDays(2) });
             s.Banners.Add(new Banner { Id = "b3", Name = "Diwali Leaderboard", Places = { "promotions" }, Url = "https://www.cardroom.example/promotions/diwali", Start = now.AddDays(-40), End = now.AddDays(-10) });
-            s.Contests.Add(new Contest { LeagueId = "701", Name = "Daily Hand Challenge", LeagueType = "daily", ContestType = "challenge", Variant = "HOLDEM", BigBlind = 2, Hands = 50, Reward = "100 Bonus", Start = now.AddHours(-3), End = now.AddHours(21) });
+            s.Contests.Add(new Contest { LeagueId = "701", Name = "Daily Hand Challenge", LeagueType = "sec", ContestType = "challenge", Variant = "HOLDEM", BigBlind = 2, Hands = 5, Reward = "100 Bonus", Start = now.AddHours(-3), End = now.AddHours(21) });
             s.Contests.Add(new Contest { LeagueId = "702", Name = "Weekly Leaderboard", LeagueType = "weekly", ContestType = "leaderboard", LeaderBoard = true, Start = now.AddDays(-2), End = now.AddDays(5) });
             // a bounty runs on the NL Hold'em 1/2 stake
             s.CashPromotions.Add(new CashPromotion { ConfigId = 101, BountyLevel = 3, CampaignId = "bounty-101" });

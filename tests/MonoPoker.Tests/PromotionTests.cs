@@ -103,7 +103,7 @@ namespace MonoPoker.Tests
             Assert.Contains("rest: POST root socketio/getPromotionData", s);
             // the table asks for its hand challenge when it comes back from a lost connection
             s = Phone.Command("drop sfs");
-            s = Shows(s, "txtMessage  TextView  \"Play 50 hands, win 100 Bonus: ENROLL\"", 10);
+            s = Shows(s, "txtMessage  TextView  \"Play 5 hands, win 100 Bonus: ENROLL\"", 10);
             Assert.Contains("rest: POST node api/v1/gamification/lobby/contests/enrollStatus", s);
             s = Phone.Command("tap btnEnroll");
             s = Shows(s, "-- toast: \"Enrolled successfully\"");

@@ -131,6 +131,26 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void PM2_TheTablesHandChallengeCountsMyHandsAndItsRewardIsClaimedAtTheTable()
+        {
+            fx.Seated();
+            // the table asks for its hand challenge when it comes back from a lost connection
+            Phone.Command("drop sfs");
+            fx.Until("btnEnroll", 10);
+            Phone.Command("tap btnEnroll");
+            fx.Until("Enrolled successfully", 5);
+            for (int i = 0; i < 5; i++)
+                Phone.Command("push sfs RoundEnd {\"roomName\":\"" + PhoneAtTable.Room + "\",\"delay\":0}");
+            var s = Phone.Command("tap contest") + fx.Until("txvJoinContest  TextView  \"CLAIM\"", 5);
+            Assert.Contains("contestTxvName  TextView  \"Daily Hand Challenge\"", s);
+            Assert.Contains("txvProgressBarStatus  TextView  \"5/5\"", s);
+            s = Phone.Command("tap txvJoinContest") + fx.Until("\"CLAIMED\"", 5);
+            Assert.Contains("rest: POST node api/v1/gamification/contest/claim -> 200", s);
+            Assert.Contains("txvJoinContest  TextView  \"CLAIMED\"", s);
+            Phone.Command("tap contest");
+        }
+
+        [Fact]
         public void G2_OnMyTurnCallSendsTheCallAndTheActionPanelOffersCallAndRaise()
         {
             fx.Seated();

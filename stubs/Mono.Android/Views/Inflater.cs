@@ -100,7 +100,9 @@ namespace Android.Views
         {
             for (object target = context; target != null; target = (target as ContextWrapper)?.BaseContext)
             {
-                var m = target.GetType().GetMethod(method, new[] { typeof(View) });
+                // the method's Java name: its [Export] name, else its own
+                var m = target.GetType().GetMethods().FirstOrDefault(x => (Attribute.GetCustomAttribute(x, typeof(Java.Interop.ExportAttribute)) as Java.Interop.ExportAttribute)?.Name == method)
+                    ?? target.GetType().GetMethod(method, new[] { typeof(View) });
                 if (m != null)
                 {
                     m.Invoke(target, new object[] { v });
