@@ -218,7 +218,6 @@ namespace Server
             o.PutBool("isAnonynounsTable", t.Anonymous);
             o.PutBool("isAntiBumHunting", t.AntiBumHunting);
             o.PutBool("isDynamic", t.Dynamic);
-            o.PutInt("isMR", t.MultiRun);
             o.PutInt("siLimit", t.SendItemLimit);
             return o;
         }

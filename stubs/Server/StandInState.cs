@@ -60,8 +60,6 @@ namespace Server
         public bool IsZoom, Anonymous, AntiBumHunting, AutoBuyIn;
         /// <summary>The server opens more tables of the stake as they fill (isDynamic: next table, in-game contests).</summary>
         public bool Dynamic;
-        /// <summary>isMR: 1 offers run it twice, 2 runs it twice always.</summary>
-        public int MultiRun;
         /// <summary>Items a player may send at one of its tables (siLimit).</summary>
         public int SendItemLimit = 10;
         public int BlindTypeId;
@@ -321,9 +319,8 @@ namespace Server
             Stake("OMAHA_5", "cash", 6, 10, 20, 1, 3);
             Stake("OMAHA_5", "cash", 6, 25, 50, 1, 6);
             foreach (var t in s.Tables.Skip(s.Tables.Count - 2)) t.AntiBumHunting = true;
-            // NL Hold'em 1/2 is a dynamic stake; PL Omaha 2/5 runs it twice
+            // NL Hold'em 1/2 is a dynamic stake
             s.Tables[0].Dynamic = true;
-            s.Tables[3].MultiRun = 1;
 
             var now = DateTime.Now;
             s.Tournaments.Add(new Tournament { Id = 9001, Name = "Daily Guaranteed", Categories = { "featured", "guaranteed" }, BuyIn = 100, Fee = 10, Prize = 10000, Start = now.AddHours(2), LateRegMinutes = 60, Rebuy = true, Addon = true, Rank = 1 });

@@ -65,6 +65,12 @@ namespace MonoPoker.Tests
             Sent(ref s, "sfs: player1 lobby.seatRequest {\"gcId\":110,\"sid\":4,\"bid\":1400");
             Assert.Contains("== GameActivity ==", s);
             Assert.Contains("txtUser  TextView  \"player1\"", s);
+            // the table's item limit (siLimit) lets me send an item to another player: the row is not covered
+            s = Phone.Command("tap rlSitHere");
+            Assert.Contains("rlSendItem  RelativeLayout", s);
+            Assert.DoesNotContain("btnSentItemDisable", s);
+            s = Phone.Command("tap btnSendItemLeft");
+            Sent(ref s, "sfs: player1 game.sendItem {\"roomName\":\"RING#5011\"");
             // the buy-in left my balance; leaving gives the stack back
             s = Phone.Command("tap button_Lobby") + fx.Until("Balance:  1100", 5);
             Assert.Contains("txtRealChipsCount  TextView  \"Balance:  1100\"", s);
