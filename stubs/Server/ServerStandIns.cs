@@ -71,6 +71,9 @@ namespace Server
 
             SmartFox.Sessions = GameSession;
             SmartFox.Extra = SmartFoxExtra;
+            SmartFox.Charge = Charge;
+            Api.SeatedAt = SmartFox.SeatedAt;
+            SmartFox.HandPlayed += Api.HandPlayed;
             Mtt = new MttStandIn(State, SmartFox);
             SmartFox.RoomExtra = Mtt.Extra;
             SmartFox.FollowUps = Mtt.FollowUps;
@@ -155,7 +158,8 @@ namespace Server
                 var a = State.Find(userName);
                 if (a == null) return null;
                 var o = new SFSObject();
-                o.PutDouble("chips", (double)a.RealBalance);
+                // the chips of the asked chip type: play chips for a play-chip ("dummy") table
+                o.PutDouble("chips", (double)(request.GetUtfString("chipType") == "dummy" ? a.PlayChips : a.RealBalance));
                 // LobbyModel.userAccount reads the header balance from realChips (+ vipChips)
                 o.PutDouble("realChips", (double)a.RealBalance);
                 o.PutDouble("withdarwal", (double)a.WithdrawableBalance);
@@ -165,6 +169,20 @@ namespace Server
                 o.PutInt("points", (int)a.VipPoints);
                 o.PutUtfString("level", "Level " + a.LoyaltyLevel);
                 return o;
+            }
+        }
+
+        /// <summary>Takes a cash table's buy-in from the balance of its chip type (play chips at a "dummy" table); a negative amount gives a stack back.</summary>
+        bool Charge(string userName, string chipType, double amount)
+        {
+            lock (State.Sync)
+            {
+                var a = State.Find(userName);
+                bool play = chipType == "dummy";
+                if (a == null || (decimal)amount > (play ? a.PlayChips : a.RealBalance)) return false;
+                if (play) a.PlayChips -= (decimal)amount;
+                else a.RealBalance -= (decimal)amount;
+                return true;
             }
         }
 
@@ -209,6 +227,8 @@ namespace Server
             o.PutUtfString("ringVariant", t.Variant);
             o.PutBool("isAnonynounsTable", t.Anonymous);
             o.PutBool("isAntiBumHunting", t.AntiBumHunting);
+            o.PutBool("isDynamic", t.Dynamic);
+            o.PutInt("siLimit", t.SendItemLimit);
             // a sit & go's one way in: its buy-in and fee, in the stake's chips
             if (t.GameType == "STT")
                 o.PutUtfString("entryChipValidationMap", new JObject { [t.ChipType.ToLower()] = new JObject { ["chipType"] = t.ChipType.ToLower(), ["amt"] = (int)t.MinBuyIn, ["valid"] = true, ["fees"] = (int)t.Fee } }.ToString(Newtonsoft.Json.Formatting.None));
@@ -226,14 +246,27 @@ namespace Server
                     return a == null ? Reply.Code(401, "") : Reply.Json(new JObject { ["userId"] = a.UserId });
                 }
             });
-            // no bounty or money-bag promotion runs at the stand-in's tables
+            // the bounty and money-bag promotions of the table's stake (StandInState.CashPromotions)
             Rest.Add("POST", "root", "socketio/getPromotionData", r =>
             {
                 lock (State.Sync)
                 {
                     var a = State.BySession(r["token"]);
                     if (a == null) return Reply.Json(new JObject { ["respCode"] = 401, ["message"] = "Session ID invalid, Login again.." });
-                    return Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "No promotion running", ["respData"] = null });
+                    var p = State.CashPromotions.FirstOrDefault(x => x.ConfigId.ToString() == r["configId"]);
+                    if (p == null) return Reply.Json(new JObject { ["respCode"] = 200, ["message"] = "No promotion running", ["respData"] = null });
+                    string cid = p.ConfigId.ToString();
+                    return Reply.Json(new JObject
+                    {
+                        ["respCode"] = 200,
+                        ["message"] = "Success",
+                        ["respData"] = new JObject
+                        {
+                            ["configId"] = p.ConfigId,
+                            ["bountyData"] = new JObject { ["isEnable"] = p.BountyLevel > 0, ["configId"] = cid, ["bountyLevel"] = p.BountyLevel, ["isBountyTable"] = p.BountyLevel > 0, ["campaignId"] = p.CampaignId },
+                            ["moneyBagData"] = new JObject { ["isEnable"] = p.MoneyBagHands > 0, ["cid"] = p.ConfigId, ["ct"] = "cash", ["tgt"] = p.MoneyBagHands, ["count"] = 0, ["campaignId"] = p.CampaignId, ["configId"] = cid },
+                        },
+                    });
                 }
             });
         }

@@ -120,6 +120,53 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void G1_L4_TheBuyInLeavesTheBalanceAndTheLobbyCountsMeAtTheTable()
+        {
+            fx.Seated();
+            var m = System.Text.RegularExpressions.Regex.Match(Phone.Screen(), "txtUser  TextView  \"player1\"\\s+txtCurrentMoney  TextView  \"([0-9]+)\"");
+            Assert.True(m.Success);
+            Phone.Command("tap button_Lobby");
+            // the lobby lists the tables anew: I sit at the second NL Hold'em 1/2 table
+            Phone.Command("tap tvCashGame2");
+            var s = Phone.Command("tap tvCashGameHoldem") + fx.Until("\"1/6\"", 5);
+            Assert.Contains("txtTotalRoomPlayer  TextView  \"1/6\"", s);
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  " + (2500 - int.Parse(m.Groups[1].Value)) + "\"", s);
+            fx.AtTable();
+        }
+
+        [Fact]
+        public void G3_SitOutAllTablesSitsMeOutAndASecondTapBringsMeBack()
+        {
+            fx.Seated();
+            var s = Phone.Command("tap btn_SitOutAllTable");
+            Assert.Contains("sfs: player1 game.sittingOut {\"isSitout\":true", s);
+            Assert.Contains("button_Footer_Imback  Button", Phone.Command("wait 1"));
+            s = Phone.Command("tap btn_SitOutAllTable");
+            Assert.Contains("sfs: player1 game.sittingOut {\"isSitout\":false", s);
+            Assert.DoesNotContain("button_Footer_Imback  Button", Phone.Command("wait 1"));
+        }
+
+        [Fact]
+        public void PM2_TheTablesHandChallengeCountsMyHandsAndItsRewardIsClaimedAtTheTable()
+        {
+            fx.Seated();
+            // the table asks for its hand challenge when it comes back from a lost connection
+            Phone.Command("drop sfs");
+            fx.Until("btnEnroll", 10);
+            Phone.Command("tap btnEnroll");
+            fx.Until("Enrolled successfully", 5);
+            for (int i = 0; i < 5; i++)
+                Phone.Command("push sfs RoundEnd {\"roomName\":\"" + PhoneAtTable.Room + "\",\"delay\":0}");
+            var s = Phone.Command("tap contest") + fx.Until("txvJoinContest  TextView  \"CLAIM\"", 5);
+            Assert.Contains("contestTxvName  TextView  \"Daily Hand Challenge\"", s);
+            Assert.Contains("txvProgressBarStatus  TextView  \"5/5\"", s);
+            s = Phone.Command("tap txvJoinContest") + fx.Until("\"CLAIMED\"", 5);
+            Assert.Contains("rest: POST node api/v1/gamification/contest/claim -> 200", s);
+            Assert.Contains("txvJoinContest  TextView  \"CLAIMED\"", s);
+            Phone.Command("tap contest");
+        }
+
+        [Fact]
         public void G2_OnMyTurnCallSendsTheCallAndTheActionPanelOffersCallAndRaise()
         {
             fx.Seated();
@@ -197,13 +244,19 @@ namespace MonoPoker.Tests
         [Fact]
         public void G5_ExitRoomAsksAndLeavesTheTableForTheLobby()
         {
-            fx.AtTable();
+            fx.Seated();
             Phone.Command("tap button_Menu");
-            var s = Phone.Command("tap hdCgExitTable");
+            // NL Hold'em 1/2 is a dynamic stake: the menu offers its next table
+            var s = Phone.Screen();
+            Assert.Contains("hdCgNextTable  TextView", s);
+            Assert.DoesNotContain("hdCgNextTable  TextView  [disabled]", s);
+            s = Phone.Command("tap hdCgExitTable");
             Assert.Contains("errorMsg  TextView  \"Are you sure you want to exit currently joined room?\"", s);
             s = Phone.Command("tap imgCloseRoom") + Phone.Command("wait 1");
             Assert.Contains("sfs: player1 game.leaveRoomReq {\"roomName\":\"" + PhoneAtTable.Room + "\"", s);
             Assert.Contains("== MainActivity ==", s);
+            // my stack went back to the account
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2500\"", s + fx.Until("Balance:  2500", 5));
         }
 
         // G6: a rabbit hunt costs one of player1's 5 rabbits; the lobby's settings show the balance

@@ -1,7 +1,6 @@
 // Stand-in for the game's REST API: lobby lists (cash and sit-and-go stakes with their tables,
-// tournaments, blind structures, private-table options), the server clock, CMS texts and the
-// claim and progress calls of the gamification service (banners, contest lists and hand-challenge
-// enrolment are in Api.Promotions.cs).
+// tournaments, blind structures, private-table options), the server clock and CMS texts (banners,
+// contest lists, hand-challenge enrolment, progress and claim are in Api.Promotions.cs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,11 +29,15 @@ namespace Server.Rest
             http.Add("GET", "node", "api/v1/cms/cmsInfo", L(CmsPage));
             http.Add("GET", "node", "api/v1/cms/vip_terms_api", L(VipTerms));
             http.Add("GET", "node", "api/v1/gamification/hitTheCard/user/challenge/cards", L(r => User(r) == null ? SessionExpired() : Ok(new JObject())));
-            http.Add("*", "node", "api/v1/gamification/contest/claim", L(r => User(r) == null ? SessionExpired() : Node(1060, "No contest running")));
-            http.Add("*", "node", "api/v1/gamification/cgc/progressBar", L(r => User(r) == null ? SessionExpired() : Node(1060, "No contest running")));
             http.Add("*", "node", "api/v1/bonus/scratchcode/checkscratchcode", L(r => User(r) == null ? SessionExpired() : Node(1045, "Invalid scratch code.")));
             http.Add("*", "node", "api/v1/bonus/scratchcode/scratchcodeapply", L(r => User(r) == null ? SessionExpired() : Node(1045, "Invalid scratch code.")));
         }
+
+        /// <summary>Room name → how many sit there now (the game server's seats); unset: the state's UserCount.</summary>
+        public Func<string, int> SeatedAt { get; set; }
+
+        /// <summary>A table's player count: who sits at a cash table, else the state's count.</summary>
+        int Users(CashTable t, TableRoom r) { return t.GameType == "RING" && SeatedAt != null ? SeatedAt(r.RoomName(t)) : r.UserCount; }
 
         static string Num(decimal v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
 
@@ -62,11 +65,11 @@ namespace Server.Rest
             var tables = new JArray(t.Rooms.Select(r => new JObject
             {
                 ["Id"] = r.RoomName(t),
-                ["UserCount"] = r.UserCount,
+                ["UserCount"] = Users(t, r),
                 ["avgStack"] = r.AvgStack,
-                ["Status"] = t.GameType == "STT" ? t.Status : (r.UserCount >= t.MaxPlayers ? "Full" : "Open"),
+                ["Status"] = t.GameType == "STT" ? t.Status : (Users(t, r) >= t.MaxPlayers ? "Full" : "Open"),
             }));
-            int users = t.Rooms.Sum(r => r.UserCount);
+            int users = t.Rooms.Sum(r => Users(t, r));
             return new JObject
             {
                 ["Id"] = t.ConfigId,
