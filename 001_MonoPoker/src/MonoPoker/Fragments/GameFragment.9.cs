@@ -643,7 +643,7 @@ namespace MonoPoker.Fragments
                         SendAccountRequest();
                         // a joined cash table asks for its config's promotions (bounty, money bag)
                         if (CurrentViewModel.roomInfo.gameType.Trim().ToUpper() == GlobalApp.Current.RING)
-                            GetPromotionData();
+                            GameController.Current.GetPromotionData();
                     }
 
                     FindControlsAndRegisterEvents();
