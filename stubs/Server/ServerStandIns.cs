@@ -228,6 +228,7 @@ namespace Server
             o.PutBool("isAnonynounsTable", t.Anonymous);
             o.PutBool("isAntiBumHunting", t.AntiBumHunting);
             o.PutBool("isDynamic", t.Dynamic);
+            o.PutInt("isMR", t.MultiRun);
             o.PutInt("siLimit", t.SendItemLimit);
             // a sit & go's one way in: its buy-in and fee, in the stake's chips
             if (t.GameType == "STT")

@@ -60,6 +60,8 @@ namespace Server
         public bool IsZoom, Anonymous, AntiBumHunting, AutoBuyIn;
         /// <summary>The server opens more tables of the stake as they fill (isDynamic: next table, in-game contests).</summary>
         public bool Dynamic;
+        /// <summary>Run it twice (isMR): 0 not offered, 1 the player's choice, 2 always on.</summary>
+        public int MultiRun;
         /// <summary>Items a player may send at one of its tables (siLimit).</summary>
         public int SendItemLimit = 10;
         public int BlindTypeId;
@@ -323,6 +325,8 @@ namespace Server
             foreach (var t in s.Tables.Skip(s.Tables.Count - 2)) t.AntiBumHunting = true;
             // NL Hold'em 1/2 is a dynamic stake
             s.Tables[0].Dynamic = true;
+            // ... and offers run it twice
+            s.Tables[0].MultiRun = 1;
 
             var now = DateTime.Now;
             s.Tournaments.Add(new Tournament { Id = 9001, Name = "Daily Guaranteed", Categories = { "featured", "guaranteed" }, BuyIn = 100, Fee = 10, Prize = 10000, Start = now.AddHours(2), LateRegMinutes = 60, Rebuy = true, Addon = true, Rank = 1 });

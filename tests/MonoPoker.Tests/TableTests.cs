@@ -275,14 +275,18 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
-        public void I1_AutoMuckIsSentForTheTable()
+        public void I1_AutoMuckAndRunItTwiceAreSentForTheTable()
         {
-            fx.AtTable();
+            fx.Seated();
             var s = Phone.Command("tap button_Setting");
             if (!s.Contains("settings_Gridview"))
                 s = Phone.Command("tap button_Setting");
             s = Phone.Command("tap checkBox");
             Assert.Contains("sfs: player1 game.tableAutoMuck {\"isAutoMuckChecked\":true", s);
+            // the stake offers run it twice (isMR 1): the player's choice goes to the table
+            Assert.Matches("checkBox  CheckBox\n\\s+txtCheckbox  TextView  \"RUN IT TWICE\"", s);
+            s = Phone.Command("tap checkBox#2");
+            Assert.Contains("sfs: player1 game.tableSettings {\"isMRChecked\":true", s);
             Phone.Command("tap button_Setting");
         }
 

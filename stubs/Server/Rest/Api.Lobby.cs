@@ -91,7 +91,7 @@ namespace Server.Rest
                 ["buyInText"] = t.GameType == "STT" ? Num(t.MinBuyIn) + "+" + Num(t.Fee) : Num(t.MinBuyIn) + " - " + Num(t.MaxBuyIn),
                 ["IsZoom"] = t.IsZoom,
                 ["IS_ANONYNOUMS_TABLE"] = t.Anonymous ? "true" : "false",
-                ["isMR"] = false,
+                ["isMR"] = t.MultiRun > 0,
                 ["isVipMtt"] = false,
                 ["auto_buyin"] = t.AutoBuyIn,
                 ["antiBumHunting"] = t.AntiBumHunting,
