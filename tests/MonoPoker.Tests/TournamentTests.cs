@@ -253,6 +253,10 @@ namespace MonoPoker.Tests
             Assert.Contains("txtRebuyAmount  TextView  \"₹ 55 Real\"", s);
             Assert.Contains("txtRebuyStack  TextView  \"10000\"", s);
             Assert.Contains("radioBtn1x  RadioButton  [checked]", s);
+            // the rebuy window counts down at the table
+            Phone.Command("push sfs RebuyTimer {\"roomName\":\"MTT#9004-1\",\"timeLeft\":30,\"isAddon\":false}");
+            s = fx.Until("00 : 28");
+            Assert.Matches("textview_Game_RebuyTimerLeft  TextView  \"Rebuy time left / 00 : 2[0-9]\"", s);
             s = Phone.Command("tap btnRebuyOK") + fx.Until("txtCurrentMoney  TextView  \"20,000\"");
             Assert.Contains("sfs: player1 game.rebuy {\"isAddon\":false,\"amt\":55,\"type\":\"real\",\"initAmt\":50", s);
             Assert.DoesNotContain("btnRebuyOK", s);

@@ -441,9 +441,7 @@ namespace MonoPoker.Fragments
                     // RunOnUiThread.
                     CurrentViewModel.AddOnTimeLeft = new System.Timers.Timer(1000);
                     CurrentViewModel.AddOnTimeLeft.Enabled = true;
-                    CurrentViewModel.AddOnTimeLeft.Elapsed += (sender, e) =>
-                    {
-                    };
+                    CurrentViewModel.AddOnTimeLeft.Elapsed += MttRebuyTimer(seconds_left, headingTitle);
                 }
                 catch (Exception ex)
                 {
