@@ -253,10 +253,11 @@ namespace MonoPoker.Tests
             Assert.Contains("txtRebuyAmount  TextView  \"₹ 55 Real\"", s);
             Assert.Contains("txtRebuyStack  TextView  \"10000\"", s);
             Assert.Contains("radioBtn1x  RadioButton  [checked]", s);
-            // the rebuy window counts down at the table
-            Phone.Command("push sfs RebuyTimer {\"roomName\":\"MTT#9004-1\",\"timeLeft\":30,\"isAddon\":false}");
-            s = fx.Until("00 : 28");
-            Assert.Matches("textview_Game_RebuyTimerLeft  TextView  \"Rebuy time left / 00 : 2[0-9]\"", s);
+            // the rebuy window counts down at the table and goes at its end
+            Phone.Command("push sfs RebuyTimer {\"roomName\":\"MTT#9004-1\",\"timeLeft\":5,\"isAddon\":false}");
+            s = fx.Until("00 : 03");
+            Assert.Contains("textview_Game_RebuyTimerLeft  TextView  \"Rebuy time left / 00 : 03\"", s);
+            Assert.DoesNotContain("textview_Game_RebuyTimerLeft", Phone.Command("wait 6"));
             s = Phone.Command("tap btnRebuyOK") + fx.Until("txtCurrentMoney  TextView  \"20,000\"");
             Assert.Contains("sfs: player1 game.rebuy {\"isAddon\":false,\"amt\":55,\"type\":\"real\",\"initAmt\":50", s);
             Assert.DoesNotContain("btnRebuyOK", s);
