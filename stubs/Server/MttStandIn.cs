@@ -310,9 +310,7 @@ namespace Server
                             int amt = request.GetInt("amt");
                             bool free = request.GetUtfString("type") == "freeroll";
                             double? chips = smartFox?.ChipsOf(TableName(t), a.UserName);
-                            bool ok = (free ? a.PlayChips : a.RealBalance) >= amt && chips != null;
-                            if (ok && free) a.PlayChips -= amt;
-                            else if (ok) a.RealBalance -= amt;
+                            bool ok = chips != null && a.Pay(free, amt);
                             if (ok)
                             {
                                 var done = request.GetBool("isAddon") ? addons : rebuys;
@@ -421,13 +419,11 @@ namespace Server
                 return null;
             bool free = stake.ChipType.ToLower() != "real";
             decimal cost = stake.MinBuyIn + stake.Fee;
-            if ((free ? a.PlayChips : a.RealBalance) < cost)
+            if (!a.Pay(free, cost))
             {
                 smartFox?.Unseat(roomName, a.UserName);
                 refused[a.UserName] = "You don't have sufficient balance to register.";
-                return null;
             }
-            if (free) a.PlayChips -= cost; else a.RealBalance -= cost;
             return null;
         }
 
@@ -447,9 +443,8 @@ namespace Server
                 return "Re-entry is not open for this tournament.";
             if (used >= MaxReentries)
                 return "You have no re-entries left.";
-            if ((free ? a.PlayChips : a.RealBalance) < Cost(t))
+            if (!a.Pay(free, Cost(t)))
                 return "You don't have sufficient balance to re-enter.";
-            if (free) a.PlayChips -= Cost(t); else a.RealBalance -= Cost(t);
             reentries[(t.Id, a.UserId)] = used + 1;
             ok = true;
             if (smartFox != null && !smartFox.SetChips(TableName(t), a.UserName, StartingStack))

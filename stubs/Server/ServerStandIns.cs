@@ -178,11 +178,7 @@ namespace Server
             lock (State.Sync)
             {
                 var a = State.Find(userName);
-                bool play = chipType == "dummy";
-                if (a == null || (decimal)amount > (play ? a.PlayChips : a.RealBalance)) return false;
-                if (play) a.PlayChips -= (decimal)amount;
-                else a.RealBalance -= (decimal)amount;
-                return true;
+                return a != null && a.Pay(chipType == "dummy", (decimal)amount);
             }
         }
 

@@ -31,6 +31,14 @@ namespace Server
         public decimal RealBalance, BonusBalance, TournamentBalance, VipPoints, WithdrawableBalance;
         /// <summary>Play-money chips for the freeroll tables.</summary>
         public decimal PlayChips = 10000;
+
+        /// <summary>Takes the amount from the play chips or the real balance, if they cover it (a negative amount gives it back); false when short.</summary>
+        public bool Pay(bool playChips, decimal amount)
+        {
+            if (amount > (playChips ? PlayChips : RealBalance)) return false;
+            if (playChips) PlayChips -= amount; else RealBalance -= amount;
+            return true;
+        }
         public int LoyaltyLevel = 1;
         public bool FirstDepositDone;
         /// <summary>Responsible gaming: self-excluded accounts can't deposit.</summary>
