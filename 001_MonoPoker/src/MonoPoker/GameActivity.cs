@@ -1252,7 +1252,7 @@ namespace MonoPoker
             {
                 GameFragment fragment = GetCurrentGameFragment(roomName);
                 if (fragment != null) {
-                    fragment.WinnerExecute();
+                    RunOnUiThread(() => fragment.WinnerExecute(this, EventArgs.Empty));
                     fragment.DisableDealMakingSwitchBox();
                 }
             }

@@ -43,7 +43,7 @@ namespace MonoPoker.Fragments
         /// timer then moves chips to the winners and plays the win animations. Any exception is
         /// logged and swallowed, so a failure leaves the table partly updated.
         /// </summary>
-        private void WinnerExecute(object sender, EventArgs e)
+        public void WinnerExecute(object sender, EventArgs e)
         {
             try
             {
