@@ -7,6 +7,7 @@
 // the player at another table.
 using System.Text.RegularExpressions;
 using DeviceHost;
+using Server;
 using Xunit;
 
 namespace MonoPoker.Tests
@@ -15,6 +16,7 @@ namespace MonoPoker.Tests
     public class HandTests : IClassFixture<PhoneAtTable>
     {
         const string Pineapple = "RING#5007";
+        static readonly int Player2 = StandInState.CreateDefault().Find("player2").UserId;
         readonly PhoneAtTable fx;
         DeviceProcess Phone => fx.Phone;
 
@@ -23,8 +25,9 @@ namespace MonoPoker.Tests
             this.fx = fx;
         }
 
-        static string Card(string face, int value, string suit, int suitValue) =>
-            "{\\\"face\\\":{\\\"text\\\":\\\"" + face + "\\\",\\\"value\\\":" + value + "},\\\"suit\\\":{\\\"text\\\":\\\"" + suit + "\\\",\\\"value\\\":" + suitValue + "}}";
+        static string Card(string face, int value, string suit, int suitValue, bool secondRun = false) =>
+            "{\\\"face\\\":{\\\"text\\\":\\\"" + face + "\\\",\\\"value\\\":" + value + "},\\\"suit\\\":{\\\"text\\\":\\\"" + suit + "\\\",\\\"value\\\":" + suitValue + "}" +
+            (secondRun ? ",\\\"isMultiRunCard\\\":true}" : "}");
 
         string Push(string cmd, string room, string rest) => Phone.Command("push sfs " + cmd + " {\"roomName\":\"" + room + "\"," + rest + "}");
 
@@ -35,6 +38,31 @@ namespace MonoPoker.Tests
             Push("CommunityCard", PhoneAtTable.Room, "\"CommunityCard\":\"{\\\"isMultiRun\\\":false,\\\"communityCards\\\":[" + Card("2", 2, "C", 0) + "," + Card("7", 7, "D", 1) + "," +
                 Card("A", 14, "H", 2) + "],\\\"multiRunCommCards\\\":[]}\"");
         }
+
+        /// <summary>player2 sits on seat 2 and we both go all in on the flop of HoldemHand; the server runs out the board.</summary>
+        void AllInOnTheFlop()
+        {
+            Push("SeatInfo", PhoneAtTable.Room, "\"seatinfo\":\"{\\\"seats\\\":[{\\\"seatId\\\":1,\\\"occupied\\\":true,\\\"playerId\\\":" + fx.MyId + ",\\\"playerName\\\":\\\"player1\\\",\\\"chipsLeftDecimal\\\":140.0}," +
+                "{\\\"seatId\\\":2,\\\"occupied\\\":true,\\\"playerId\\\":" + Player2 + ",\\\"playerName\\\":\\\"player2\\\",\\\"chipsLeftDecimal\\\":140.0}]}\"");
+            HoldemHand();
+            Push("AllIn", PhoneAtTable.Room, "\"states\":1");
+            RunOut(false);
+        }
+
+        /// <summary>The board: the flop, the turn K♠ and the river 3♦; run twice, the second board's turn 5♥ and river Q♠ too.</summary>
+        void RunOut(bool twice)
+        {
+            var flop = Card("2", 2, "C", 0) + "," + Card("7", 7, "D", 1) + "," + Card("A", 14, "H", 2);
+            Push("CommunityCard", PhoneAtTable.Room, "\"CommunityCard\":\"{\\\"isMultiRun\\\":" + (twice ? "true" : "false") + ",\\\"communityCards\\\":[" + flop + "," + Card("K", 13, "S", 3) + "," + Card("3", 3, "D", 1) +
+                "],\\\"multiRunCommCards\\\":[" + (twice ? flop + "," + Card("5", 5, "H", 2, true) + "," + Card("Q", 12, "S", 3, true) : "") + "]}\"");
+        }
+
+        /// <summary>The server's Winner: both hands are shown, <paramref name="winner"/>'s pair takes the pot (<paramref name="runTwice"/>: a second run follows).</summary>
+        string Winner(int winner, bool runTwice) => Push("Winner", PhoneAtTable.Room, "\"WinnerInfo\":\"{\\\"notifyMultiRun\\\":" + (runTwice ? "true" : "false") + ",\\\"winnerList\\\":[{\\\"amountDecimal\\\":140.0,\\\"playerId\\\":" + winner + "}]," +
+            "\\\"playerRankingList\\\":[" + Ranking(fx.MyId, Card("K", 13, "H", 2), Card("10", 10, "S", 3)) + "," + Ranking(Player2, Card("Q", 12, "C", 0), Card("J", 11, "C", 0)) + "]}\"");
+
+        static string Ranking(int id, string paired, string other) =>
+            "{\\\"playerId\\\":" + id + ",\\\"rank\\\":{\\\"name\\\":\\\"Pair\\\"},\\\"rankCards\\\":[" + paired + "],\\\"kickerCards\\\":[],\\\"holeCards\\\":{\\\"holeCards\\\":[" + paired + "," + other + "]},\\\"muckTeaseAction\\\":3}";
 
         /// <summary>The game area shows the Hold'em table with me seated.</summary>
         void AtHoldem()
@@ -72,6 +100,35 @@ namespace MonoPoker.Tests
             // the flop stays, turn and river are dealt from the cards nobody holds
             Assert.Contains("txt_TableCard3Face  TextView  \"A\"", s);
             Assert.Matches("txt_TableCard5Face  TextView  \"(10|[2-9JQKA])\"", s);
+            Push("RoundEnd", PhoneAtTable.Room, "\"delay\":0");
+        }
+
+        [Fact]
+        public void G2_AnAllInOnTheFlopShowsTheTurnTheRiverAndTheShowdown()
+        {
+            AtHoldem();
+            AllInOnTheFlop();
+            var s = Winner(fx.MyId, false) + fx.Until("txtRankName  TextView  \"PAIR\"", 10);
+            Assert.Contains("txt_TableCard4Face  TextView  \"K\"", s);
+            Assert.Contains("txt_TableCard5Face  TextView  \"3\"", s);
+            Assert.Contains("holeCard2Player_value  TextView  \"J\"", s);
+            Assert.Contains("txtRankName  TextView  \"PAIR\"", s);
+            Push("RoundEnd", PhoneAtTable.Room, "\"delay\":0");
+        }
+
+        [Fact]
+        public void I1_RunItTwiceShowsRunningItTwiceAndTheSecondBoard()
+        {
+            AtHoldem();
+            Phone.Command("tap button_Setting");
+            Phone.Command("tap checkBox#2");
+            Phone.Command("tap button_Setting");
+            AllInOnTheFlop();
+            Assert.Contains("txtRankName  TextView  \"RUNNING IT TWICE\"", Winner(fx.MyId, true) + fx.Until("RUNNING IT TWICE", 5));
+            RunOut(true);
+            var s = Winner(Player2, false);
+            Assert.Contains("txt_MultiRunCard2Face  TextView  \"5\"", s);
+            Assert.Contains("txt_MultiRunCard1Face  TextView  \"Q\"", s);
             Push("RoundEnd", PhoneAtTable.Room, "\"delay\":0");
         }
 
