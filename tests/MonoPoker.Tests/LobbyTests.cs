@@ -124,8 +124,8 @@ namespace MonoPoker.Tests
             Phone.Command("tap txtFreeRollOuter");
         }
 
-        /// <summary>Creates a private table (after a look at another variant's stakes) with 6 seats picked (the offered stake) and returns the lobby's private-table list after it.</summary>
-        string CreatePrivateTable()
+        /// <summary>Creates a private table (after a look at another variant's stakes) with 6 seats picked (the offered stake; Omaha's 2/5 if <paramref name="omaha"/>) and returns the lobby's private-table list after it.</summary>
+        string CreatePrivateTable(bool omaha = false)
         {
             Phone.Command("tap txtPrivateTable");
             var s = Phone.Command("tap imgAlertButtonCreate");
@@ -141,9 +141,11 @@ namespace MonoPoker.Tests
             // Hold'em comes with 2 (10/20), 6 (1/2) and 9 seats: the smallest is offered first, the picked size offers its stake
             s = Phone.Command("tap size6RB");
             Assert.Matches("spinnerBlinds  Spinner  \\[rows: 1, selected: 0\\]\n\\s+item  TextView  \"1/2\"", s);
+            if (omaha)
+                Phone.Command("item spinnerGameVariant 1");
             s = Phone.Command("tap ctoBtn") + fx.Until("Table created successfully.", 5);
             Assert.Contains("\"Table created successfully.\"", s);
-            Sent(ref s, "sfs: player1 bdy.createNew {\"_id\":\"pt101\"");
+            Sent(ref s, "sfs: player1 bdy.createNew {\"_id\":\"pt" + (omaha ? "104" : "101") + "\"");
             return Phone.Command("tap txtPrivateTable") + fx.Until("privateTableListView", 5);
         }
 
@@ -199,8 +201,9 @@ namespace MonoPoker.Tests
         {
             var s = Phone.Command("tap txtPrivateTable") + fx.Until("LLPleaseWaitLobbyPrivateTable", 2);
             for (int i = 0; i < 3 && !s.Contains("privateTableListView  ListView  [rows: 3]"); i++)
-                s = CreatePrivateTable();
+                s = CreatePrivateTable(omaha: true);
             Assert.Contains("privateTableListView  ListView  [rows: 3]", s);
+            Assert.Contains("txtGameTypePrivateTable  TextView  \"PL Omaha\"", s);
             s = Phone.Command("tap imgAlertButtonCreate");
             Assert.Contains("alertMessage  TextView  \"You already have created maximum number of allowed tables.\"", s);
             Assert.DoesNotContain("ctoBtn", s);

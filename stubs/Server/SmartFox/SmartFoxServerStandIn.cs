@@ -839,11 +839,14 @@ namespace Server
                             {
                                 int sb = (int)t.Info.GetDouble("smallBlindDecimal"), bb = (int)t.Info.GetDouble("bigBlindDecimal");
                                 int bl = (int)t.Info.GetDouble("buyInLowDecimal"), bh = (int)t.Info.GetDouble("buyInHighDecimal");
+                                // the list names plain Omaha with its betting rule ("PL OMAHA"); the other variants by their code
+                                string rv = t.Info.GetUtfString("ringVariant") ?? "";
+                                if (rv == "OMAHA") rv = t.Info.GetUtfString("bettingRule") + " " + rv;
                                 list.Add(new Newtonsoft.Json.Linq.JObject
                                 {
                                     ["configId"] = t.ConfigId, ["pnr"] = t.Pin, ["tbl"] = t.RoomName,
                                     ["own"] = t.Owner == user ? "me" : t.Owner, ["jnd"] = t.Owner == user ? "" : "yes",
-                                    ["rv"] = t.Info.GetUtfString("ringVariant") ?? "", ["gv"] = t.Info.GetUtfString("ringVariant") ?? "",
+                                    ["rv"] = rv, ["gv"] = t.Info.GetUtfString("ringVariant") ?? "",
                                     ["ct"] = t.Info.GetUtfString("chipType") ?? "", ["mxp"] = t.Info.GetInt("players"), ["mip"] = 2,
                                     ["sb"] = sb, ["bb"] = bb, ["bl"] = bl, ["bh"] = bh, ["sbbb"] = sb + "/" + bb, ["blbh"] = bl + "/" + bh,
                                     ["sts"] = "active", ["ed"] = t.Expires.ToString("dd-MM-yyyy|HH:mm", System.Globalization.CultureInfo.InvariantCulture),
