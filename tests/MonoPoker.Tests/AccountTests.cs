@@ -156,6 +156,22 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void LogInWithAOneTimeCodeSentBySmsAsksForTheSmsOnce()
+        {
+            LoginForm();
+            phone.Command("tap tvLoginWithOtp");
+            phone.Command("type txtforgetpassuser player1");
+            phone.Command("tap btnforgetpassrecover");
+            phone.Command("tap chk_phone_resetppfr");
+            // both the options and the code form ask for the SMS: Android answers the second at once, one prompt shows (refused, so the shared phone's other tests type their codes)
+            var code = Code(phone.Command("tap btnOtpOk") + phone.Until("SMS to 9876543210", 3));
+            Assert.DoesNotContain("permission prompt", phone.Command("tap deny"));
+            phone.Command("type txtVerifyOtp " + code);
+            var s = phone.Command("tap btnVerifyOtp") + phone.Until("== MainActivity ==");
+            Assert.Contains("txtOuterUserName  TextView  \"player1\"", s);
+        }
+
+        [Fact]
         public void RecoverAForgottenPasswordAndLogInWithTheNewOne()
         {
             LoginForm();

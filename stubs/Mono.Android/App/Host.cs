@@ -1006,6 +1006,11 @@ namespace Android.App
 		{
 			if (permissions == null)
 				throw new Java.Lang.IllegalArgumentException ("permissions is null");
+			// One request at a time: one made while the activity's prompt shows is answered at once with empty results (a cancellation); the prompt stays.
+			if (PendingPermissionRequests.Any (r => r.Activity == activity)) {
+				DeliverPermissions (new PermissionRequest (activity, fragment, new string [0], requestCode));
+				return;
+			}
 			var req = new PermissionRequest (activity, fragment, permissions, requestCode);
 			for (int i = 0; i < permissions.Length; i++)
 				if (CheckPermission (permissions [i]) == Permission.Granted || !Declared (permissions [i])) {
