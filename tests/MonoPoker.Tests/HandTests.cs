@@ -72,6 +72,15 @@ namespace MonoPoker.Tests
             // the flop stays, turn and river are dealt from the cards nobody holds
             Assert.Contains("txt_TableCard3Face  TextView  \"A\"", s);
             Assert.Matches("txt_TableCard5Face  TextView  \"(10|[2-9JQKA])\"", s);
+            // each hunt costs one of my 5 rabbits: with none left the server refuses it with a message the table shows
+            for (int i = 0; i < 5 && !s.Contains("no rabbits left"); i++)
+            {
+                Push("RoundEnd", PhoneAtTable.Room, "\"delay\":0");
+                HoldemHand();
+                Push("Tease", PhoneAtTable.Room, "\"timeLeft\":10,\"israbbit\":true,\"timestamp\":\"\",\"duration\":10");
+                s = Phone.Command("tap button_Footer_RabbitHunt") + Phone.Command("wait 1");
+            }
+            Assert.Contains("textview_Game_NextBlind  TextView  \"You have no rabbits left for a rabbit hunt.\"", s);
             Push("RoundEnd", PhoneAtTable.Room, "\"delay\":0");
         }
 

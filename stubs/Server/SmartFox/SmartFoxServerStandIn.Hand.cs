@@ -203,7 +203,12 @@ namespace Server
                             if (hand.RabbitUsed || hand.Board.Count >= 5 || DateTime.UtcNow > hand.OfferEnds)
                                 return;
                         if (SpendRabbit != null && !SpendRabbit(c.Account.Name))
+                        {
+                            // no rabbit left: the refusal is the game message the table shows as a toast
+                            p.PutUtfStringArray("type", new[] { "rabbitmsg", "You have no rabbits left for a rabbit hunt." });
+                            Send(c, ExtensionMessage(Command.Message, p, room.Id));
                             return;
+                        }
                         lock (sync)
                         {
                             hand.RabbitUsed = true;
