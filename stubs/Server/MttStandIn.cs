@@ -163,7 +163,7 @@ namespace Server
             o.PutDouble("dummyChips", (double)a.PlayChips);
             o.PutDouble("vipChipsInPlay", 0);
             o.PutInt("points", (int)a.VipPoints);
-            o.PutUtfString("level", "Level " + a.LoyaltyLevel);
+            o.PutUtfString("level", a.LoyaltyLevel);
             return o;
         }
 

@@ -167,7 +167,7 @@ namespace Server
                 o.PutDouble("instantBonus", (double)a.BonusBalance);
                 o.PutDouble("dummyChips", (double)a.PlayChips);
                 o.PutInt("points", (int)a.VipPoints);
-                o.PutUtfString("level", "Level " + a.LoyaltyLevel);
+                o.PutUtfString("level", a.LoyaltyLevel);
                 return o;
             }
         }
@@ -271,6 +271,14 @@ namespace Server
         /// <summary>Emits a socket.io event (JSON payload) to the connected app, or to one player. Returns how many clients got it.</summary>
         public int PushSocket(string eventName, string json, int? userId = null)
         {
+            // a level-up the server pushes is the account's level from then on (its account updates send it)
+            if (eventName == "levelUpdate")
+                lock (State.Sync)
+                {
+                    var up = JObject.Parse(json);
+                    var a = State.FindById(userId ?? (int?)up["userId"] ?? 0);
+                    if (a != null) a.LoyaltyLevel = (string)up["levelName"];
+                }
             return Socket == null ? 0 : Socket.Push(eventName, json, userId);
         }
 

@@ -39,7 +39,8 @@ namespace Server
             if (playChips) PlayChips -= amount; else RealBalance -= amount;
             return true;
         }
-        public int LoyaltyLevel = 1;
+        /// <summary>The loyalty level, by the name the app's header badge knows.</summary>
+        public string LoyaltyLevel = "Rookie Club";
         public bool FirstDepositDone;
         /// <summary>Responsible gaming: self-excluded accounts can't deposit.</summary>
         public bool RgExcluded;

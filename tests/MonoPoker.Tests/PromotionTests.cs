@@ -147,6 +147,10 @@ namespace MonoPoker.Tests
             Assert.Contains("txtPopUpCrown  TextView  \"Your have been awarded 50 Crowns.\"", s);
             // the lobby's badge shows the new level
             Shows(s, "imgadvantage52  ImageView  [image: drawable/Jacksden]");
+            // (at log-in it showed the account's level); the next account update, which a bonus credit asks for, keeps the new one
+            Assert.Contains("imgadvantage52  ImageView  [image: drawable/RookieIcon]", fx.FirstLobby);
+            Shows(Phone.Command("push socket bonusCredit {}"), "sfs: player1 game.account");
+            Assert.Contains("imgadvantage52  ImageView  [image: drawable/Jacksden]", Phone.Command("wait 1"));
             s = Phone.Command("tap txtPopUpHeading");
             Assert.DoesNotContain("txtPopUpRange", s);
         }
