@@ -98,6 +98,8 @@ namespace Server
 
             Api.KycDecided += (userId, payload) => PushSocket("KYC_STATUS", payload.ToString(Newtonsoft.Json.Formatting.None), userId);
             if (withSocket)
+                Api.SocketPush += (userId, name, data) => PushSocket(name, data.ToString(Newtonsoft.Json.Formatting.None), userId);
+            if (withSocket)
                 Socket.Start(Rest.BaseUrl, socketPort);
             return this;
         }
@@ -261,7 +263,7 @@ namespace Server
                         {
                             ["configId"] = p.ConfigId,
                             ["bountyData"] = new JObject { ["isEnable"] = p.BountyLevel > 0, ["configId"] = cid, ["bountyLevel"] = p.BountyLevel, ["isBountyTable"] = p.BountyLevel > 0, ["campaignId"] = p.CampaignId },
-                            ["moneyBagData"] = new JObject { ["isEnable"] = p.MoneyBagHands > 0, ["cid"] = p.ConfigId, ["ct"] = "cash", ["tgt"] = p.MoneyBagHands, ["count"] = 0, ["campaignId"] = p.CampaignId, ["configId"] = cid },
+                            ["moneyBagData"] = new JObject { ["isEnable"] = p.MoneyBagHands > 0, ["cid"] = p.ConfigId, ["ct"] = "cash", ["tgt"] = p.MoneyBagHands, ["count"] = p.Played.TryGetValue(a.UserId, out int n) ? n : 0, ["campaignId"] = p.CampaignId, ["configId"] = cid },
                         },
                     });
                 }

@@ -87,7 +87,7 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
-        public void PM3_AHandChallengeOfTheTablesStakeIsOfferedAtTheTableAndEnrolsThePlayer()
+        public void PM3_AHandChallengeOfTheTablesStakeIsOfferedAtTheTableEnrolsThePlayerAndCountsHisHandsAsTheMoneyBagDoes()
         {
             // the NL Hold'em 1/2 table: the stand-in's daily hand challenge runs on Hold'em with big blind 2
             var s = CashHoldem();
@@ -108,6 +108,13 @@ namespace MonoPoker.Tests
             s = Phone.Command("tap btnEnroll");
             s = Shows(s, "-- toast: \"Enrolled successfully\"");
             Assert.Contains("rest: POST node api/v1/gamification/league/register", s);
+            // seated (the table RING#5001 has three players), my hands count in the header and in the stake's money bag
+            Phone.Command("tap rlSitHere#4");
+            Phone.Command("tap btnBuyOK");
+            s = Shows(Phone.Command("tap button_MoneyBag"), "txtMoneyBagHands  TextView  \"0/10\"");
+            Assert.Contains("textview_Handcount  TextView  \"0/5\"", s);
+            s = Shows(Phone.Command("push sfs RoundEnd {\"roomName\":\"RING#5001\",\"delay\":0}"), "textview_Handcount  TextView  \"1/5\"");
+            Shows(s, "txtMoneyBagHands  TextView  \"1/10\"");
             Assert.DoesNotContain("btnEnroll", Phone.Command("tap button_Lobby"));
         }
 

@@ -42,6 +42,8 @@ namespace Server
     {
         public int ConfigId, BountyLevel, MoneyBagHands;
         public string CampaignId;
+        /// <summary>Hands each player has played at the stake (the money bag's count).</summary>
+        public Dictionary<int, int> Played = new Dictionary<int, int>();
     }
 
     /// <summary>A tournament an account won.</summary>
@@ -158,18 +160,35 @@ namespace Server.Rest
             return Ok(HandChallengeJson(c, a, r.Int("configId", -1), 0), "Enrolled");
         }
 
-        /// <summary>A hand ended at a table where the user sat: it counts for the hand challenges of the table's stake the user is enrolled in.</summary>
+        /// <summary>(user id, event, data): an event for the player's push socket.</summary>
+        public event Action<int, string, JObject> SocketPush;
+
+        /// <summary>A hand ended at a table where the user sat: it counts for the stake's money bag and for the hand challenges of the table's stake the user is enrolled in (each count is pushed to him).</summary>
         public void HandPlayed(string roomName, string userName)
         {
+            Account a;
+            JObject bag = null, count = null;
             lock (S.Sync)
             {
-                var a = S.Find(userName);
+                a = S.Find(userName);
                 var t = S.Tables.FirstOrDefault(x => x.Rooms.Any(r => r.RoomName(x) == roomName));
+                var m = t == null ? null : S.CashPromotions.FirstOrDefault(x => x.ConfigId == t.ConfigId && x.MoneyBagHands > 0);
+                if (a != null && m != null)
+                {
+                    m.Played.TryGetValue(a.UserId, out int n);
+                    m.Played[a.UserId] = ++n;
+                    bag = new JObject { ["configId"] = m.ConfigId.ToString(), ["criteriaData"] = n.ToString() };
+                }
                 var c = t == null ? null : HandChallengeFor(t.Variant, t.BigBlind);
-                if (a == null || c == null || !c.Enrolled.Contains(a.UserId)) return;
-                c.Played.TryGetValue(a.UserId, out int played);
-                c.Played[a.UserId] = played + 1;
+                if (a != null && c != null && c.Enrolled.Contains(a.UserId))
+                {
+                    c.Played.TryGetValue(a.UserId, out int played);
+                    c.Played[a.UserId] = ++played;
+                    count = new JObject { ["activity"] = "SESSION_HANDCOUNT", ["data"] = new JObject { ["lid"] = c.LeagueId, ["uid"] = a.UserId, ["tc"] = c.Hands, ["c"] = played, ["gv"] = c.Variant, ["bb"] = c.BigBlind } };
+                }
             }
+            if (bag != null) SocketPush?.Invoke(a.UserId, "moneyBagCriteriaData", bag);
+            if (count != null) SocketPush?.Invoke(a.UserId, "sessionHandCount", count);
         }
 
         /// <summary>cgc/progressBar: the hand challenge of the table's stake with the player's progress (claim 1: the reward waits, -1: claimed).</summary>
