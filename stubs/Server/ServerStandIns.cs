@@ -98,6 +98,8 @@ namespace Server
 
             Api.KycDecided += (userId, payload) => PushSocket("KYC_STATUS", payload.ToString(Newtonsoft.Json.Formatting.None), userId);
             if (withSocket)
+                Api.SocketPush += (userId, name, data) => PushSocket(name, data.ToString(Newtonsoft.Json.Formatting.None), userId);
+            if (withSocket)
                 Socket.Start(Rest.BaseUrl, socketPort);
             return this;
         }
@@ -167,7 +169,7 @@ namespace Server
                 o.PutDouble("instantBonus", (double)a.BonusBalance);
                 o.PutDouble("dummyChips", (double)a.PlayChips);
                 o.PutInt("points", (int)a.VipPoints);
-                o.PutUtfString("level", "Level " + a.LoyaltyLevel);
+                o.PutUtfString("level", a.LoyaltyLevel);
                 return o;
             }
         }
@@ -261,7 +263,7 @@ namespace Server
                         {
                             ["configId"] = p.ConfigId,
                             ["bountyData"] = new JObject { ["isEnable"] = p.BountyLevel > 0, ["configId"] = cid, ["bountyLevel"] = p.BountyLevel, ["isBountyTable"] = p.BountyLevel > 0, ["campaignId"] = p.CampaignId },
-                            ["moneyBagData"] = new JObject { ["isEnable"] = p.MoneyBagHands > 0, ["cid"] = p.ConfigId, ["ct"] = "cash", ["tgt"] = p.MoneyBagHands, ["count"] = 0, ["campaignId"] = p.CampaignId, ["configId"] = cid },
+                            ["moneyBagData"] = new JObject { ["isEnable"] = p.MoneyBagHands > 0, ["cid"] = p.ConfigId, ["ct"] = "cash", ["tgt"] = p.MoneyBagHands, ["count"] = p.Played.TryGetValue(a.UserId, out int n) ? n : 0, ["campaignId"] = p.CampaignId, ["configId"] = cid },
                         },
                     });
                 }
@@ -271,6 +273,14 @@ namespace Server
         /// <summary>Emits a socket.io event (JSON payload) to the connected app, or to one player. Returns how many clients got it.</summary>
         public int PushSocket(string eventName, string json, int? userId = null)
         {
+            // a level-up the server pushes is the account's level from then on (its account updates send it)
+            if (eventName == "levelUpdate")
+                lock (State.Sync)
+                {
+                    var up = JObject.Parse(json);
+                    var a = State.FindById(userId ?? (int?)up["userId"] ?? 0);
+                    if (a != null) a.LoyaltyLevel = (string)up["levelName"];
+                }
             return Socket == null ? 0 : Socket.Push(eventName, json, userId);
         }
 
