@@ -204,7 +204,7 @@ namespace Server
                                 return;
                         if (SpendRabbit != null && !SpendRabbit(c.Account.Name))
                         {
-                            // no rabbit left: the refusal is the game message the table shows as a toast
+                            // no rabbit left: the refusal is the game message ("rabbitmsg") the table shows
                             p.PutUtfStringArray("type", new[] { "rabbitmsg", "You have no rabbits left for a rabbit hunt." });
                             Send(c, ExtensionMessage(Command.Message, p, room.Id));
                             return;
