@@ -230,6 +230,17 @@ namespace Server
                     : tables.Any(r => r.Members.Contains(user)) ? null : tables.OrderByDescending(r => r.Seats.Count).Select(r => r.Name).FirstOrDefault();
             if (target != null)
                 Join(c, target, -1, act == Act.Watch);
+            // a seat the server gave gets its sit-out state, as one taken at the table (game.takeseat) does
+            if (target != null && act == Act.SeatQueue)
+                SendNewSeatState(c, tables.First(r => r.Name == target));
+        }
+
+        /// <summary>A new seat's sit-out state: playing, and the sit-out buttons on.</summary>
+        void SendNewSeatState(Client c, Room room)
+        {
+            var state = new SFSObject();
+            state.PutUtfString("roomName", room.Name);
+            Send(c, ExtensionMessage(Command.SittingOut, SitOutOf(state, c, false, false), room.Id));
         }
 
         bool WaitList(Client c, string user, ISFSObject request, Room room, ISFSObject p)
@@ -344,6 +355,7 @@ namespace Server
                     o.PutBool("wls", false);
                     Send(to, ExtensionMessage(Command.seatRequest, o, -1));
                     Join(to, room.Name, -1, false);
+                    SendNewSeatState(to, room);
                 }
             }
         }
