@@ -813,7 +813,9 @@ namespace MonoPoker
                         RunOnUiThread(() =>
                         {
                             // The last room closing fetches account info and returns to the lobby;
-                            // otherwise only this room's page is removed. The check runs on the UI
+                            // otherwise this room's page is removed, and when it was the screen's
+                            // only page (a game screen opened from the lobby holds just its own
+                            // table) an open room takes its place. The check runs on the UI
                             // thread after the model has been removed.
                             if (GlobalApp.Current.OpenGames.Count <= 0)
                             {
@@ -825,6 +827,10 @@ namespace MonoPoker
                                 if (GlobalApp.Current.OpenGames.Count > 0 && GetCurrentGameFragment(roomName) != null)
                                 {
                                     mAdapter.RemoveFragment(roomName);
+                                    if (mAdapter.Count == 0)
+                                    {
+                                        AddNewFragmentPager(GlobalApp.Current.OpenGames[0].RoomName);
+                                    }
                                 }
                             }
                         });
