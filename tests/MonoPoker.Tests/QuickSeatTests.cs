@@ -81,6 +81,19 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void G3_SitOutAllTablesReachesTheTableTheServerSeatedMeAt()
+        {
+            Stakes("tvCash5CardPLO");
+            Phone.Command("item lvCash 1");
+            fx.Until("btnBuyOK", 5);
+            Phone.Command("tap btnBuyOK");
+            fx.Until("txtUser  TextView  \"player1\"");
+            var s = Phone.Command("tap btn_SitOutAllTable");
+            Sent(ref s, "sfs: player1 game.sittingOut {\"isSitout\":true");
+            LeaveTable();
+        }
+
+        [Fact]
         public void L4_FromTheBuyInFormWatchOpensTheTableWithoutASeatAndCancelStaysInTheLobby()
         {
             Stakes("tvCash5CardPLO");

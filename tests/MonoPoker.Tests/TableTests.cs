@@ -147,6 +147,20 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void G1_G8_LeavingATableOpenedFromTheLobbyLeavesMyOtherTableOnScreen()
+        {
+            fx.Seated();
+            // the lobby opens the other NL Hold'em 1/2 table, watched, on a game screen of its own
+            Phone.Command("tap button_Lobby");
+            Phone.Command("item lvCashFreerollRooms 0");
+            fx.Until("txtUser  TextView  \"p5001_1\"");
+            Phone.Command("tap button_Menu");
+            var s = Phone.Command("tap hdCgExitTable") + Phone.Command("wait 1");
+            Assert.Contains("sfs: player1 game.leaveRoomReq {\"roomName\":\"RING#5001\"", s);
+            Assert.Contains("txtUser  TextView  \"player1\"", Phone.Screen());
+        }
+
+        [Fact]
         public void PM2_TheTablesHandChallengeCountsMyHandsAndItsRewardIsClaimedAtTheTable()
         {
             fx.Seated();
