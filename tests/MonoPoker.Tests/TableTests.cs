@@ -259,6 +259,19 @@ namespace MonoPoker.Tests
             Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2500\"", s + fx.Until("Balance:  2500", 5));
         }
 
+        [Fact]
+        public void G5_NextTableOpensTheStakesOtherTable()
+        {
+            fx.AtTable();
+            Phone.Command("tap button_Menu");
+            var s = Phone.Command("tap hdCgNextTable") + fx.Until("txtUser  TextView  \"p5001_1\"", 5);
+            Assert.Contains("sfs: player1 game.joinRoom {\"Id\":101,\"watch\":false,\"roomName\":\"" + PhoneAtTable.Room + "\"", s);
+            Assert.Contains("txtTableName2  TextView  \"1/2\"", s);
+            // leaving it goes back to the table I came from
+            Phone.Command("tap button_Menu");
+            Assert.DoesNotContain("flOpenTable2", Phone.Command("tap hdCgExitTable"));
+        }
+
         // G6: a rabbit hunt costs one of player1's 5 rabbits; the lobby's settings show the balance
         // (checked here, on one table: HandTests keeps two tables open, whose tabs a trip to the lobby upsets)
         [Fact]

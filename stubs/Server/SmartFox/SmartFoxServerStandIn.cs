@@ -690,11 +690,15 @@ namespace Server
                     {
                         // Rooms of the asked config ("Id"), or the named room; fullest first is the app's choice.
                         // A tournament's tables ("MTT#…") share its config id but are joined by name only.
+                        // Naming a room the player is in asks for the next table: the config's other rooms.
                         int id = request.GetInt("Id");
                         string named = request.GetUtfString("roomName");
                         string[] names;
                         lock (sync)
-                            names = rooms.Values.Where(r => string.IsNullOrEmpty(named) ? r.ConfigId == id && !r.Name.StartsWith("MTT#") : r.Name == named).Select(r => r.Name).ToArray();
+                        {
+                            bool next = !string.IsNullOrEmpty(named) && rooms.TryGetValue(named, out var at) && at.Members.Contains(user);
+                            names = rooms.Values.Where(r => string.IsNullOrEmpty(named) || next ? r.ConfigId == id && !r.Name.StartsWith("MTT#") && r.Name != named : r.Name == named).Select(r => r.Name).ToArray();
+                        }
                         p.PutUtfStringArray("rooms", names);
                         break;
                     }
