@@ -253,6 +253,30 @@ namespace Server
                     case "mtt.myRank":
                         o.PutInt("rank", (int?)Ranks(t).FirstOrDefault(x => (int)x["uid"] == a.UserId)?["rnk"] ?? -1);
                         return o;
+                    case "mtt.chipDetails":
+                        {
+                            // the entries' stacks: the smallest, the largest and the average
+                            var chips = Ranks(t).Select(x => (double)x["ch"]).DefaultIfEmpty(0).ToList();
+                            o.PutInt("mttMin", (int)chips.Min());
+                            o.PutInt("mttMax", (int)chips.Max());
+                            o.PutInt("avgChips", (int)chips.Average());
+                            return o;
+                        }
+                    case "mtt.currentAndNextBlinds":
+                        {
+                            // the level played since the start (the first before it), the next one, and the seconds left of the level
+                            if (!S.BlindStructures.TryGetValue(t.BlindTypeId, out var levels) || levels.Count == 0)
+                                return null;
+                            double played = Math.Max(0, (now - t.Start).TotalSeconds);
+                            int i = 0;
+                            while (i < levels.Count - 1 && played >= levels[i].Minutes * 60)
+                                played -= levels[i++].Minutes * 60;
+                            string Blind(BlindLevel l) => (int)l.SmallBlind + "/" + (int)l.BigBlind + "/" + (int)l.Ante;
+                            o.PutUtfString("currentBlind", Blind(levels[i]));
+                            o.PutUtfString("nextBlind", Blind(levels[Math.Min(i + 1, levels.Count - 1)]));
+                            o.PutLong("countDown", (long)Math.Max(0, levels[i].Minutes * 60 - played));
+                            return o;
+                        }
                     case "mtt.reEnter":
                     case "game.reEnter":
                         {

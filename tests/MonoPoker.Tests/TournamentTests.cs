@@ -166,6 +166,21 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void T3_OnceRegisteredTheLobbyOpensOnItsSummaryAndTheRankingStays()
+        {
+            // T2's Summary, which only a registered player sees (T3's late registration made player1 one)
+            var s = Phone.Command("item lvTourneyRooms 3") + fx.Until("txtMTTPopUpAverageAmount");
+            Assert.Contains("sfs: player1 mtt.chipDetails", s);
+            Assert.Contains("txtMTTPopUpLargestAmount  TextView  \"10000\"", s);
+            Assert.Contains("txtMTTPopUpMyRank  TextView  \"1\"", s);
+            Assert.Matches("txtMTTPopUpCurrentBlindLevel  TextView  \"[0-9]+/[0-9]+, Ante - [0-9]+\"", s);
+            s = Phone.Command("tap txtMTTPopUpCurrentRanking") + Phone.Command("wait 1");
+            Assert.Contains("txtMyRank  TextView  \"MY RANK : 1/2\"", s);
+            Assert.DoesNotContain("txtMTTPopUpAverageAmount", Phone.Screen());
+            Phone.Command("tap btnClose");
+        }
+
+        [Fact]
         public void T3_TheLobbyOffersAReEntryThatTakesTheEntryOnce()
         {
             // the server offers player1 a re-entry in the lobby: RE-ENTER takes the entry and its bounty
