@@ -140,11 +140,11 @@ namespace Server
             return list;
         }
 
-        /// <summary>A message the table shows ("Message" INFO).</summary>
-        static ISFSObject Info(string roomName, string msg)
+        /// <summary>A message the table shows ("Message" INFO, or a TOAST).</summary>
+        static ISFSObject Info(string roomName, string msg, string header = "INFO")
         {
             var o = new SFSObject();
-            o.PutUtfStringArray("type", new[] { "INFO", msg });
+            o.PutUtfStringArray("type", new[] { header, msg });
             o.PutUtfString("roomName", roomName);
             return o;
         }
@@ -488,9 +488,10 @@ namespace Server
             {
                 var t = Of(roomName);
                 var a = S.Find(user);
+                // a refused Sit & Go seat is told at the table as a toast (the INFO alert fails for a player with no seat)
                 if (cmd == "game.takeseat" && a != null && roomName != null && roomName.StartsWith("STT#"))
                     return refused.Remove(user, out var no)
-                        ? new[] { new KeyValuePair<string, ISFSObject>(Command.Message, Info(roomName, no)) }
+                        ? new[] { new KeyValuePair<string, ISFSObject>(Command.Message, Info(roomName, no, "TOAST")) }
                         : new[] { new KeyValuePair<string, ISFSObject>(Command.Account, AccountOf(a)) };
                 if (t == null || a == null)
                     return null;

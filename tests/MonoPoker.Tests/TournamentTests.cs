@@ -246,6 +246,27 @@ namespace MonoPoker.Tests
             Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2175\"", s);
         }
 
+        [Fact]
+        public void T8_WithoutTheBalanceASitAndGoSeatIsLetGoWithTheServersWord()
+        {
+            // the class's last test: player3, who has no balance, logs in on this device
+            if (Phone.Command("tap txtLogout").Contains("btnAlertYes  "))
+                Phone.Command("tap btnAlertYes");
+            fx.Until("txtLoginUserName");
+            Phone.Command("type txtLoginUserName player3");
+            Phone.Command("type txtLoginPassword Secret#123");
+            Phone.Command("tap btnLogin");
+            fx.Until("Balance:  0");
+            Phone.Command("tap txtSNGouter");
+            Phone.Command("item lvCashFreerollRooms 0");
+            fx.Until("== GameActivity ==");
+            Phone.Command("tap rlSitHere");
+            Phone.Command("tap CheckBox");
+            var s = Phone.Command("tap imgCloseRoom");
+            Assert.Contains("textview_Game_NextBlind  TextView  \"You don't have sufficient balance to register.\"", s);
+            Assert.DoesNotContain("txtUser  TextView  \"player3\"", s + Phone.Command("wait 1"));
+        }
+
         /// <summary>From the lobby to the running tournament's table, as in T4 (watching until player1 registers).</summary>
         void ToTheBountyBuilderTable()
         {
