@@ -140,11 +140,11 @@ namespace Server
             return list;
         }
 
-        /// <summary>A message the table shows ("Message" INFO).</summary>
-        static ISFSObject Info(string roomName, string msg)
+        /// <summary>A message the table shows ("Message" INFO, or a TOAST).</summary>
+        static ISFSObject Info(string roomName, string msg, string header = "INFO")
         {
             var o = new SFSObject();
-            o.PutUtfStringArray("type", new[] { "INFO", msg });
+            o.PutUtfStringArray("type", new[] { header, msg });
             o.PutUtfString("roomName", roomName);
             return o;
         }
@@ -253,6 +253,30 @@ namespace Server
                     case "mtt.myRank":
                         o.PutInt("rank", (int?)Ranks(t).FirstOrDefault(x => (int)x["uid"] == a.UserId)?["rnk"] ?? -1);
                         return o;
+                    case "mtt.chipDetails":
+                        {
+                            // the entries' stacks: the smallest, the largest and the average
+                            var chips = Ranks(t).Select(x => (double)x["ch"]).DefaultIfEmpty(0).ToList();
+                            o.PutInt("mttMin", (int)chips.Min());
+                            o.PutInt("mttMax", (int)chips.Max());
+                            o.PutInt("avgChips", (int)chips.Average());
+                            return o;
+                        }
+                    case "mtt.currentAndNextBlinds":
+                        {
+                            // the level played since the start (the first before it), the next one, and the seconds left of the level
+                            if (!S.BlindStructures.TryGetValue(t.BlindTypeId, out var levels) || levels.Count == 0)
+                                return null;
+                            double played = Math.Max(0, (now - t.Start).TotalSeconds);
+                            int i = 0;
+                            while (i < levels.Count - 1 && played >= levels[i].Minutes * 60)
+                                played -= levels[i++].Minutes * 60;
+                            string Blind(BlindLevel l) => (int)l.SmallBlind + "/" + (int)l.BigBlind + "/" + (int)l.Ante;
+                            o.PutUtfString("currentBlind", Blind(levels[i]));
+                            o.PutUtfString("nextBlind", Blind(levels[Math.Min(i + 1, levels.Count - 1)]));
+                            o.PutLong("countDown", (long)Math.Max(0, levels[i].Minutes * 60 - played));
+                            return o;
+                        }
                     case "mtt.reEnter":
                     case "game.reEnter":
                         {
@@ -464,9 +488,10 @@ namespace Server
             {
                 var t = Of(roomName);
                 var a = S.Find(user);
+                // a refused Sit & Go seat is told at the table as a toast (the INFO alert fails for a player with no seat)
                 if (cmd == "game.takeseat" && a != null && roomName != null && roomName.StartsWith("STT#"))
                     return refused.Remove(user, out var no)
-                        ? new[] { new KeyValuePair<string, ISFSObject>(Command.Message, Info(roomName, no)) }
+                        ? new[] { new KeyValuePair<string, ISFSObject>(Command.Message, Info(roomName, no, "TOAST")) }
                         : new[] { new KeyValuePair<string, ISFSObject>(Command.Account, AccountOf(a)) };
                 if (t == null || a == null)
                     return null;

@@ -166,6 +166,21 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void T3_OnceRegisteredTheLobbyOpensOnItsSummaryAndTheRankingStays()
+        {
+            // T2's Summary, which only a registered player sees (T3's late registration made player1 one)
+            var s = Phone.Command("item lvTourneyRooms 3") + fx.Until("txtMTTPopUpAverageAmount");
+            Assert.Contains("sfs: player1 mtt.chipDetails", s);
+            Assert.Contains("txtMTTPopUpLargestAmount  TextView  \"10000\"", s);
+            Assert.Contains("txtMTTPopUpMyRank  TextView  \"1\"", s);
+            Assert.Matches("txtMTTPopUpCurrentBlindLevel  TextView  \"[0-9]+/[0-9]+, Ante - [0-9]+\"", s);
+            s = Phone.Command("tap txtMTTPopUpCurrentRanking") + Phone.Command("wait 1");
+            Assert.Contains("txtMyRank  TextView  \"MY RANK : 1/2\"", s);
+            Assert.DoesNotContain("txtMTTPopUpAverageAmount", Phone.Screen());
+            Phone.Command("tap btnClose");
+        }
+
+        [Fact]
         public void T3_TheLobbyOffersAReEntryThatTakesTheEntryOnce()
         {
             // the server offers player1 a re-entry in the lobby: RE-ENTER takes the entry and its bounty
@@ -229,6 +244,27 @@ namespace MonoPoker.Tests
             Assert.Contains("txtUser  TextView  \"player1\"", s);
             s = Phone.Command("tap button_Lobby") + fx.Until("Balance:  2175");
             Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2175\"", s);
+        }
+
+        [Fact]
+        public void T8_WithoutTheBalanceASitAndGoSeatIsLetGoWithTheServersWord()
+        {
+            // the class's last test: player3, who has no balance, logs in on this device
+            if (Phone.Command("tap txtLogout").Contains("btnAlertYes  "))
+                Phone.Command("tap btnAlertYes");
+            fx.Until("txtLoginUserName");
+            Phone.Command("type txtLoginUserName player3");
+            Phone.Command("type txtLoginPassword Secret#123");
+            Phone.Command("tap btnLogin");
+            fx.Until("Balance:  0");
+            Phone.Command("tap txtSNGouter");
+            Phone.Command("item lvCashFreerollRooms 0");
+            fx.Until("== GameActivity ==");
+            Phone.Command("tap rlSitHere");
+            Phone.Command("tap CheckBox");
+            var s = Phone.Command("tap imgCloseRoom");
+            Assert.Contains("textview_Game_NextBlind  TextView  \"You don't have sufficient balance to register.\"", s);
+            Assert.DoesNotContain("txtUser  TextView  \"player3\"", s + Phone.Command("wait 1"));
         }
 
         /// <summary>From the lobby to the running tournament's table, as in T4 (watching until player1 registers).</summary>
