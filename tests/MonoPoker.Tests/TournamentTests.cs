@@ -329,6 +329,8 @@ namespace MonoPoker.Tests
             s = Phone.Command("tap DealMakingSwitch") + fx.Until("imgSwitchOn  ImageView");
             Assert.Contains("sfs: player1 game.dealAction {\"isSwitch\":true,\"switchOn\":true,\"isAction\":false", s);
             Assert.Contains("imgSwitchOn  ImageView", s);
+            // the game's timer ends the offer: the popup goes and its countdown stops (it would close a later break's popup)
+            Assert.DoesNotContain("txtChipAmount", Phone.Command("push sfs timer {\"roomName\":\"MTT#9004-1\"}"));
         }
 
         [Fact]
@@ -336,7 +338,10 @@ namespace MonoPoker.Tests
         {
             ToTheBountyBuilderTable();
             // a break of 6 s (the app takes 2 off): its popup counts down and goes at zero
-            var s = Phone.Command("push sfs breakTimer {\"roomName\":\"MTT#9004-1\",\"breakTimeLeft\":6}") + fx.Until("cartTimer4  TextView  \"1\"");
+            // (each value shows for one second: the screen is read four times a second so none is missed)
+            var s = Phone.Command("push sfs breakTimer {\"roomName\":\"MTT#9004-1\",\"breakTimeLeft\":6}");
+            for (int i = 0; i < 40 && !s.Contains("cartTimer4  TextView  \"1\""); i++)
+                s += Phone.Command("wait 0.25");
             Assert.Contains("cartTimer4  TextView  \"1\"", s);
             Assert.DoesNotContain("cartTimer4", Phone.Command("wait 3"));
 
