@@ -1,5 +1,5 @@
 // The steps every device fixture takes: the app runs until it shows a text; the start from the splash
-// screen past the storage permission to the login screen; player1's log-in.
+// screen past the storage permission to the login screen; player1's log-in; logging out and in as another.
 using System.Diagnostics;
 using DeviceHost;
 
@@ -33,6 +33,17 @@ namespace MonoPoker.Tests
             log += phone.Command("type txtLoginUserName player1");
             log += phone.Command("type txtLoginPassword Secret#123");
             return log + phone.Command("tap btnLogin") + phone.Until(until);
+        }
+
+        /// <summary>Logs out (confirming it when a table is open) and, from the login screen, logs in as <paramref name="user"/>.</summary>
+        public static void LogOutAndIn(this DeviceProcess phone, string user)
+        {
+            if (phone.Command("tap txtLogout").Contains("btnAlertYes  "))
+                phone.Command("tap btnAlertYes");
+            phone.Until("txtLoginUserName");
+            phone.Command("type txtLoginUserName " + user);
+            phone.Command("type txtLoginPassword Secret#123");
+            phone.Command("tap btnLogin");
         }
     }
 }

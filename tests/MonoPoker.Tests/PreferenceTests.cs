@@ -76,13 +76,7 @@ namespace MonoPoker.Tests
         /// <summary>Logs out and in as <paramref name="user"/>; returns the cash lobby's Hold'em tables once the game server answered the log-in.</summary>
         string LogInAs(string user)
         {
-            // with a table open the app asks first
-            if (Phone.Command("tap txtLogout").Contains("btnAlertYes  "))
-                Phone.Command("tap btnAlertYes");
-            fx.Until("txtLoginUserName");
-            Phone.Command("type txtLoginUserName " + user);
-            Phone.Command("type txtLoginPassword Secret#123");
-            Phone.Command("tap btnLogin");
+            Phone.LogOutAndIn(user);
             fx.Until("sfs: " + user + " user.getUserSettings");
             Phone.Command("wait 1");
             return CashTables();

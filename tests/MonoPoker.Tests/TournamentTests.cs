@@ -250,12 +250,7 @@ namespace MonoPoker.Tests
         public void T8_WithoutTheBalanceASitAndGoSeatIsLetGoWithTheServersWord()
         {
             // the class's last test: player3, who has no balance, logs in on this device
-            if (Phone.Command("tap txtLogout").Contains("btnAlertYes  "))
-                Phone.Command("tap btnAlertYes");
-            fx.Until("txtLoginUserName");
-            Phone.Command("type txtLoginUserName player3");
-            Phone.Command("type txtLoginPassword Secret#123");
-            Phone.Command("tap btnLogin");
+            Phone.LogOutAndIn("player3");
             fx.Until("Balance:  0");
             Phone.Command("tap txtSNGouter");
             Phone.Command("item lvCashFreerollRooms 0");
