@@ -160,16 +160,37 @@ namespace MonoPoker.Tests
         [Fact]
         public void I4_ACardThemeIsAppliedAndSaved()
         {
-            fx.Settings();
-            Phone.Command("tap rlThemeSettings");
-            var s = Phone.Command("tap rlCardSettings");
+            string CardSettings()
+            {
+                fx.Settings();
+                Phone.Command("tap rlThemeSettings");
+                return Phone.Command("tap rlCardSettings");
+            }
+            string Saved(string key, string value) =>
+                "sfs: player1 user.saveUserSettings {\"keys\":[{\"keyName\":\"" + key + "\",\"keyValue\":\"" + value + "\",";
+            var s = CardSettings();
             Assert.Contains("btnThemeApply  Button  [disabled]", s);
-            // the theme not in use now
+            // the face not in use now and back design 3
             bool classic = s.Contains("radioButtonClassic  RadioButton  [checked]");
-            s = Phone.Command("tap " + (classic ? "radioButton4Color" : "radioButtonClassic"));
+            Phone.Command("tap " + (classic ? "radioButton4Color" : "radioButtonClassic"));
+            Phone.Command("tap imgbackcardBG3");
             s = Phone.Command("tap btnThemeApply");
             Assert.Contains("\"Saved Successfully .\"", s);
-            Sent(ref s, "sfs: player1 user.saveUserSettings {\"keys\":[{\"keyName\":\"cardtype\",\"keyValue\":\"" + (classic ? "4color" : "classic") + "\"");
+            Sent(ref s, Saved("cardtype", classic ? "fourcolordeck" : "classic"));
+            Sent(ref s, Saved("bcardtype", "bcard3"));
+            // reopened, only the face changes: the saved back design goes with it
+            Assert.Contains("btnThemeApply  Button  [disabled]", CardSettings());
+            Phone.Command("tap radioButtonFullColor");
+            s = Phone.Command("tap btnThemeApply");
+            Sent(ref s, Saved("cardtype", "fullcolorgloss"));
+            Sent(ref s, Saved("bcardtype", "bcard3"));
+            // only the back design changes: the saved face goes with it; the saved design leaves Apply off
+            CardSettings();
+            Assert.Contains("btnThemeApply  Button  [disabled]", Phone.Command("tap imgbackcardBG3"));
+            Phone.Command("tap imgbackcardBG2");
+            s = Phone.Command("tap btnThemeApply");
+            Sent(ref s, Saved("cardtype", "fullcolorgloss"));
+            Sent(ref s, Saved("bcardtype", "bcard2"));
             // the table themes appInitData lists open the table chooser
             s = Phone.Command("tap rlTableThemeSettings");
             Assert.Contains("btnTableThemeApply  Button", s);

@@ -434,12 +434,15 @@ namespace MonoPoker.Fragments
         /// <summary>
         /// Marks the saved face and back choice. A back value that is not recognized falls back to
         /// marking the first design. A face value that is not recognized leaves all three radio
-        /// buttons as they were.
+        /// buttons as they were. The pending choices start from the saved theme, so Apply sends
+        /// the half that was not changed as it is.
         /// </summary>
         private void GetUserThemeSettings()
         {
             string cardTheme;
             string backcardTheme = string.Empty;
+            tempCardSettings = CardThemeColor.currentTheme;
+            tempBackCardSettings = CardThemeColor.currentBCTheme;
             cardTheme = CardThemeColor.currentTheme.ToString();
             backcardTheme = CardThemeColor.currentBCTheme.ToString();
             switch (cardTheme)
