@@ -101,10 +101,17 @@ namespace MonoPoker.Tests
             // the stake's bounty (the stand-in's promotion of NL Hold'em 1/2) shows at the table
             s = Shows(Phone.Command("tap btnWatch"), "Textview_Bounty_Count  TextView  \"BOUNTY COUNT - 3\"", 10);
             Assert.Contains("rest: POST root socketio/getPromotionData", s);
+            // the money bag's panel shows only once tapped, at the first tap
+            Assert.DoesNotContain("llMoneyBag", s);
+            s = Shows(Phone.Command("tap button_MoneyBag"), "txtMoneyBagHands  TextView  \"0/10\"");
+            Assert.Contains("llMoneyBag  LinearLayout", s);
+            Assert.DoesNotContain("llMoneyBag", Phone.Command("tap button_MoneyBag"));
             // the table asks for its hand challenge when it comes back from a lost connection
             s = Phone.Command("drop sfs");
             s = Shows(s, "txtMessage  TextView  \"Play 5 hands, win 100 Bonus: ENROLL\"", 10);
             Assert.Contains("rest: POST node api/v1/gamification/lobby/contests/enrollStatus", s);
+            // no hand count shows before I enrol
+            Assert.DoesNotContain("handcountLL", s);
             s = Phone.Command("tap btnEnroll");
             s = Shows(s, "-- toast: \"Enrolled successfully\"");
             Assert.Contains("rest: POST node api/v1/gamification/league/register", s);
@@ -112,6 +119,8 @@ namespace MonoPoker.Tests
             Phone.Command("tap rlSitHere#4");
             Phone.Command("tap btnBuyOK");
             s = Shows(Phone.Command("tap button_MoneyBag"), "txtMoneyBagHands  TextView  \"0/10\"");
+            Assert.Contains("llMoneyBag  LinearLayout", s);
+            Assert.Contains("handcountLL  LinearLayout", s);
             Assert.Contains("textview_Handcount  TextView  \"0/5\"", s);
             s = Shows(Phone.Command("push sfs RoundEnd {\"roomName\":\"RING#5001\",\"delay\":0}"), "textview_Handcount  TextView  \"1/5\"");
             Shows(s, "txtMoneyBagHands  TextView  \"1/10\"");

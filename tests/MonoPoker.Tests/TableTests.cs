@@ -154,8 +154,13 @@ namespace MonoPoker.Tests
             Phone.Command("tap button_Lobby");
             Phone.Command("item lvCashFreerollRooms 0");
             fx.Until("txtUser  TextView  \"p5001_1\"");
+            // the first INFO pushed to the watched table shows its alert; no hand count shows there
+            var s = Phone.Command("push sfs Message {\"type\":[\"INFO\",\"Table will close in 5 minutes.\"],\"roomName\":\"RING#5001\"}");
+            Assert.Contains("errorMsg  TextView  \"Table will close in 5 minutes.\"", s);
+            Assert.DoesNotContain("handcountLL", s);
+            Phone.Command("tap imgOkButton");
             Phone.Command("tap button_Menu");
-            var s = Phone.Command("tap hdCgExitTable") + Phone.Command("wait 1");
+            s = Phone.Command("tap hdCgExitTable") + Phone.Command("wait 1");
             Assert.Contains("sfs: player1 game.leaveRoomReq {\"roomName\":\"RING#5001\"", s);
             Assert.Contains("txtUser  TextView  \"player1\"", Phone.Screen());
         }
