@@ -196,13 +196,16 @@ namespace MonoPoker.Tests
             var s = Phone.Command("tap txtSettings");
             s = Shows(s, "txtRabbitBalance  TextView  \"Rabbit balance: 5\"");
             Assert.Contains("rest: GET tomcat pokerrest/rabbithunt/v1/getdata", s);
+            Assert.DoesNotContain("txtValidate", s);
             s = Phone.Command("tap tvEarnRabbits");
             Assert.Contains("txtRabbitInfo  TextView  \"Cash games: 50 hands earn 1 rabbits. Time: 60 minutes earn 1 rabbits. MTT: 5 tourneys earn 2 rabbits. STT: 10 tourneys earn 1 rabbits.\"", s);
-            Phone.Command("tap rlRabbitHunt");
+            s = Phone.Command("tap rlRabbitHunt");
+            Assert.DoesNotContain("txtValidate", s);
             Phone.Command("type etRabbitUsername player2");
-            Phone.Command("type etRabbitTransferAmount 9");
+            Phone.Command("type etRabbitTransferAmount 7");
             s = Phone.Command("tap rlRabbitTransfer");
-            Assert.Contains("txtValidateRabbitAmount  TextView", s);
+            Assert.Contains("txtValidateRabbitAmount  TextView  \"Enter a whole number of rabbits from 1 up to your rabbit balance\"", s);
+            Assert.DoesNotContain("txtValidateUserName", s);
             Assert.DoesNotContain("transferchips", s);
 
             Phone.Command("type etRabbitTransferAmount 2");
@@ -217,18 +220,19 @@ namespace MonoPoker.Tests
         {
             var s = Phone.Command("tap txtSettings");
             s = Shows(s, "txtRabbitBalance  TextView  \"Rabbit balance: ");
-            Phone.Command("tap rlRabbitHunt");
+            s = Phone.Command("tap rlRabbitHunt");
+            Assert.DoesNotContain("txtValidateUserName", s);
             Phone.Command("type etRabbitUsername ");
             Phone.Command("type etRabbitTransferAmount 1");
             s = Phone.Command("tap rlRabbitTransfer");
-            Assert.Contains("txtValidateUserName  TextView", s);
+            Assert.Contains("txtValidateUserName  TextView  \"Enter the user name of an existing player\"", s);
             Assert.DoesNotContain("txtValidateRabbitAmount", s);
             Assert.DoesNotContain("transferchips", s);
 
             Phone.Command("type etRabbitUsername nobody9");
             s = Phone.Command("tap rlRabbitTransfer");
             s = Shows(s, "rest: GET tomcat pokerrest/rabbithunt/v1/transferchips");
-            s = Shows(s, "txtValidateUserName  TextView");
+            s = Shows(s, "txtValidateUserName  TextView  \"Enter the user name of an existing player\"");
             Assert.DoesNotContain("Rabbit Transferred Successfully", s);
             Assert.Contains("etRabbitUsername  EditText  \"nobody9\"", s);
         }
