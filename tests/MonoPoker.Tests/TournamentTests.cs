@@ -298,6 +298,19 @@ namespace MonoPoker.Tests
             Phone.Command("push sfs RebuyChipInfo {\"roomName\":\"MTT#9004-1\",\"openPopup\":true,\"RebuyChipInfo\":\"{\\\"rebuyLeft\\\":1,\\\"isAddon\\\":false,\\\"countDown\\\":30,\\\"rebuyChipInfo\\\":{\\\"entryChips\\\":[{\\\"type\\\":\\\"real\\\",\\\"amt\\\":5000,\\\"initAmt\\\":5000}]},\\\"chipsToBeGranted\\\":10000}\"}");
             s = Phone.Command("tap btnRebuyOK") + fx.Until("errorMsg  TextView  \"You don't have sufficient balance.\"");
             Assert.Contains("errorMsg  TextView  \"You don't have sufficient balance.\"", s);
+
+            // the entry keeps its seat and stack while player1 is logged out: the Summary, the Ranking and the table show it
+            Phone.Command("tap button_Lobby");
+            Phone.LogOutAndIn("player1");
+            fx.Until("Balance:  2285");
+            Phone.Command("tap txtTourneyOuter");
+            Phone.Command("tap tvTourney");
+            s = Phone.Command("item lvTourneyRooms 3") + fx.Until("txtMTTPopUpLargestAmount");
+            Assert.Contains("txtMTTPopUpLargestAmount  TextView  \"20000\"", s);
+            s = Phone.Command("tap txtMTTPopUpCurrentRanking") + fx.Until("tvPlayerName");
+            Assert.Contains("tvPlayerChips  TextView  \"20000\"\n        tvPlayerName  TextView  \"player1\"", s.Replace("\r", ""));
+            s = Phone.Command("tap txtRegisterNow") + fx.Until("txtUser  TextView  \"player1\"");
+            Assert.Contains("txtUser  TextView  \"player1\"\n      txtCurrentMoney  TextView  \"20,000\"", s.Replace("\r", ""));
         }
 
         [Fact]
