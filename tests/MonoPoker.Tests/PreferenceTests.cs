@@ -178,8 +178,12 @@ namespace MonoPoker.Tests
             Assert.Contains("\"Saved Successfully .\"", s);
             Sent(ref s, Saved("cardtype", classic ? "fourcolordeck" : "classic"));
             Sent(ref s, Saved("bcardtype", "bcard3"));
-            // reopened, only the face changes: the saved back design goes with it
-            Assert.Contains("btnThemeApply  Button  [disabled]", CardSettings());
+            // reopened, only the saved back design's tick shows; only the face changes: the saved back design goes with it
+            s = CardSettings();
+            Assert.Contains("btnThemeApply  Button  [disabled]", s);
+            Assert.Contains("btnbackcardBG3icon  ", s);
+            foreach (var other in new[] { 1, 2, 4 })
+                Assert.DoesNotContain("btnbackcardBG" + other + "icon  ", s);
             Phone.Command("tap radioButtonFullColor");
             s = Phone.Command("tap btnThemeApply");
             Sent(ref s, Saved("cardtype", "fullcolorgloss"));
