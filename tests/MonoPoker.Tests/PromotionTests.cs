@@ -101,17 +101,22 @@ namespace MonoPoker.Tests
             // the stake's bounty (the stand-in's promotion of NL Hold'em 1/2) shows at the table
             s = Shows(Phone.Command("tap btnWatch"), "Textview_Bounty_Count  TextView  \"BOUNTY COUNT - 3\"", 10);
             Assert.Contains("rest: POST root socketio/getPromotionData", s);
-            // the money bag's panel shows only once tapped, at the first tap
+            // the money bag's panel shows only once tapped, at the first tap, and its texts with it
             Assert.DoesNotContain("llMoneyBag", s);
+            Assert.DoesNotContain("txtMoneyBag", s);
             s = Shows(Phone.Command("tap button_MoneyBag"), "txtMoneyBagHands  TextView  \"0/10\"");
             Assert.Contains("llMoneyBag  LinearLayout", s);
-            Assert.DoesNotContain("llMoneyBag", Phone.Command("tap button_MoneyBag"));
+            Assert.Contains("txtMoneyBagHandslbl  TextView  \"CASH\"", s);
+            s = Phone.Command("tap button_MoneyBag");
+            Assert.DoesNotContain("llMoneyBag", s);
+            Assert.DoesNotContain("txtMoneyBag", s);
             // the table asks for its hand challenge when it comes back from a lost connection
             s = Phone.Command("drop sfs");
             s = Shows(s, "txtMessage  TextView  \"Play 5 hands, win 100 Bonus: ENROLL\"", 10);
             Assert.Contains("rest: POST node api/v1/gamification/lobby/contests/enrollStatus", s);
             // no hand count shows before I enrol
             Assert.DoesNotContain("handcountLL", s);
+            Assert.DoesNotContain("textview_Handcount", s);
             s = Phone.Command("tap btnEnroll");
             s = Shows(s, "-- toast: \"Enrolled successfully\"");
             Assert.Contains("rest: POST node api/v1/gamification/league/register", s);
