@@ -263,7 +263,7 @@ namespace Server
                         {
                             ["configId"] = p.ConfigId,
                             ["bountyData"] = new JObject { ["isEnable"] = p.BountyLevel > 0, ["configId"] = cid, ["bountyLevel"] = p.BountyLevel, ["isBountyTable"] = p.BountyLevel > 0, ["campaignId"] = p.CampaignId },
-                            ["moneyBagData"] = new JObject { ["isEnable"] = p.MoneyBagHands > 0, ["cid"] = p.ConfigId, ["ct"] = "cash", ["tgt"] = p.MoneyBagHands, ["count"] = p.Played.TryGetValue(a.UserId, out int n) ? n : 0, ["campaignId"] = p.CampaignId, ["configId"] = cid },
+                            ["moneyBagData"] = new JObject { ["isEnable"] = p.MoneyBagHands > 0, ["cid"] = p.ConfigId, ["ct"] = "cash", ["tgt"] = p.MoneyBagHands, ["sd"] = p.Start.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture), ["ed"] = p.End.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture), ["count"] = p.Played.TryGetValue(a.UserId, out int n) ? n : 0, ["campaignId"] = p.CampaignId, ["configId"] = cid },
                         },
                     });
                 }

@@ -353,8 +353,8 @@ namespace Server
             s.Banners.Add(new Banner { Id = "b3", Name = "Diwali Leaderboard", Places = { "promotions" }, Url = "https://www.cardroom.example/promotions/diwali", Start = now.AddDays(-40), End = now.AddDays(-10) });
             s.Contests.Add(new Contest { LeagueId = "701", Name = "Daily Hand Challenge", LeagueType = "sec", ContestType = "challenge", Variant = "HOLDEM", BigBlind = 2, Hands = 5, Reward = "100 Bonus", Start = now.AddHours(-3), End = now.AddHours(21) });
             s.Contests.Add(new Contest { LeagueId = "702", Name = "Weekly Leaderboard", LeagueType = "weekly", ContestType = "leaderboard", LeaderBoard = true, Start = now.AddDays(-2), End = now.AddDays(5) });
-            // a bounty and a money bag (10 hands) run on the NL Hold'em 1/2 stake
-            s.CashPromotions.Add(new CashPromotion { ConfigId = 101, BountyLevel = 3, MoneyBagHands = 10, CampaignId = "bounty-101" });
+            // a bounty and a money bag (10 hands) run on the NL Hold'em 1/2 stake all day
+            s.CashPromotions.Add(new CashPromotion { ConfigId = 101, BountyLevel = 3, MoneyBagHands = 10, CampaignId = "bounty-101", Start = now.Date, End = now.Date.AddDays(1).AddMinutes(-1) });
             p1.Trophies.Add(new Trophy { TourneyName = "Sunday Special", Date = now.AddDays(-6) });
             s.TrophyCriteria.Add("Win a tournament to earn its trophy.");
             s.TrophyCriteria.Add("Trophies of the last 12 months are shown.");

@@ -105,6 +105,8 @@ namespace MonoPoker.Tests
             Assert.DoesNotContain("llMoneyBag", s);
             s = Shows(Phone.Command("tap button_MoneyBag"), "txtMoneyBagHands  TextView  \"0/10\"");
             Assert.Contains("llMoneyBag  LinearLayout", s);
+            // the money bag reads its campaign's window (the stand-in's runs all day)
+            Assert.Contains("txtMoneyBagTime  TextView  \"00:00-23:59\"", s);
             Assert.DoesNotContain("llMoneyBag", Phone.Command("tap button_MoneyBag"));
             // the table asks for its hand challenge when it comes back from a lost connection
             s = Phone.Command("drop sfs");

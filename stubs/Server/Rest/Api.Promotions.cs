@@ -42,6 +42,8 @@ namespace Server
     {
         public int ConfigId, BountyLevel, MoneyBagHands;
         public string CampaignId;
+        /// <summary>The campaign's window (the money bag shows its times).</summary>
+        public DateTime Start, End;
         /// <summary>Hands each player has played at the stake (the money bag's count).</summary>
         public Dictionary<int, int> Played = new Dictionary<int, int>();
     }
