@@ -107,6 +107,8 @@ namespace MonoPoker.Tests
             s = Shows(Phone.Command("tap button_MoneyBag"), "txtMoneyBagHands  TextView  \"0/10\"");
             Assert.Contains("llMoneyBag  LinearLayout", s);
             Assert.Contains("txtMoneyBagHandslbl  TextView  \"CASH\"", s);
+            // the money bag reads its campaign's window (the stand-in's runs all day)
+            Assert.Contains("txtMoneyBagTime  TextView  \"00:00-23:59\"", s);
             s = Phone.Command("tap button_MoneyBag");
             Assert.DoesNotContain("llMoneyBag", s);
             Assert.DoesNotContain("txtMoneyBag", s);
