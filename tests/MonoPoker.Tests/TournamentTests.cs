@@ -244,6 +244,14 @@ namespace MonoPoker.Tests
             Assert.Contains("txtUser  TextView  \"player1\"", s);
             s = Phone.Command("tap button_Lobby") + fx.Until("Balance:  2175");
             Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2175\"", s);
+
+            // the entry keeps its seat and chips while player1 is logged out, and stays spent: the table shows player1 in seat 1 with 100
+            Phone.LogOutAndIn("player1");
+            s = fx.Until("Balance:  2175");
+            Assert.Contains("txtRealChipsCount  TextView  \"Balance:  2175\"", s);
+            Phone.Command("tap txtSNGouter");
+            s = Phone.Command("item lvCashFreerollRooms 0") + fx.Until("txtUser  TextView  \"player1\"");
+            Assert.Matches("RLSeatHolder1  RelativeLayout\n(      .*\n)*?      txtUser  TextView  \"player1\"\n      txtCurrentMoney  TextView  \"100\"", s.Replace("\r", ""));
         }
 
         [Fact]
@@ -255,7 +263,8 @@ namespace MonoPoker.Tests
             Phone.Command("tap txtSNGouter");
             Phone.Command("item lvCashFreerollRooms 0");
             fx.Until("== GameActivity ==");
-            Phone.Command("tap rlSitHere");
+            // player1 keeps seat 1 (the first test's entry); player3 asks for seat 2
+            Phone.Command("tap rlSitHere#2");
             Phone.Command("tap CheckBox");
             var s = Phone.Command("tap imgCloseRoom");
             Assert.Contains("textview_Game_NextBlind  TextView  \"You don't have sufficient balance to register.\"", s);
