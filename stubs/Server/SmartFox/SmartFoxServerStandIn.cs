@@ -656,8 +656,8 @@ namespace Server
             SendToRoom(room, m);
             lock (sync)
                 room.Members.Remove(c.Account.Name);
-            // a tournament's (or Sit & Go's) seat and its chips stay while the player is away; a cash seat is freed
-            if (!room.Name.StartsWith("MTT#") && !room.Name.StartsWith("STT#") && FreeSeats(room, c.Account.Name))
+            // only a cash seat is freed (and paid back, as Pay charges it); a tournament's or Sit & Go's seat and its chips stay while the player is away
+            if (room.Name.StartsWith("RING#") && FreeSeats(room, c.Account.Name))
                 SendToRoom(room, ExtensionMessage(Command.SeatInfo, SeatInfoOf(room), room.Id));
             var update = Wire.Message(Wire.RoomUpdate);
             update.PutSFSObject("room", Describe(room));
