@@ -449,6 +449,7 @@ namespace MTTrophy
                                             TrophyAdapterList = objCount.respData.TrophyList;
                                             trophyAdapter = new MyTrophiesAdaptor(Activity, TrophyAdapterList);
                                             trophyList.Adapter = trophyAdapter;
+                                            trophyList.Visibility = ViewStates.Visible;
                                         }
                                     }
                                     else
