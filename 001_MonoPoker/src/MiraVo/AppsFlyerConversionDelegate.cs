@@ -93,6 +93,7 @@ namespace MonoPoker
                     bonuscode = p0.ContainsKey("bonuscode") ? Java.Lang.String.ValueOf(p0["bonuscode"]) : string.Empty;
                     amount = p0.ContainsKey("amount") ? Java.Lang.String.ValueOf(p0["amount"]) : string.Empty;
                     configId = p0.ContainsKey("configid") ? Java.Lang.String.ValueOf(p0["configid"]) : string.Empty;
+                    roomName = p0.ContainsKey("roomname") ? Java.Lang.String.ValueOf(p0["roomname"]) : string.Empty;
                     url = p0.ContainsKey("url") ? Java.Lang.String.ValueOf(p0["url"]) : string.Empty;
                     contestId = p0.ContainsKey("contestid") ? Java.Lang.String.ValueOf(p0["contestid"]) : string.Empty;
                     actionType = p0.ContainsKey("actiontype") ? Java.Lang.String.ValueOf(p0["actiontype"]) : string.Empty;
