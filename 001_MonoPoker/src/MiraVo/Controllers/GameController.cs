@@ -25,11 +25,11 @@ namespace MonoPoker.Controllers
         /// <param name="roomName"></param>
         public void OnGameRounded(int delay, string roomName)
         {
-            using (var model = GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model)
+            using (var model = GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model)
             {
                 // While a new game is starting, the end-of-round event is ignored so the fresh
                 // round's state is not wiped.
-                if (!model.IsNewGameStart)
+                if (model != null && !model.IsNewGameStart)
                 {
                     // Flags are cleared before the open table is updated and before the activity
                     // runs its round end view logic, so both see a reset model.
@@ -160,13 +160,12 @@ namespace MonoPoker.Controllers
                 isGameInfo = sfsTurnData.GetBool("isGameInfo");
             }
 
-            // Parsed before the active check so that the choice object is ready for
-            // UpdateGameModel.
-            var playerActionChoice1 = JsonConvert.DeserializeObject<PlayerActionChoices>(sfsTurnData.GetUtfString("PlayerActionChoices"));
             if (IsGameActive(roomName))
             {
                 try
                 {
+                    // Parsed first so that the choice object is ready for UpdateGameModel.
+                    var playerActionChoice1 = sfsTurnData.ContainsKey("PlayerActionChoices") ? JsonConvert.DeserializeObject<PlayerActionChoices>(sfsTurnData.GetUtfString("PlayerActionChoices")) : null;
                     LogManager.WriteToFile(LogManager.LogTags.USERTURN, "OnUserTurn", "Updating GameModel.", roomName);
                     using (var gamemodel = GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model)
                     {
@@ -211,7 +210,7 @@ namespace MonoPoker.Controllers
                                 gamemodel.GameStateKey = -1;
                         }
 
-                        LogManager.WriteToFile(LogManager.LogTags.USERTURN, "OnUserTurn", $" gamemodel.playerActionChoice.isTimeBank= {gamemodel.playerActionChoice.isTimeBank} gamemodel.playerActionChoice.timeBankLeft= {gamemodel.playerActionChoice.timeBankLeft} playerId:{playerId}", gamemodel.RoomName);
+                        LogManager.WriteToFile(LogManager.LogTags.USERTURN, "OnUserTurn", $" gamemodel.playerActionChoice.isTimeBank= {gamemodel.playerActionChoice?.isTimeBank} gamemodel.playerActionChoice.timeBankLeft= {gamemodel.playerActionChoice?.timeBankLeft} playerId:{playerId}", gamemodel.RoomName);
 
                         // Only one turn timer may run per table, so the previous one is disposed
                         // before the new one is created.
