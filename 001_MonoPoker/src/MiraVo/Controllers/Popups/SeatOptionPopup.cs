@@ -78,12 +78,17 @@ namespace MonoPoker.Controllers.Popups
         public static SeatOptionPopup GetInstance(Activity mActivity)
         {
             // The lock makes concurrent first calls build one popup only; later calls return that
-            // instance and ignore the activity passed in.
+            // instance for the same activity, and a different activity gets a newly built popup.
             lock (padlock)
             {
-                if (instance == null)
+                if (instance == null || instance.parentActivity != mActivity)
                 {
+                    SeatOptionPopup previous = instance;
                     instance = new SeatOptionPopup(mActivity);
+                    if (previous != null)
+                    {
+                        instance.ProgressiveBountyAmountMap = previous.ProgressiveBountyAmountMap;
+                    }
                 }
                 return instance;
             }
