@@ -33,6 +33,10 @@ namespace MonoPoker.Fragments.Cashier
         {
             this.url = url;
             this.title = title;
+            Bundle args = new Bundle();
+            args.PutString("url", url);
+            args.PutString("title", title);
+            Arguments = args;
             try
             {
                 if (!string.IsNullOrEmpty(deeplinkData))
@@ -86,6 +90,11 @@ namespace MonoPoker.Fragments.Cashier
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            if (Arguments != null)
+            {
+                url = Arguments.GetString("url");
+                title = Arguments.GetString("title");
+            }
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
