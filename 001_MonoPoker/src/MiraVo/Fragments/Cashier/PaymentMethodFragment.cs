@@ -374,9 +374,9 @@ namespace MonoPoker.Fragments.Cashier
 						spNetBanking.Adapter = netBankingAdapter;
 
 						// A null buyChipsLimit gives a null method, which falls through to the
-						// default choice below. A non-null limit with a null lastPaymentMode would
-						// throw here, and the whole bind would be caught and logged.
-						string lastPaymentMethod = GlobalApp.Current.CashierModel.currentBuyChipModel.data.buyChipsLimit?.lastPaymentMode.Trim().ToLower();
+						// default choice below. A non-null limit with a null lastPaymentMode also
+						// gives a null method.
+						string lastPaymentMethod = GlobalApp.Current.CashierModel.currentBuyChipModel.data.buyChipsLimit?.lastPaymentMode?.Trim().ToLower();
 						int lastBankId = 0;
 						if (GlobalApp.Current.CashierModel.currentBuyChipModel.data.buyChipsLimit != null)
 						{
