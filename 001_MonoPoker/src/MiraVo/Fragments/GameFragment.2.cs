@@ -231,7 +231,7 @@ namespace MonoPoker.Fragments
                             itemCards.FindViewById<RelativeLayout>(Resource.Id.rlWinnerCard4).Visibility = ViewStates.Gone;
                             itemCards.FindViewById<RelativeLayout>(Resource.Id.rlWinnerCard5).Visibility = ViewStates.Gone;
 
-                            var holeCardStr = ReplaceSuit(handDetail.holeCardStr);
+                            var holeCardStr = string.IsNullOrEmpty(handDetail.holeCardStr) ? handDetail.holeCardStr : ReplaceSuit(handDetail.holeCardStr);
                             if (!string.IsNullOrEmpty(holeCardStr))
                             {
                                 string[] cards = holeCardStr.Split(' ');
