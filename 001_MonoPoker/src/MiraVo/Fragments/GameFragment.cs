@@ -42,7 +42,7 @@ namespace MonoPoker.Fragments
         /// Binds every table-screen control from the inflated view v, applies fonts, and sets
         /// initial visibility by room type. The room-dependent branches read
         /// CurrentViewModel.roomInfo, so the view model must be set before this runs. Any
-        /// exception, including a missing view id or a null roomInfo, is logged and stops the rest
+        /// exception, including a missing view id, is logged and stops the rest
         /// of setup, leaving later fields unassigned.
         /// </summary>
         void FindControlsAndRegisterEvents()
@@ -525,9 +525,9 @@ namespace MonoPoker.Fragments
                 joinTablePb.Visibility = ViewStates.Gone;
                 contestbtnProgress.Visibility = ViewStates.Gone;
                 btnContest.Visibility = ViewStates.Gone;
-                // Only CurrentViewModel is null-checked here. A null roomInfo throws and ends
-                // setup through the catch, although the earlier checks allow it.
-                if (CurrentViewModel != null && CurrentViewModel.roomInfo.isDynamic)
+                // Both CurrentViewModel and roomInfo are null-checked here, so a missing room
+                // leaves the contest button hidden.
+                if (CurrentViewModel != null && CurrentViewModel.roomInfo != null && CurrentViewModel.roomInfo.isDynamic)
                 {
                     btnContest.Visibility = ViewStates.Visible;
                 }
@@ -554,7 +554,7 @@ namespace MonoPoker.Fragments
                 // shortcut applies are set elsewhere. ringVariant is trimmed and upper-cased
                 // before comparing against the GlobalApp constants, and an empty or null variant
                 // keeps the default labels.
-                if (!string.IsNullOrEmpty(CurrentViewModel.roomInfo.ringVariant) && (CurrentViewModel.roomInfo.ringVariant.Trim().ToUpper() == GlobalApp.Current.RING_OMAHA /*"OMAHA"*/ || CurrentViewModel.roomInfo.ringVariant.Trim().ToUpper() == GlobalApp.Current.RING_OMAHA_HL/*"OMAHA_HL"*/ || CurrentViewModel.roomInfo.ringVariant.Trim().ToUpper() == GlobalApp.Current.RING_OMAHA_5/*"OMAHA5"*/))
+                if (CurrentViewModel.roomInfo != null && !string.IsNullOrEmpty(CurrentViewModel.roomInfo.ringVariant) && (CurrentViewModel.roomInfo.ringVariant.Trim().ToUpper() == GlobalApp.Current.RING_OMAHA /*"OMAHA"*/ || CurrentViewModel.roomInfo.ringVariant.Trim().ToUpper() == GlobalApp.Current.RING_OMAHA_HL/*"OMAHA_HL"*/ || CurrentViewModel.roomInfo.ringVariant.Trim().ToUpper() == GlobalApp.Current.RING_OMAHA_5/*"OMAHA5"*/))
                 {
                     txtFtQtr.Text = "2/3";
                     txtFtPot.Text = "3/4";
