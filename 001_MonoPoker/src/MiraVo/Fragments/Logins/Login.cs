@@ -484,7 +484,7 @@ namespace MonoPoker.Fragments.Logins
 
         internal override void OnSFSError(string msg)
         {
-            ((LoginActivity)this.activity.Target)?.RunOnUiThread(() =>
+            ((LoginActivity)this.activity?.Target)?.RunOnUiThread(() =>
             {
                 try
                 {
