@@ -224,7 +224,6 @@ namespace MonoPoker.Fragments.Logins
 						ProgressText = "Verifying...";
 						tvResult.SetTextColor(Color.White);
 						progressBar.Visibility = ViewStates.Visible;
-						SetControls();
 						ForgotPassVerifyOTPInfo requestchallenge = new ForgotPassVerifyOTPInfo();
 
 						Dictionary<string, object> ContentKeyValues = new Dictionary<string, object>();
@@ -266,15 +265,25 @@ namespace MonoPoker.Fragments.Logins
 										obj.data.signupcode = etSignUpCode.Text.Trim();
 									}
 
-									((LoginActivity)activity.Target).OtpForNewMobile(obj, OtpViewType.VerifyPhone, null);
+									((LoginActivity)activity?.Target)?.OtpForNewMobile(obj, OtpViewType.VerifyPhone, null);
+								}
+								else
+								{
+									ProgressText = string.Empty;
+									SetControls();
 								}
 							},
 							(ForgotPassVerifyOTPInfo obj, string errormsg) => {
 								// obj may be null here. The server message is shown only for a
 								// non-200 code with text.
+								ProgressText = string.Empty;
 								if (obj != null && obj.code != 200 && !string.IsNullOrEmpty(obj.message))
 								{
 									ErrorText = obj.message;
+								}
+								else if (!string.IsNullOrEmpty(errormsg))
+								{
+									ErrorText = errormsg;
 								}
 								SetControls();
 								// Code 1015 leaves the phone icon unchanged. Any other failure
@@ -468,7 +477,7 @@ namespace MonoPoker.Fragments.Logins
 
 		internal override void OnSFSError(string msg)
 		{
-			((Activity)(LoginActivity)activity.Target)?.RunOnUiThread(new Action(() =>
+			((Activity)(LoginActivity)activity?.Target)?.RunOnUiThread(new Action(() =>
 			{
 				try
 				{
