@@ -439,7 +439,7 @@ namespace MonoPoker.Helpers
                     break;
                 case TextPosition.Left:
                     DisplayViewLP.TopMargin = rect.Top + (rect.Bottom - rect.Top - (int)h) / 2;
-                    DisplayViewLP.LeftMargin = rect.Left - 10;
+                    DisplayViewLP.LeftMargin = rect.Left - w - 10;
                     break;
                 default:
                     break;
