@@ -37,13 +37,12 @@ namespace MonoPoker.Tourney
                     }
                 }
 
-                // This loop only exits once mttRunXTime is non-null. GetMttRunningTime().Value
-                // throws when parsing fails, so a bad mtst surfaces as an exception here instead
-                // of an endless loop. The outer IsNullOrEmpty check only rules out the empty case.
+                // GetMttRunningTime returns null when parsing fails, and then no running timer is
+                // started. The outer IsNullOrEmpty check only rules out the empty case.
                 DateTime? mttRunXTime = null;
-                while (mttRunXTime == null)
+                if (mttRunXTime == null)
                 {
-                    mttRunXTime = GetMttRunningTime().Value;
+                    mttRunXTime = GetMttRunningTime();
                     if (mttRunXTime != null)
                     {
                         // timer between current date and actual date to get the running tourney total running time
@@ -72,8 +71,8 @@ namespace MonoPoker.Tourney
 
         /// <summary>
         /// Counts down to late-reg end when late registration is on and mtst parses. Otherwise it
-        /// counts down to rget, which must be in "MMM d, yyyy HH:mm:ss" format, or ParseExact
-        /// throws and no timer is started.
+        /// counts down to rget, which must be in "MMM d, yyyy HH:mm:ss" format, or the failure is
+        /// logged and no timer is started.
         /// </summary>
         public void InitiateMttToruneystartTimer()
         {
@@ -87,7 +86,13 @@ namespace MonoPoker.Tourney
                 }
                 else
                 {
-                    mttStartDate = DateTime.ParseExact(currentTourneyModel.MttInfo.Mttinfo.rget.Trim(), "MMM d, yyyy HH:mm:ss", CultureInfo.CreateSpecificCulture("en-US"));
+                    DateTime rgetDate;
+                    if (!DateTime.TryParseExact(currentTourneyModel.MttInfo.Mttinfo.rget.Trim(), "MMM d, yyyy HH:mm:ss", CultureInfo.CreateSpecificCulture("en-US"), DateTimeStyles.None, out rgetDate))
+                    {
+                        LogManager.WriteToFile("InitiateMttToruneystartTimer ==== rget could not be parsed: " + currentTourneyModel.MttInfo.Mttinfo.rget);
+                        return;
+                    }
+                    mttStartDate = rgetDate;
                 }
 
                 // This recomputes the same value for the late-reg branch and gives the rget branch
@@ -524,8 +529,9 @@ namespace MonoPoker.Tourney
                     lblMTTPopUpTablesRunningSep.SetTypeface(typefaceNunito, TypefaceStyle.Normal);
                     txtMTTPopUpTablesRunning.SetTypeface(typefaceNunito, TypefaceStyle.Normal);
 
-                    // Adds another Click handler on every summary response, so
-                    // txtRegisterNow_Click runs once per response that has been received.
+                    // Removes any earlier Click handler before adding it, so
+                    // txtRegisterNow_Click runs once per tap.
+                    txtRegisterNow.Click -= txtRegisterNow_Click;
                     txtRegisterNow.Click += txtRegisterNow_Click;
                     txtMTTPopUpTourneyStartingStack.SetTypeface(typefaceNunito, TypefaceStyle.Normal);
                     lblMTTPopUpTourneyStartingStack.SetTypeface(typefaceNunito, TypefaceStyle.Normal);
