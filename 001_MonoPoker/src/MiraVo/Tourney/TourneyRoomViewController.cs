@@ -235,10 +235,10 @@ namespace MonoPoker.Tourney
                     if (currentTourneyModel.MttInfo.Mttinfo.isSpecificPlayerBounty)
                     {
                         List<MttSpecificBountyPlayers> mttSpecificBountyList = new List<MttSpecificBountyPlayers>();
-                        // This list is read before the null checks on the next line, so those
-                        // checks never stop a null info object from throwing here.
-                        mttSpecificBountyList = currentTourneyModel.MttSpecificBountyPlayersInfo.MttSpecificBountyPlayerInfo.mttSpecificBountyList;
-                        if (currentTourneyModel != null && currentTourneyModel.MttSpecificBountyPlayersInfo != null && currentTourneyModel.MttSpecificBountyPlayersInfo.MttSpecificBountyPlayerInfo != null && mttSpecificBountyList.Count > 0)
+                        // This list is read before the null checks on the next line, so a null
+                        // info object leaves it null and the checks skip the bounty lookup.
+                        mttSpecificBountyList = currentTourneyModel.MttSpecificBountyPlayersInfo?.MttSpecificBountyPlayerInfo?.mttSpecificBountyList;
+                        if (currentTourneyModel != null && currentTourneyModel.MttSpecificBountyPlayersInfo != null && currentTourneyModel.MttSpecificBountyPlayersInfo.MttSpecificBountyPlayerInfo != null && mttSpecificBountyList != null && mttSpecificBountyList.Count > 0)
                         {
                             foreach (var mttSpecificBounty in mttSpecificBountyList)
                             {
