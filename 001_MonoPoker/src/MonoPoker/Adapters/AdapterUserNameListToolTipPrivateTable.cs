@@ -32,10 +32,22 @@ namespace MonoPoker.Adapters
             return items;
         }
         /// <summary>
-        /// Replaces the list reference without copying and redraws; a null list shows no rows.
+        /// Replaces the list reference, copies its names into the base adapter and redraws; a null
+        /// list shows no rows.
         /// </summary>
         public void SetValues(List<string> EntityList)
         {
+            // Copied first: the list may be the one the base adapter holds, which Clear empties.
+            List<string> entities = EntityList == null ? null : new List<string>(EntityList);
+            SetNotifyOnChange(false);
+            Clear();
+            if (entities != null)
+            {
+                foreach (string entity in entities)
+                {
+                    Add(entity);
+                }
+            }
             items = EntityList;
             NotifyDataSetChanged();
         }
