@@ -102,9 +102,8 @@ namespace MonoPoker.Adapters
             ImageView = view.FindViewById<ImageView>(Resource.Id.tableColorImageView);
             ImageSelectedCheckBox = view.FindViewById<ImageView>(Resource.Id.imageTableColor);
             // AdapterPosition is read at click time, not at bind time, so the index stays right
-            // after items move. It is -1 while a layout is pending, which would make the index
-            // fail.
-            view.Click += (sender, args) => listener(base.AdapterPosition);
+            // after items move. It is -1 while a layout is pending, so such taps are ignored.
+            view.Click += (sender, args) => { if (base.AdapterPosition != RecyclerView.NoPosition) listener(base.AdapterPosition); };
         }
     }
 
@@ -195,7 +194,7 @@ namespace MonoPoker.Adapters
         {
             ImageView = view.FindViewById<ImageView>(Resource.Id.tableBackgroundColorImageView);
             ImageSelectedCheckBox = view.FindViewById<ImageView>(Resource.Id.imageTableBackgroundColor);
-            view.Click += (sender, args) => listener(base.AdapterPosition);
+            view.Click += (sender, args) => { if (base.AdapterPosition != RecyclerView.NoPosition) listener(base.AdapterPosition); };
         }
     }
 
