@@ -100,14 +100,14 @@ namespace MonoPoker.Adapters
                     holder.txvJoinContest = view.FindViewById<TextView>(Resource.Id.txvJoinContest);
 
                     view.Tag = holder;
-
-                    RelativeLayout.LayoutParams param = (RelativeLayout.LayoutParams)holder.txvJoinContest.LayoutParameters;
-                    param.Width = context.Resources.GetDimensionPixelSize(Resource.Dimension.joinNowBtnWidthNormal);
-                    holder.txvJoinContest.LayoutParameters = param;
-                    holder.txvJoinContest.SetBackgroundResource(Resource.Drawable.background_add_winner_contest_join_now_layout);
-                    holder.txvJoinContest.Clickable = true;
-                    holder.txvJoinContest.Alpha = 1;
                 }
+
+                RelativeLayout.LayoutParams baseParam = (RelativeLayout.LayoutParams)holder.txvJoinContest.LayoutParameters;
+                baseParam.Width = context.Resources.GetDimensionPixelSize(Resource.Dimension.joinNowBtnWidthNormal);
+                holder.txvJoinContest.LayoutParameters = baseParam;
+                holder.txvJoinContest.SetBackgroundResource(Resource.Drawable.background_add_winner_contest_join_now_layout);
+                holder.txvJoinContest.Clickable = true;
+                holder.txvJoinContest.Alpha = 1;
                 holder.ContestName.Text = ContestList[position].ContestName;
                 holder.ContestName.SetTextColor(Color.Black);
                 holder.ContestName.SetTypeface(null, Android.Graphics.TypefaceStyle.Bold);
