@@ -82,6 +82,12 @@ namespace MonoPoker.Adapters
             txtLatency.SetText(obj.lt.ToString(), TextView.BufferType.Normal);
 
             // Check for Player/Watch
+            btnPlayWatch.SetText(Html.FromHtml("Watch"), TextView.BufferType.Normal);
+            btnPlayWatch.SetTextColor(Color.ParseColor("#808080"));
+            txtTableName.SetTextColor(Color.ParseColor("#808080"));
+            txtPlayer.SetTextColor(Color.ParseColor("#808080"));
+            txtSpectators.SetTextColor(Color.ParseColor("#808080"));
+            txtLatency.SetTextColor(Color.ParseColor("#808080"));
             for (int i = 0; i < obj.players.Count; i++)
             {
                 if (MyPlayerId == Convert.ToInt64(obj.players[i]))
