@@ -111,10 +111,11 @@ namespace MonoPoker.Adapters
                         PrivateTableViewHolder.txtPlayPrivateTable.SetTypeface(typefaceNunitoSemibold, TypefaceStyle.Normal);
                         
                         PrivateTableViewHolder.txtTableNamePrivateTable.Text = "Owner: "+items[position].own;
-                        // ed must hold date and time split by "|"; if the time part is absent, the
-                        // index 1 lookup throws and is logged below.
+                        // ed holds date and time split by "|"; if the time part is absent, the
+                        // time label is left blank.
                         PrivateTableViewHolder.txtTableExpiryDatePrivateTable.Text = " " + items[position].ed.Split("|")[0];
-                        PrivateTableViewHolder.txtTableExpiryTimePrivateTable.Text = " " + items[position].ed.Split("|")[1];
+                        var edParts = items[position].ed.Split("|");
+                        PrivateTableViewHolder.txtTableExpiryTimePrivateTable.Text = " " + (edParts.Length > 1 ? edParts[1] : "");
                         PrivateTableViewHolder.txtBlindsPrivateTable.Text = "Blinds: " + items[position].sbbb;
                         // The count label shows mxp, the table's maximum player count.
                         PrivateTableViewHolder.txtCountPlayersPrivateTable.Text = items[position].mxp + "";
