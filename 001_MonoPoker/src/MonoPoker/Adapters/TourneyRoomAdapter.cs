@@ -168,7 +168,7 @@ namespace MonoPoker.Adapters
                         {
                             // RegStartDate must match this exact format, or ParseExact throws. The
                             // catch at the end of GetView then leaves the row only partly bound.
-                            DateTime rd = DateTime.ParseExact(item.RegStartDate, "MM/dd/yyyy HH:mm:ss", null);
+                            DateTime rd = DateTime.ParseExact(item.RegStartDate, "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                             // JOIN means registration has not opened yet, for example when the
                             // server time is 10:00 and RegStartDate is 10:30. Once the server time
                             // reaches rd, the status becomes REGISTERING.
@@ -431,6 +431,7 @@ namespace MonoPoker.Adapters
                         TourneyViewHolder.imgProgressiveBountyIcon.SetImageResource(Resource.Drawable.mtt_progressive_bounty_black);
                         TourneyViewHolder.imgWinTheButton.SetImageResource(Resource.Drawable.mtt_indicator_button_black);
                         TourneyViewHolder.imgBountyIcon.SetImageResource(Resource.Drawable.mtt_bounty_black);
+                        rowView.Enabled = true;
 
                         TourneyViewHolder.txtTourneyState.Text = roomStatus;
                         TourneyViewHolder.txtTourneyState.Tag = item.Id;
@@ -495,9 +496,9 @@ namespace MonoPoker.Adapters
                         TourneyViewHolder.imgProgressiveBountyIcon.SetImageResource(Resource.Drawable.mtt_progressive_bounty_gray);
                         TourneyViewHolder.imgWinTheButton.SetImageResource(Resource.Drawable.mtt_indicator_button_gray);
                         TourneyViewHolder.imgBountyIcon.SetImageResource(Resource.Drawable.mtt_bounty_gray);
-                        // Closed and cancelled rows are disabled, and nothing in this adapter sets
-                        // Enabled back to true. A recycled row therefore stays disabled after it
-                        // is rebound to an open tournament.
+                        // Closed and cancelled rows are disabled. GetView sets Enabled back to
+                        // true on every bind before this runs, so a recycled row is enabled again
+                        // when it is rebound to an open tournament.
                         rowView.Enabled = false;
                         break;
                     case "CANCELLED":
