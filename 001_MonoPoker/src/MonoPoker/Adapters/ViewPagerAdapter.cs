@@ -11,6 +11,7 @@ using MonoPoker.Global;
 using MonoPoker.Utilities;
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace MonoPoker.Adapters
 {
@@ -201,8 +202,8 @@ namespace MonoPoker.Adapters
         }
 
         /// <summary>
-        /// Matches by substring of the room name, so id 1 also matches a room named with 12 or 21;
-        /// the first such room wins.
+        /// Matches the id as a whole number within the room name, so id 1 does not match a room
+        /// named with 12 or 21; the first such room wins.
         /// </summary>
         public Android.Support.V4.App.Fragment GetFragmentById(int roomId)
         {
@@ -211,9 +212,10 @@ namespace MonoPoker.Adapters
             {
                 if (roomId > 0)
                 {
-                    if (_fragments.Exists(a => a.RoomName.Contains(roomId.ToString())))
+                    var idPattern = "(?<!\\d)" + roomId.ToString() + "(?!\\d)";
+                    if (_fragments.Exists(a => Regex.IsMatch(a.RoomName, idPattern)))
                     {
-                        frag = _fragments.Find(a => a.RoomName.Contains(roomId.ToString())).CachedFragment;
+                        frag = _fragments.Find(a => Regex.IsMatch(a.RoomName, idPattern)).CachedFragment;
                     }
                     else
                     {
