@@ -944,7 +944,7 @@ namespace MonoPoker
                 }
                 else
                 {
-                    ((CashierActivity)context).ProcessWebCallback(action);
+                    ((CashierActivity)context).RunOnUiThread(() => ((CashierActivity)context).ProcessWebCallback(action));
                 }
                 
             }   
