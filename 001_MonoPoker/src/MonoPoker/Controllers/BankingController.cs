@@ -320,11 +320,11 @@ namespace MonoPoker.Controllers
                     Value = entry.Value.ToString();
                     if (Key == "amount")
                     {
-                        // Convert.ToSingle parses with the current culture, and the float's
+                        // Convert.ToSingle parses with the invariant culture, and the float's
                         // ToString drops trailing zeros, so "100.00" is sent as "100" and "99.50"
                         // as "99.5". A value that does not parse throws and is caught below; the
                         // list then keeps only the entries added so far.
-                        Value = Convert.ToSingle(Value).ToString();
+                        Value = Convert.ToSingle(Value, System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                     contentKeyValues.Add(new KeyValuePair<string, string>(Key, Value));
                 }
