@@ -28,7 +28,7 @@ namespace MonoPoker.Controllers
                 roomName = sfsData.GetUtfString("roomName");
                 if (IsGameActive(roomName))
                 {
-                    // The snapshot is applied on a background task that is not awaited. Failures
+                    // The snapshot is applied on a background task that is waited on. Failures
                     // inside it are logged by the inner catch and never reach the caller.
                     Task.Factory.StartNew(() =>
                     {
@@ -264,7 +264,7 @@ namespace MonoPoker.Controllers
                         {
                             LogManager.WriteToFile(LogManager.LogTags.GAME_INFO, ex, "GetGameInfo");
                         }
-                    });
+                    }).Wait();
                 }
             }
             catch (Exception ex)
