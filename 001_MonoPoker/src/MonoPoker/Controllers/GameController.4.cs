@@ -104,7 +104,7 @@ namespace MonoPoker.Controllers
                 if (GlobalApp.Current.OpenGames.Exists(a => a.RoomName == fromRoomName) && GlobalApp.Current.OpenGames.Exists(a => a.RoomName == toRoomName))
                 {
                     LogManager.WriteToFile(LogManager.LogTags.TABLE_MERGE, "MttTableMerge", "Updating game model " + fromRoomName + "=>" + toRoomName, "GameController");
-                    using (GameModel model = GlobalApp.Current.OpenGames.Find(a => a.RoomName == toRoomName).model)
+                    GameModel model = GlobalApp.Current.OpenGames.Find(a => a.RoomName == toRoomName).model;
                     {
                         model.isNewMTTRoomOpened = true;
                     }
@@ -552,7 +552,7 @@ namespace MonoPoker.Controllers
                     LogManager.WriteToFile(LogManager.LogTags.EMOJI, "OnEmoji", "Updating game model for emoji", roomName);
                     if (GlobalApp.Current.OpenGames.Exists(a => a.RoomName == roomName))
                     {
-                        using (GameModel model = GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model)
+                        GameModel model = GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model;
                         {
                             if (!model.IsFragmentInBackGround)
                             {
@@ -633,7 +633,7 @@ namespace MonoPoker.Controllers
                 if (IsGameActive(roomName) && sfsObj.ContainsKey("bountyAmtList"))
                 {
                     LogManager.WriteToFile(LogManager.LogTags.SEND_ITEM, "OnProgressiveBountyUpdate", "Updating game model for progreesive bounty amount list", roomName);
-                    using (GameModel model = GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model)
+                    GameModel model = GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model;
                     {
                         model.IsProgressiveBounty = true;
                         string[] bountyAmtList = sfsObj.GetUtfStringArray("bountyAmtList");
