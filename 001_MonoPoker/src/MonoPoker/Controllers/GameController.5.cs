@@ -66,10 +66,10 @@ namespace MonoPoker.Controllers
                 {
                     LogManager.WriteToFile(LogManager.LogTags.SEND_ITEM, "OnSendItem", "Updating game model for send item", roomName);
 
-                    // The using block disposes the room's shared GameModel when it exits. If the
+                    // The room's shared GameModel is only read here and stays owned by the room. If the
                     // room is not in OpenGames, Find returns null and the .model access throws;
                     // that exception is logged below.
-                    using (GameModel model = GlobalApp.Current.OpenGames.Find(o => o.RoomName == roomName).model)
+                    GameModel model = GlobalApp.Current.OpenGames.Find(o => o.RoomName == roomName).model;
                     {
                         int fromLocalID = model.GetLocalSeatId(fromSeatId);
                         int toLocalID = model.GetLocalSeatId(toSeatId);
@@ -463,10 +463,10 @@ namespace MonoPoker.Controllers
                     dic.Add("gv", gameVariant);
                     dic.Add("tid", roomName);
 
-                    // Contains, not equality, is used to match the room, so the first room whose
-                    // name includes roomName is used. If there is no match, a null reference is
-                    // thrown and apiCallParameters stays null.
-                    if (GlobalApp.Current.OpenGames.Find(a => a.RoomName.Contains(roomName)).model.IsTakeSeat)
+                    // roomName is the table id after the '#', and the room whose name ends with it
+                    // is used, so id 1 does not match a room named with 12. If there is no match, a
+                    // null reference is thrown and apiCallParameters stays null.
+                    if (GlobalApp.Current.OpenGames.Find(a => a.RoomName.EndsWith("#" + roomName)).model.IsTakeSeat)
                     {
                         dic.Add("spectator", false);
                     }
@@ -557,13 +557,13 @@ namespace MonoPoker.Controllers
                         {
 
                             // Each property name is a big-blind value used as the dictionary key.
-                            // double.Parse uses the current culture and throws on a name it cannot
+                            // double.Parse uses the invariant culture and throws on a name it cannot
                             // read, and the exception is logged. A repeated key makes ToDictionary
                             // throw.
                             var result = objContestEvent.data.cc.Properties()
                             .Select(s => new
                             {
-                                blind = double.Parse(s.Name),
+                                blind = double.Parse(s.Name, System.Globalization.CultureInfo.InvariantCulture),
                                 cardArray = JArray.Parse(s.Value.ToString()).ToObject<List<CardsArrayData>>()
                             });
 
