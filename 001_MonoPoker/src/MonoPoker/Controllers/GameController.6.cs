@@ -174,17 +174,17 @@ ctab = sfsoData.GetUtfString("cTab");
 // responsible-gaming prompt is not shown for that packet.
 if (!string.IsNullOrEmpty(seatsJosn))
 {
-LogManager.WriteToFile(LogManager.LogTags.CASINO_SOCKET, "onGameSeat", string.Format("Updating GameModel.GameSeat IsWinnerExecuting:{0}, data:{1}", GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model.IsWinnerExecuting, seatsJosn), roomName);
+LogManager.WriteToFile(LogManager.LogTags.CASINO_SOCKET, "onGameSeat", string.Format("Updating GameModel.GameSeat IsWinnerExecuting:{0}, data:{1}", GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model?.IsWinnerExecuting, seatsJosn), roomName);
 
 JArray jArrayObj = JArray.Parse(seatsJosn);
 // JarrayList is cleared before the new array is added, so it only ever holds the latest seat
 // snapshot for this room, and UpdateGameModel and DisplayGameSeats see a single entry.
-GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model.JarrayList.Clear();
-GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model.JarrayList.Add(jArrayObj);
-// The model is fetched again with a null check, but the log line and the two JarrayList calls
-// above already dereference Find's result, so a room not in OpenGames throws before this point.
-// Disposing the model at the end of this block runs on every seat update that has seat data.
-using (GameModel objGameModel = GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model)
+GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model?.JarrayList.Clear();
+GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model?.JarrayList.Add(jArrayObj);
+// The model is fetched again with a null check; the log line and the two JarrayList calls
+// above use null-conditional access, so a room not in OpenGames reaches this point.
+// The model stays live after this block, since the open table keeps using it.
+GameModel objGameModel = GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model;
 {
 if (objGameModel != null)
 {
@@ -203,10 +203,10 @@ GameApplication.Current.GameActivity.DisplayGameSeats(roomName, objGameModel.Jar
 
 else if (!string.IsNullOrEmpty(respGamingSetting))
 {
-// This log line dereferences Find's result before the Exists check below, so an unknown room name
-// throws here rather than being skipped.
+// This log line runs before the Exists check below and tolerates an unknown room name, which is
+// then skipped.
 LogManager.WriteToFile(LogManager.LogTags.CASINO_SOCKET, "onGameSeat",
-string.Format("Updating GameModel.GameSeat IsWinnerExecuting:{0}, respGamingSetting:{1}", GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName).model.IsWinnerExecuting, respGamingSetting),
+string.Format("Updating GameModel.GameSeat IsWinnerExecuting:{0}, respGamingSetting:{1}", GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model?.IsWinnerExecuting, respGamingSetting),
 roomName);
 
 if (GlobalApp.Current.OpenGames.Exists(a => a.RoomName == roomName))
