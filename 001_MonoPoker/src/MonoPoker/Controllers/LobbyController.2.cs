@@ -651,8 +651,8 @@ namespace MonoPoker.Controllers
                         int configId = Convert.ToInt32(objArray[0]);
 
 
-                        double smallBlind = Convert.ToDouble(objArray[1]);
-                        double bigBlind = Convert.ToDouble(objArray[2]);
+                        double smallBlind = Convert.ToDouble(objArray[1], System.Globalization.CultureInfo.InvariantCulture);
+                        double bigBlind = Convert.ToDouble(objArray[2], System.Globalization.CultureInfo.InvariantCulture);
                         var openGame = new OpenGameLayoutOnLobby
                         {
                             Configid = configId,
