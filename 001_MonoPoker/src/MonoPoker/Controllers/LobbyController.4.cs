@@ -308,13 +308,13 @@ namespace MonoPoker.Controllers
                         // example, "5k/10k" becomes "5000", which is 5000. A null Blinds converts
                         // to 0. Ties go to the fuller table by UserCount / MaxPlayers. A
                         // MaxPlayers of 0 throws, and the catch returns the list unsorted.
-                        games = games.OrderBy(g => Convert.ToDouble(g.Blinds?.Split('/')[0].Replace("k", "000")))
+                        games = games.OrderBy(g => Convert.ToDouble(g.Blinds?.Split('/')[0].Replace("k", "000"), CultureInfo.InvariantCulture))
                                      .ThenByDescending(g => ((decimal)g.UserCount) / ((decimal)g.MaxPlayers))
                                      .ThenByDescending(g => g.MaxPlayers).ToList();
                     }
                     else if (GlobalApp.Current.lobbyfilter.cashFilter.sortBy == LobbyFilterSortBy.SortByBlinds && !GlobalApp.Current.lobbyfilter.cashFilter.isAscending)
                     {
-                        games = games.OrderByDescending(g => Convert.ToDouble(g.Blinds?.Split('/')[0].Replace("k", "000")))
+                        games = games.OrderByDescending(g => Convert.ToDouble(g.Blinds?.Split('/')[0].Replace("k", "000"), CultureInfo.InvariantCulture))
                                      .ThenByDescending(g => ((decimal)g.UserCount) / ((decimal)g.MaxPlayers))
                                      .ThenByDescending(g => g.MaxPlayers).ToList();
                     }
@@ -323,29 +323,30 @@ namespace MonoPoker.Controllers
                         // Ties in player count are broken by the lower blind, then by the larger
                         // table.
                         games = games.OrderBy(g => g.UserCount)
-                                     .ThenBy(g => Convert.ToDouble(g.Blinds?.Split('/')[0].Replace("k", "000")))
+                                     .ThenBy(g => Convert.ToDouble(g.Blinds?.Split('/')[0].Replace("k", "000"), CultureInfo.InvariantCulture))
                                      .ThenByDescending(g => g.MaxPlayers).ToList();
                     }
                     else if (GlobalApp.Current.lobbyfilter.cashFilter.sortBy == LobbyFilterSortBy.SortByPlayers && !GlobalApp.Current.lobbyfilter.cashFilter.isAscending)
                     {
                         games = games.OrderByDescending(g => g.UserCount)
-                                     .ThenBy(g => Convert.ToDouble(g.Blinds?.Split('/')[0].Replace("k", "000")))
+                                     .ThenBy(g => Convert.ToDouble(g.Blinds?.Split('/')[0].Replace("k", "000"), CultureInfo.InvariantCulture))
                                      .ThenByDescending(g => g.MaxPlayers).ToList();
                     }
                     else if (GlobalApp.Current.lobbyfilter.cashFilter.sortBy == LobbyFilterSortBy.SortByBuyIn && GlobalApp.Current.lobbyfilter.cashFilter.isAscending)
                     {
-                        // This branch parses with Convert.ToInt64, so a blind text with a decimal
+                        // The buy-in is the part of Fee before '/', the minimum buy-in. The blind
+                        // tie-break parses with Convert.ToInt64, so a blind text with a decimal
                         // point throws. The catch below then logs the error and returns the list
                         // in its original order.
-                        games = games.OrderBy(g => g.UserCount)
+                        games = games.OrderBy(g => Convert.ToDouble(g.Fee?.Split('/')[0].Replace("k", "000"), CultureInfo.InvariantCulture))
                                      .ThenBy(g => Convert.ToInt64(g.Blinds?.Split('/')[0].Replace("k", "000")))
-                                     .ThenByDescending(g => Convert.ToInt64(g.Fee)).ToList();
+                                     .ThenByDescending(g => g.UserCount).ToList();
                     }
                     else if (GlobalApp.Current.lobbyfilter.cashFilter.sortBy == LobbyFilterSortBy.SortByBuyIn && !GlobalApp.Current.lobbyfilter.cashFilter.isAscending)
                     {
-                        games = games.OrderByDescending(g => g.UserCount)
+                        games = games.OrderByDescending(g => Convert.ToDouble(g.Fee?.Split('/')[0].Replace("k", "000"), CultureInfo.InvariantCulture))
                                      .ThenBy(g => Convert.ToInt64(g.Blinds?.Split('/')[0].Replace("k", "000")))
-                                     .ThenByDescending(g => Convert.ToInt64(g.Fee)).ToList();
+                                     .ThenByDescending(g => g.UserCount).ToList();
                     }
                 }
             }
