@@ -16,6 +16,7 @@ using Sfs2X.Entities.Data;
 using Sfs2X.Util;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using static MonoPoker.Utilities.LogManager;
@@ -185,7 +186,7 @@ namespace MonoPoker.Controllers
                             List<Game> cashSngs = sngGames.Where(sng => !ticketSngIds.Contains(sng.Id)).ToList();
                             if (cashSngs != null && cashSngs.Count > 0)
                             {
-                                cashSngs = cashSngs.OrderBy(g => Convert.ToDouble(g.buyInText.Replace("k", "000"))).OrderBy(sng => (sng.MaxPlayers - sng.UserCount)).ToList();
+                                cashSngs = cashSngs.OrderBy(g => ParseBuyIn(g.buyInText)).OrderBy(sng => (sng.MaxPlayers - sng.UserCount)).ToList();
                             }
                             sortedSNGList.AddRange(ticketSngs);
                             sortedSNGList.AddRange(cashSngs);
@@ -205,6 +206,18 @@ namespace MonoPoker.Controllers
 
 
             return sortedSNGList;
+        }
+
+        private static double ParseBuyIn(string buyInText)
+        {
+            string text = (buyInText ?? "").Trim();
+            double multiplier = 1;
+            if (text.EndsWith("k", StringComparison.OrdinalIgnoreCase))
+            {
+                multiplier = 1000;
+                text = text.Substring(0, text.Length - 1).Trim();
+            }
+            return double.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out double value) ? value * multiplier : double.MaxValue;
         }
 
         /// <summary>
