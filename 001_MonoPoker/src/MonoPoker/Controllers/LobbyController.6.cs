@@ -449,9 +449,9 @@ namespace MonoPoker.Controllers
                         {
                             customBetPreFlop.TextArray[position] = preferenceString;
                             customBetPreFlop.DispTextArray[position] = preferenceString + "x";
-                            // Single.Parse uses the current culture when reading the decimal
+                            // Single.Parse uses the invariant culture when reading the decimal
                             // point.
-                            BB.Add(position, (double)Single.Parse(preferenceString));
+                            BB.Add(position, (double)Single.Parse(preferenceString, System.Globalization.CultureInfo.InvariantCulture));
                         }
                         break;
                 }
@@ -479,7 +479,7 @@ namespace MonoPoker.Controllers
                     case "2/3":
                         customBetPostFlop.TextArray[position] = preferenceString;
                         customBetPostFlop.DispTextArray[position] = "Pot " + preferenceString;
-                        Pot.Add(position, 0.633f);
+                        Pot.Add(position, 2.0 / 3.0);
                         break;
                     case "3/4":
                         customBetPostFlop.TextArray[position] = preferenceString;
