@@ -459,21 +459,7 @@ namespace MonoPoker.Controllers
                 {
                     LoginFlow(onError);
                 }
-
-                // This block runs whatever the token check returns, because ValidateTokenApi and
-                // LoginFlow only start requests and their callbacks come later. With "Rememberme"
-                // set, a stored token and a positive user id, the SFS login can start here as well
-                // as from the LoginFlow response.
-                int userId = RetreiveUserIdFromPreference();
-                ISharedPreferences prefs = PreferenceManager.GetDefaultSharedPreferences(GameApplication.Current.LoginActivity);
                 
-                if (prefs.Contains("Rememberme") && prefs.GetBoolean("Rememberme", false) == true && !String.IsNullOrEmpty(token) && userId > 0)
-                {
-                    GlobalApp.Current.NodeSessionId = token;
-                    GlobalApp.Current.UserId = userId;
-                    GlobalApp.Current.initSFSClient();
-                    LoginToSfsServer(GlobalApp.Current.NodeSessionId);
-                }
 
             }
 
