@@ -61,13 +61,13 @@ namespace MonoPoker.Controllers
         }
 
         /// <summary>
-        /// Expects the main activity to be visible; GetMainActivityIfVisible's null result is not
-        /// checked here.
+        /// Expects the main activity to be visible; when GetMainActivityIfVisible returns null the
+        /// response is dropped.
         /// </summary>
         public void PrivateTableJoinResponse(bool success, int msg)
         {           
             var mainActivity = GetMainActivityIfVisible();
-            mainActivity.PrivateTableJoinResponse(success, msg);
+            mainActivity?.PrivateTableJoinResponse(success, msg);
         }
 
         #region LOBBY LIST FETCHING AND MANAGEMENT
@@ -622,14 +622,12 @@ namespace MonoPoker.Controllers
                         if (p1 != null && p1.code == 200)
                         {
                             var map = p1.data;
-                            isAntiBumHunting = map?.isAntiBumHunting;
+                            isAntiBumHunting = map?.isAntiBumHunting ?? false;
                             remark = map?.remarks;
                             blinds = map?.blinds;
                             buyin = map?.buyIn;
                         }
-                        // The cast throws when the server omits isAntiBumHunting. The catch below
-                        // then calls action a second time, again with a null flag, and that second
-                        // cast throws out of this callback.
+                        // A missing isAntiBumHunting is taken as false.
                         action.Invoke((bool)isAntiBumHunting, remark, blinds, buyin);
                     }
                     catch (Exception ex)
