@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -416,18 +418,19 @@ namespace MonoPoker.Controllers
                                                               &&!string.IsNullOrEmpty(GlobalApp.Current.handChallengeStatus.tableData.tid)
                                                               && !string.IsNullOrEmpty(GlobalApp.Current.handChallengeStatus.ldata.gv))
                                                               {
-                                                                  // Tables are matched with Contains on the room name,
-                                                                  // so the first open game whose name includes the tid
-                                                                  // receives the count.
-                                                                  if (GlobalApp.Current.OpenGames.Exists(a=>a.RoomName.Contains(GlobalApp.Current.handChallengeStatus.tableData.tid)))
+                                                                  // Tables are matched by the tid as a whole number within
+                                                                  // the room name, so tid 1 does not match a room named
+                                                                  // with 12; the first such open game receives the count.
+                                                                  var tidPattern = "(?<!\\d)" + Regex.Escape(GlobalApp.Current.handChallengeStatus.tableData.tid) + "(?!\\d)";
+                                                                  if (GlobalApp.Current.OpenGames.Exists(a=>Regex.IsMatch(a.RoomName, tidPattern)))
                                                                   {
-                                                                      var gameview = GlobalApp.Current.OpenGames.Find(a => a.RoomName.Contains(GlobalApp.Current.handChallengeStatus.tableData.tid));
+                                                                      var gameview = GlobalApp.Current.OpenGames.Find(a => Regex.IsMatch(a.RoomName, tidPattern));
                                                                         // The league big blind arrives as text and is parsed
-                                                                        // as an int; a fractional or unreadable value
+                                                                        // as a decimal; an unreadable value
                                                                         // becomes 0 and then matches only a table whose big
                                                                         // blind is 0.
-                                                                        int.TryParse(GlobalApp.Current.handChallengeStatus.ldata.bb, out int ldatabb);
-                                                                        if (gameview != null&&gameview.model.roomInfo.bigBlindDecimal== ldatabb &&gameview.model.roomInfo.ringVariant.Equals( GlobalApp.Current.handChallengeStatus.ldata.gv))
+                                                                        decimal.TryParse(GlobalApp.Current.handChallengeStatus.ldata.bb, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal ldatabb);
+                                                                        if (gameview != null&&Convert.ToDecimal(gameview.model.roomInfo.bigBlindDecimal)== ldatabb &&gameview.model.roomInfo.ringVariant.Equals( GlobalApp.Current.handChallengeStatus.ldata.gv))
                                                                       {
                                                                           LogManager.WriteToFile(LogManager.LogTags.HAND_CHALLENGE, "HandChallengeApi", "updating hand count:" + GlobalApp.Current.handChallengeStatus.tableData.count, GlobalApp.Current.handChallengeStatus.tableData.tid);
                                                                           gameview.model.IsHandChallengable = true;
@@ -628,7 +631,7 @@ namespace MonoPoker.Controllers
                             {
                                 // The view is built on another thread and Wait blocks until it is
                                 // in OpenGames, so InitiateNewGame below can find it.
-                                using (var gameModel = new GameModel())
+                                var gameModel = new GameModel();
                                 {
                                     gameModel.UpdateGameModel(sfsData, SFSGameResponseTypes.RoomInfo);
                                     gameModel.RoomName = roomName;
