@@ -71,7 +71,7 @@ namespace MonoPoker.Controllers.Popups
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            typefaceCalibri = Utility.getCalibri(activity.ApplicationContext);
+            typefaceCalibri = Utility.getCalibri(Context.ApplicationContext);
             RequestWindowFeature((int)WindowFeatures.NoTitle);
             SetContentView(Resource.Layout.BoxBuyInWarning);
             TextView closeAlert = FindViewById<TextView>(Resource.Id.btnCloseBuyPopup);
@@ -87,6 +87,23 @@ namespace MonoPoker.Controllers.Popups
             // Only the close button dismisses; back press and outside taps are ignored.
             SetCancelable(false);
             Window.SetBackgroundDrawableResource(Android.Resource.Color.Transparent);
+        }
+
+        public override void OnDetachedFromWindow()
+        {
+            base.OnDetachedFromWindow();
+            // Once this dialog leaves the screen, drop the shared references so its context can be freed.
+            lock (padlock)
+            {
+                if (currentState == this)
+                {
+                    currentState = null;
+                }
+                if (currentState == null)
+                {
+                    activity = null;
+                }
+            }
         }
 
         internal void SetMessages(string titleL, string messageL)
