@@ -846,7 +846,7 @@ namespace MonoPoker.Controllers.Popups
                 }
                 catch (Exception ex)
                 {
-                    LogManager.WriteToFile(LogManager.LogTags.BUY_IN, "btnBuyOK_Click", "Buyin popup ok button click." + ex.Message, CurrentViewModel.RoomName);
+                    LogManager.WriteToFile(LogManager.LogTags.BUY_IN, "btnBuyOK_Click", "Buyin popup ok button click." + ex.Message, ROOMNAME);
                 }
             });
         }
@@ -1116,8 +1116,9 @@ namespace MonoPoker.Controllers.Popups
                 }
             });
 
-            // The seat label is the progress plus the floor, which is the enforced last amount or
-            // else the table minimum. This must match the startLimit used to size the slider.
+            // The seat label is the progress plus the floor, which is the enforced last amount when
+            // not below the table minimum, or else the table minimum. This must match the
+            // startLimit used to size the slider.
             if (CurrentViewModel != null && !CurrentViewModel.IsTopUpOpened)
             {
                 var StartLimit = 0d;
@@ -1127,7 +1128,7 @@ namespace MonoPoker.Controllers.Popups
                 }
                 else
                 {
-                    StartLimit = CurrentViewModel.TakeSeat.enforceBuyInData.lastBuyInAmountDecimal;
+                    StartLimit = Math.Max(CurrentViewModel.TakeSeat.enforceBuyInData.lastBuyInAmountDecimal, CurrentViewModel.roomInfo.buyInLowDecimal);
                 }
 
                 context.RunOnUiThread(() =>
@@ -1191,7 +1192,7 @@ namespace MonoPoker.Controllers.Popups
                     }
                     else
                     {
-                        StartLimit = buyInFormModel.bidModel.ebd.lastBuyInAmountDecimal;
+                        StartLimit = Math.Max(buyInFormModel.bidModel.ebd.lastBuyInAmountDecimal, buyInLow);
                     }
                 }
 
