@@ -85,9 +85,8 @@ namespace MonoPoker.Controllers.Popups
                         // the remaining rows are not added.
                         txtMonths.Text = String.Join(",", item.dates.ToArray());
 
-                        // Also throws when type is null, since ToLower runs before GetImagePath
-                        // can check it.
-                        var imgurl = GetImagePath(item.type.ToLower().Trim(), Elrorio52RecModel.domain);
+                        // A null type is passed on as null, and GetImagePath treats it as empty.
+                        var imgurl = GetImagePath(item.type?.ToLower().Trim(), Elrorio52RecModel.domain);
 
                         try
                         {
