@@ -105,8 +105,14 @@ namespace MonoPoker.Controllers.Popups
                         {
                             Global.GlobalApp.Current.handChallengeStatus.status = 1;
                         }
-                        // This runs for every response, not only 200 or 1005, and reads code from
-                        // the response, so a null response throws here.
+                        if (handChallengeStatus == null)
+                        {
+                            clicked = false;
+                            Toast.MakeText(activity, "Enrollment Failed.", ToastLength.Long).Show();
+                            return;
+                        }
+                        // This runs for every non-null response, not only 200 or 1005, and reads
+                        // code from the response.
                         Global.GlobalApp.Current.handChallengeStatus.code = handChallengeStatus.code;
                         clicked = false;
                         CloseAction?.Invoke("ENROLL");
