@@ -53,10 +53,12 @@ namespace MonoPoker.Controllers.Popups
                         SubPopUpHolder.AddView(view);
                         SubPopUpHolder.Visibility = ViewStates.Visible;
 
-                        // levelName is used here without a null check, so a null name throws after
-                        // the view is already added; it is logged, but the badge and the close
-                        // click are then not set up.
-                        if (objLoyaltyLevelUpdate.levelName.ToUpper() == "ROOKIE CLUB")
+                        // A null or empty levelName falls back to the bronze badge.
+                        if (string.IsNullOrEmpty(objLoyaltyLevelUpdate.levelName))
+                        {
+                            ic_loyalty_badge.SetImageResource(Resource.Drawable.ic_bronze_club);
+                        }
+                        else if (objLoyaltyLevelUpdate.levelName.ToUpper() == "ROOKIE CLUB")
                         {
                             ic_loyalty_badge.SetImageResource(Resource.Drawable.ic_bronze_club);
                             // Rookie Club gets the "upgraded to" wording in place of "climbed up
