@@ -312,9 +312,12 @@ namespace MonoPoker.Controllers.Popups
                     // The list is already sorted, so this equals its first element; it is the
                     // default seat count for the blinds filter.
                     int ts =  listTableSize.AsEnumerable().OrderBy(p => p).FirstOrDefault();
-                    // Updates only the field; no radio button is checked here, so the on-screen
-                    // choice can differ until the user taps one.
+                    // Updates the field and checks the matching radio button so the on-screen
+                    // choice agrees with it.
                     tableSize = ts;                    
+                    int tsId = Resources.GetIdentifier("size" + ts.ToString() + "RB", "id", Context.PackageName);
+                    if (tsId != 0)
+                        tableSizeRG.Check(tsId);
                 }               
             }
             catch (Exception ex)
