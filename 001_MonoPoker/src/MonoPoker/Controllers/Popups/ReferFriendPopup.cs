@@ -49,7 +49,7 @@ public static ReferFriendPopup Instance(Activity mActivity)
         {
             lock (padlock)
             {
-                if (instance == null)
+                if (instance == null || instance.context != mActivity)
                 {
                     instance = new ReferFriendPopup(mActivity);
                 }
@@ -367,7 +367,7 @@ public static ReferFriendPopup Instance(Activity mActivity)
                                     }
                                 });
                             }
-                            else if (RAFHistoryEntityData != null && RAFHistoryEntityData.errorCode == 400)
+                            else
                             {
                                 context.RunOnUiThread(() =>
                                 {
@@ -382,6 +382,10 @@ public static ReferFriendPopup Instance(Activity mActivity)
                                     }
                                 });
                             }
+                        }
+                        else
+                        {
+                            context.RunOnUiThread(() => HideLoader());
                         }
                     },
                     (response, error) =>
