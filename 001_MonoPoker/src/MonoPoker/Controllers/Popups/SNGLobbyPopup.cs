@@ -177,17 +177,17 @@ namespace MonoPoker.Controllers.Popups
                 {
                     var winningAmounts = string.IsNullOrEmpty(objGame.winners.winningAmounts) ? new String[] { } : objGame.winners.winningAmounts.Split(',');
                     var ranks = string.IsNullOrEmpty(objGame.winners.ranks) ? new String[] { } : objGame.winners.ranks.Split(',');
-                    // rankPost has five entries, so more than four ranks, or fewer amounts than
-                    // ranks, throws here and is only logged by the outer catch.
+                    // rankPost has five entries, so ranks past the fourth reuse its last suffix,
+                    // and a rank without a matching amount is shown with an empty amount.
                     for (int i = 0; i < ranks.Length; i++)
                     {
                         if (String.IsNullOrEmpty(objGame.PrizeType))
                         {
-                            txtSNGPopupPrize.Text += ranks[i] + rankPost[i + 1] + " : " + winningAmounts[i] + "\n";
+                            txtSNGPopupPrize.Text += ranks[i] + rankPost[Math.Min(i + 1, 4)] + " : " + (i < winningAmounts.Length ? winningAmounts[i] : string.Empty) + "\n";
                         }
                         else
                         {
-                            txtSNGPopupPrize.Text += ranks[i] + rankPost[i + 1] + " : " + winningAmounts[i] + " " + objGame.PrizeType + "\n";
+                            txtSNGPopupPrize.Text += ranks[i] + rankPost[Math.Min(i + 1, 4)] + " : " + (i < winningAmounts.Length ? winningAmounts[i] : string.Empty) + " " + objGame.PrizeType + "\n";
                         }
                     }
                 }
@@ -253,7 +253,7 @@ namespace MonoPoker.Controllers.Popups
                         String[] Amounts = objGame.winners.WAmt.Split(",");
                         for (int i = 0; i < Ranks.Length; i++)
                         {
-                            txtSNGPopupPrize.Text += Ranks[i] + rankPost[i + 1] + " - " + Amounts[i] + "\n";
+                            txtSNGPopupPrize.Text += Ranks[i] + rankPost[Math.Min(i + 1, 4)] + " - " + Amounts[i] + "\n";
                         }
                     }
 
