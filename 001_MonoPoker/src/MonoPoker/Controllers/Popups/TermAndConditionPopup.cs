@@ -38,14 +38,14 @@ namespace MonoPoker.Controllers.Popups
 
         /// <summary>
         /// Returns the one shared instance, rebound each call to the given activity and flags, so
-        /// options from an earlier call never carry over. The view is built only on the first call,
-        /// with whichever activity made it.
+        /// options from an earlier call never carry over. The view is built again whenever the
+        /// activity differs from the one that built it.
         /// </summary>
         public static TermAndConditionPopup Instance(Activity mActivity, bool isSignup = false, bool isleaderboard = false, string policy="")
         {
             lock (padlock)
             {
-                if (instance == null)
+                if (instance == null || instance.context != mActivity)
                 {
                     instance = new TermAndConditionPopup(mActivity);
                 }
@@ -179,12 +179,11 @@ namespace MonoPoker.Controllers.Popups
                     (obj, error) =>
                     {
                         // On failure the popup closes as if OK were pressed, blanking the page so
-                        // stale content is not shown next time. termsoK is invoked without a null
-                        // check here.
+                        // stale content is not shown next time. termsoK is invoked only if set.
                         this.Dismiss();
                         this.termsAndConditionWebView.StopLoading();
                         this.termsAndConditionWebView.LoadUrl("about:blank");
-                        this.termsoK.Invoke();
+                        this.termsoK?.Invoke();
                     }
                     , "GetReferEarnPolicy");
             }
@@ -209,8 +208,8 @@ namespace MonoPoker.Controllers.Popups
                     headertxt.Text = "LeaderBoard";
                     headerpopup.Visibility = ViewStates.Visible;
                     llOk.Visibility = ViewStates.Gone;
-                    // Adds another handler to the cross each call, so repeated calls make one tap
-                    // close it several times and invoke termsoK more than once.
+                    // Keeps exactly one close handler on the cross, however often this is called.
+                    imgcross.Click -= LlOk_Click;
                     imgcross.Click += LlOk_Click;
                 }
             }
