@@ -347,6 +347,7 @@ namespace MonoPoker.Controllers
             }
             catch (Exception e)
             {
+                httpResponseMessage = null;
                 errorMsg = e.Message;
             }
 
@@ -524,6 +525,8 @@ namespace MonoPoker.Controllers
                             }
                         }
                     }
+                    errorMsg = "Error response code";
+                    return 1;
                 }
             }
             return flag;
