@@ -196,6 +196,8 @@ namespace MonoPoker.CustomView
                 HorizontalTextRL.Visibility = ViewStates.Visible;
                 HeadTV2.Visibility = ViewStates.Visible;
                 ValueTV2.Visibility = ViewStates.Visible;
+                HeadTV1.Visibility = ViewStates.Visible;
+                ValueTV1.Visibility = ViewStates.Visible;
 
                 if (string.IsNullOrEmpty(_headText2))
                 {
@@ -204,6 +206,7 @@ namespace MonoPoker.CustomView
                 }
                 else
                 {
+                    HeadTV2.Text = _headText2;
                     ValueTV2.Text = _valueText2;
                 }
                 if (string.IsNullOrEmpty(_headText1))
@@ -213,6 +216,7 @@ namespace MonoPoker.CustomView
                 }
                 else
                 {
+                    HeadTV1.Text = _headText1;
                     ValueTV1.Text = _valueText1;
                 }
             }
