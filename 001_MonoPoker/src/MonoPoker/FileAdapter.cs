@@ -191,8 +191,16 @@ namespace MonoPoker
             }
             catch (Exception ex)
             {
-                // Any failure is logged, and the row made so far is returned, which can be null.
+                // Any failure is logged, and the row is returned cleared so it shows no stale data.
                 LogManager.WriteToFile(LogManager.LogTags.ERROR, ex, "FileListAdapter-GetView");
+                if (_row == null)
+                {
+                    _row = FileHelper.GetLayoutInflater(this.context).Inflate(Resource.Layout.FileListRow, parent, false);
+                    _row.Tag = new FileListRowViewHolder(_row.FindViewById<TextView>(Resource.Id.textView), _row.FindViewById<ImageView>(Resource.Id.imageView), _row.FindViewById<TextView>(Resource.Id.txtFileSize));
+                }
+                _holder = (FileListRowViewHolder)_row.Tag;
+                _holder.Update(string.Empty, Resource.Drawable.doc, string.Empty);
+                _holder.isVisible(ViewStates.Visible);
             }
             return _row;
         }
