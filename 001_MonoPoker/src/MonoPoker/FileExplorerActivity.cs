@@ -42,6 +42,7 @@ namespace MonoPoker
 			builder.SetMessage(message);
 			builder.SetPositiveButton(Android.Resource.String.Ok, new EventHandler<DialogClickEventArgs>(OkAction));
 			builder.SetNegativeButton(Android.Resource.String.Cancel, new EventHandler<DialogClickEventArgs>(CancelAction));
+			builder.SetCancelable(false);
 			builder.Create();
 			builder.Show();
 			return true;
@@ -102,9 +103,8 @@ namespace MonoPoker
 					fileinfo = new System.IO.FileInfo(getPathFromURI(this, uri));
 					if (fileinfo != null && fileinfo.Exists)
 					{
-						// The extension match is exact and case-sensitive, so ".JPG" or ".PDF" is
-						// rejected here.
-						if (!extensions.Contains(fileinfo.Extension))
+						// The extension match ignores case, so ".JPG" or ".PDF" is accepted here.
+						if (!extensions.Contains(fileinfo.Extension.ToLowerInvariant()))
 						{
 							Toast.MakeText(this, "Only jpg, jpeg, png, pdf files are supported.", ToastLength.Short).Show();
 							// Reopens the system picker so the user can choose again instead of
@@ -112,7 +112,7 @@ namespace MonoPoker
 							ShowNativeExplorer();
 							return;
 						}
-						if (fileinfo.Extension.Contains("pdf"))
+						if (fileinfo.Extension.ToLowerInvariant().Contains("pdf"))
 						{
 							// 2097152 bytes = 2 * 1024 * 1024, the 2 MB limit for PDFs.
 							if (fileinfo.Length > 2097152)
@@ -167,7 +167,7 @@ namespace MonoPoker
 
 					if (FileHelper.IsFile(item))
 					{
-						if (item.Extension.Contains("pdf")) //Checking Extension using Contains because pdf file may name varies in device.
+						if (item.Extension.ToLowerInvariant().Contains("pdf")) //Checking Extension using Contains because pdf file may name varies in device.
 						{
 							// Reads the whole file into memory just to get its length, so a very
 							// large file costs its full size in memory before being rejected.
@@ -228,9 +228,9 @@ namespace MonoPoker
 			try
 			{
 				FileListView = FindViewById<ListView>(Resource.Id.fileListView);
-				// ShowAppExplorer can run more than once (after a failed native pick), and each
-				// call adds another ItemClick handler, so one tap can run FileListView_Click
-				// several times.
+				// ShowAppExplorer can run more than once (after a failed native pick), so the
+				// handler is removed before being added to keep exactly one attached.
+				FileListView.ItemClick -= FileListView_Click;
 				FileListView.ItemClick += FileListView_Click;
 
 				this.fileListAdapter = new FileAdapter(this);
@@ -257,8 +257,8 @@ namespace MonoPoker
 				foreach (var item in directoryInfo.GetFileSystemInfos().Where(item => FileHelper.IsVisible(item)))
 				{
 					// Directories are always listed so the user can navigate; files are kept only
-					// if their extension is exactly one of the allowed ones.
-					if (FileHelper.IsDirectory(item) || extensions.Contains(item.Extension))
+					// if their extension, in any case, is one of the allowed ones.
+					if (FileHelper.IsDirectory(item) || extensions.Contains(item.Extension.ToLowerInvariant()))
 						this.fileList.Add(item);
 				}
 				this.fileListAdapter.SetValues(this.fileList);
