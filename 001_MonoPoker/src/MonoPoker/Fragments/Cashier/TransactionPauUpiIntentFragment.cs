@@ -548,6 +548,7 @@ namespace MonoPoker.Fragments.Cashier
         private void RedirectUser()
         {
             loaderRun(false);
+            ClearOTPTimer();
             if (GlobalApp.Current.CashierModel != null && GlobalApp.Current.CashierModel.currentBuyChipModel != null)
             {
                 // The buy-chip model is dropped before leaving, whichever destination is chosen.
