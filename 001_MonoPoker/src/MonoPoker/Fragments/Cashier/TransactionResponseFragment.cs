@@ -559,7 +559,7 @@ namespace MonoPoker.Fragments.Cashier
                            (TransactionResponseEntity response) => {
                                // The callback may arrive off the UI thread, so all view work is
                                // marshalled to it.
-                               Activity.RunOnUiThread(() =>
+                               Activity?.RunOnUiThread(() =>
                                {
                                    try
                                    {
