@@ -59,9 +59,16 @@ namespace MonoPoker.Fragments
                     }
                     if (chkOther.Checked)
                     {
-                        // A non-numeric custom amount makes Convert.ToInt32 throw. The catch below
-                        // only logs it, so the form is already closed and no seat request is sent.
-                        CurrentViewModel.AmountOnTakeSeat = Convert.ToInt32(txtOtherAmount.Text);
+                        // A custom amount that is not a whole number is rejected with a message,
+                        // and BuyInPopUp is set so the popup can be shown again.
+                        int otherAmount;
+                        if (!int.TryParse(txtOtherAmount.Text, out otherAmount))
+                        {
+                            ShowAlertBox("Information", MsgConstant.amountBwtBuyINlowAndHighMsg, "ok", -1);
+                            CurrentViewModel.BuyInPopUp = true;
+                            return;
+                        }
+                        CurrentViewModel.AmountOnTakeSeat = otherAmount;
                     }
                     else
                     {
@@ -365,11 +372,10 @@ namespace MonoPoker.Fragments
                                 {
                                     var MyPlayerId = GlobalApp.Current.GetMyPlayerId;
                                     var Seat_id = GetSeatId(_playerDetails.playerId);
-                                    // A player without a seat ends the whole loop, so the players
-                                    // after it are not drawn and the pot and back-card steps below
-                                    // are skipped.
+                                    // A player without a seat is skipped, and the remaining players
+                                    // are still drawn.
                                     if (Seat_id <= 0)
-                                        return;
+                                        continue;
                                     string rlSeatID = "RLSeatHolder" + Seat_id;
                                     RelativeLayout rlRootCS2;
                                     int relativeId = mActivity.Resources.GetIdentifier(rlSeatID, "id", mActivity.PackageName);
