@@ -101,6 +101,9 @@ namespace MonoPoker.Tests
                 device.Phone.Command("tap btnBuyOK");
                 Assert.Contains("txtUser  TextView  \"player1\"", device.Until("txtUser  TextView  \"player1\""));
             }
+            // my cards come before my turn (a turn without them makes the app reconnect)
+            device.Phone.Command("push sfs HoleCard {\"roomName\":\"RING#5002\",\"HoleCard\":\"{\\\"holeCards\\\":[{\\\"face\\\":{\\\"text\\\":\\\"K\\\",\\\"value\\\":13},\\\"suit\\\":{\\\"text\\\":\\\"H\\\",\\\"value\\\":2}}," +
+                "{\\\"face\\\":{\\\"text\\\":\\\"10\\\",\\\"value\\\":10},\\\"suit\\\":{\\\"text\\\":\\\"S\\\",\\\"value\\\":3}}]}\"}");
             // without the grant the call reaches no receiver: my turn plays its sound
             device.Phone.Command("broadcast call-offhook");
             Assert.Contains("-- sound: raw/YourTurn", MyTurn(21));

@@ -209,6 +209,7 @@ namespace MonoPoker.Tests
         public void G2_AnAmountTypedOnTheKeypadIsTheRaiseSent()
         {
             fx.Seated();
+            fx.Deal();
             fx.Flop();
             fx.MyTurn();
             Phone.Command("tap textview_Game_KeyPad_Entry");
@@ -224,6 +225,7 @@ namespace MonoPoker.Tests
         public void G2_MaxMovesTheBetSliderAndRaiseSendsTheWholeStack()
         {
             fx.Seated();
+            fx.Deal();
             fx.MyTurn();
             var s = Phone.Command("tap textview_Footer_AllIn");
             Assert.Contains("textview_Game_KeyPad_Entry  TextView  \"140\"", s);

@@ -55,9 +55,9 @@ namespace MonoPoker.Fragments
 				   if (GlobalApp.Current != null && !GlobalApp.Current.DisableReconnection & (isFromCommand) && CurrentViewModel.IsTakeSeat && !CurrentViewModel.IsSitOutModeActive && !CurrentViewModel.IsShowPostBBMsgInNextHand && !IsHoleCardShowing())
 				   {
 					   Utilities.LogManager.WriteToFile("ForceReconnection = true");
-					   // Count >= 0 holds for any non-null list, so this branch runs whenever
-					   // ActiveHoleCards is non-null, even when it is empty.
-					   if (CurrentViewModel != null && CurrentViewModel.ActiveHoleCards != null && CurrentViewModel.ActiveHoleCards.Count >= 0)
+					   // This branch runs only when ActiveHoleCards is non-null and holds at
+					   // least one card.
+					   if (CurrentViewModel != null && CurrentViewModel.ActiveHoleCards != null && CurrentViewModel.ActiveHoleCards.Count > 0)
 					   {
 						   RemoveOtherPlayersHoleCards();
 						   ShowHoleCards(false, true);
