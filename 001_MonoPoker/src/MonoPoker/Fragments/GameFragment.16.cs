@@ -339,9 +339,9 @@ namespace MonoPoker.Fragments
                     else
                     {
                         // The server sends literal backslash-n sequences; these become <br> tags
-                        // for the alert's HTML text. A null sttMsg throws here, and the outer
-                        // catch only logs it.
-                        string Msg = CurrentViewModel.sttMsg;
+                        // for the alert's HTML text. A null sttMsg is treated as empty, so no
+                        // alert is shown.
+                        string Msg = CurrentViewModel.sttMsg ?? string.Empty;
                         Msg = Msg.Replace("\\n", "<br>");
                         if (!string.IsNullOrEmpty(Msg))
                         {
