@@ -285,6 +285,12 @@ namespace MonoPoker.Fragments
                         }
                     });
                 }
+                else if (nextCard1 != null)
+                {
+                    nextCard1.Enabled = false;
+                    nextCard1.Dispose();
+                    nextCard1 = null;
+                }
             };
         }
         /// <summary>
