@@ -528,6 +528,7 @@ namespace MonoPoker.Fragments
 
                 if (mediaPlayer != null)
                 {
+                    var previousPlayer = mediaPlayer;
                     // Each case replaces mediaPlayer with a new instance from MediaPlayer.Create,
                     // which prepares the raw resource. RAISE, BET and ALLIN share one sound.
                     switch (Action.ToUpper())
@@ -578,6 +579,7 @@ namespace MonoPoker.Fragments
                             // in mediaPlayer.
                             return;
                     }
+                    previousPlayer.Release();
                     // MediaPlayer.Create returns null when the resource cannot be prepared.
                     if (mediaPlayer != null)
                     {
