@@ -649,7 +649,7 @@ namespace MonoPoker.Fragments
                     // here.
                     displayPot = CurrentViewModel.SplitCasePotList;
                     LogManager.WriteToFile(LogManager.LogTags.POTINFO, "PotInfoForMultiRunExecute", "Displaying pots:" + (displayPot != null ? displayPot.Count : 0).ToString(), CurrentViewModel.RoomName);
-                    if (displayPot != null && displayPot.Count > 0)
+                    if (LLPotWrapper != null && displayPot != null && displayPot.Count > 0)
                     {
                         // Same five-per-row rule as PotInfoExecute. Up to five pots, every pot
                         // whose amount is not zero is drawn in one row.
