@@ -124,6 +124,8 @@ namespace MonoPoker.Fragments
                                             {
                                                 mActivity.RunOnUiThread(() =>
                                                 {
+                                                    try
+                                                    {
                                                     // Expiry hides the discard UI, zeroes both the
                                                     // entity time and CpTime, sends an automatic discard
                                                     // if the player is seated, active and has not yet
@@ -217,6 +219,11 @@ namespace MonoPoker.Fragments
                                                         RLDiscardTimerCircle.Visibility = ViewStates.Visible;
                                                         txtDiscardTimer.Text = CurrentViewModel.CpTime.ToString();
                                                         pbPlayerTimerYellow.Progress = CurrentViewModel.CpTime;
+                                                    }
+                                                    }
+                                                    catch (System.Exception ex)
+                                                    {
+                                                        LogManager.WriteToFile(LogManager.LogTags.CRAZY_PINEAPPLE, ex, "OnCpTime");
                                                     }
 
                                                 });
