@@ -370,7 +370,7 @@ namespace MonoPoker.Fragments
 
                 // The money-bag icon is shown only when promotion data arrived and money-bag is
                 // enabled. Any other result hides it.
-                if ((CurrentViewModel.promotionData != null) && (CurrentViewModel.promotionData.respData != null) && (CurrentViewModel.promotionData.respData.moneyBagData.isEnable))
+                if ((CurrentViewModel.promotionData != null) && (CurrentViewModel.promotionData.respData != null) && (CurrentViewModel.promotionData.respData.moneyBagData != null) && (CurrentViewModel.promotionData.respData.moneyBagData.isEnable))
                 {
                     ShowMoneyBagIcon(true);
                 }
