@@ -698,6 +698,10 @@ namespace MonoPoker.Fragments
                                 rlTableCardHP2.Visibility = ViewStates.Visible;
                             if (rlTableCardHP3 != null)
                                 rlTableCardHP3.Visibility = ViewStates.Visible;
+                            if (rlMultiRunCard2 != null && tempCC.Length > 4)
+                                rlMultiRunCard2.Visibility = ViewStates.Visible;
+                            if (rlMultiRunCard1 != null && tempCC.Length > 6)
+                                rlMultiRunCard1.Visibility = ViewStates.Visible;
                         }
 
                     }
