@@ -390,6 +390,7 @@ namespace MonoPoker.Fragments
                                                 }
                                             }
                                         };
+                                        ShowContestList(currentList);
                                     }, false);
 
                                 }
@@ -400,6 +401,14 @@ namespace MonoPoker.Fragments
                                 }
 
                             }
+                            else
+                            {
+                                ShowNoContestList();
+                            }
+                        }
+                        else
+                        {
+                            ShowNoContestList();
                         }
                     }
                     catch (System.Exception ex)
@@ -480,6 +489,26 @@ namespace MonoPoker.Fragments
             {
                 LogManager.WriteToFile(LogManager.LogTags.GAMEAREA, ex, $"{nameof(CallingContestApiData)}");
             }
+        }
+
+        private void ShowNoContestList()
+        {
+            ShowContestList(new List<ContestInGameAreaModel>()
+            {
+                new ContestInGameAreaModel()
+                {
+                    ContestName = "No Contest Available",
+                    isRegistered = true,
+                    Chalange = new List<ContestChalange>()
+                    {
+                        new ContestChalange() { Progress = 1 },
+                        new ContestChalange() { Progress = 1 },
+                        new ContestChalange() { Progress = 1 },
+                        new ContestChalange() { Progress = 1 },
+                        new ContestChalange() { Progress = 1 }
+                    }
+                }
+            });
         }
 
         private void ShowContestList(List<ContestInGameAreaModel> objList)
