@@ -129,6 +129,8 @@ namespace MonoPoker.Fragments
                                                 break;
                                         }
 
+                                        valueColorCode = CardThemeColor.color.ToString();
+
                                         int RLWholeCardID = mActivity.Resources.GetIdentifier(WholeCards, "id", mActivity.PackageName);
                                         // The hole-card row inside the seat is made visible before
                                         // the individual card views are filled in.
