@@ -295,7 +295,7 @@ namespace MonoPoker.Fragments
             {
                 // Invalid contest data clears the stored hand count and its view, so a stale
                 // counter never stays on screen.
-                CurrentViewModel.ResetHandCountData();
+                CurrentViewModel?.ResetHandCountData();
                 ResetHandCount();
             }
             if (isValidData && GlobalApp.Current.handChallengeStatus.ldata.mtt != 1)

@@ -146,7 +146,7 @@ namespace MonoPoker.Fragments
                  {
                      // Runs on the UI thread because it changes views; the join button, the hand
                      // counter and the toast are all hidden together.
-                     CurrentViewModel.ResetHandCountData();
+                     CurrentViewModel?.ResetHandCountData();
                      RLJoinTablebtn.Visibility = ViewStates.Gone;
                      handcountLL.Visibility = ViewStates.Gone;
                      _CloseHandChallengeToast();
