@@ -639,6 +639,7 @@ namespace MonoPoker.Fragments
                         move_anim.Animation = null;
                         move_anim.ClearAnimation();
                         move_anim.Visibility = ViewStates.Invisible;
+                        BB_Stack(localSeatId, false);
                     }
 
                 }
