@@ -625,6 +625,7 @@ namespace MonoPoker.Fragments
                     // Closing disposes the timer first, then removes the view, brings back the
                     // bounty display and shows BBJ again. This undoes what UserAdminMessage hid.
                     DisposeAdminMsgTimer();
+                    CurrentViewModel.GameAreaUserAdminTimerCounter = 0;
                     // The holder is checked for null because closing can be requested whether or
                     // not the popup was ever created.
                     if (UserAdminmsgPopUpHolder != null)
