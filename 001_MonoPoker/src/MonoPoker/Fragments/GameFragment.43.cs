@@ -119,9 +119,12 @@ namespace MonoPoker.Fragments
                                     if (txtBlindMinLeft != null && txtBlindSecLeft != null)
                                     {
                                         // Any next-blind text still showing is hidden on each
-                                        // tick. This is why the announcement below uses its own
-                                        // 3-second hide.
-                                        HideNextBlindMsg();
+                                        // tick unless a toast is showing. This is why the
+                                        // announcement below uses its own 3-second hide.
+                                        if (CurrentViewModel.toastEntity == null || string.IsNullOrEmpty(CurrentViewModel.toastEntity.msg))
+                                        {
+                                            HideNextBlindMsg();
+                                        }
                                         Utilities.LogManager.WriteToFile(Utilities.LogManager.LogTags.MTT_BLIND_LEVEL, "OnBlindInfo", "update time on UI", CurrentViewModel.RoomName);
                                         txtBlindMinLeft.Text = string.Format("{0:00}", min);
                                         txtBlindSecLeft.Text = string.Format("{0:00}", sec);
