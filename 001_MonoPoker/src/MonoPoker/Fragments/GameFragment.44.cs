@@ -115,7 +115,7 @@ namespace MonoPoker.Fragments
                                 else
                                 {
                                     txtHeader.Text = mActivity.Resources.GetString(Resource.String.BuyInBal);
-                                    balance = CurrentViewModel.ReentryChipinfo.Freeroll.Value;
+                                    balance = CurrentViewModel.ReentryChipinfo.Freeroll.GetValueOrDefault();
                                 }
                                 txtBalance.SetText(balance.ToString().ToIndianFormat(), TextView.BufferType.Spannable);
 
@@ -429,6 +429,7 @@ namespace MonoPoker.Fragments
                                 txtReEntryTimer.Text = reEntryChips.countDown.ToString();
                                 // One-second interval. The timer is held on the view model so that
                                 // DisposeBuyInTimer and the expiry path can stop it.
+                                CurrentViewModel.DisposeBuyInTimer();
                                 CurrentViewModel.buyInTimer = new System.Timers.Timer(1000);
                                 CurrentViewModel.buyInTimer.Enabled = true;
                                 CurrentViewModel.buyInTimer.Elapsed += (o, l) => ReEntryBuyInTimer_Elapsed(o, l, reEntryTimerState);
