@@ -259,7 +259,7 @@ namespace MonoPoker.Fragments
                                 {
                                     // A card gets an animation entry only when no card in cardList
                                     // matches both its face and its suit text.
-                                    if (CurrentViewModel.cardList.Where(c => cCard.face.text.Equals(c.face.text) && cCard.suit.text.Equals(c.suit.text)).Count() == 0)
+                                    if (CurrentViewModel.cardList == null || CurrentViewModel.cardList.Where(c => cCard.face.text.Equals(c.face.text) && cCard.suit.text.Equals(c.suit.text)).Count() == 0)
                                     {
                                         // Positions are mapped in reverse. Position 0 gives
                                         // tableCardMR5 and position 4 gives tableCardMR1. IndexOf
@@ -287,7 +287,7 @@ namespace MonoPoker.Fragments
                             {
                                 foreach (var cCard in CurrentViewModel.CommunityCards)
                                 {
-                                    if (CurrentViewModel.cardList.Where(c => cCard.face.text.Equals(c.face.text) && cCard.suit.text.Equals(c.suit.text)).Count() == 0)
+                                    if (CurrentViewModel.cardList == null || CurrentViewModel.cardList.Where(c => cCard.face.text.Equals(c.face.text) && cCard.suit.text.Equals(c.suit.text)).Count() == 0)
                                     {
                                         // Position 0 maps to tableCard1 and position 4 maps to
                                         // tableCard5.
@@ -312,7 +312,7 @@ namespace MonoPoker.Fragments
                         {
                             foreach (var cCard in CurrentViewModel.CommunityCards)
                             {
-                                if (CurrentViewModel.cardList.Where(c => cCard.face.text.Equals(c.face.text) && cCard.suit.text.Equals(c.suit.text)).Count() == 0)
+                                if (CurrentViewModel.cardList == null || CurrentViewModel.cardList.Where(c => cCard.face.text.Equals(c.face.text) && cCard.suit.text.Equals(c.suit.text)).Count() == 0)
                                 {
                                     var cardIndex = CurrentViewModel.CommunityCards.ToList().IndexOf(cCard) + 1;
                                     var animCard = new AnimEntity()
@@ -375,7 +375,7 @@ namespace MonoPoker.Fragments
                                 // Stays empty when the winner has no ranking entry. In that case
                                 // no hole cards are animated for that player.
                                 List<Card> cards = new List<Card>();
-                                if (CurrentViewModel.playerRankingList.Any(a => a.playerId == winner.playerId))
+                                if (CurrentViewModel.playerRankingList != null && CurrentViewModel.playerRankingList.Any(a => a.playerId == winner.playerId))
                                 {
                                     foreach (var player in CurrentViewModel.playerRankingList)
                                     {
@@ -550,10 +550,16 @@ namespace MonoPoker.Fragments
                             CurrentViewModel.WinnerTimer.AutoReset = false;
                             CurrentViewModel.WinnerTimer.Elapsed += ((a, b) =>
                             {
-                                // This callback has no try/catch of its own. An exception here is
-                                // not caught by the outer handler, which has already returned.
+                                // The outer handler has already returned, so this callback catches
+                                // and logs its own exceptions.
                                 mActivity.RunOnUiThread(() =>
                                 {
+                                    try
+                                    {
+                                    if (CurrentViewModel == null)
+                                    {
+                                        return;
+                                    }
                                     LogManager.WriteToFile(LogManager.LogTags.WINNERINFO, "WinnerExecute", $"Winning started.", this.CurrentViewModel.RoomName);
                                     if (CurrentViewModel.PotList != null && CurrentViewModel.PotList.Count > 0)
                                     {
@@ -595,6 +601,11 @@ namespace MonoPoker.Fragments
                                         ShowRank(Constants.RankAnimName.RANKNAME);
                                     }
                                     CurrentViewModel.DisposeWinnerTimer();
+                                    }
+                                    catch (System.Exception ex)
+                                    {
+                                        LogManager.WriteToFile(LogManager.LogTags.WINNERINFO, ex, $"WinnerExecute roomName: {this.CurrentViewModel?.RoomName} WinnerTimer.Elapsed");
+                                    }
                                 });
                             });
                         }
