@@ -302,8 +302,7 @@ namespace MonoPoker.Fragments.Kyc
         }
 
         /// <summary>
-        /// This runs on a timer thread, so the UI calls made here go through the subclass overrides
-        /// without passing to the UI thread.
+        /// This runs on a timer thread, so the UI calls made here are passed to the UI thread.
         /// </summary>
         void SixtySec_timer_Elapsed(object sender, ElapsedEventArgs e)
         {
@@ -316,8 +315,11 @@ namespace MonoPoker.Fragments.Kyc
                 isApiTimeout = true;
                 Utilities.LogManager.WriteToFile(LogTags.MYPROFILE, "NodeSocketEvent", "Socket callback removed.", "BaseKYCFragment");
                 NodeSocket.Instance.NodeSocketEvent = null;
-                Hideloader();
-                ShowCustomToast("Upload time out,please try again.", "");
+                Activity?.RunOnUiThread(() =>
+                {
+                    Hideloader();
+                    ShowCustomToast("Upload time out,please try again.", "");
+                });
             }
         }
 
@@ -356,10 +358,13 @@ namespace MonoPoker.Fragments.Kyc
                 Dispose20SecTimer();
                 Utilities.LogManager.WriteToFile(LogTags.MYPROFILE, "NodeSocketEvent", "Socket callback removed.", "BaseKYCFragment");
                 NodeSocket.Instance.NodeSocketEvent = null;
-                Hideloader();
-                // After 20 seconds with no verdict, the status flags are refreshed with false
-                // instead of showing an error.
-                UpdateFlagStatus(false);
+                Activity?.RunOnUiThread(() =>
+                {
+                    Hideloader();
+                    // After 20 seconds with no verdict, the status flags are refreshed with false
+                    // instead of showing an error.
+                    UpdateFlagStatus(false);
+                });
             }
         }
 
