@@ -184,7 +184,7 @@ namespace MonoPoker.Fragments.Logins
 
 		internal override void OnSFSError(string msg)
 		{
-			((LoginActivity)activity.Target)?.RunOnUiThread(() =>
+			((LoginActivity)activity?.Target)?.RunOnUiThread(() =>
 			{
 				try
 				{
