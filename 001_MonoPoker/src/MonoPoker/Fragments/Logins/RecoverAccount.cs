@@ -220,10 +220,7 @@ namespace MonoPoker.Fragments.Logins
         {
             try
             {
-                // Re-enables the controls before the request is even sent, so the disabled state
-                // set by the click handler lasts only until this call; the callbacks below do not
-                // restore the controls themselves.
-                SetUIControls();
+                // The controls stay disabled until the callbacks below restore them.
                 ForgotPasswordUserInfo objForgotPassInfo = new ForgotPasswordUserInfo();
                 //Check screen state
                 if (otpViewType != OtpViewType.OTPLogin)
@@ -240,11 +237,12 @@ namespace MonoPoker.Fragments.Logins
                     };
                     TokenHandler.Current.MakePostCallForm(objForgotPassInfo, objnew, (obj) =>
                     {
+                        SetUIControls();
                         if (obj != null && obj.code == 200)
                         {
                             ErrorText = string.Empty;
                             objForgotPassInfo = obj;
-                            ((LoginActivity)activity.Target).MoveToSetPassword(objForgotPassInfo, OtpViewType.RecoverPassword);
+                            ((LoginActivity)activity?.Target)?.MoveToSetPassword(objForgotPassInfo, OtpViewType.RecoverPassword);
                         }
                         else
                         {
@@ -253,6 +251,7 @@ namespace MonoPoker.Fragments.Logins
                         }
                     }, (obj, errormsg) =>
                     {
+                        SetUIControls();
                         txtforgetpassResult.SetTextColor(Color.Red);
                         // The message is chosen in order: the server's message, then the transport
                         // error text, then a generic fallback.
@@ -274,6 +273,7 @@ namespace MonoPoker.Fragments.Logins
                     };
                     TokenHandler.Current.MakePostCallForm(objForgotPassInfo, objOTP, (obj) =>
                     {
+                        SetUIControls();
                         // The OTP flow needs somewhere to send the code, so a 200 response with
                         // neither a mobile nor an e-mail is treated as a failure. The check reads
                         // obj.data directly, so a 200 response without a data object is not
@@ -288,7 +288,7 @@ namespace MonoPoker.Fragments.Logins
                             // after the server confirms a contact; the recover flow leaves it
                             // untouched.
                             Global.GlobalApp.Current.Username = value.Trim();
-                            ((LoginActivity)activity.Target).MoveToSetPasswordLogin(objForgotPassInfo, OtpViewType.OTPLogin);
+                            ((LoginActivity)activity?.Target)?.MoveToSetPasswordLogin(objForgotPassInfo, OtpViewType.OTPLogin);
                         }
                         else
                         {
@@ -299,6 +299,7 @@ namespace MonoPoker.Fragments.Logins
                         }
                     }, (obj, errormsg) =>
                    {
+                       SetUIControls();
                        txtforgetpassResult.SetTextColor(Color.Red);
                        ErrorText = (obj != null && (!string.IsNullOrEmpty(obj.message))) ? obj.message : (string.IsNullOrEmpty(errormsg)) ? "Some error occurred, please try again." : errormsg;
                    }, "GetRecoverAccountInfo");
@@ -406,7 +407,7 @@ namespace MonoPoker.Fragments.Logins
         /// </summary>
         internal override void OnSFSError(string msg)
         {
-            ((LoginActivity)activity.Target)?.RunOnUiThread(() =>
+            ((LoginActivity)activity?.Target)?.RunOnUiThread(() =>
             {
                 try
                 {
