@@ -176,13 +176,13 @@ namespace MonoPoker.Fragments.Logins
                     !string.IsNullOrEmpty(userRecoverAccountInfo.data.mobile)) ||
                     !string.IsNullOrEmpty(userRecoverAccountInfo.data.email))
                 {
-                    string userName = userRecoverAccountInfo.data.userName;
+                    string userName = userRecoverAccountInfo.data.userName ?? string.Empty;
                     if (userName.Length >= 2)
                     {
                         string maskUsername = new string('*', userName.Length - 2);
                         UserNameText = "Username : " + userName.Substring(0, 2) + maskUsername;
                     }
-                    else
+                    else if (userName.Length == 1)
                     {
                         string maskusername = new string('*', 1);
                         UserNameText = "Username : " + userName.Substring(0, 1) + maskusername;
@@ -336,13 +336,16 @@ namespace MonoPoker.Fragments.Logins
 
                             // RecoverPassword goes to reset-code entry. Every other non-login view
                             // type goes to the new-mobile path, which also receives the view type.
+                            var loginActivity = activity?.Target as LoginActivity;
+                            if (loginActivity == null)
+                                return;
                             if (Otpviewtype == OtpViewType.RecoverPassword)
                             {
-                                ((LoginActivity)activity.Target).MoveToRecoverOtpVerifyForgotPass(obj, otpRequest);
+                                loginActivity.MoveToRecoverOtpVerifyForgotPass(obj, otpRequest);
                             }
                             else
                             {
-                                ((LoginActivity)activity.Target).OtpForNewMobileForgotPass(obj, Otpviewtype, otpRequest);
+                                loginActivity.OtpForNewMobileForgotPass(obj, Otpviewtype, otpRequest);
                             }
                         }
                         else
@@ -416,12 +419,18 @@ namespace MonoPoker.Fragments.Logins
                     }
 
                     obj.data.otprequest = sendotpto;
-                    ((LoginActivity)activity.Target).OtpForLoginWithOtp(obj, Otpviewtype,null);
+                    ((LoginActivity)activity?.Target)?.OtpForLoginWithOtp(obj, Otpviewtype,null);
 
+                }
+                else
+                {
+                    SetUIControls();
+                    ErrorText = obj != null && !string.IsNullOrEmpty(obj.message) ? obj.message : "Some error occurred, please try again.";
                 }
 
             }, (obj, errormsg) =>
             {
+                SetUIControls();
                 txtOtpResult.SetTextColor(Color.Red);
                 ErrorText = obj != null && !string.IsNullOrEmpty(obj.message) ? obj.message : string.IsNullOrEmpty(errormsg) ?
                             "Some error occurred, please try again." : errormsg;
