@@ -429,6 +429,11 @@ namespace MonoPoker.Fragments.Logins
         protected void OTPTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             var _time = DateTime.Now;
+            var loginActivity = (LoginActivity)activity?.Target;
+            if (loginActivity == null)
+            {
+                return;
+            }
             // The timer raises Elapsed on a thread-pool thread, so every view update below goes
             // through RunOnUiThread. Until the deadline passes, each one-second tick shows the
             // time left.
@@ -436,7 +441,7 @@ namespace MonoPoker.Fragments.Logins
             {
                 TimeSpan ts = otpTimeoutTime - DateTime.Now;
 
-                ((LoginActivity)activity.Target).RunOnUiThread(() =>
+                loginActivity.RunOnUiThread(() =>
                 {
                     // Only the Minutes and Seconds parts are shown, so any whole hours in the span
                     // are dropped. With a 4-minute expiry, the first tick after start shows
@@ -448,7 +453,7 @@ namespace MonoPoker.Fragments.Logins
             }
             else
             {
-                ((LoginActivity)activity.Target).RunOnUiThread(() =>
+                loginActivity.RunOnUiThread(() =>
                 {
                     txtOtpTimer.Text = "00:00";
                     ClearOTPTimer();
@@ -606,6 +611,11 @@ namespace MonoPoker.Fragments.Logins
         public override void OnDestroy()
         {
             base.OnDestroy();
+            if (OTPTimer != null)
+            {
+                OTPTimer.Dispose();
+                OTPTimer = null;
+            }
             activity = null;
         }
 
@@ -620,7 +630,7 @@ namespace MonoPoker.Fragments.Logins
         /// </summary>
         internal override void OnSFSError(string msg)
         {
-            ((LoginActivity)activity.Target)?.RunOnUiThread(() =>
+            ((LoginActivity)activity?.Target)?.RunOnUiThread(() =>
             {
                 try
                 {
