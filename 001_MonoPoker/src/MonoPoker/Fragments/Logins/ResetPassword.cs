@@ -157,12 +157,18 @@ namespace MonoPoker.Fragments.Logins
                 {
                     try
                     {
-                        // Only a 200 code counts as success. Any other non-null reply leaves the
-                        // form locked and shows no message, because neither callback resets it.
+                        // Only a 200 code counts as success. Any other reply unlocks the form and
+                        // shows the server's message, or a generic one if it sent none.
                         if (obj != null && obj.code == 200)
                         {
                             objForgotPassVerifyOTP = obj;
                             ((LoginActivity)activity.Target)?.ShowPasswordChangeSuccessfullForgotPass(objForgotPassVerifyOTP);
+                        }
+                        else
+                        {
+                            txtforgetpassResult.SetTextColor(Color.Red);
+                            SetClickables(true);
+                            ErrorText = (obj != null && !string.IsNullOrEmpty(obj.message)) ? obj.message : "Some error occurred, please try again.";
                         }
                     }
                     catch (Exception ex)
@@ -320,7 +326,7 @@ namespace MonoPoker.Fragments.Logins
         /// </summary>
         internal override void OnSFSError(string msg)
         {
-            ((LoginActivity)activity.Target)?.RunOnUiThread(() =>
+            ((LoginActivity)activity?.Target)?.RunOnUiThread(() =>
             {
                 try
                 {
