@@ -481,6 +481,7 @@ namespace MonoPoker.Fragments.Logins
                     else
                     {
                         SetClickables(true);
+                        ResendBtnEnable(true);
                         progressBar.Visibility = ViewStates.Gone;
                         ErrorText = obj != null && !string.IsNullOrEmpty(obj.message) ? obj.message : "Some error occurred, please try again.";
                     }
@@ -488,6 +489,7 @@ namespace MonoPoker.Fragments.Logins
                 {
                     ErrorText = obj != null && !string.IsNullOrEmpty(obj.message) ? obj.message : string.IsNullOrEmpty(errormsg) ? "Some error occurred, please try again." : errormsg;
                     SetClickables(true);
+                    ResendBtnEnable(true);
                     progressBar.Visibility = ViewStates.Gone;
                 }), "ReSendOTP");
             }
@@ -536,6 +538,7 @@ namespace MonoPoker.Fragments.Logins
                     else
                     {
                         SetClickables(true);
+                        ResendBtnEnable(true);
                         progressBar.Visibility = ViewStates.Gone;
                         ErrorText = obj != null && !string.IsNullOrEmpty(obj.message) ? obj.message : "Some error occurred, please try again.";
                     }
@@ -543,6 +546,7 @@ namespace MonoPoker.Fragments.Logins
                 {
                     ErrorText = obj != null && !string.IsNullOrEmpty(obj.message) ? obj.message : string.IsNullOrEmpty(errormsg) ? "Some error occurred, please try again." : errormsg;
                     SetClickables(true);
+                    ResendBtnEnable(true);
                     progressBar.Visibility = ViewStates.Gone;
                 }), "ReSendOTP");
             }
@@ -559,7 +563,7 @@ namespace MonoPoker.Fragments.Logins
             if (DateTime.Compare(DateTime.Now, otpTimeoutTime) <= 0)
             {
                 TimeSpan ts = otpTimeoutTime - DateTime.Now;
-                ((Activity)activity.Target).RunOnUiThread(new Action(() =>
+                ((Activity)activity?.Target)?.RunOnUiThread(new Action(() =>
                 {
                     // Only the Minutes and Seconds parts of the TimeSpan are shown. A remaining
                     // span of 4m07.6s shows "04:07", but any whole hours would be dropped, so
@@ -569,7 +573,7 @@ namespace MonoPoker.Fragments.Logins
             }
             else
             {
-                ((Activity)activity.Target).RunOnUiThread(new Action(() =>
+                ((Activity)activity?.Target)?.RunOnUiThread(new Action(() =>
                 {
                     txtVerifyOtpTimer.Text = "00:00";
                     ClearOTPTimer();
@@ -758,6 +762,7 @@ namespace MonoPoker.Fragments.Logins
         public override void OnDestroy()
         {
             base.OnDestroy();
+            ClearOTPTimer();
             activity = null;
         }
 
@@ -774,7 +779,7 @@ namespace MonoPoker.Fragments.Logins
         /// </summary>
         internal override void OnSFSError(string msg)
         {
-            ((Activity)activity.Target)?.RunOnUiThread(new Action(() =>
+            ((Activity)activity?.Target)?.RunOnUiThread(new Action(() =>
             {
                 try
                 {
