@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -219,6 +220,11 @@ namespace MonoPoker.Fragments
                             Toast.MakeText(activity, "Please enter custom pot %.", ToastLength.Short).Show();
                             return;
                         }
+                        for (int i = 0; i < editTextsPercentage.Length; i++)
+                        {
+                            if (editTextsPercentage[i].Enabled && editTextsPercentage[i].Visibility == ViewStates.Visible)
+                                OnCustomPotDone(editTextsPercentage[i], i);
+                        }
 
                         //// Save PreFlopData
                         UserPrefrences.customBetPreFlop = new CustomBetPreFlop();
@@ -376,7 +382,7 @@ namespace MonoPoker.Fragments
 
                     // The multiplier is matched by the double's printed form. A value with no
                     // entry gives -1.
-                    index = Array.IndexOf(blindMultiplierArray, BBCV.Value.ToString());
+                    index = Array.IndexOf(blindMultiplierArray, BBCV.Value.ToString(CultureInfo.InvariantCulture));
                     ((spinnerBetOptionPercentage[indexKey].Adapter as SpinnerAdaptor)).setSelection(index);
                 }
             }
@@ -389,7 +395,7 @@ namespace MonoPoker.Fragments
                     // from preFlopBetOptionBBArray.
                     int index = Array.IndexOf(Constants.preFlopBetOptionSBArray, "Small Blind");
                     ((spinnerBetOption[indexKey].Adapter as SpinnerAdaptor)).setSelection(index);
-                    index = Array.IndexOf(blindMultiplierArray, SBCV.Value.ToString());
+                    index = Array.IndexOf(blindMultiplierArray, SBCV.Value.ToString(CultureInfo.InvariantCulture));
                     ((spinnerBetOptionPercentage[indexKey].Adapter as SpinnerAdaptor)).setSelection(index);
                 }
             }
@@ -521,7 +527,7 @@ namespace MonoPoker.Fragments
                     ((spinnerBetOption[indexKey].Adapter as SpinnerAdaptor)).setSelection(index);
 
                     // For Showing Customed Text
-                    index = Array.IndexOf(blindMultiplierArray, BBCV.Value.ToString());
+                    index = Array.IndexOf(blindMultiplierArray, BBCV.Value.ToString(CultureInfo.InvariantCulture));
                     // The multiplier row only becomes visible for SB and BB slots. Other kinds
                     // leave it as laid out.
                     spinnerBetOptionPercentage[indexKey].SetSelection(index, false);
@@ -540,7 +546,7 @@ namespace MonoPoker.Fragments
                     ((spinnerBetOption[indexKey].Adapter as SpinnerAdaptor)).setSelection(index);
 
                     // For Showing Customed Text
-                    index = Array.IndexOf(blindMultiplierArray, SBCV.Value.ToString());
+                    index = Array.IndexOf(blindMultiplierArray, SBCV.Value.ToString(CultureInfo.InvariantCulture));
                     spinnerBetOptionPercentage[indexKey].SetSelection(index, false);
                     rlBetOptionPercentage[indexKey].Visibility = ViewStates.Visible;
                     ((spinnerBetOptionPercentage[indexKey].Adapter as SpinnerAdaptor)).setSelection(index);
@@ -826,8 +832,8 @@ namespace MonoPoker.Fragments
             editTextsPercentage[2].SetFilters(new IInputFilter[] { new InputFilterMinMax(1, 150) });
             editTextsPercentage[3].SetFilters(new IInputFilter[] { new InputFilterMinMax(1, 150) });
 
-            // The custom value is committed only on the keyboard's Done action with non-empty
-            // text. Typing alone does not change any state.
+            // The custom value is committed on the keyboard's Done action with non-empty
+            // text, or by Apply. Typing alone does not change any state.
             editTextsPercentage[0].EditorAction += (object sender, TextView.EditorActionEventArgs args) => {
                 if (args.ActionId == ImeAction.Done)
                 {
@@ -1137,17 +1143,18 @@ namespace MonoPoker.Fragments
         }
 
         /// <summary>
-        /// A multiplier pick always writes into BB, even when the slot's first spinner is "Small
-        /// Blind". ClearAtPosition removes any SB entry for that slot first.
+        /// A multiplier pick writes into SB when the slot's first spinner is "Small Blind", and into
+        /// BB otherwise. ClearAtPosition removes the slot's previous entry first.
         /// </summary>
         private void SetPreFlopOptionOnSecSpinner(int index, int position)
         {
             ClearAtPosition(position, true);
+            Dictionary<int, double> blind = Constants.preFlopBetOptionBBArray[spinnerBetOption[position].SelectedItemPosition] == "Small Blind" ? SB : BB;
 
-            if (!BB.ContainsKey(position))
-                BB.Add(position, float.Parse(blindMultiplierArray[index]));
+            if (!blind.ContainsKey(position))
+                blind.Add(position, float.Parse(blindMultiplierArray[index], CultureInfo.InvariantCulture));
             else
-                BB[position] = float.Parse(blindMultiplierArray[index]);
+                blind[position] = float.Parse(blindMultiplierArray[index], CultureInfo.InvariantCulture);
             if (!DispTextPreFlop.ContainsKey(position))
             {
                 DispTextPreFlop.Add(position, blindMultiplierArray[index] + "x");
@@ -1216,8 +1223,7 @@ namespace MonoPoker.Fragments
                 editTextsPercentage[position].RequestFocusFromTouch();
                 editTextsPercentage[position].RequestFocus();
                 editTextsPercentage[position].FocusableInTouchMode = true;
-                // Cleared so the Apply check blocks saving until a value is entered and confirmed
-                // with Done.
+                // Cleared so the Apply check blocks saving until a value is entered.
                 editTextsPercentage[position].Text = string.Empty;
                 ChangeAlphaSpinnerSelectText(relView, 0);
                 InputMethodManager inputMethodManager = (InputMethodManager)this.activity?.GetSystemService(Context.InputMethodService);
