@@ -1984,6 +1984,7 @@ namespace MonoPoker
                                             if ((blind.Trim()) == (blinds.Trim()))
                                             {
                                                 item.UserAdminMessage(adminMessageEntity.adminMsg, adminMessageEntity.act_nam, adminMessageEntity.act_val);
+                                                break;
                                             }
                                         }
                                     }
