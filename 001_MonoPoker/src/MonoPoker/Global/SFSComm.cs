@@ -1006,7 +1006,7 @@ namespace MonoPoker.Global
 
                                         }
 
-                                        MonoPoker.Utilities.LogManager.WriteToFile(LogManager.LogTags.SFSCOMM, strCmd, "******* rooms" + rooms[i] + "*******  alreadyjoinedConfigNames" + alreadyjoinedConfigNames[i], "SFSCOMM");
+                                        MonoPoker.Utilities.LogManager.WriteToFile(LogManager.LogTags.SFSCOMM, strCmd, "******* rooms" + rooms[i] + "*******  alreadyjoinedConfigNames" + configName, "SFSCOMM");
                                         GlobalApp.Current.listRoomNameGameType.Add(multiRoom);
                                     }
                                 }
@@ -1210,8 +1210,8 @@ namespace MonoPoker.Global
 
                             MonoPoker.Utilities.LogManager.WriteToFile(LogManager.LogTags.ROOMLIST, "OnExtensionResponse", string.Format("roomnamesarray:{0},stakesArray:{1},playernamesarray:{2}", String.Join("@", roomNamesArray), String.Join("@", stakesArray), String.Join("@", playerNamesArray)), "SFSComm");
                             int count = 0;
-                            // Each per-room array is read at the room's index, so each must have
-                            // at least as many '#' parts as there are room names.
+                            // Each per-room array is read at the room's index. A room with no
+                            // matching '#' part gets an empty list.
                             foreach (string roomNameData in roomNamesArray)
                             {
                                 string[] roomNameSplit = roomNameData.Split('$');
@@ -1219,9 +1219,9 @@ namespace MonoPoker.Global
                                 {
                                     RoomName = roomNameSplit[0],
                                     IsVacant = roomNameSplit[1] == "true" ? true : false,
-                                    RoomUsers = playerNamesArray[count].Split(',').ToList(),
-                                    AvgStakes = stakesArray[count].Split(',').ToList(),
-                                    waitListCount = waitListArray[count].Split(',').ToList()
+                                    RoomUsers = count < playerNamesArray.Length ? playerNamesArray[count].Split(',').ToList() : new List<string>(),
+                                    AvgStakes = count < stakesArray.Length ? stakesArray[count].Split(',').ToList() : new List<string>(),
+                                    waitListCount = count < waitListArray.Length ? waitListArray[count].Split(',').ToList() : new List<string>()
                                 };
                                 roomListItemModels.Add(roomListItemModel);
                                 count++;
