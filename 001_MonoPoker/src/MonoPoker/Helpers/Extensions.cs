@@ -56,6 +56,7 @@ namespace MonoPoker.Helpers
             {
                 LogManager.WriteToFile(LogManager.LogTags.ERROR, ex, "Extensions-ToConcurrentList");
                 list.Dispose();
+                list = new BlockingCollection<T>();
             }
             return list;
         }
@@ -208,7 +209,8 @@ namespace MonoPoker.Helpers
                             }
                             iteration++;
                         }
-
+                        else
+                            return defaultValue;
                     }
                     // If the value is present but is not "true" or "false", TryParse writes false
                     // into defaultValue, so false is returned whatever default was passed.
