@@ -24,8 +24,12 @@ namespace MonoPoker.Helpers
         {
             try
             {
-                // Non-numeric text or int overflow throws and so rejects the edit.
-                int input = int.Parse(dest.ToString().Insert(dstart, source.ToString()));
+                // Non-numeric text or int overflow throws and so rejects the edit. Deleting every
+                // digit is kept, so the field can be cleared and typed again.
+                string result = dest.ToString().Remove(dstart, dend - dstart).Insert(dstart, source.ToString());
+                if (result.Length == 0)
+                    return null;
+                int input = int.Parse(result);
                 // Null keeps the edit and the empty string below discards it. Every partial value
                 // must be in range, so with min 10 a first digit 5 is refused.
                 if (IsInRange(_min, _max, input))
