@@ -179,6 +179,13 @@ namespace MonoPoker
             // internal handler list, so that every Click subscriber can be removed without holding
             // a reference to each delegate.
             var f = typeof(FrameLayout).GetField("EventClick", BindingFlags.NonPublic | BindingFlags.Static);
+            if (f == null)
+            {
+                // Android views keep no such key, so the click listener is cleared on the view
+                // itself, which detaches every Click handler at once.
+                b.SetOnClickListener(null);
+                return;
+            }
             object eventClickObject = f.GetValue(b);
 
             // Reads the non-public Events property of the runtime type of b, which is the
