@@ -597,7 +597,7 @@ namespace MonoPoker
 						SNGLobbyPopup.Instance.UpdateRegisterdPlayers();
 					}
 				}
-				catch (Java.Lang.Exception ex)
+				catch (Exception ex)
 				{
 					LogManager.WriteToFile(LogManager.LogTags.LOBBY, ex, "GetRoomDetails()");
 				}
