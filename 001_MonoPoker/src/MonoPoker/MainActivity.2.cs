@@ -224,10 +224,9 @@ namespace MonoPoker
                                 RunOnUiThread(() =>
                                 {
                                     llFreeRollinner.Visibility = ViewStates.Visible;
-                                    // Unlike the check at startup, this reads
-                                    // lobbyfilter.cashFilter without null checks, so a null filter
-                                    // throws here.
-                                    if (GlobalApp.Current.lobbyfilter.cashFilter.lvs)
+                                    // Like the check at startup, a missing filter at either level
+                                    // shows the view.
+                                    if (GlobalApp.Current.lobbyfilter != null && GlobalApp.Current.lobbyfilter.cashFilter != null && GlobalApp.Current.lobbyfilter.cashFilter.lvs)
                                     {
                                         fbView.Visibility = ViewStates.Gone;
                                     }
