@@ -112,6 +112,8 @@ namespace MonoPoker
                     }
                 }, (res, error) =>
                 {
+                    HideLoaders();
+                    txtLeaderBoard.Enabled = true;
                     // This uses the same message as the empty case, so the user cannot tell a
                     // failed request from an empty list.
                     ShowAlertBox("", "LeaderBoard not found please try after sometime!", "ok");
@@ -277,8 +279,9 @@ namespace MonoPoker
                 }
                 else
                 {
-                    // On the collapse path the button disabled in txtLeaderBoard_Click is not
+                    // On the collapse path the button disabled in txtLeaderBoard_Click is
                     // re-enabled here.
+                    txtLeaderBoard.Enabled = true;
                     ResetOuterPanel(string.Empty);
 
                     RunOnUiThread(() =>
