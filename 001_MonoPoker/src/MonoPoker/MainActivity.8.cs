@@ -164,13 +164,21 @@ namespace MonoPoker
                     frameLayoutEmailHandHistory.Visibility = ViewStates.Gone;
                 }
 
-                // This block runs after either branch. It shows the frame and adds a new
-                // EmailHandHistoryFragment under the same tag.
-                frameLayoutEmailHandHistory.Visibility = ViewStates.Visible;
-                emailHandHistoryFragment = new EmailHandHistoryFragment();
-                var trans = SupportFragmentManager.BeginTransaction();
-                trans.Add(Resource.Id.frameLayoutEmailHandHistory, emailHandHistoryFragment, "emailHandHistorySetttingFragment");
-                trans.Commit();
+                // This block runs only when the panel is open. It shows the frame and adds a new
+                // EmailHandHistoryFragment under the tag in place of the one added before, whose
+                // frame may belong to an earlier settings view.
+                if (relativeLayoutRequestEmailHandHistory.Visibility == ViewStates.Visible)
+                {
+                    frameLayoutEmailHandHistory.Visibility = ViewStates.Visible;
+                    var trans = SupportFragmentManager.BeginTransaction();
+                    if (emailHandHistoryFragment != null)
+                    {
+                        trans.Remove(emailHandHistoryFragment);
+                    }
+                    emailHandHistoryFragment = new EmailHandHistoryFragment();
+                    trans.Add(Resource.Id.frameLayoutEmailHandHistory, emailHandHistoryFragment, "emailHandHistorySetttingFragment");
+                    trans.Commit();
+                }
                 ImmersiveMode();
             }
             catch(Exception ex)
@@ -493,6 +501,7 @@ namespace MonoPoker
                                 else
                                 {
                                     btnRabbitTransfer.Enabled = true;
+                                    btnRabbitTransfer.Alpha = 1.0f;
                                     btnRabbitTransfer.SetBackgroundResource(Resource.Drawable.buttontrans);
                                     btnRabbitTransfer.SetTextColor(Color.ParseColor("#ffffff"));
                                 }
@@ -698,8 +707,12 @@ namespace MonoPoker
                 {
                     
                     CloseAll();
-                    settingBetOptions = new SettingBetOptions(this);
                     var trans = SupportFragmentManager.BeginTransaction();
+                    if (settingBetOptions != null)
+                    {
+                        trans.Remove(settingBetOptions);
+                    }
+                    settingBetOptions = new SettingBetOptions(this);
                     trans.Add(Resource.Id.flBetOptions, settingBetOptions);
                     trans.Commit();
                     imgBetOptions.SetImageResource(Resource.Drawable.preference_arrow_down_new);
