@@ -25,7 +25,7 @@ namespace MonoPoker
 
         public new void Dispose()
         {
-            ((IDisposable)this).Dispose();
+            base.Dispose();
         }
 
         void ViewTreeObserver.IOnGlobalLayoutListener.OnGlobalLayout()
