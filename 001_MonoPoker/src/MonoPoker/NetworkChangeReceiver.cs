@@ -64,7 +64,7 @@ namespace MonoPoker
                                 }
                                 else if (activeNetwork[i].TypeName.ToUpper() == "MOBILE")
                                 {
-                                    mobileNetworkType = GetSubNetworkTypeOfMobile(activeNetwork[i].Subtype);
+                                    mobileNetworkType = GetSubNetworkType();
                                 }
                                 else
                                 {
