@@ -29,7 +29,7 @@ namespace MonoPoker.PG
         private static CardTypeInfo[] _cardTypeInfo = new CardTypeInfo[]
         {
                 new CardTypeInfo ("^4(026|17500|405|508|844|91[37])", "(\\d{1,4})",16,3, MonoPoker.PG.CardType.visaelectron,true),                //visaelectron
-                new CardTypeInfo ("^(508[500-999]|60[6985-7984]|60[8001-8500]|65[2150-3149]|8[17200-20199])", "(\\d{1,4})",16,3,MonoPoker.PG.CardType.rupay, true),//rupay (IRIN BIN)
+                new CardTypeInfo ("^(508[5-9]\\d{2}|60698[5-9]|60699\\d|607[0-8]\\d{2}|6079[0-7]\\d|60798[0-4]|60800[1-9]|6080[1-9]\\d|608[1-4]\\d{2}|608500|6521[5-9]\\d|652[2-9]\\d{2}|6530\\d{2}|6531[0-4]\\d|817[2-9]\\d{2}|81[89]\\d{3}|820[01]\\d{2})", "(\\d{1,4})",16,3,MonoPoker.PG.CardType.rupay, true),//rupay (IRIN BIN)
                 new CardTypeInfo ("^(5(018|0[23]|[68])|6(39|7))", "(\\d{1,4})",19,3, MonoPoker.PG.CardType.maestro,true),//maestro (IRIN BIN)
                 new CardTypeInfo ("^(4)", "(\\d{1,4})",16,3, MonoPoker.PG.CardType.VISA,true),
                 new CardTypeInfo ("^5[1-5]", "(\\d{1,4})",16,3, MonoPoker.PG.CardType.Master,true),
