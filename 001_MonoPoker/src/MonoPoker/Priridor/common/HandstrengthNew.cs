@@ -106,6 +106,12 @@ namespace MonoPoker.Priridor.common
                         eachsuitl = 3;
                     }
 
+                    // A suited A-2-3-4-5 counts the ace low and is a straight flush.
+                    if (sul.Any(c => c.face.value == 14) && new[] { 2, 3, 4, 5 }.All(v => sul.Any(c => c.face.value == v)))
+                    {
+                        return string.Format("Straight Flush");
+                    }
+
                     for (int j = 0; j < eachsuitl; j++)
                     {
                         int ll = 1;
@@ -199,6 +205,7 @@ namespace MonoPoker.Priridor.common
             {
                 if (g.Count() == 3)
                 {
+                    rr |= ll;
                     ll = true;
                 }
 
@@ -264,7 +271,7 @@ namespace MonoPoker.Priridor.common
                     {
                         // This changes value on the shared Card objects, not on copies, so later
                         // checks see 1 wherever the aces were not set back. They are set back to
-                        // 14 only on the path at line 721.
+                        // 14 before a straight is returned or three of a kind is checked.
                         each.face.value = 1;
                     }
                 }
@@ -288,6 +295,14 @@ namespace MonoPoker.Priridor.common
 
                         if (total == 5)
                         {
+                            foreach (Card ace in slist)
+                            {
+                                if (ace.face.value == 1)
+                                {
+                                    ace.face.value = 14;
+                                }
+                            }
+
                             return string.Format("Straight");
                         }
                     }
