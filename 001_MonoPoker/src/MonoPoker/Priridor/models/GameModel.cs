@@ -2512,7 +2512,7 @@ namespace MonoPoker.Priridor.models
                         if (seatJson["folded"] != null)
                         {
                             currSeat.folded = bool.Parse(seatJson["folded"].ToString());
-                            this.FoldedPlayers.AddOrUpdate(localSeatId, currSeat.folded, (key, oldValue) => true);
+                            this.FoldedPlayers.AddOrUpdate(localSeatId, currSeat.folded, (key, oldValue) => currSeat.folded);
                         }
                         if (seatJson["allIn"] != null)
                         {
