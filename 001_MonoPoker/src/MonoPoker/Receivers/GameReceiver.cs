@@ -18,7 +18,7 @@ namespace MonoPoker.Receivers
         {
 
             // Cast with "as", so gameActivity is null if no GameActivity is current, and the
-            // Invoke below then throws.
+            // bundle is then ignored.
             GameActivity gameActivity = GameApplication.Current.GameActivity as GameActivity;
             // Phone-state broadcasts are ignored; every other action is treated as a game bundle.
             if (!intent.Action.Equals("android.intent.action.PHONE_STATE"))
@@ -26,7 +26,7 @@ namespace MonoPoker.Receivers
                 Bundle bundle = intent.GetBundleExtra("BROADCAST_GAMEBUNDLE");
                 string methodName = string.Empty;
                 string roomId = string.Empty;
-                if (bundle != null && !bundle.IsEmpty)
+                if (bundle != null && !bundle.IsEmpty && gameActivity != null)
                 {
                     if (!string.IsNullOrEmpty(bundle.GetString("METHOD_TO_EXECUTE")))
                     {
