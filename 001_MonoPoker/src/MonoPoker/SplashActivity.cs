@@ -934,6 +934,7 @@ namespace MonoPoker
                 LogManager.WriteToFile(LogManager.LogTags.SPLASH, "downloadUpdates", $"Downloaded start {url} downloadId:{GlobalApp.Current.downloadId}");
 
                 long runningTime = 0;
+                long lastBytesDownloaded = -1;
                 long timeout = 60000;
 
                 int ticker = 1000;
@@ -984,6 +985,12 @@ namespace MonoPoker
                                     case DownloadStatus.Running:
 
                                         LogManager.WriteToFile(LogManager.LogTags.SPLASH, "downloadUpdates", "Download running.");
+                                        var bytesSoFar = c.GetLong(c.GetColumnIndex(DownloadManager.ColumnBytesDownloadedSoFar));
+                                        if (bytesSoFar > lastBytesDownloaded)
+                                        {
+                                            lastBytesDownloaded = bytesSoFar;
+                                            runningTime = 0;
+                                        }
                                         if (runningTime >= timeout)
                                         {
                                             LogManager.WriteToFile(LogManager.LogTags.SPLASH, "downloadUpdates", "Timeout.");
