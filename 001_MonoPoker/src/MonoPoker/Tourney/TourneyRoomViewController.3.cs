@@ -305,10 +305,8 @@ namespace MonoPoker.Tourney
                     txtMTTPopUpRebuyInfo.Click     += txtMTTPopUpRebuyInfo_Click;
                     txtMTTPopUpTourneyInfo.Click   += txtMTTPopUpTourneyInfo_Click;
 
-                    // Unlike the rebuy check below, this line reads MttInfo.Mttinfo without a null
-                    // check. A missing MttInfo throws here, and the catch only logs it, so the
-                    // popup is never shown.
-                    if (currentTourneyModel.MttInfo.Mttinfo.isBountyTourney)
+                    // Like the rebuy check below, a missing MttInfo hides the bounty tab.
+                    if (currentTourneyModel.MttInfo != null && currentTourneyModel.MttInfo.Mttinfo.isBountyTourney)
                     {
                         txtMTTPopUpBountyInfo.Visibility = ViewStates.Visible;
                     }
@@ -502,14 +500,15 @@ namespace MonoPoker.Tourney
             img_scroll_down_PlayerRegistered_r.Click += (a, b) =>
             {
                 ShowMttlobbyPopupLoader();
-                // The page index is changed before the request is sent, and there is no lower or
-                // upper bound here. Scrolling up from page 1 requests page 0.
+                // The page index is changed before the request is sent, and there is no upper
+                // bound here. Scrolling up stops at page 1.
                 currentTourneyModel.CurrentPageIndex++;
                 TourneyLobbyController.Current.RequestRankListPerPage(currentTourneyModel.RoomName, currentTourneyModel.CurrentPageIndex);
             };
 
             img_scroll_up_PlayerRegistered_r.Click += (a, b) =>
             {
+                if (currentTourneyModel.CurrentPageIndex <= 1) return;
                 ShowMttlobbyPopupLoader();
                 currentTourneyModel.CurrentPageIndex--;
                 TourneyLobbyController.Current.RequestRankListPerPage(currentTourneyModel.RoomName, currentTourneyModel.CurrentPageIndex);
