@@ -125,8 +125,9 @@ namespace MonoPoker.Tourney
                         this.txtMTTPopUpTourneyStart.Text = Utility.ParseTourneyDate(currentTourneyModel.MttInfo.Mttinfo.mtst);
                         txtMTTPopUpRegistrationStart.Text = Utility.ParseTourneyDate(currentTourneyModel.MttInfo.Mttinfo.rgst);
 
-                        // This handler is added on every call without being removed, so repeated
-                        // calls subscribe txtRegisterNow_Click more than once.
+                        // Any earlier subscription is removed first, so repeated calls keep a
+                        // single txtRegisterNow_Click subscription.
+                        this.txtRegisterNow.Click -= this.txtRegisterNow_Click;
                         this.txtRegisterNow.Click += this.txtRegisterNow_Click;
 
                         tblMTTPopUpMinPlayer.Visibility = ViewStates.Gone;
