@@ -65,10 +65,9 @@ namespace MonoPoker.Tourney
             if (currentTourneyModel.MttInfo.Mttinfo.isSpecificPlayerBounty)
             {
                 List<MttSpecificBountyPlayers> lstMttBC = new List<MttSpecificBountyPlayers>();
-                // This is read before the null checks on the next line, so a null
-                // MttSpecificBountyPlayersInfo throws here. The checks below never get to guard
-                // it.
-                lstMttBC = currentTourneyModel.MttSpecificBountyPlayersInfo.MttSpecificBountyPlayerInfo.mttSpecificBountyList;
+                // This is read before the null checks on the next line, so a missing level
+                // leaves it null here and the checks below skip it.
+                lstMttBC = currentTourneyModel.MttSpecificBountyPlayersInfo?.MttSpecificBountyPlayerInfo?.mttSpecificBountyList;
                 if (currentTourneyModel != null && currentTourneyModel.MttSpecificBountyPlayersInfo != null && currentTourneyModel.MttSpecificBountyPlayersInfo.MttSpecificBountyPlayerInfo != null && lstMttBC.Count > 0)
                 {
                     int bountyOnPlayer = 0;
@@ -545,6 +544,7 @@ namespace MonoPoker.Tourney
                                 img_scroll_down_PlayerRegistered.SetCompoundDrawablesRelativeWithIntrinsicBounds(null, null, context.Resources.GetDrawable(Resource.Drawable.btn_callpopupbottomarrow_disabled), null);
                                 img_scroll_down_PlayerRegistered.SetTextColor(Color.ParseColor("#808080"));
                                 PageNo = PageNo - 1;
+                                RequestPrizeStructurteListPerPage();
                                 return;
                             }
                             else
@@ -586,6 +586,7 @@ namespace MonoPoker.Tourney
                                 img_scroll_down_PlayerRegistered.SetCompoundDrawablesRelativeWithIntrinsicBounds(null, null, context.Resources.GetDrawable(Resource.Drawable.btn_callpopupbottomarrow_disabled), null);
                                 img_scroll_down_PlayerRegistered.SetTextColor(Color.ParseColor("#808080"));
                                 PageNo = PageNo - 1;
+                                RequestPrizeStructurteListPerPage();
                                 return;
                             }
                             else
