@@ -357,8 +357,9 @@ namespace MonoPoker.Tourney
                         SetRegisterButtonLabel(currentTourneyModel.IsAlreadyRegistered);
 
                         // If the registration popup is open, the whole lobby is left after the
-                        // response. HideMTT clears currentTourneyModel, yet the line below still
-                        // reads it. If that read throws, the catch logs the exception.
+                        // response. HideMTT clears currentTourneyModel, so the response code is
+                        // read before it runs.
+                        int regCode = currentTourneyModel.MttReg.Code;
                         if (isTourneyRegistrationPopUpVisible == true)
                         {
                             HideMTT();
@@ -366,7 +367,7 @@ namespace MonoPoker.Tourney
 
                         // Code 210 leaves the registration popup open. ShowMessageWithCode answers
                         // that code with the responsible gaming popup.
-                        if (hideRegistrationPopup != null && currentTourneyModel.MttReg.Code != 210)
+                        if (hideRegistrationPopup != null && regCode != 210)
                         {
                             hideRegistrationPopup();
                         }
