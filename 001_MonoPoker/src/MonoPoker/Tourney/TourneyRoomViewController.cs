@@ -240,9 +240,9 @@ namespace MonoPoker.Tourney
             context = currentContext;
             currentTourneyRoomName = roomName;
             currentTourneyConfigId = configId;
-            // Find returns null when no open game has this configId, and reading .Model on that
-            // throws before the null check below can run.
-            currentTourneyModel = GlobalApp.Current.OpenTourneyGames.Find(a => a.configId == currentTourneyConfigId).Model;
+            // Find returns null when no open game has this configId; the model then stays null
+            // and the check below ends setup.
+            currentTourneyModel = GlobalApp.Current.OpenTourneyGames.Find(a => a.configId == currentTourneyConfigId)?.Model;
             // Fonts load before the validity return so that later popups built on this instance
             // have typefaces even when this call stops early.
             ExtractFont();
@@ -291,10 +291,9 @@ namespace MonoPoker.Tourney
         public void ShowMTTRegistrationPopup()
         {
             List<mtt.MttRank> mttRankList = new List<mtt.MttRank>();
-            // The condition checks MttStatus but then reads MttRanks, so a null MttRanks throws
-            // here.
+            // The condition checks MttStatus and MttRanks before reading the rank list.
             if (currentTourneyModel != null && currentTourneyModel.MttStatus != null &&
-                currentTourneyModel.MttRanks.MttRankinfo != null)
+                currentTourneyModel.MttRanks != null && currentTourneyModel.MttRanks.MttRankinfo != null)
             {
                 mttRankList = currentTourneyModel.MttRanks.MttRankinfo.mttRanks;
             }
