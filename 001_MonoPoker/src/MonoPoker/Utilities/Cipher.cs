@@ -78,8 +78,8 @@ namespace MonoPoker.Utilities
                     using (var srDecrypt = new StreamReader(csDecrypt))
                         plaintext = srDecrypt.ReadToEnd();
 
-                    // Round-trips the text through Encoding.Default and then UTF-8.
-                    byte[] b = System.Text.Encoding.Default.GetBytes(plaintext);
+                    // Round-trips the text through UTF-8.
+                    byte[] b = System.Text.Encoding.UTF8.GetBytes(plaintext);
                     plaintext = System.Text.Encoding.UTF8.GetString(b);
                 }
             }
