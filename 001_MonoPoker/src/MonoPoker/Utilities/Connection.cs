@@ -44,14 +44,14 @@ namespace MonoPoker.Utilities
         }
 
         /// <summary>
-        /// This checks MySelf only when smartfox exists and is not connected; in every other case
-        /// it returns false.
+        /// This checks MySelf whenever smartfox exists, connected or not (a lost connection clears
+        /// MySelf); only when smartfox is missing it returns false.
         /// </summary>
         public bool IsMySelfNull
         {
             get
             {
-                if (!IsSmartFoxNull && !IsSmartFoxConnected)
+                if (!IsSmartFoxNull)
                 {
                     if (GlobalApp.Current.sfsclient.smartfox.MySelf == null)
                         return true;
