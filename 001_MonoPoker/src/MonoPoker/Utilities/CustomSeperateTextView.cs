@@ -44,6 +44,7 @@ namespace MonoPoker.Utilities
             this.Text = Text;
             this.FontSize = fontSize;
             RequestLayout();
+            Invalidate();
         }
 
         private float cornerRadius = 5;
