@@ -243,12 +243,13 @@ namespace MonoPoker.Utilities
                         await fusedLocationProviderClient.RequestLocationUpdatesAsync(mLocationRequest, locationCallback, null);
                     }
                 }
-                if (getLastLocation != null && gPSTracker != null)
+                if (timer == null && gPSTracker != null)
                 {
                     getLastLocation = new GetLastLocationTimer(gPSTracker);
                     timer = new Java.Util.Timer();
                     timer.Schedule(getLastLocation, ONE_MINUTE);
-                    getLastLocation.LocationUpdated = GotLocation;
+                    // The timer task runs on a timer thread, so the result is passed to the UI thread.
+                    getLastLocation.LocationUpdated = location => parentActivity.RunOnUiThread(() => GotLocation(location));
                 }
             }
             catch (Exception ex)
@@ -283,14 +284,17 @@ namespace MonoPoker.Utilities
 
                 // The global address stores latitude and longitude as strings taken from the
                 // geocoded address, not from the raw fix.
-                GlobalApp.Current.address = new AddressEntity()
+                if (address != null)
                 {
-                    lat = address.Latitude.ToString(),
-                    lang = address.Longitude.ToString(),
-                    state = address.AdminArea,
-                    country = address.CountryName,
-                    city = address.Locality
-                };
+                    GlobalApp.Current.address = new AddressEntity()
+                    {
+                        lat = address.Latitude.ToString(),
+                        lang = address.Longitude.ToString(),
+                        state = address.AdminArea,
+                        country = address.CountryName,
+                        city = address.Locality
+                    };
+                }
 
                 DisplayAddress(address, location);
             }
