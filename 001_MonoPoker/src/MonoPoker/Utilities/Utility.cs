@@ -445,7 +445,8 @@ namespace MonoPoker.Utilities
                 }
 
                 // A round trip slower than 500 ms is treated as too slow to trust, so another sync
-                // is requested. The time from this slow reply is still applied below.
+                // is requested. The time from this slow reply is still applied below, unless the
+                // five-minute wait has made it stale.
                 if (responsetime > 500)
                 {
                     count++;
@@ -456,6 +457,7 @@ namespace MonoPoker.Utilities
                     {
                         count = 0;
                         await Task.Delay(300000);
+                        serverDateTime = string.Empty;
                     }
                     // This passes true, so the request only goes out if serverTimer is still null
                     // at that point. Once the ticking timer exists, a slow reply triggers no
@@ -1543,7 +1545,7 @@ namespace MonoPoker.Utilities
                         };
 
                             // Only the first prefix is really tried, because both the success path
-                            // and the NumberFormatException path return.
+                            // and the FormatException path return.
                             foreach (string contentUriPrefix in contentUriPrefixesToTry)
                             {
                                 try
@@ -1552,7 +1554,7 @@ namespace MonoPoker.Utilities
                                             Android.Net.Uri.Parse(contentUriPrefix), long.Parse(filename));
                                     return getDataColumn(context, contentUri, null, null);
                                 }
-                                catch (Java.Lang.NumberFormatException)
+                                catch (System.FormatException)
                                 {
                                     // String.Replace is literal, so these "^" patterns only match
                                     // text that actually contains "^".
@@ -1580,7 +1582,7 @@ namespace MonoPoker.Utilities
                             contentUri = ContentUris.WithAppendedId(
                                 Android.Net.Uri.Parse("content://downloads/public_downloads"), long.Parse(id));
                         }
-                        catch (Java.Lang.NumberFormatException)
+                        catch (System.FormatException)
                         {
                         }
 
