@@ -62,7 +62,7 @@ namespace Android.Views
     public enum SoundEffects { Click = 0 }
     [Flags] public enum WindowFeatures { OptionsPanel = 0, NoTitle = 1, Progress = 2, ActionBar = 8, ActionBarOverlay = 9, ContentTransitions = 12 }
 
-    public interface IViewParent
+    public interface IViewParent : Android.Runtime.IJavaObject
     {
         IViewParent Parent { get; }
         void RequestLayout();

@@ -1,3 +1,4 @@
+using Java.Interop;
 using Android.Views.Animations;
 
 namespace MonoPoker.Utilities
@@ -12,8 +13,8 @@ namespace MonoPoker.Utilities
         {
             // Measures at full width and natural height so the target height is known before the
             // view is shown.
-            v.Measure(Android.Views.ViewGroup.LayoutParams.MatchParent,
-                           Android.Views.ViewGroup.LayoutParams.WrapContent);
+            v.Measure(Android.Views.View.MeasureSpec.MakeMeasureSpec(v.Parent.JavaCast<Android.Views.View>().Width, Android.Views.MeasureSpecMode.Exactly),
+                           Android.Views.View.MeasureSpec.MakeMeasureSpec(0, Android.Views.MeasureSpecMode.Unspecified));
             int targetHeight = v.MeasuredHeight;
             // Starts at 1 rather than 0, since a height of 0 can stop the view from being laid
             // out.
