@@ -151,11 +151,11 @@ namespace Poker.Priridor.common
             if (HandStrengthArray.Length != 0)
             {
                 // Royal needs a flush and a five-card run that ends on an ace.
-                if (isFlush(this.HandStrengthArray) && isRoyalStrightFlush(this.HandStrengthArray))
+                if (isFlush(this.HandStrengthArray) && isRoyalStrightFlush(flushSuitCards(this.HandStrengthArray)))
                 {
                     this.handStrgthMsg = "You have royal flush";
                 }
-                else if (isFlush(this.HandStrengthArray) && this.isStraightFlush(this.HandStrengthArray))
+                else if (isFlush(this.HandStrengthArray) && this.isStraightFlush(flushSuitCards(this.HandStrengthArray)))
                 {
                     this.handStrgthMsg = "You have straight flush";
                 }
@@ -164,12 +164,15 @@ namespace Poker.Priridor.common
                 }
                 else if (this.calCulateFullHouse(HandStrengthArray))
                 {
+                    this.handStrgthMsg = "You have full house";
                 }
                 else if (isFlush(this.HandStrengthArray))
                 {
+                    this.handStrgthMsg = "You have flush";
                 }
                 else if (isStraight(this.HandStrengthArray))
                 {
+                    this.handStrgthMsg = "You have straight";
                 }
                 else if (this.calCulateThreeKind(HandStrengthArray))
                 {
@@ -186,6 +189,13 @@ namespace Poker.Priridor.common
                     this.calCulateHighCard(HandStrengthArray);
                 }
             }
+        }
+        /// <summary>
+        /// Keeps, in the given order, only the cards of a suit that has five or more cards.
+        /// </summary>
+        private Card[] flushSuitCards(Card[] allCards)
+        {
+            return allCards.Where(c => allCards.Count(d => d.suit.text == c.suit.text) >= 5).ToArray();
         }
         /// <summary>
         /// Counts cards per suit; five or more of one suit counts as a flush.
@@ -388,7 +398,7 @@ namespace Poker.Priridor.common
                 if (++prev != card.face.value)
                 {
                     if (count >= 4)
-                        break;
+                        return false;
                     else
                     {
                         count = 0;
@@ -472,7 +482,7 @@ namespace Poker.Priridor.common
             ArrayList AKArrList = new ArrayList();
             for (int i = allCards.Length - 1; i > 0; i--)
             {
-                Card check = allCards[0];
+                Card check = allCards[i];
                 Card currCard = allCards[i - 1];
                 if (check.face.value == 14)
                 {
