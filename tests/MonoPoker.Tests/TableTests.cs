@@ -94,6 +94,7 @@ namespace MonoPoker.Tests
         }
 
         static Card C(int face, int suit) => new Card { face = new Face { value = face }, suit = new Suit { value = suit } };
+        static Card C(int face, string suit) => new Card { face = new Face { value = face }, suit = new Suit { text = suit } };
 
         [Fact]
         public void HandStrengthNamesAPocketPairAndAFlushOnTheBoard()
@@ -102,6 +103,16 @@ namespace MonoPoker.Tests
             var flush = new HandstrengthNew().CalculateHandStrength(new[] { C(2, 3), C(9, 3) },
                 new[] { C(4, 3), C(11, 3), C(6, 3), C(13, 1), C(5, 2) });
             Assert.Contains("lush", flush);
+            // two sets of three make a full house, a suited A-2-3-4-5 is a straight flush, and an ace
+            // counted low for a straight is an ace again afterwards
+            Assert.Equal("Full House", new HandstrengthNew().CalculateHandStrength(new[] { C(9, "H"), C(9, "S") },
+                new[] { C(9, "D"), C(4, "C"), C(4, "H"), C(4, "S"), C(13, "D") }));
+            Assert.Equal("Straight Flush", new HandstrengthNew().CalculateHandStrength(new[] { C(14, "H"), C(2, "H") },
+                new[] { C(3, "H"), C(4, "H"), C(5, "H"), C(9, "S"), C(13, "D") }));
+            var ace = C(14, "H");
+            Assert.Equal("Straight", new HandstrengthNew().CalculateHandStrength(new[] { ace, C(2, "S") },
+                new[] { C(3, "D"), C(4, "C"), C(5, "H"), C(9, "S"), C(8, "D") }));
+            Assert.Equal(14, ace.face.value);
         }
 
         [Fact]
