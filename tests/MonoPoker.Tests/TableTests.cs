@@ -217,6 +217,26 @@ namespace MonoPoker.Tests
         }
 
         [Fact]
+        public void G2_ATurnOnAFreshSeatWithoutMyCardsMakesTheAppFetchTheTableAgain()
+        {
+            fx.Seated();
+            // sit anew, so the table's hand holds no cards of mine yet
+            Phone.Command("tap button_Menu");
+            Phone.Command("tap hdCgExitTable");
+            Phone.Command("tap imgCloseRoom");
+            fx.Until("== MainActivity ==", 5);
+            fx.AtTable();
+            Phone.Command("tap rlSitHere");
+            Phone.Command("tap btnBuyOK");
+            Assert.Contains("txtUser  TextView  \"player1\"", fx.Until("txtUser  TextView  \"player1\""));
+            // my turn comes but my cards never did: the app logs in again and rejoins the table
+            var s = fx.MyTurn() + fx.Until("sfs: player1 user.getUserSettings", 10);
+            Assert.Contains("sfs: player1 user.getUserSettings", s);
+            fx.Until("game.clientready", 10);
+            fx.Until("txtUser  TextView  \"player1\"", 5);
+        }
+
+        [Fact]
         public void G2_AnAmountTypedOnTheKeypadIsTheRaiseSent()
         {
             fx.Seated();
