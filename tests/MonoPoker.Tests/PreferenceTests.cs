@@ -154,6 +154,9 @@ namespace MonoPoker.Tests
             s = Phone.Command("tap bu_apply");
             Assert.Contains("\"New bet setting have been applied\"", s);
             Sent(ref s, "sfs: player1 user.saveUserSettings {\"keys\":[{\"keyName\":\"APP_PRE_FLOP_BUTTON1\"");
+            // the typed 25 is what is saved and shown, though Done was never pressed on the keyboard
+            Assert.Contains("{\"keyName\":\"APP_POST_FLOP_BUTTON1\",\"keyValue\":\"Custom#25\"", s);
+            Assert.Contains("tf_set_on_button_1  TextView  \"25%\"", s);
             Assert.Contains("bu_apply  Button  [disabled]", Phone.Screen());
         }
 
