@@ -124,6 +124,25 @@ namespace MonoPoker.Tests
             Phone.Command("tap txtFreeRollOuter");
         }
 
+        [Fact]
+        public void L5_SortingByBuyInOrdersTheTablesByTheirBuyIn()
+        {
+            // Hold'em's buy-ins: 10/20 from 800, 5/10 from 400, 1/2 from 80; highest first when descending
+            Phone.Command("tap fbFilter");
+            Phone.Command("tap radioButton_SortByBuyIn");
+            Phone.Command("tap chkDes_cash");
+            var s = Phone.Command("tap btnApply");
+            Assert.Contains("lvCashFreerollRooms  ListView  [rows: 4]", s);
+            int high = s.IndexOf("txtRoomName  TextView  \"NL Hold'em 10/20\""), mid = s.IndexOf("txtRoomName  TextView  \"NL Hold'em 5/10\""), low = s.IndexOf("txtRoomName  TextView  \"NL Hold'em 1/2\"");
+            Assert.True(high >= 0 && high < mid && mid < low, s);
+
+            // back to the default sort (blinds, ascending) for the tests after this one
+            Phone.Command("tap fbFilter");
+            Phone.Command("tap radioButton_SortByBlinds");
+            s = Phone.Command("tap btnApply");
+            Assert.True(s.IndexOf("\"NL Hold'em 1/2\"") < s.IndexOf("\"NL Hold'em 10/20\""), s);
+        }
+
         /// <summary>Creates a private table (after a look at another variant's stakes) with 6 seats picked (the offered stake; Omaha's 2/5 if <paramref name="omaha"/>) and returns the lobby's private-table list after it.</summary>
         string CreatePrivateTable(bool omaha = false)
         {
