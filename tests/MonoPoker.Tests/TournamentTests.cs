@@ -105,8 +105,12 @@ namespace MonoPoker.Tests
         {
             Phone.Command("item lvTourneyRooms 0");
             fx.Until("txtRegisterNow");
-            var s = Phone.Command("tap txtRegisterNow");
+            // the details tab opened again after another tab: one tap on REGISTER still asks once
+            Phone.Command("tap txtMTTPopUpPrizeStructure");
+            Phone.Command("tap txtMTTPopUpTourneyDetails");
+            var s = Phone.Command("tap txtRegisterNow") + Phone.Command("wait 1");
             Assert.Contains("sfs: player1 mtt.entryChipValidations", s);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(s, "sfs: player1 mtt\\.entryChipValidations"));
             // 2500 less the 55 + 25 (bounty) the late registration took
             Assert.Contains("txtAvailableChipsValue  TextView  \"2420\"", s);
             s = Phone.Command("tap btnEntryRegisterNow");
