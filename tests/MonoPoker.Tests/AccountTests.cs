@@ -208,6 +208,12 @@ namespace MonoPoker.Tests
             Assert.Contains("Passsword must be minimum eight characters in length.", phone.Command("tap BtnChangePassword"));
             phone.Command("type EdtNewPassword Better#456");
             phone.Command("type EdtConfirmPassword Better#456");
+            // a wrong old password: the server's refusal (code 1021 in a 200 reply) is shown
+            phone.Command("type EdtOldPassword Wrong#123");
+            s = phone.Command("tap BtnChangePassword");
+            s += phone.Until("Old password is incorrect.", 5);
+            Assert.Contains("TVErrorConfPassword  TextView  \"Old password is incorrect.\"", s);
+            phone.Command("type EdtOldPassword Secret#123");
             s = phone.Command("tap BtnChangePassword");
             s += phone.Until("btnInvalidOtpOk");
             Assert.Contains("POST node api/v1/user/changePassword -> 200", s);
