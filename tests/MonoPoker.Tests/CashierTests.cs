@@ -316,6 +316,13 @@ namespace MonoPoker.Tests
             Assert.Equal(CardType.Amex, CreditCardUtil.findCardType("378282246310005").Type);
             Assert.Equal(CardType.maestro, CreditCardUtil.findCardType("6759649826438453").Type);
             Assert.Equal(CardType.Unknown, CreditCardUtil.findCardType("411").Type);
+            // RuPay's BINs are numeric ranges: a Discover card (6011…, 65…) is not taken for RuPay,
+            // while numbers inside the ranges still are
+            Assert.NotEqual(CardType.rupay, CreditCardUtil.findCardType("6011111111111117").Type);
+            Assert.NotEqual(CardType.rupay, CreditCardUtil.findCardType("6500000000000002").Type);
+            Assert.Equal(CardType.rupay, CreditCardUtil.findCardType("6521500000000001").Type);
+            Assert.Equal(CardType.rupay, CreditCardUtil.findCardType("6080010000000000").Type);
+            Assert.Equal(CardType.rupay, CreditCardUtil.findCardType("5085000000000000").Type);
             Assert.True(CreditCardUtil.IsCardNumberValid("4111 1111 1111 1111"));
             Assert.False(CreditCardUtil.IsCardNumberValid("4111 1111 1111 1112"));
             Assert.False(CreditCardUtil.IsCardNumberValid("9999 9999 9999 9995"));
