@@ -150,6 +150,12 @@ namespace MonoPoker.Tests
             Assert.Contains("\"Please enter custom pot %.\"", s);
             Assert.DoesNotContain("user.saveUserSettings", s);
 
+            // the field's 1..150 filter takes a digit typed over the selected value, and lets the
+            // field be cleared
+            var filter = new MonoPoker.Helpers.InputFilterMinMax(1, 150);
+            Assert.Null(filter.FilterFormatted(new Java.Lang.String("3"), 0, 1, new Android.Text.SpannableString("25"), 0, 2));
+            Assert.Null(filter.FilterFormatted(new Java.Lang.String(""), 0, 0, new Android.Text.SpannableString("25"), 0, 2));
+            Assert.NotNull(filter.FilterFormatted(new Java.Lang.String("9"), 0, 1, new Android.Text.SpannableString("25"), 2, 2));
             Phone.Command("type et_spin_2 25");
             s = Phone.Command("tap bu_apply");
             Assert.Contains("\"New bet setting have been applied\"", s);
