@@ -51,9 +51,9 @@ namespace MonoPoker.Fragments
             // steps below are skipped too.
             if (seatsArray != null)
             {
-                // playerCount comes from CommonPart1 before any seat is redrawn and is later used
+                // playerCount comes from RefreshSeatStateAndCountOccupied before any seat is redrawn and is later used
                 // for the one-player footer check.
-                playerCount = this.CommonPart1(seats);
+                playerCount = this.RefreshSeatStateAndCountOccupied(seats);
                 foreach (JArray seatsChild in seatsArray)
                 {
                     foreach (JObject seatsValue in seatsChild.Children<JObject>())
@@ -69,7 +69,7 @@ namespace MonoPoker.Fragments
                         Seat currentSeat = seats.Where(a => a.seatId > 0 && localSeatId == a.seatId).FirstOrDefault();
                         if (currentSeat != null && currentSeat.seatId > 0)
                         {
-                            RelativeLayout parentseatRelativeLayout = CommonPart2(currentSeat);
+                            RelativeLayout parentseatRelativeLayout = FindSeatHolderAndSyncOwnSeat(currentSeat);
                             if (parentseatRelativeLayout != null)
                             {
                                 var handCardId = mActivity.Resources.GetIdentifier(seatHandCard, "id", mActivity.PackageName);
@@ -104,9 +104,9 @@ namespace MonoPoker.Fragments
 
                                 txtMoney.SetTextColor(Android.Graphics.Color.ParseColor("#FECB31"));
                                 txtUserAction.Visibility = ViewStates.Gone;
-                                // CommonPart3 runs before the status branches so they can still
+                                // ApplySeatNoteColor runs before the status branches so they can still
                                 // change the active-seat container after it.
-                                CommonPart3(currentSeat, llActiveSeat);
+                                ApplySeatNoteColor(currentSeat, llActiveSeat);
 
                                 // Bet chips are refreshed only when this update carries a bet and
                                 // the seat is occupied; other updates leave the chip label as it
@@ -117,7 +117,7 @@ namespace MonoPoker.Fragments
                                     // playing value the chip label keeps its previous state.
                                     if (currentSeat.playing == 0 || currentSeat.playing == 4)
                                     {
-                                        this.CommonPart4(currentSeat);
+                                        this.RecordAndShowSeatBet(currentSeat);
                                         if (currentSeat.betDecimal > 0)
                                         {
                                             // ChipsInGame always receives the latest bet for the

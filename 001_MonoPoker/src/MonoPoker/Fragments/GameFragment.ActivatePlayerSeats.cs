@@ -72,7 +72,7 @@ namespace MonoPoker.Fragments
                 }
                 // The count returned here feeds the single-player footer check after the loop. It
                 // is taken before any seat is drawn.
-                occupiedSeats = CommonPart1(seats);
+                occupiedSeats = RefreshSeatStateAndCountOccupied(seats);
                 // Common
                 foreach (Seat seat in seats)
                 {
@@ -91,7 +91,7 @@ namespace MonoPoker.Fragments
                         string name = GetPlayerName(seat.playerId);
                         // A seat with no matching layout is skipped silently. Its name, money and
                         // status stay as they were.
-                        RelativeLayout playerSeat = CommonPart2(seat);
+                        RelativeLayout playerSeat = FindSeatHolderAndSyncOwnSeat(seat);
                         if (playerSeat != null)
                         {
                             // The child views are found by resource name at run time. A missing id
@@ -216,14 +216,14 @@ namespace MonoPoker.Fragments
                             if (!isFromWinner)
                             {
                                 // The active-seat layout is not refreshed during a winner redraw.
-                                CommonPart3(seat, activeSeatLayout);
+                                ApplySeatNoteColor(seat, activeSeatLayout);
                             }
 
                             if (seat.occupied && !IsFromOnStart && !isFromWinner)
                             {
                                 if (seat.playing == 0 || seat.playing == 4)
                                 {
-                                    CommonPart4(seat);
+                                    RecordAndShowSeatBet(seat);
                                 }
                             }
 

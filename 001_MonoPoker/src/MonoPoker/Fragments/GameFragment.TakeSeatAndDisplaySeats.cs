@@ -408,8 +408,8 @@ namespace MonoPoker.Fragments
             llPostBBContainer.Visibility = ViewStates.Gone;
             txtautopostbbmsg.Text = MsgConstant.PostBBCheckMsg;
         }
-        #region Common One Time Actions
-        private int CommonPart1(List<Seat> seats)
+        #region Seat redraw helpers
+        private int RefreshSeatStateAndCountOccupied(List<Seat> seats)
         {
             int occupiedSeats = 0;
 
@@ -453,7 +453,7 @@ namespace MonoPoker.Fragments
             return occupiedSeats;
         }
 
-        private RelativeLayout CommonPart2(Seat seat)
+        private RelativeLayout FindSeatHolderAndSyncOwnSeat(Seat seat)
         {
             int playerId = -1;
             playerId = GlobalApp.Current.GetMyPlayerId;
@@ -477,7 +477,7 @@ namespace MonoPoker.Fragments
             return v.FindViewById<RelativeLayout>(resId);
         }
 
-        private void CommonPart3(Seat seat, LinearLayout llActiveSeat)
+        private void ApplySeatNoteColor(Seat seat, LinearLayout llActiveSeat)
         {
             // The player whose turn it is gets the highlight variant. Without a note, that player
             // falls back to eColor.Player. Empty seats that are not on turn keep their colour.
@@ -508,7 +508,7 @@ namespace MonoPoker.Fragments
             }
         }
 
-        private void CommonPart4(Seat seat)
+        private void RecordAndShowSeatBet(Seat seat)
         {
             LogManager.WriteToFile(LogManager.LogTags.CHIPSINFO, "ActivatePlayerSeats", $"PlayerName:{seat.playerName},Bet:{seat.betDecimal}", CurrentViewModel.RoomName);
             if (CurrentViewModel.ChipsInGame.ContainsKey(seat.seatId))
