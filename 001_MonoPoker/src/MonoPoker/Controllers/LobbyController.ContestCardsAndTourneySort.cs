@@ -40,12 +40,12 @@ namespace MonoPoker.Controllers
                                                                                             // must be a JSON array of cards. A name that is not
                                                                                             // a number, or a value that is not an array, throws
                                                                                             // and is logged below.
-                                                                                            var allchests =
+                                                                                            var blindCards =
                                                                                                 JObject.Parse(output[
                                                                                                         "data"]
                                                                                                     .ToString())
                                                                                                     .Properties()
-                                                                                                    .Select(s => new k<
+                                                                                                    .Select(s => new BlindContestCards<
                                                                                                         double,
                                                                                                         List<
                                                                                                             CardsArrayData
@@ -66,7 +66,7 @@ namespace MonoPoker.Controllers
                                                                                             // previous ContestCardList in place.
                                                                                             GlobalApp.Current
                                                                                                      .ContestCardList =
-                                                                                                allchests.ToDictionary<k<double, List<CardsArrayData>>, double, List<CardsArrayData>>(o => o.blind, o => o.cardArray);
+                                                                                                blindCards.ToDictionary<BlindContestCards<double, List<CardsArrayData>>, double, List<CardsArrayData>>(o => o.blind, o => o.cardArray);
 
                                                                                             // The highlight is refreshed only when a game screen
                                                                                             // exists. Otherwise the new list is just stored for
