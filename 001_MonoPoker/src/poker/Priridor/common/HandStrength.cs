@@ -970,7 +970,7 @@ namespace Poker.Priridor.common
                 {
                     objCard.KindOfPair = "PAIR";
                     // Pairs use the plural name, e.g. "Kings"; other groups use the singular.
-                    objCard.pairName = whichCardNamePularrusFroms(Convert.ToInt32(temPairCard[i].face.value));
+                    objCard.pairName = PluralCardName(Convert.ToInt32(temPairCard[i].face.value));
                 }
                 else if (cCount == 1)
                 {
@@ -1032,7 +1032,7 @@ namespace Poker.Priridor.common
             }
             return cTempCheck;
         }
-        private string whichCardNamePularrusFroms(int face)
+        private string PluralCardName(int face)
         {
             string cTempCheck = "";
             switch (face)
