@@ -334,79 +334,77 @@ namespace MonoPoker.Priridor.common
             // Groups are taken before the sort below, but GroupBy runs lazily, so they are
             // enumerated after slist is reordered.
             IEnumerable<IGrouping<int, Card>> numlist = slist.GroupBy(a => a.face.value);
-            List<Card> tempp = new List<Card>();
-            // tempp refers to slist itself, so this sort reorders slist in place, highest first.
+            // This sort reorders slist in place, highest first.
             // Positions 0 to 4 are then the top five cards.
-            tempp = slist;
-            tempp.Sort((a, b) => b.face.value.CompareTo(a.face.value));
+            slist.Sort((a, b) => b.face.value.CompareTo(a.face.value));
 
 
             bool three = false;
-            List<int> tofset = new List<int>();
+            List<int> threeOfAKindFaces = new List<int>();
 
             foreach (IGrouping<int, Card> n in numlist)
             {
                 if (n.Count() == 3)
                 {
                     three = true;
-                    tofset.Add(n.Key);
+                    threeOfAKindFaces.Add(n.Key);
                 }
             }
 
             if (three)
             {
-                tofset.Sort((a, b) => b.CompareTo(a));
-                if (tofset.Count() == 1)
+                threeOfAKindFaces.Sort((a, b) => b.CompareTo(a));
+                if (threeOfAKindFaces.Count() == 1)
                 {
                     // The kickers depend on where the three cards sit. Trips at 0-2 take kickers
                     // at positions 3 and 4, trips at 1-3 take positions 0 and 4, and trips lower
                     // down take positions 0 and 1.
-                    if (tofset[0] == tempp[0].face.value)
+                    if (threeOfAKindFaces[0] == slist[0].face.value)
                     {
                         Message = string.Format("Three of kind {0} ",
-                            TofaceString(tofset[0]) + " + " + CardMap("face", tempp[3].face.value.ToString()) +
-                            " , " + CardMap("face", tempp[4].face.value.ToString()), null);
+                            TofaceString(threeOfAKindFaces[0]) + " + " + CardMap("face", slist[3].face.value.ToString()) +
+                            " , " + CardMap("face", slist[4].face.value.ToString()), null);
 
                     }
-                    else if (tofset[0] == tempp[1].face.value)
+                    else if (threeOfAKindFaces[0] == slist[1].face.value)
                     {
                         Message = string.Format("Three of kind {0} ",
-                            TofaceString(tofset[0]) + " + " + CardMap("face", tempp[0].face.value.ToString()) +
-                            " , " + CardMap("face", tempp[4].face.value.ToString()), null);
+                            TofaceString(threeOfAKindFaces[0]) + " + " + CardMap("face", slist[0].face.value.ToString()) +
+                            " , " + CardMap("face", slist[4].face.value.ToString()), null);
 
                     }
                     else
                     {
                         Message = string.Format("Three of kind {0} ",
-                            TofaceString(tofset[0]) + " + " + CardMap("face", tempp[0].face.value.ToString()) +
-                            " , " + CardMap("face", tempp[1].face.value.ToString()), null);
+                            TofaceString(threeOfAKindFaces[0]) + " + " + CardMap("face", slist[0].face.value.ToString()) +
+                            " , " + CardMap("face", slist[1].face.value.ToString()), null);
 
                     }
                 }
 
-                // With two sets of three, the higher set (tofset[0] after the descending sort) is
+                // With two sets of three, the higher set (threeOfAKindFaces[0] after the descending sort) is
                 // the one described.
-                if (tofset.Count() == 2)
+                if (threeOfAKindFaces.Count() == 2)
                 {
-                    if (tofset[0] == tempp[0].face.value)
+                    if (threeOfAKindFaces[0] == slist[0].face.value)
                     {
                         Message = string.Format("Three of kind {0} ",
-                            TofaceString(tofset[0]) + " + " + CardMap("face", tempp[3].face.value.ToString()) + " , " +
-                            CardMap("face", tempp[4].face.value.ToString()), null);
+                            TofaceString(threeOfAKindFaces[0]) + " + " + CardMap("face", slist[3].face.value.ToString()) + " , " +
+                            CardMap("face", slist[4].face.value.ToString()), null);
 
                     }
-                    else if (tofset[0] == tempp[1].face.value)
+                    else if (threeOfAKindFaces[0] == slist[1].face.value)
                     {
                         Message = string.Format("Three of kind {0} ",
-                            TofaceString(tofset[0]) + " + " + CardMap("face", tempp[0].face.value.ToString()) + " , " +
-                            CardMap("face", tempp[4].face.value.ToString()), null);
+                            TofaceString(threeOfAKindFaces[0]) + " + " + CardMap("face", slist[0].face.value.ToString()) + " , " +
+                            CardMap("face", slist[4].face.value.ToString()), null);
 
                     }
                     else
                     {
                         Message = string.Format("Three of kind {0} ",
-                            TofaceString(tofset[0]) + " + " + CardMap("face", tempp[0].face.value.ToString()) + " , " +
-                            CardMap("face", tempp[1].face.value.ToString()), null);
+                            TofaceString(threeOfAKindFaces[0]) + " + " + CardMap("face", slist[0].face.value.ToString()) + " , " +
+                            CardMap("face", slist[1].face.value.ToString()), null);
                     }
                 }
 
