@@ -596,9 +596,9 @@ namespace MonoPoker.Tourney
             // than "11st". For example, 112: the tens digit is 1, so the result is "th". For 21,
             // the tens digit is 2 and the ones digit is 1, so the result is "st". For negatives, %
             // yields negative digits, which fall to "th".
-            int temnfigures = ((int)(Math.Floor((decimal)number / 10) % 10));
+            int tensDigit = ((int)(Math.Floor((decimal)number / 10) % 10));
 
-            if (temnfigures == 1)
+            if (tensDigit == 1)
             {
                 postfix = "th";
             }
