@@ -34,31 +34,31 @@ namespace MonoPoker.Tourney
             string entryDate = string.Empty;
             if (currentTourneyModel.MttInfo.Mttinfo.ltyet != null && currentTourneyModel.MttInfo.Mttinfo.ltyst != null)
             {
-                string month = string.Empty;
-                string monthel = string.Empty;
-                int fmonth = 1;
-                int tmonth = 1;
+                string fromDay = string.Empty;
+                string toDay = string.Empty;
+                int fromMonth = 1;
+                int toMonth = 1;
                 try
                 {
                     // ltyst and ltyet are split on '/' as "M/D": index 0 is a month from 1 to 12
                     // and index 1 is the day shown before the month name. For example, "3/15"
                     // becomes "15Mar".
-                    var mdfm = currentTourneyModel.MttInfo.Mttinfo.ltyst.Split('/');
-                    var mdtm = currentTourneyModel.MttInfo.Mttinfo.ltyet.Split('/');
-                    month = mdfm[1];
-                    fmonth = Convert.ToInt32(mdfm[0]);
-                    monthel = mdtm[1];
-                    tmonth = Convert.ToInt32(mdtm[0]);
+                    var fromMonthDay = currentTourneyModel.MttInfo.Mttinfo.ltyst.Split('/');
+                    var toMonthDay = currentTourneyModel.MttInfo.Mttinfo.ltyet.Split('/');
+                    fromDay = fromMonthDay[1];
+                    fromMonth = Convert.ToInt32(fromMonthDay[0]);
+                    toDay = toMonthDay[1];
+                    toMonth = Convert.ToInt32(toMonthDay[0]);
                 }
                 catch (Java.Lang.Exception ex)
                 {
                     LogManager.WriteToFile(LogManager.LogTags.MTT_LOBBY, ex, "BindRegistrationInfo");
                 }
 
-                // fmonth and tmonth default to 1, so a failed parse shows "Jan". A month outside
+                // fromMonth and toMonth default to 1, so a failed parse shows "Jan". A month outside
                 // 1..12 throws here, outside the try.
                 string[] strMonths = new string[] { "Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Dec" };
-                entryDate = month + strMonths[fmonth - 1] + "-" + monthel + strMonths[tmonth - 1];
+                entryDate = fromDay + strMonths[fromMonth - 1] + "-" + toDay + strMonths[toMonth - 1];
             }
 
             string bounty = string.Empty;
