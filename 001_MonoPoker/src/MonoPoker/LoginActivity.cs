@@ -51,7 +51,7 @@ namespace MonoPoker
 
         ProgressBar ProgressBarWait;
         LinearLayout LLPleaseWaitLobby;
-        LinearLayout gayleParent, PopUpHolderTop, ExitPopupHolderTop;
+        LinearLayout upperParent, PopUpHolderTop, ExitPopupHolderTop;
         RelativeLayout lobbyMain;
         Button btnYes, btnNo;
         VerifyPhoneNumber verifyPhoneNumber;
@@ -949,7 +949,7 @@ namespace MonoPoker
             GlobalApp.Current.IsGameView = false;
             ExitPopupHolderTop = (LinearLayout)FindViewById(Resource.Id.LL_Popup_holder_top);
             PopUpHolderTop = (LinearLayout)FindViewById(Resource.Id.progressbarholder);
-            gayleParent = (LinearLayout)FindViewById(Resource.Id.upperparent);
+            upperParent = (LinearLayout)FindViewById(Resource.Id.upperparent);
             lobbyMain = (RelativeLayout)FindViewById(Resource.Id.rLmain);
             if (!GlobalApp.Current.IsLogged)
             {
@@ -1016,7 +1016,7 @@ namespace MonoPoker
                 lobbyMain.ViewTreeObserver.RemoveOnGlobalLayoutListener(mainLayoutListener);
                 mainLayoutListener.Dispose(); mainLayoutListener = null;
             }
-            mainLayoutListener = new MainLayoutListener(lobbyMain, gayleParent);
+            mainLayoutListener = new MainLayoutListener(lobbyMain, upperParent);
             viewTreeObserver.AddOnGlobalLayoutListener(mainLayoutListener);
         }
         #endregion
