@@ -376,10 +376,10 @@ namespace MonoPoker
                     SupportFragmentManager.PopBackStack();
             }
 
-            var presputs2sUPS = SupportFragmentManager.FindFragmentByTag(CashierActivity.BankingState.PAYUS2SUPI.ToString());
-            if (presputs2sUPS != null)
+            var payuS2sUpiFragment = SupportFragmentManager.FindFragmentByTag(CashierActivity.BankingState.PAYUS2SUPI.ToString());
+            if (payuS2sUpiFragment != null)
             {
-                SupportFragmentManager.BeginTransaction().Remove(presputs2sUPS).Commit();
+                SupportFragmentManager.BeginTransaction().Remove(payuS2sUpiFragment).Commit();
                 if (SupportFragmentManager.BackStackEntryCount > 0)
                     SupportFragmentManager.PopBackStack();
             }
