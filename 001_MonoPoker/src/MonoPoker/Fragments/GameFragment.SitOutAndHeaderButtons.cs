@@ -140,10 +140,10 @@ namespace MonoPoker.Fragments
                         if (!CurrentViewModel.lsnh && GlobalApp.Current.handChallengeStatus != null && GlobalApp.Current.handChallengeStatus.ldata != null && CurrentViewModel.IsHandChallengable && handcountLL.Visibility == ViewStates.Visible && !string.IsNullOrEmpty(GlobalApp.Current.handChallengeStatus.ldata.ln))
                         {
                             int playedHands = CurrentViewModel.HandChallengeCount;
-                            int hctarget = Convert.ToInt32(GlobalApp.Current.handChallengeStatus.ldata.target);
+                            int handChallengeTarget = Convert.ToInt32(GlobalApp.Current.handChallengeStatus.ldata.target);
                             // For example, a target of 50 with 42 hands played leaves 8. Zero or a
                             // negative value means the challenge is met, so no warning is shown.
-                            remainingHands = hctarget - playedHands;
+                            remainingHands = handChallengeTarget - playedHands;
                         }
 
                         if (remainingHands > 0)
@@ -539,15 +539,15 @@ namespace MonoPoker.Fragments
                     {
                         if (GlobalApp.Current.handChallengeStatus != null && GlobalApp.Current.handChallengeStatus.ldata != null && CurrentViewModel.IsHandChallengable && handcountLL.Visibility == ViewStates.Visible)
                         {
-                            int sridataHandCount = CurrentViewModel.HandChallengeCount;
-                            int hctarget = Convert.ToInt32(GlobalApp.Current.handChallengeStatus.ldata.target);
+                            int playedHands = CurrentViewModel.HandChallengeCount;
+                            int handChallengeTarget = Convert.ToInt32(GlobalApp.Current.handChallengeStatus.ldata.target);
 
                             // The hand-challenge warning appears only while the played count is
                             // below the target. Once the target is reached, the message from the
                             // running-tournament case is used.
-                            if (sridataHandCount < hctarget)
+                            if (playedHands < handChallengeTarget)
                             {
-                                int target = hctarget - sridataHandCount;
+                                int target = handChallengeTarget - playedHands;
 
                                 strexitMessage = MsgConstant.handchallengeExitRoomMessage.Replace("X", target.ToString()).Replace("CN", GlobalApp.Current.handChallengeStatus.ldata.ln);
                                 strexittitleMessage = "Exit Room HandChallenges";
