@@ -468,7 +468,7 @@ namespace MonoPoker
             }
 
         }
-        private void txtSettings_Click(object seder, EventArgs e)
+        private void txtSettings_Click(object sender, EventArgs e)
         {
             try
             {
