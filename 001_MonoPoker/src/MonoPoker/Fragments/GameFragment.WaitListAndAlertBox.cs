@@ -508,13 +508,13 @@ namespace MonoPoker.Fragments {
                         case "insufficientchip":
 
                             alertView = mActivity.LayoutInflater.Inflate(Resource.Layout.confirm_exit_alert, null);
-                            var insue_no = alertView.FindViewById<TextView>(Resource.Id.imgCloseRoomNo);
-                            insue_no.Click += ImgAlertButtonNo_Click;
+                            var cancelButton = alertView.FindViewById<TextView>(Resource.Id.imgCloseRoomNo);
+                            cancelButton.Click += ImgAlertButtonNo_Click;
                             var addmoneyBtn = alertView.FindViewById<TextView>(Resource.Id.imgCloseRoom);
                             addmoneyBtn.Click += ImgAlertAddMoney_Click;
-                            insue_no.SetTypeface(typefaceCalibri, TypefaceStyle.Bold);
+                            cancelButton.SetTypeface(typefaceCalibri, TypefaceStyle.Bold);
                             addmoneyBtn.SetTypeface(typefaceCalibri, TypefaceStyle.Bold);
-                            insue_no.Text = "CANCEL";
+                            cancelButton.Text = "CANCEL";
                             addmoneyBtn.Text = "ADD MONEY";
                             addmoneyBtn.SetBackgroundResource(Resource.Drawable.getbtnshadow);
                             break;
