@@ -145,12 +145,12 @@ GameApplication.Current.GameActivity.LeaveSeatNextHandResponse(response);
 
 public void onGameSeat(SFSObject sfsoData, String roomName)
 {
-String seatsJosn = null;
+String seatsJson = null;
 String respGamingSetting = null;
 string vt = null, tab = null, ctab = null;
 if (sfsoData.ContainsKey("seats"))
 {
-seatsJosn = sfsoData.GetUtfString("seats");
+seatsJson = sfsoData.GetUtfString("seats");
 }
 if (sfsoData.ContainsKey("respGamingSetting"))
 {
@@ -172,11 +172,11 @@ ctab = sfsoData.GetUtfString("cTab");
 
 // Seat data takes priority: when a packet carries both "seats" and "respGamingSetting", the
 // responsible-gaming prompt is not shown for that packet.
-if (!string.IsNullOrEmpty(seatsJosn))
+if (!string.IsNullOrEmpty(seatsJson))
 {
-LogManager.WriteToFile(LogManager.LogTags.CASINO_SOCKET, "onGameSeat", string.Format("Updating GameModel.GameSeat IsWinnerExecuting:{0}, data:{1}", GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model?.IsWinnerExecuting, seatsJosn), roomName);
+LogManager.WriteToFile(LogManager.LogTags.CASINO_SOCKET, "onGameSeat", string.Format("Updating GameModel.GameSeat IsWinnerExecuting:{0}, data:{1}", GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model?.IsWinnerExecuting, seatsJson), roomName);
 
-JArray jArrayObj = JArray.Parse(seatsJosn);
+JArray jArrayObj = JArray.Parse(seatsJson);
 // JarrayList is cleared before the new array is added, so it only ever holds the latest seat
 // snapshot for this room, and UpdateGameModel and DisplayGameSeats see a single entry.
 GlobalApp.Current.OpenGames.Find(a => a.RoomName == roomName)?.model?.JarrayList.Clear();

@@ -425,7 +425,7 @@ namespace MonoPoker.Controllers
                 string roomName = sfsoData.GetUtfString("roomName");
                 if (IsGameActive(roomName))
                 {
-                    string seatsJosn = string.Empty;
+                    string seatsJson = string.Empty;
                     string respGamingSetting = string.Empty;
                     string vt = string.Empty;
                     string tab = string.Empty;
