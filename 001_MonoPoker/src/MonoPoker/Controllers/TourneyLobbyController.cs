@@ -182,8 +182,8 @@ namespace MonoPoker.Controllers
                     using (var stream = await response.Content.ReadAsStreamAsync())
                     using (var xmlReader = XmlReader.Create(stream, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }))
                     {
-                        var xmlSeriaizer = new XmlSerializer(typeof(TourneyTableEntityList.TourneyRules));
-                        var ObjectResult = (TourneyTableEntityList.TourneyRules)xmlSeriaizer.Deserialize(xmlReader);
+                        var xmlSerializer = new XmlSerializer(typeof(TourneyTableEntityList.TourneyRules));
+                        var ObjectResult = (TourneyTableEntityList.TourneyRules)xmlSerializer.Deserialize(xmlReader);
                         if (ObjectResult != null && ObjectResult.rule != null && ObjectResult.rule.Count > 0)
                         {
                             // Rules are matched first on chipType "PP_" plus the config id,
