@@ -77,12 +77,12 @@ namespace MonoPoker.Fragments.Cashier
         {
             base.OnCreateView(inflater, container, savedInstanceState);
 
-            ViewGroup.LayoutParams lprm = new LinearLayout.LayoutParams(-1, -1);
+            ViewGroup.LayoutParams layoutParams = new LinearLayout.LayoutParams(-1, -1);
 
             // The view is inflated without a parent, so match-parent layout params (-1, -1) are
             // set by hand.
             vwTransaction = Activity.LayoutInflater.Inflate(Resource.Layout.lobby_transaction, null);
-            vwTransaction.LayoutParameters = lprm;
+            vwTransaction.LayoutParameters = layoutParams;
             LogManager.WriteToFile(LogManager.LogTags.BANKING_HOME, "OnCreateView", "Showing cashier home screen", "CASHIER");
             BindInfo();
             return vwTransaction;
@@ -680,7 +680,7 @@ namespace MonoPoker.Fragments.Cashier
         {
             Activity.RunOnUiThread(() =>
             {
-                ViewGroup.LayoutParams lprm = new LinearLayout.LayoutParams(-1, -1);
+                ViewGroup.LayoutParams layoutParams = new LinearLayout.LayoutParams(-1, -1);
                 View vwAlert = null;
                 // Only "confirm" and "ok" build a view. Any other alertType leaves vwAlert null
                 // and throws below.
@@ -716,7 +716,7 @@ namespace MonoPoker.Fragments.Cashier
                         break;
                 }
 
-                vwAlert.LayoutParameters = lprm;
+                vwAlert.LayoutParameters = layoutParams;
 
                 TextView txtMessage = vwAlert.FindViewById<TextView>(Resource.Id.alert_text);
                 txtMessage.Text = message;
