@@ -27,7 +27,7 @@ namespace MonoPoker.Helpers
         ISharedPreferences prefs;
         ISharedPreferencesEditor editor;
 
-        RelativeLayout.LayoutParams bvlp = new RelativeLayout.LayoutParams(
+        RelativeLayout.LayoutParams buttonViewLayoutParams = new RelativeLayout.LayoutParams(
              ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
         RelativeLayout.LayoutParams DisplayViewLP = new RelativeLayout.LayoutParams(
              ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
@@ -348,41 +348,41 @@ namespace MonoPoker.Helpers
             {
                 BtnTwo.Text = "Done";
             }
-            // bvlp is one shared instance reused on every page. Rules from the previous page are
+            // buttonViewLayoutParams is one shared instance reused on every page. Rules from the previous page are
             // removed before the new ones are added.
-            bvlp.RemoveRule(LayoutRules.CenterHorizontal);
-            bvlp.RemoveRule(LayoutRules.CenterVertical);
-            bvlp.RemoveRule(LayoutRules.AlignParentLeft);
-            bvlp.RemoveRule(LayoutRules.AlignParentRight);
-            bvlp.RemoveRule(LayoutRules.AlignParentBottom);
-            bvlp.RemoveRule(LayoutRules.AlignParentTop);
+            buttonViewLayoutParams.RemoveRule(LayoutRules.CenterHorizontal);
+            buttonViewLayoutParams.RemoveRule(LayoutRules.CenterVertical);
+            buttonViewLayoutParams.RemoveRule(LayoutRules.AlignParentLeft);
+            buttonViewLayoutParams.RemoveRule(LayoutRules.AlignParentRight);
+            buttonViewLayoutParams.RemoveRule(LayoutRules.AlignParentBottom);
+            buttonViewLayoutParams.RemoveRule(LayoutRules.AlignParentTop);
             switch (List[index].ButtonPosition)
             {
                 case TextPosition.Bottom:
                     // The pixel size is divided by density. For example, 48px at density 2.0 gives
                     // a margin of 24.
-                    bvlp.BottomMargin = (int)(context.Resources.GetDimensionPixelSize(Resource.Dimension.Skiplayoutright)
+                    buttonViewLayoutParams.BottomMargin = (int)(context.Resources.GetDimensionPixelSize(Resource.Dimension.Skiplayoutright)
                         / context.Resources.DisplayMetrics.Density);
-                    bvlp.AddRule(LayoutRules.CenterHorizontal);
-                    bvlp.AddRule(LayoutRules.AlignParentBottom);
+                    buttonViewLayoutParams.AddRule(LayoutRules.CenterHorizontal);
+                    buttonViewLayoutParams.AddRule(LayoutRules.AlignParentBottom);
                     break;
                 case TextPosition.Top:
-                    bvlp.TopMargin = (int)(context.Resources.GetDimensionPixelSize(Resource.Dimension.Skiplayoutright)
+                    buttonViewLayoutParams.TopMargin = (int)(context.Resources.GetDimensionPixelSize(Resource.Dimension.Skiplayoutright)
                         / context.Resources.DisplayMetrics.Density);
-                    bvlp.AddRule(LayoutRules.CenterHorizontal);
-                    bvlp.AddRule(LayoutRules.AlignParentTop);
+                    buttonViewLayoutParams.AddRule(LayoutRules.CenterHorizontal);
+                    buttonViewLayoutParams.AddRule(LayoutRules.AlignParentTop);
                     break;
                 case TextPosition.Right:
-                    bvlp.LeftMargin = (int)(context.Resources.GetDimensionPixelSize(Resource.Dimension.Skiplayoutright)
+                    buttonViewLayoutParams.LeftMargin = (int)(context.Resources.GetDimensionPixelSize(Resource.Dimension.Skiplayoutright)
                         / context.Resources.DisplayMetrics.Density);
-                    bvlp.AddRule(LayoutRules.CenterVertical);
-                    bvlp.AddRule(LayoutRules.AlignParentRight);
+                    buttonViewLayoutParams.AddRule(LayoutRules.CenterVertical);
+                    buttonViewLayoutParams.AddRule(LayoutRules.AlignParentRight);
                     break;
                 case TextPosition.Left:
-                    bvlp.RightMargin = (int)(context.Resources.GetDimensionPixelSize(Resource.Dimension.Skiplayoutright)
+                    buttonViewLayoutParams.RightMargin = (int)(context.Resources.GetDimensionPixelSize(Resource.Dimension.Skiplayoutright)
                         / context.Resources.DisplayMetrics.Density);
-                    bvlp.AddRule(LayoutRules.CenterVertical);
-                    bvlp.AddRule(LayoutRules.AlignParentLeft);
+                    buttonViewLayoutParams.AddRule(LayoutRules.CenterVertical);
+                    buttonViewLayoutParams.AddRule(LayoutRules.AlignParentLeft);
                     break;
                 case TextPosition.BottomLeft:
                     break;
@@ -392,7 +392,7 @@ namespace MonoPoker.Helpers
                     break;
             }
 
-            ButtonView.LayoutParameters = bvlp;
+            ButtonView.LayoutParameters = buttonViewLayoutParams;
 
             Rect bounds = new Rect();
             // Measures the hint as a single line of text. w is capped at screen width minus 10.
