@@ -147,24 +147,24 @@ namespace MonoPoker.Adapters
                     if (item != null)
                     {
                         //get reference of view items by id
-                        ViewHolderr.txtGameTypeMultiRoom = view.FindViewById<TextView>(Resource.Id.txtGameTypeMultiRoom);
-                        ViewHolderr.txtRoomNameMultiRoomPopup = view.FindViewById<TextView>(Resource.Id.txtRoomNameMultiRoomPopup);
-                        ViewHolderr.CheckBoxMultiroom = view.FindViewById<CheckBox>(Resource.Id.CheckBoxMultiroom);
+                        MultiRoomRowViews.txtGameTypeMultiRoom = view.FindViewById<TextView>(Resource.Id.txtGameTypeMultiRoom);
+                        MultiRoomRowViews.txtRoomNameMultiRoomPopup = view.FindViewById<TextView>(Resource.Id.txtRoomNameMultiRoomPopup);
+                        MultiRoomRowViews.CheckBoxMultiroom = view.FindViewById<CheckBox>(Resource.Id.CheckBoxMultiroom);
                         // Unsubscribe before subscribing so a recycled row has exactly one click
                         // handler.
-                        ViewHolderr.CheckBoxMultiroom.Click -= CheckBoxMultiroom_Click;
-                        ViewHolderr.CheckBoxMultiroom.Click += CheckBoxMultiroom_Click;
-                        ViewHolderr.CheckBoxMultiroom.Checked = item.Selected;
+                        MultiRoomRowViews.CheckBoxMultiroom.Click -= CheckBoxMultiroom_Click;
+                        MultiRoomRowViews.CheckBoxMultiroom.Click += CheckBoxMultiroom_Click;
+                        MultiRoomRowViews.CheckBoxMultiroom.Checked = item.Selected;
                         // The row position is kept on the checkbox so the click handler knows
                         // which item was toggled.
-                        ViewHolderr.CheckBoxMultiroom.Tag = position;
-                        ViewHolderr.txtGameTypeMultiRoom.SetTypeface(typefacePaddingtonBold, TypefaceStyle.Normal);
-                        ViewHolderr.txtRoomNameMultiRoomPopup.SetTypeface(typefaceAvanti, TypefaceStyle.Normal);
-                        ViewHolderr.CheckBoxMultiroom.SetTypeface(typefacePaddingtonBold, TypefaceStyle.Normal);
+                        MultiRoomRowViews.CheckBoxMultiroom.Tag = position;
+                        MultiRoomRowViews.txtGameTypeMultiRoom.SetTypeface(typefacePaddingtonBold, TypefaceStyle.Normal);
+                        MultiRoomRowViews.txtRoomNameMultiRoomPopup.SetTypeface(typefaceAvanti, TypefaceStyle.Normal);
+                        MultiRoomRowViews.CheckBoxMultiroom.SetTypeface(typefacePaddingtonBold, TypefaceStyle.Normal);
 
 
-                        ViewHolderr.txtGameTypeMultiRoom.Text = item.GameType;
-                        ViewHolderr.txtRoomNameMultiRoomPopup.Text = item.roomname;
+                        MultiRoomRowViews.txtGameTypeMultiRoom.Text = item.GameType;
+                        MultiRoomRowViews.txtRoomNameMultiRoomPopup.Text = item.roomname;
                     }
                 }
             }
