@@ -18,14 +18,14 @@ namespace MonoPoker.Adapters
     /// Checklist of rooms for joining several at once. Checking a room copies it into
     /// GlobalApp.Current.selectedJoinedRooms, up to RoomJoinLimit.
     /// </summary>
-    public class MultoroomPopUpAdapter : BaseAdapter<MultiRoom>
+    public class MultiRoomPopUpAdapter : BaseAdapter<MultiRoom>
     {
         List<MultiRoom> items;
         private Activity context;
         private Typeface typefaceAvanti;
         private Typeface typefacePaddingtonBold;
         private Action<bool> GobuttonAction;
-        public MultoroomPopUpAdapter(Activity context,Action<bool> GobuttonAction)
+        public MultiRoomPopUpAdapter(Activity context,Action<bool> GobuttonAction)
             : base()
         {
             this.context = context;
