@@ -847,7 +847,7 @@ namespace MonoPoker.Controllers
 
         #endregion
 
-        #region Table Theme or Final Table Stif change
+        #region Table Theme or Final table theme change
 
         public void OnFinalTheme(SFSObject sfsData)
         {

@@ -61,7 +61,7 @@ namespace MonoPoker.Global
             reconnectTimer = new System.Timers.Timer();
         }
 
-        #region SFSCommingleton
+        #region Singleton
         /// <summary>
         /// Creation is under the lock, so callers on different threads always get the same
         /// instance. The constructor builds a SmartFox client straight away.
