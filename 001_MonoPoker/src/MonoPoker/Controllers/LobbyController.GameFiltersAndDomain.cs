@@ -327,7 +327,7 @@ namespace MonoPoker.Controllers
                 if (!string.IsNullOrEmpty(domainInfo.data.uxCamKeyAndroid))
                 {
                     Utility.SetData("uxcamkey", domainInfo.data.uxCamKeyAndroid.Trim(), GameApplication.Current.ApplicationContext);
-                    GlobalApp.Current.UXCamp_key = domainInfo.data.uxCamKeyAndroid.Trim();
+                    GlobalApp.Current.UXCamKey = domainInfo.data.uxCamKeyAndroid.Trim();
                 }
                 
                 // Falls back to "cashierionic" when the server sends no cashier path.

@@ -179,8 +179,8 @@ namespace MonoPoker.Global
 
                 // A stored "uxcamkey" overrides the current key. The existing key is passed as the
                 // fallback value.
-                GlobalApp.Current.UXCamp_key = Utility.GetData("uxcamkey", GlobalApp.Current.UXCamp_key, this.ApplicationContext);
-                UXCam.StartWithKey(GlobalApp.Current.UXCamp_key);
+                GlobalApp.Current.UXCamKey = Utility.GetData("uxcamkey", GlobalApp.Current.UXCamKey, this.ApplicationContext);
+                UXCam.StartWithKey(GlobalApp.Current.UXCamKey);
                 UXCam.OccludeAllTextFields(true);
             }
             catch (Java.Lang.Exception e)

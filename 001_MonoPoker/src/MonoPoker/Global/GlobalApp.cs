@@ -323,15 +323,15 @@ namespace MonoPoker.Global
 				return this.WebPageUrl + "raf-contest?path=raf-contest-leaderboard";
 			}
 		}
-		public string UXCamp_key
+		public string UXCamKey
 		{
 			get
 			{
-				return this._UXCamp_key;
+				return this._UXCamKey;
 			}
 			set
 			{
-				this._UXCamp_key = value;
+				this._UXCamKey = value;
 			}
 		}
 
@@ -1214,7 +1214,7 @@ namespace MonoPoker.Global
 		private string _RAFTomcatUrl = "https://raf.cardroom.example/";
 		private string _NodeAPI = "https://api.cardroom.example/";
 		private string _WebPageUrl = "https://www.cardroom.example/";
-		private string _UXCamp_key = "YOUR_UXCAM_APP_KEY";
+		private string _UXCamKey = "YOUR_UXCAM_APP_KEY";
 		private string _CdnUrl = "https://cdn.cardroom.example/";
 		public string razorJsPath = "https://checkout.razorpay.com/v1/razorpay.js";
 		public const string KhelJaaoCampaignUrl = "https://www.cardroom.example/promotions/KhelJaao?clientName=monopoker-cash";
