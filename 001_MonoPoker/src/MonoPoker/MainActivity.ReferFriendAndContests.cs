@@ -52,7 +52,6 @@ using Android.Support.V4.Widget;
 using System.Text;
 using Android.Graphics.Drawables.Shapes;
 
-using DroidGap = Android.App.Activity;
 using static MonoPoker.Controllers.Popups.ReferFriendPopup;
 using static MonoPoker.Controllers.Popups.TermAndConditionPopup;
 using Android.Media;

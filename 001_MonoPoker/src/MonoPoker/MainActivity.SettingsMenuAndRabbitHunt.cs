@@ -39,7 +39,6 @@ using Android.Views.InputMethods;
 using Android.Graphics;
 using Android.Text;
 using Android.Widget;
-using android = Android;
 using Android.Text.Method;
 using Android.Animation;
 using Android.Support.V4.Content;

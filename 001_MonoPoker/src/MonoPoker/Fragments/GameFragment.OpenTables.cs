@@ -19,8 +19,6 @@ using MonoPoker.Priridor.entities;
 using MonoPoker.Priridor.models;
 using MonoPoker.Utilities;
 using models = MonoPoker.Priridor.models;
-using poker = MonoPoker.Priridor;
-using utilitiescommon = MonoPoker.Priridor.common;
 using System;
 using System.Linq;
 using Android.Runtime;
