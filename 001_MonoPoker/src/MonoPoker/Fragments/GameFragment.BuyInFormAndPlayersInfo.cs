@@ -26,7 +26,7 @@ namespace MonoPoker.Fragments
         public void btnBuyOK_Click(object sender, EventArgs e, View vBuyInPop)
         {
 
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 try
                 {
@@ -227,7 +227,7 @@ namespace MonoPoker.Fragments
         /// </summary>
         internal void CloseBuyInFormView()
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 // The null check and the nulling of the field make repeated calls harmless.
                 // Closing runs on the UI thread because Dismiss touches the view.
@@ -363,7 +363,7 @@ namespace MonoPoker.Fragments
                         // any later action (Call, Bet, Raise, Sit, Rebuy, AutoFold) removes the
                         // seat from it again.
                         CurrentViewModel.FoldedPlayers.Clear();
-                        ((Activity)mActivity).RunOnUiThread(() =>
+                        mActivity.RunOnUiThread(() =>
                         {
                             try
                             {

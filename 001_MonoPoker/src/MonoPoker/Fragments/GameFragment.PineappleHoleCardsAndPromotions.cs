@@ -42,7 +42,7 @@ namespace MonoPoker.Fragments
         /// </summary>
         private void BindCPHoleCards(int cardId = 0)
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 // Runs inside RunOnUiThread, so any failure here is logged and swallowed rather
                 // than raised to the caller.
@@ -290,7 +290,7 @@ namespace MonoPoker.Fragments
         /// </summary>
         public void ShowExpirePopup(string roomName, string Message)
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 try
                 {
@@ -312,7 +312,7 @@ namespace MonoPoker.Fragments
         /// </summary>
         public void ShowTableDestroyPopUp(string Message, int timer)
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 // Clean-up has its own try block so that a failure while closing panels still lets
                 // the destroy alert below be shown.
@@ -396,7 +396,7 @@ namespace MonoPoker.Fragments
         /// </summary>
         public void ShowOrHide_DisasterRecoveryPopup(string msg, bool isDisasterPopUpVisibile)
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 if ((isDisasterPopUpVisibile))
                 {
@@ -468,7 +468,7 @@ namespace MonoPoker.Fragments
             {
                 if ((CurrentViewModel.promotionData != null) && (CurrentViewModel.promotionData.respData != null) && (CurrentViewModel.promotionData.respData.bountyData != null) && (CurrentViewModel.promotionData.respData.bountyData.isEnable)) // cash game with bounty
                 {
-                    ((Activity)mActivity).RunOnUiThread(() =>
+                    mActivity.RunOnUiThread(() =>
                     {
 
                         try
@@ -490,7 +490,7 @@ namespace MonoPoker.Fragments
                 }
                 else
                 {
-                    ((Activity)mActivity).RunOnUiThread(() =>
+                    mActivity.RunOnUiThread(() =>
                     {
                         try
                         {
@@ -515,7 +515,7 @@ namespace MonoPoker.Fragments
 
         public void UpdateMoneyBagCount()
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 try
                 {
@@ -577,7 +577,7 @@ namespace MonoPoker.Fragments
 
         public void ShowMoneyBagIcon(bool showIcon)
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 if (btnMoneyBag != null)
                 {
@@ -589,7 +589,7 @@ namespace MonoPoker.Fragments
 
         public void HideMoneyBagPopup()
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 if (llMoneyBag != null)
                 {
@@ -637,7 +637,7 @@ namespace MonoPoker.Fragments
         public void ResetDealerButton()
         {
             dealerReadyToAssign = false;
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 // If no dealer seat is recorded, there is nothing to move, so the button is put
                 // straight back at the top.

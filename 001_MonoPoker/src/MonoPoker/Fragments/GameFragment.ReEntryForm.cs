@@ -41,7 +41,7 @@ namespace MonoPoker.Fragments
         /// </summary>
         public void OpenReEntryForm()
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 try
                 {
@@ -62,7 +62,7 @@ namespace MonoPoker.Fragments
                             View view = null;
                             // The layout is inflated without a parent. It gets full-size
                             // parameters before it is added to SubPopUpHolder.
-                            view = ((Activity)mActivity).LayoutInflater.Inflate(Resource.Layout.ActivitytourneyEntryLayout, null);
+                            view = mActivity.LayoutInflater.Inflate(Resource.Layout.ActivitytourneyEntryLayout, null);
                             btnTourneyRegister = view.FindViewById<TextView>(Resource.Id.btnTourneyRegister);
                             TextView btnTourneyCancel = view.FindViewById<TextView>(Resource.Id.btnTourneyCancel);
                             btnTourneyRegister.SetTypeface(typefaceNunitoSemibold, TypefaceStyle.Normal);
@@ -586,7 +586,7 @@ namespace MonoPoker.Fragments
         /// </summary>
         void HideInfoPopupContent()
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 try
                 {
@@ -624,7 +624,7 @@ namespace MonoPoker.Fragments
         /// </summary>
         private void ReEntryBuyInTimer_Elapsed(object sender, ElapsedEventArgs e, ReEntryTimerState reEntryTimer)
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 try
                 {

@@ -44,7 +44,7 @@ namespace MonoPoker.Fragments
 /// </summary>
 public void ShowResponsibleGamingPopUp(string roomName, string blinds, string validationTime, string tab, string ctab)
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 try
                 {
@@ -127,7 +127,7 @@ public void ShowResponsibleGamingPopUp(string roomName, string blinds, string va
                 // seat state in the same way.
                 responsibleGamingPopup.CloseResponsibleGamingPopup = CloseResponsibleGamingPopup;
                 responsibleGamingPopup.Focusable = true;
-                responsibleGamingPopup.ShowAtLocation(((Activity)mActivity).Window.DecorView, GravityFlags.Center, 0, 0);
+                responsibleGamingPopup.ShowAtLocation(mActivity.Window.DecorView, GravityFlags.Center, 0, 0);
             }
             catch (Exception ex)
             {
@@ -180,7 +180,7 @@ public void ShowResponsibleGamingPopUp(string roomName, string blinds, string va
         /// </summary>
         public void UpdatePlayerSitoutStatus()
         {
-            ((Activity)mActivity).RunOnUiThread(() =>
+            mActivity.RunOnUiThread(() =>
             {
                 try
                 {
@@ -256,7 +256,7 @@ public void ShowResponsibleGamingPopUp(string roomName, string blinds, string va
         {
             if (mActivity != null)
             {
-                ((Activity)mActivity).RunOnUiThread(() =>
+                mActivity.RunOnUiThread(() =>
                 {
                     try
                     {
