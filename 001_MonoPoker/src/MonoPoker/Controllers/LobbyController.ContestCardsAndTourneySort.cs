@@ -52,10 +52,10 @@ namespace MonoPoker.Controllers
                                                                                                         >>(
                                                                                                         double.Parse(s
                                                                                                             .Name),
-                                                                                                        ((JArray)JArray
+                                                                                                        JArray
                                                                                                             .Parse(s
                                                                                                                 .Value
-                                                                                                                .ToString()))
+                                                                                                                .ToString())
                                                                                                         .ToObject<
                                                                                                             List<
                                                                                                                 CardsArrayData
@@ -66,7 +66,7 @@ namespace MonoPoker.Controllers
                                                                                             // previous ContestCardList in place.
                                                                                             GlobalApp.Current
                                                                                                      .ContestCardList =
-                                                                                                blindCards.ToDictionary<BlindContestCards<double, List<CardsArrayData>>, double, List<CardsArrayData>>(o => o.blind, o => o.cardArray);
+                                                                                                blindCards.ToDictionary(o => o.blind, o => o.cardArray);
 
                                                                                             // The highlight is refreshed only when a game screen
                                                                                             // exists. Otherwise the new list is just stored for
@@ -217,8 +217,7 @@ namespace MonoPoker.Controllers
             // above. Unreadable dates therefore sort first here and last in the descending order.
             DateTime.TryParseExact(x.StartDate, "dd MMM yyyy hh:mm tt", CultureInfo.CreateSpecificCulture("en-US"), DateTimeStyles.None, out startDate);
             DateTime.TryParseExact(y.StartDate, "dd MMM yyyy hh:mm tt", CultureInfo.CreateSpecificCulture("en-US"), DateTimeStyles.None, out endDate);
-            var v2 = DateTime.Compare(startDate, endDate);
-            return v2;
+            return DateTime.Compare(startDate, endDate);
         }
 
         private static int SortTourneyDescending(TourneyTableEntityList.Game x, TourneyTableEntityList.Game y)
@@ -229,8 +228,7 @@ namespace MonoPoker.Controllers
             DateTime.TryParseExact(y.StartDate, "dd MMM yyyy hh:mm tt", CultureInfo.CreateSpecificCulture("en-US"), DateTimeStyles.None, out endDate);
             // The arguments are swapped relative to SortTourneyAscending, which gives latest-first
             // order.
-            var v2 = DateTime.Compare(endDate, startDate);
-            return v2;
+            return DateTime.Compare(endDate, startDate);
         }
 
         internal List<TourneyTableEntityList.Game> FilterOnTourney(List<TourneyTableEntityList.Game> games)
