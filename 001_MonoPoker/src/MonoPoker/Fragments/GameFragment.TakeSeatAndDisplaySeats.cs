@@ -455,10 +455,9 @@ namespace MonoPoker.Fragments
 
         private RelativeLayout FindSeatHolderAndSyncOwnSeat(Seat seat)
         {
-            int playerId = -1;
-            playerId = GlobalApp.Current.GetMyPlayerId;
+            int playerId = GlobalApp.Current.GetMyPlayerId;
             LogManager.WriteToFile(LogManager.LogTags.SEATINFO, "", $"SID:{seat.seatId},occupied:{seat.occupied},reserved:{seat.reserved},folded:{seat.folded},playing:{seat.playing},playerName:{seat.playerName},bet:{seat.betDecimal},allin:{seat.allIn},playerId:{seat.playerId}", CurrentViewModel.RoomName);
-            string seatHolder = $"RLSeatHolder{seat.seatId.ToString()}";
+            string seatHolder = $"RLSeatHolder{seat.seatId}";
             // When the player's own seat is occupied, the buy-in form is closed. When that seat is
             // not occupied, the deal-making switch is hidden.
             if (playerId == seat.playerId)
