@@ -636,7 +636,7 @@ namespace MonoPoker
                 try
                 {
                     LogManager.WriteToFile(LogTags.LOGIN_LOGOUT, "LoginFailureCallBack", "Login failure due to " + errorMessage, "LOBBY");
-                    if (!string.IsNullOrEmpty(errorMessage) && errorCode == 28)
+                    if (!string.IsNullOrEmpty(errorMessage) && errorCode == OtherExceptionType.LOGIN_ERROR)
                     {
                         View CashierPopup = LayoutInflater.Inflate(Resource.Layout.user_blocking_online, null);
                         objAccountinfo = new AccountBlockingModel();
