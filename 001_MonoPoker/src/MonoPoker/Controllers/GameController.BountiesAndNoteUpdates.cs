@@ -35,7 +35,7 @@ ApiCallParameters param = new ApiCallParameters()
 {
 Url = string.Format("{0}api/v1/gamification/contest/claim", GlobalApp.Current.NodeAPI),
 ApiName = "GAMEAREA",
-Timeoutsec = 30,
+Timeoutsec = Constant.apiTimeOut,
 CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
 TokenType = TOKENTYPE.NODESESSION,
 TokenKey = "token",

@@ -481,7 +481,7 @@ namespace MonoPoker.Controllers
                     {
                         Url = string.Format("{0}api/v1/gamification/cgc/progressBar", GlobalApp.Current.NodeAPI),
                         ApiName = "GAMEAREA",
-                        Timeoutsec = 30,
+                        Timeoutsec = Constant.apiTimeOut,
                         CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                         TokenType = TOKENTYPE.NODESESSION,
                         TokenKey = "token",
@@ -626,7 +626,7 @@ namespace MonoPoker.Controllers
                 {
                     CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                     Url = url,
-                    Timeoutsec = 30,
+                    Timeoutsec = Constant.apiTimeOut,
                     TokenExpireRespCode = new string[] { "401" },
                     HasToken = true
                 };
@@ -670,7 +670,7 @@ namespace MonoPoker.Controllers
                 {
                     CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                     Url = url,
-                    Timeoutsec = 30,
+                    Timeoutsec = Constant.apiTimeOut,
                     TokenExpireRespCode = new string[] { "401" },
                     HasToken = true
                 };
@@ -730,7 +730,7 @@ namespace MonoPoker.Controllers
                     CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                     ContentKeyValues = parms,
                     Url = url,
-                    Timeoutsec = 30,
+                    Timeoutsec = Constant.apiTimeOut,
                     TokenExpireRespCode = new string[] { "401" },
                     HasToken = true
                 };
@@ -807,7 +807,7 @@ namespace MonoPoker.Controllers
                 {
                     CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                     Url = url,
-                    Timeoutsec = 30,
+                    Timeoutsec = Constant.apiTimeOut,
                     TokenExpireRespCode = new string[] { "401" },
                     HasToken = true
                 };
@@ -896,7 +896,7 @@ namespace MonoPoker.Controllers
                 {
                     Url = string.Format("{0}api/v1/gamification/league/register", GlobalApp.Current.NodeAPI),
                     ApiName = "GAMEAREA",
-                    Timeoutsec = 30,
+                    Timeoutsec = Constant.apiTimeOut,
                     CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                     TokenType = TOKENTYPE.NODESESSION,
                     TokenKey = "token",

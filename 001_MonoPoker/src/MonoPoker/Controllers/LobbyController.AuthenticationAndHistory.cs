@@ -84,7 +84,7 @@ namespace MonoPoker.Controllers
             {
                 Url = requestUrlString,
                 ApiName = "LOBBY_CONTROLLER",
-                Timeoutsec = 30,
+                Timeoutsec = Constant.apiTimeOut,
                 CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                 TokenType = TOKENTYPE.NODESESSION,
                 TokenKey = "token"

@@ -110,7 +110,7 @@ namespace MonoPoker.Controllers
             {
                 Url = _apiUrl,
                 ApiName = "LOBBY_CONTROLLER",
-                Timeoutsec = 30,
+                Timeoutsec = Constant.apiTimeOut,
                 CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                 TokenType = TOKENTYPE.NODESESSION,
                 TokenKey = "token"
@@ -130,7 +130,7 @@ namespace MonoPoker.Controllers
                 CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                 TokenType = TOKENTYPE.NODESESSION,
                 TokenKey = "token",
-                Timeoutsec = 30
+                Timeoutsec = Constant.apiTimeOut
             };
 
             return apiCallPara;

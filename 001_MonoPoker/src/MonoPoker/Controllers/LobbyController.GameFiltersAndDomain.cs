@@ -237,7 +237,7 @@ namespace MonoPoker.Controllers
                 {
                     Url = string.Format("{0}api/v1/website/appInitData/{1}", System.Environment.GetEnvironmentVariable("MONOPOKER_APPINIT_URL") ?? "https://api.pokerhost.example/", GlobalApp.Current.CommonApplicationKey),
                     ApiName = "LOGIN",
-                    Timeoutsec = 30,
+                    Timeoutsec = Constant.apiTimeOut,
                 };
                 TokenHandler.Current.MakeGetCallJson(requestModel, apiparm, (domainInfo) =>
                {

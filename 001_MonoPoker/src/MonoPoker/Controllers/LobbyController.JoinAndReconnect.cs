@@ -633,7 +633,7 @@ namespace MonoPoker.Controllers
                 {
                     Url = string.Format("{0}api/v1/game/featuredTourney/list", GlobalApp.Current.NodeAPI),
                     ApiName = "LOBBY_CONTROLLER",
-                    Timeoutsec = 30
+                    Timeoutsec = Constant.apiTimeOut
                 };
                 TokenHandler.Current.MakeGetCallJson(result, apiCallParameters, obj =>
                 {
@@ -680,7 +680,7 @@ namespace MonoPoker.Controllers
             {
                 Url = url,
                 ApiName = "SERVER_TIMER_MS",
-                Timeoutsec = 30
+                Timeoutsec = Constant.apiTimeOut
             };
         }
 

@@ -233,7 +233,7 @@ namespace MonoPoker.Controllers
                 {
                     Url = string.Format("{0}{1}", GlobalApp.Current.NodeAPI, urlPart),
                     ApiName = "LOBBY_CONTROLLER",
-                    Timeoutsec = 30
+                    Timeoutsec = Constant.apiTimeOut
                 };
 
                 // With isToken false, no session header is sent, so the call needs no login.
@@ -594,7 +594,7 @@ namespace MonoPoker.Controllers
                     },
                     TokenType = TOKENTYPE.NODESESSION,
                     TokenKey = "token",
-                    Timeoutsec = 30
+                    Timeoutsec = Constant.apiTimeOut
                 };
 
                 TokenHandler.Current.MakeGetCallJson(new PvtApiResponse(), apiCallParameters, onSuccess, onError, callingMethodName);

@@ -722,7 +722,7 @@ namespace MonoPoker.Controllers
             ApiCallParameters.ApiName = "SNG_WINNERS";
             ApiCallParameters.CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId);
             ApiCallParameters.TokenKey = "token";
-            ApiCallParameters.Timeoutsec = 30;
+            ApiCallParameters.Timeoutsec = Constant.apiTimeOut;
             ApiCallParameters.TokenExpireRespCode = new string[] { "401" };
             return ApiCallParameters;
         }

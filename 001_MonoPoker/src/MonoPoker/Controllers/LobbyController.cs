@@ -372,7 +372,7 @@ namespace MonoPoker.Controllers
             {
                 Url = $"{GlobalApp.Current.NodeAPI}api/v1/gamification/lobby/contests/enrollStatus",
                 ApiName = "GAMEAREA",
-                Timeoutsec = 30,
+                Timeoutsec = Constant.apiTimeOut,
                 CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                 TokenType = TOKENTYPE.NODESESSION,
                 TokenKey = "token",

@@ -747,7 +747,7 @@ namespace MonoPoker.Fragments.Kyc
                     ContentKeyValues = contentKeyValues,
                     CustomHeader = new KeyValuePair<string, object>("token", GlobalApp.Current.NodeSessionId),
                     TokenType = TOKENTYPE.NODESESSION,
-                    Timeoutsec = 30,
+                    Timeoutsec = Constant.apiTimeOut,
                     TokenKey = "token"
                 };
 
@@ -825,7 +825,7 @@ namespace MonoPoker.Fragments.Kyc
                 ApiName = "kyc_api",
                 TokenType = TOKENTYPE.NODESESSION,
                 TokenKey = "token",
-                Timeoutsec = 30
+                Timeoutsec = Constant.apiTimeOut
             };
             return mCalllobby;
         }
