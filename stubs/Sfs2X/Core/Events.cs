@@ -44,7 +44,7 @@ namespace Sfs2X.Core
         }
     }
 
-    /// <summary>Named by the app only as an alias target (GameFragment.36.cs); it has no members.</summary>
+    /// <summary>Named by the app only as an alias target (GameFragment.ActivatePlayerSeats.cs); it has no members.</summary>
     public static class StatusCode
     {
     }

@@ -1,5 +1,5 @@
 // Stand-in for namespaces of the SmartFoxServer 2X client that the app names in `using` lines only
-// (GameController.3.cs and others); no type from them is used, but C# needs each namespace to exist.
+// (GameController.TourneyEvents.cs and others); no type from them is used, but C# needs each namespace to exist.
 namespace Sfs2X.Entities.Invitation
 {
     internal static class NamespacePlaceholder { }

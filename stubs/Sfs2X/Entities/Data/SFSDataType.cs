@@ -42,7 +42,7 @@ namespace Sfs2X.Entities.Data
         public object Data { get; private set; }
     }
 
-    /// <summary>Named by the app only as an alias target (LobbyController.2.cs); it has no members.</summary>
+    /// <summary>Named by the app only as an alias target (LobbyController.SessionAndBuyIn.cs); it has no members.</summary>
     public sealed class AttributeFilter
     {
     }
