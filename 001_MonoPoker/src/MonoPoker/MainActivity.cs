@@ -404,7 +404,7 @@ namespace MonoPoker
         // on its own.
         CancellationTokenSource cancellationTokenVIPtoRealConv;
 
-        public MultiRoomPopUpAdapter multoroomPopUpAdapter = null;
+        public MultiRoomPopUpAdapter multiRoomPopUpAdapter = null;
         // Fixed-width spacer built from spaces around a colon, used as separator text in the
         // VIP-to-real view. Changing its length shifts the alignment of that text.
         public string spaceVipToReal = "           :           ";

@@ -170,7 +170,7 @@ namespace MonoPoker.Adapters
             }
             catch (System.Exception ex)
             {
-                LogManager.WriteToFile(LogManager.LogTags.JOIN_ROOM, ex, "MultoroomPopUpAdapter");
+                LogManager.WriteToFile(LogManager.LogTags.JOIN_ROOM, ex, "MultiRoomPopUpAdapter");
             }
 
             return view;
