@@ -1,4 +1,4 @@
-// The account jobs (issue 10: A1-A7), from the program's start through the device stand-in against
+// The account jobs (A1-A7), from the program's start through the device stand-in against
 // the server stand-ins' accounts: sign-up with a mobile number, log-in with a password or a
 // one-time code, password recovery and change, blocked and restricted accounts, log-out. One-time
 // codes are read from the SMS or e-mail the device shows, as a person would.

@@ -1,4 +1,4 @@
-// The background part (issue 15), through the app's own code on the device stand-in: the SDKs the
+// The background part, through the app's own code on the device stand-in: the SDKs the
 // application starts and the data it hands them (analytics, attribution, session recording, the
 // engagement binding and its callbacks), and the game-server session kept over a network switch
 // and a lost connection. "sdk calls" lists what the app handed the analytics stand-ins and the

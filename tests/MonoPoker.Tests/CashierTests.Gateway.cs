@@ -1,4 +1,4 @@
-// The gateway-page payments (issue 14), on the cashier tests' device: the gateway's page is posted by
+// The gateway-page payments, on the cashier tests' device: the gateway's page is posted by
 // the device's browser ("submit") and sends the unpaid outcome back to the app's return address.
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The cashier's jobs (issue 14), through the app's own code on the device stand-in: one device logs
+// The cashier's jobs, through the app's own code on the device stand-in: one device logs
 // in once (splash → login → lobby) and each test goes from the lobby to the cashier as a person
 // would. The payment gateway stand-in takes no payment, so a deposit ends as a failure. With --log
 // the screen carries the requests the REST stand-in got ("** rest: …").

@@ -1,4 +1,4 @@
-// The hand's jobs at the table (issue 12: show or muck and the rabbit hunt, the Crazy Pineapple
+// The hand's jobs at the table (show or muck and the rabbit hunt, the Crazy Pineapple
 // discard, switching tables and the turn alert, the previous hand), through the app's own code on
 // the device stand-in. One device (PhoneAtTable: player1 at the NL Hold'em 1/2 table) for the class.
 // The hand's events are pushed as the server sends them ("push sfs COMMAND JSON"); the game server

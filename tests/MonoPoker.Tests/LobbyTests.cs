@@ -1,4 +1,4 @@
-// The lobby's jobs (issue 11), through the app's own code on the device stand-in: one device logs in
+// The lobby's jobs, through the app's own code on the device stand-in: one device logs in
 // once (splash → login → MainActivity, SmartFox log-in by session token) and each test goes from the
 // cash lobby as a person would. With --log the screen carries the requests the servers got
 // ("** sfs: USER COMMAND {…}", "** rest: …"), which is what the tests check besides the screen.

@@ -1,4 +1,4 @@
-// Engagement pushes (issue 11's N1, issue 15's X4) and the phone-call half of B1, through the app's
+// Engagement pushes (N1, X4) and the phone-call half of B1, through the app's
 // own code on the device stand-in. "sdk push-clicked JSON" has the engagement SDK hand the app's
 // push callbacks a payload backed with the JSON's values (message, custom data, calls to action);
 // "grant PERMISSION" is the person granting a permission in the system settings.

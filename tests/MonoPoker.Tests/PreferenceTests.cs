@@ -1,4 +1,4 @@
-// The player's tools and settings (issue 12: I2 gameplay and lobby preferences, I3 bet-size
+// The player's tools and settings (I2 gameplay and lobby preferences, I3 bet-size
 // presets, I4 the look, I7 a recognised player's profile, I10 e-mailed hand history), through the
 // app's own code on the device stand-in: one device logs in once; each test opens the lobby's
 // Settings (or a table) as a person would. With --log the screen carries the requests the servers

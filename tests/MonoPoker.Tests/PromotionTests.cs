@@ -1,4 +1,4 @@
-// The promotion jobs of the lobby (issue 11, PM1–PM8), through the app's own code on the device
+// The promotion jobs of the lobby (PM1–PM8), through the app's own code on the device
 // stand-in: one device logs in once and each test goes from the lobby as a person would, checking
 // what the app shows, the pages its web views load, the intents that leave the app and the requests
 // the servers got (banners, contests and trophies come from the stand-in's state).

@@ -1,4 +1,4 @@
-// The lobby's quick-seat and waiting-list jobs (issue 11, L4 and L5), through the app's own code on the
+// The lobby's quick-seat and waiting-list jobs (L4 and L5), through the app's own code on the
 // device stand-in: one device logs in once (LoggedInPhone) and each test starts in the cash lobby's
 // stake view. The stand-in's anti-bump-hunting stakes (the server picks table and seat): 5 Card PLO
 // 10/20 (110, a table with 3 of 6 seats taken) and 25/50 (111, its only table full); NL Hold'em 5/10

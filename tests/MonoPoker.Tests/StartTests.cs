@@ -1,4 +1,4 @@
-// The first job (issue 9), through the app's own code on the device stand-in: the splash screen asks
+// The first job, through the app's own code on the device stand-in: the splash screen asks
 // for the storage permission (a refusal brings the code's own prompt back), fetches appInitData and
 // the version and geo checks from the server stand-ins and opens the login screen; a device the
 // geo check places in a blocked state stays on the block panel unless the location it shares is in an

@@ -1,4 +1,4 @@
-// The table's jobs (issue 12), through the app's own code on the device stand-in: one device logs in
+// The table's jobs, through the app's own code on the device stand-in: one device logs in
 // once and opens the empty NL Hold'em 1/2 table from the cash lobby; each test goes on from the table
 // as a person would. The game's own events (a turn) are pushed as the server would send them
 // ("push sfs COMMAND JSON"); with --log the screen carries the requests the server got

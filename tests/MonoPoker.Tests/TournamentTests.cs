@@ -1,4 +1,4 @@
-// The tournaments' jobs (issue 13), through the app's own code on the device stand-in: one device
+// The tournaments' jobs, through the app's own code on the device stand-in: one device
 // logs in once (LoggedInPhone, as the lobby's tests) and each test starts from the TOURNAMENTS tab.
 // The stand-in's tournaments: Daily Guaranteed (9001, featured, 100+10, starts in 2 h), Freeroll
 // Hour (9002), Satellite Step 1 (9003) and Bounty Builder (9004, started 10 min ago, 60 min of late
