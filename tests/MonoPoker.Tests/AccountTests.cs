@@ -3,6 +3,8 @@
 // one-time code, password recovery and change, blocked and restricted accounts, log-out. One-time
 // codes are read from the SMS or e-mail the device shows, as a person would.
 using System;
+using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using DeviceHost;
 using Xunit;
@@ -13,10 +15,12 @@ namespace MonoPoker.Tests
     public sealed class AccountPhone : IDisposable
     {
         public readonly DeviceProcess Phone;
+        /// <summary>The phone's data dir (the app's files and preferences).</summary>
+        public readonly string DataDir = Path.Combine(Path.GetTempPath(), "monopoker-account-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 
         public AccountPhone()
         {
-            Phone = AccountTests.StartAtLogin();
+            Phone = AccountTests.StartAtLogin("--no-socket", "--log", "--data", DataDir);
         }
 
         public void Dispose() { Phone.Dispose(); }
@@ -25,8 +29,9 @@ namespace MonoPoker.Tests
     public class AccountTests : IClassFixture<AccountPhone>
     {
         readonly DeviceProcess phone;
+        readonly string dataDir;
 
-        public AccountTests(AccountPhone shared) { phone = shared.Phone; }
+        public AccountTests(AccountPhone shared) { phone = shared.Phone; dataDir = shared.DataDir; }
 
         internal static DeviceProcess StartAtLogin(params string[] args)
         {
@@ -225,12 +230,17 @@ namespace MonoPoker.Tests
         [Fact]
         public void LogOutEndsTheSessionAndShowsTheLoginForm()
         {
+            LoginForm();
+            phone.Command("tap chkRememberMe");
             var s = LogIn("player1", "Secret#123");
             Assert.Contains("== MainActivity ==", s);
+            // remember me keeps the password out of the app's preferences in plain text, yet fills the form with it again
+            Assert.DoesNotContain("Secret#123", string.Concat(Directory.GetFiles(Path.Combine(dataDir, "shared_prefs")).Select(File.ReadAllText)));
             s = phone.Command("tap txtLogout");
             s += phone.Until("api/v1/user/logout -> 200");
             Assert.Contains("== LoginActivity ==", s);
             Assert.Contains("txtLoginUserName", s);
+            Assert.Contains("txtLoginPassword  EditText  \"Secret#123\"", s);
             Assert.Contains("POST node api/v1/user/logout -> 200", s);
         }
 

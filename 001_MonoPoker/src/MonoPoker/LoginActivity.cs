@@ -25,6 +25,7 @@ using MonoPoker.Utilities;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Security.Cryptography;
+using Xamarin.Essentials;
 using static Android.Views.Gravity;
 using static Android.Views.View;
 using static MonoPoker.Utilities.AppManager;
@@ -766,14 +767,16 @@ namespace MonoPoker
                         if (chkRememberMe && !GlobalApp.Current.isRegisterNow)
                         {
                             editor.PutString("UserName", GlobalApp.Current.Username);
-                            editor.PutString("Password", GlobalApp.Current.DecryptedPassWord);
+                            editor.Remove("Password");
+                            SecureStorage.SetAsync("Password", GlobalApp.Current.DecryptedPassWord ?? string.Empty).Wait();
                             editor.PutBoolean("Rememberme", true);
                             editor.Apply();
                         }
                         else
                         {
                             editor.PutString("UserName", string.Empty);
-                            editor.PutString("Password", string.Empty);
+                            editor.Remove("Password");
+                            SecureStorage.Remove("Password");
                             editor.PutBoolean("Rememberme", false);
                             editor.Apply();
                         }

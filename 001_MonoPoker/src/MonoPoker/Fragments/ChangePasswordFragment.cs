@@ -13,6 +13,7 @@ using MonoPoker.Global;
 using MonoPoker.Helpers;
 using MonoPoker.Utilities;
 using Sfs2X.Requests;
+using Xamarin.Essentials;
 
 namespace MonoPoker.Fragments
 {
@@ -258,6 +259,7 @@ namespace MonoPoker.Fragments
                     if (prefs.Contains("UserName"))
                     {
                         editor.Remove("Password");
+                        SecureStorage.Remove("Password");
                         editor.Remove("Rememberme");
                         editor.Commit();
                     }

@@ -19,6 +19,7 @@ using Android.Widget;
 using Android.Text.Method;
 using Android.Text;
 using System.Net.NetworkInformation;
+using Xamarin.Essentials;
 
 
 namespace MonoPoker.Fragments.Logins
@@ -238,8 +239,8 @@ namespace MonoPoker.Fragments.Logins
                 else
                     this.txtLoginUserName.Text = prefs.GetString("RemUserName", null);
 
-                if (!string.IsNullOrEmpty(prefs.GetString("Password", null)))
-                    this.txtLoginPassword.Text = prefs.GetString("Password", null);
+                if (!string.IsNullOrEmpty(SecureStorage.GetAsync("Password").Result))
+                    this.txtLoginPassword.Text = SecureStorage.GetAsync("Password").Result;
 
                 if (prefs.GetBoolean("Rememberme", false))
                 {
@@ -346,7 +347,7 @@ namespace MonoPoker.Fragments.Logins
                 LogManager.WriteToFile(LogManager.LogTags.LOBBY, "TryAutoLogin", "Trying to auto login via notification", "LOBBY");
                 prefs = PreferenceManager.GetDefaultSharedPreferences((LoginActivity)this.activity.Target);
 
-                if (prefs.Contains("UserName") && !string.IsNullOrEmpty(prefs.GetString("UserName", null)) && !string.IsNullOrEmpty(prefs.GetString("Password", null)) && prefs.GetBoolean("Rememberme", false))
+                if (prefs.Contains("UserName") && !string.IsNullOrEmpty(prefs.GetString("UserName", null)) && !string.IsNullOrEmpty(SecureStorage.GetAsync("Password").Result) && prefs.GetBoolean("Rememberme", false))
                 {
                     if (!((LoginActivity)this.activity.Target).isNetworkAvailable())
                         return;
