@@ -287,7 +287,15 @@ namespace Server
         /// <summary>Sends a SmartFox extension response (JSON parameters) to every logged-in client.</summary>
         public void PushSfs(string command, string json)
         {
-            SmartFox.Push(command, string.IsNullOrWhiteSpace(json) ? new SFSObject() : SFSObject.NewFromJsonData(json));
+            var p = string.IsNullOrWhiteSpace(json) ? new SFSObject() : SFSObject.NewFromJsonData(json);
+            // a status the server pushes to a tournament's lobby (e.g. Completed) is the tournament's status from then on
+            if (command == MonoPoker.Global.Command.MTTStatus && p.ContainsKey("status"))
+                lock (State.Sync)
+                {
+                    var t = State.Tournaments.FirstOrDefault(x => p.GetUtfString("roomName") == MonoPoker.Global.Command.MTTLobbyRoom + "#" + x.Id);
+                    if (t != null) t.Announced = p.GetUtfString("status");
+                }
+            SmartFox.Push(command, p);
         }
 
         public void Stop()

@@ -104,12 +104,14 @@ namespace Server
         public int BlindTypeId = 1;
         public HashSet<int> Registered = new HashSet<int>();
         public int Rank = 1;
+        /// <summary>The status the server last pushed to the tournament's lobby (null: none).</summary>
+        public string Announced;
         /// <summary>A time as the game servers write it: India time (the app's clock is the server's UTC + 5:30).</summary>
         public static DateTime ServerClock(DateTime d) { return d.ToUniversalTime().AddHours(5).AddMinutes(30); }
         public string Status(DateTime now)
         {
-            // the server's words: registering until the start, then active (the app works out the late-registration window)
-            return now < Start ? "Registering" : "Active";
+            // the server's words: registering until the start, then active (the app works out the late-registration window), unless it pushed another
+            return Announced ?? (now < Start ? "Registering" : "Active");
         }
     }
 
@@ -302,6 +304,7 @@ namespace Server
             p1.RealBalance = 2500; p1.BonusBalance = 150; p1.WithdrawableBalance = 1200; p1.FirstDepositDone = true; p1.RabbitBalance = 5;
             var p2 = s.AddAccount("player2", "Secret#123", "9876543211", "player2@mail.example");
             p2.RealBalance = 0; p2.BonusBalance = 0;
+            p2.PanNumber = "PQRST5678K"; p2.PanStatus = "verified";
             var blocked = s.AddAccount("blocked1", "Secret#123", "9876543212", "blocked1@mail.example");
             blocked.BlockType = "blocked"; blocked.ShowDisputeOption = 1;
             var restricted = s.AddAccount("restricted1", "Secret#123", "9876543213", "restricted1@mail.example");

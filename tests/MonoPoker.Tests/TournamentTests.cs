@@ -273,6 +273,16 @@ namespace MonoPoker.Tests
             var s = Phone.Command("tap imgCloseRoom");
             Assert.Contains("textview_Game_NextBlind  TextView  \"You don't have sufficient balance to register.\"", s);
             Assert.DoesNotContain("txtUser  TextView  \"player3\"", s + Phone.Command("wait 1"));
+
+            // the server reports Bounty Builder completed (it stays so, hence last): the MTT button at its table shows no lobby and leaves the lobby room
+            Phone.Command("tap button_Lobby");
+            Phone.Command("tap txtTourneyOuter");
+            Phone.Command("tap tvTourney");
+            ToTheBountyBuilderTable();
+            Phone.Command("push sfs MTTStatus {\"roomName\":\"MTTLobby#9004\",\"reg\":false,\"status\":\"Completed\"}");
+            s = Phone.Command("tap button_MTTDetails") + fx.Until("game.leaveRoomReq {\"roomName\":\"MTTLobby#9004\"", 5);
+            Assert.Matches("mtt\\.clientready[\\s\\S]*game\\.leaveRoomReq \\{\"roomName\":\"MTTLobby#9004\"", s);
+            Assert.DoesNotContain("txtMTTPopUpTourneyItemDetails", s + Phone.Command("wait 1"));
         }
 
         /// <summary>From the lobby to the running tournament's table, as in T4 (watching until player1 registers).</summary>
@@ -307,6 +317,13 @@ namespace MonoPoker.Tests
             Assert.DoesNotContain("btnRebuyOK", s);
             // the seat gets the new stack
             Assert.Contains("txtUser  TextView  \"player1\"\n      txtCurrentMoney  TextView  \"20,000\"", s.Replace("\r", ""));
+            // a window of an hour or more keeps its hours: it counts on and shows them
+            Phone.Command("push sfs RebuyTimer {\"roomName\":\"MTT#9004-1\",\"timeLeft\":3600,\"isAddon\":false}");
+            Assert.Contains("textview_Game_RebuyTimerLeft  TextView  \"Rebuy time left / 59 : 5", Phone.Command("wait 2"));
+            Phone.Command("push sfs RebuyTimer {\"roomName\":\"MTT#9004-1\",\"timeLeft\":3725,\"isAddon\":false}");
+            Assert.Contains("textview_Game_RebuyTimerLeft  TextView  \"Rebuy time left / 01 : 02 : 0", fx.Until("01 : 02 : 0"));
+            Phone.Command("push sfs RebuyTimer {\"roomName\":\"MTT#9004-1\",\"timeLeft\":0,\"isAddon\":false}");
+            Assert.DoesNotContain("textview_Game_RebuyTimerLeft", Phone.Command("wait 1"));
             // a rebuy the balance can't pay is refused at the table
             Phone.Command("push sfs RebuyChipInfo {\"roomName\":\"MTT#9004-1\",\"openPopup\":true,\"RebuyChipInfo\":\"{\\\"rebuyLeft\\\":1,\\\"isAddon\\\":false,\\\"countDown\\\":30,\\\"rebuyChipInfo\\\":{\\\"entryChips\\\":[{\\\"type\\\":\\\"real\\\",\\\"amt\\\":5000,\\\"initAmt\\\":5000}]},\\\"chipsToBeGranted\\\":10000}\"}");
             s = Phone.Command("tap btnRebuyOK") + fx.Until("errorMsg  TextView  \"You don't have sufficient balance.\"");
@@ -358,6 +375,9 @@ namespace MonoPoker.Tests
         public void T7_ABreakCountsDownThePrizePopupAsksForAValidPanAndAnSngLossIsShown()
         {
             ToTheBountyBuilderTable();
+            // a break of an hour (3602 s less the app's 2) counts on; its digits show minutes and seconds
+            Phone.Command("push sfs breakTimer {\"roomName\":\"MTT#9004-1\",\"breakTimeLeft\":3602}");
+            Assert.Contains("cartTimer1  TextView  \"9\"", Phone.Command("wait 3"));
             // a break of 6 s (the app takes 2 off): its popup counts down and goes at zero
             // (each value shows for one second: the screen is read four times a second so none is missed)
             var s = Phone.Command("push sfs breakTimer {\"roomName\":\"MTT#9004-1\",\"breakTimeLeft\":6}");

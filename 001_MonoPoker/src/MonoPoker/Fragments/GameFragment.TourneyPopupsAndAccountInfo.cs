@@ -154,7 +154,7 @@ namespace MonoPoker.Fragments
                             // values shown here. On a match, the lobby is not shown: the MTT
                             // button is disabled, the room is left, every open tournament entry is
                             // cleared and paging is restored.
-                            if (model.MttStatus.Status.Trim().ToUpper() == "COMPELETED" || model.MttStatus.Status.Trim().ToUpper() == "CANCELLED")
+                            if (model.MttStatus.Status.Trim().ToUpper() == "COMPLETED" || model.MttStatus.Status.Trim().ToUpper() == "CANCELLED")
                             {
                                 Utilities.LogManager.WriteToFile(Utilities.LogManager.LogTags.ROOMJOIN, "InitiateNewTourney", "mtt lobby status:" + model.MttStatus.Status, model.TourneyName);
                                 btnMTT.Enabled = false;

@@ -216,26 +216,22 @@ namespace MonoPoker.Fragments
                         if (seconds_left != 0)
                         {
                             // The counter parts live in the closure, so they and seconds_left
-                            // carry over from tick to tick. Example: 3725 gives day 0, then hours
-                            // 1, then minutes 2 and seconds 5, shown as "02 : 05".
+                            // carry over from tick to tick. Example: 3725 gives day 0, hours 1,
+                            // minutes 2 and seconds 5, shown as "01 : 02 : 05".
                             int day = seconds_left / (24 * 60 * 60);
                             day_1 = day / 10;
                             day_2 = day % 10;
                         }
                         if (seconds_left != 0)
                         {
-                            // After the first tick seconds_left is already under a day, so from
-                            // then on this modulo leaves it as it is.
-                            seconds_left %= (24 * 60 * 60);
-                            int hours = seconds_left / (60 * 60);
+                            int hours = seconds_left % (24 * 60 * 60) / (60 * 60);
                             hours_1 = hours / 10;
                             hours_2 = hours % 10;
                         }
 
                         if (seconds_left != 0)
                         {
-                            seconds_left %= (60 * 60);
-                            int minutes = seconds_left / 60;
+                            int minutes = seconds_left % (60 * 60) / 60;
                             minutes_1 = minutes / 10;
                             minutes_2 = minutes % 10;
                         }
@@ -245,9 +241,9 @@ namespace MonoPoker.Fragments
                             seconds_1 = seconds / 10;
                             seconds_2 = seconds % 10;
                         }
-                        // Only minutes and seconds are checked and shown, so hours and days shape
-                        // the split but never reach the label.
-                        if (minutes_1 > 0 || minutes_2 > 0 || seconds_1 > 0 || seconds_2 > 0)
+                        // Every part counts; the label shows the hours (days included) only when
+                        // there are some.
+                        if (day_1 > 0 || day_2 > 0 || hours_1 > 0 || hours_2 > 0 || minutes_1 > 0 || minutes_2 > 0 || seconds_1 > 0 || seconds_2 > 0)
                         {
                             // The add-on button is offered only to a seated player, and only while
                             // the running timer is for an add-on.
@@ -273,7 +269,7 @@ namespace MonoPoker.Fragments
 
                             LogManager.WriteToFile(LogManager.LogTags.MTT_REBUY_TIMER, "MttRebuyTimer", "Updating Rebuy/addon timer", CurrentViewModel.RoomName);
                             txtRebuyTimerLeft.SetText(Html.FromHtml(Heading +
-                            "<font color='#F7CA56'>" + minutes_1.ToString() + minutes_2.ToString() + " : " + seconds_1.ToString() + seconds_2.ToString() + "</font>"), TextView.BufferType.Normal);
+                            "<font color='#F7CA56'>" + (seconds_left >= 60 * 60 ? (seconds_left / (60 * 60)).ToString("00") + " : " : "") + minutes_1.ToString() + minutes_2.ToString() + " : " + seconds_1.ToString() + seconds_2.ToString() + "</font>"), TextView.BufferType.Normal);
                             txtRebuyTimerLeft.Visibility = ViewStates.Visible;
                             HideBountyCounter();
                             // One tick takes off one second. The digits are worked out again from
@@ -343,16 +339,14 @@ namespace MonoPoker.Fragments
                     }
                     if (seconds_left != 0)
                     {
-                        seconds_left %= (24 * 60 * 60);
-                        int hours = seconds_left / (60 * 60);
+                        int hours = seconds_left % (24 * 60 * 60) / (60 * 60);
                         hours_1 = hours / 10;
                         hours_2 = hours % 10;
                     }
 
                     if (seconds_left != 0)
                     {
-                        seconds_left %= (60 * 60);
-                        int minutes = seconds_left / 60;
+                        int minutes = seconds_left % (60 * 60) / 60;
                         minutes_1 = minutes / 10;
                         minutes_2 = minutes % 10;
                     }
