@@ -142,7 +142,19 @@ namespace MonoPoker.Tests
             var s = Phone.Command("tap tvCashGameHoldem") + fx.Until("\"1/6\"", 5);
             Assert.Contains("txtTotalRoomPlayer  TextView  \"1/6\"", s);
             Assert.Contains("txtRealChipsCount  TextView  \"Balance:  " + (2500 - int.Parse(m.Groups[1].Value)) + "\"", s);
+            // the table's data comes again: the server is down for an hour and 10 s more; back at the
+            // table its countdown goes on past the hour mark
+            Phone.Command("push sfs RoomData {\"roomName\":\"" + PhoneAtTable.Room + "\",\"prizeType\":\"cash\",\"amount\":\"0\",\"minPlayers\":2,\"players\":6," +
+                "\"buyInLowDecimal\":80.0,\"buyInHighDecimal\":200.0,\"smallBlindDecimal\":1.0,\"bigBlindDecimal\":2.0,\"turnTime\":\"20\",\"chipType\":\"cash\"," +
+                "\"gameType\":\"RING\",\"bettingRule\":\"NL\",\"ringVariant\":\"HOLDEM\",\"isDynamic\":true,\"isMR\":1,\"siLimit\":10,\"rTime\":3610,\"timestamp\":\"" +
+                DateTime.UtcNow.AddHours(5).AddMinutes(30).ToString("yyyy-MM-dd HH:mm:ss:fff", System.Globalization.CultureInfo.InvariantCulture) + "\"}");
             fx.AtTable();
+            s = fx.Until("txtDisasterMin2  TextView  \"9\"");
+            Assert.Matches("txtDisasterMin1  TextView  \"5\"\n\\s+txtDisasterMin2  TextView  \"9\"", s);
+            // leave the table, so the next test opens it anew without the countdown
+            Phone.Command("tap button_Menu");
+            Phone.Command("tap hdCgExitTable");
+            Phone.Command("tap imgCloseRoom");
         }
 
         [Fact]

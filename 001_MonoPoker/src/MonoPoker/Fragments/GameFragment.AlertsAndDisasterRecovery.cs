@@ -379,15 +379,13 @@ namespace MonoPoker.Fragments
                     // their values from the previous tick.
                     if (seconds_left != 0)
                     {
-                        seconds_left = seconds_left % 86400;
-                        var hrs = seconds_left / 3600;
+                        var hrs = seconds_left % 86400 / 3600;
                         hours_1 = hrs / 10;
                         hours_2 = hrs % 10;
                     }
                     if (seconds_left != 0)
                     {
-                        seconds_left = seconds_left % 3600;
-                        var mins = (seconds_left / 60);
+                        var mins = (seconds_left % 3600 / 60);
                         minutes_1 = mins / 10;
                         minutes_2 = mins % 10;
                     }
@@ -399,13 +397,11 @@ namespace MonoPoker.Fragments
                         seconds_2 = rem_secs % 10;
                     }
 
-                    // Only minute and second digits are tested, so the countdown ends when both
-                    // read zero, whatever the hour and day digits hold.
-                    if (minutes_1 <= 0 && minutes_2 <= 0 && seconds_1 <= 0 && seconds_2 <= 0)
+                    // The countdown ends when all digits, days and hours too, are zero or below.
+                    if (day_1 <= 0 && day_2 <= 0 && hours_1 <= 0 && hours_2 <= 0 && minutes_1 <= 0 && minutes_2 <= 0 && seconds_1 <= 0 && seconds_2 <= 0)
                     {
-                        // The timer is stopped only once rTime has gone below zero. Until then the
-                        // popup is removed each tick, but the timer keeps running.
-                        if (CurrentViewModel.roomInfo.rTime < 0)
+                        // The timer is stopped once no time is left.
+                        if (CurrentViewModel.roomInfo.rTime <= 0)
                         {
                             if (CurrentViewModel.DisasterRecoveryTimer != null)
                             {
