@@ -447,7 +447,7 @@ namespace MonoPoker.Fragments
                                                         txtSeatStatus.Visibility = ViewStates.Invisible;
                                                         txtUser.SetTextColor(Android.Graphics.Color.ParseColor("#696969"));
                                                         txtMoney.SetTextColor(Android.Graphics.Color.ParseColor("#696969"));
-                                                        llActiveSeat.SetBackgroundResource(2131230919);
+                                                        llActiveSeat.SetBackgroundResource(Resource.Drawable.seat_bg_folded);
                                                     }
                                                     else
                                                     {

@@ -654,7 +654,7 @@ namespace MonoPoker.Fragments
                                     if (LLActiveSeatBG != null)
                                     {
 
-                                        LLActiveSeatBG.SetBackgroundResource(2131230919);
+                                        LLActiveSeatBG.SetBackgroundResource(Resource.Drawable.seat_bg_folded);
 
                                     }
 
