@@ -240,6 +240,12 @@ namespace MonoPoker.Tests
             s = Phone.Command("tap txtUploadpan");
             Assert.Contains("txtUploadpanError  TextView", s);
             Assert.DoesNotContain("pan/upload", s);
+            // player2's verified PAN: the answer (200) says rejected; the wait ends with the server's word
+            Phone.Command("type txtPanNo pqrst5678k");
+            s = Phone.Command("tap txtUploadpan") + fx.Until("This PAN is linked to another account.", 5);
+            Assert.Contains("rest: POST node api/v1/redeem/user/pan/upload -> 200", s);
+            Assert.Contains("This PAN is linked to another account.", s);
+            Assert.DoesNotContain("llPleaseWaitAccount", Phone.Screen());
             Phone.Command("type txtPanNo abcde1234f");
             s = Phone.Command("tap txtUploadpan");
             Assert.Contains("txtPanNo  EditText  \"ABCDE1234F\"", s);

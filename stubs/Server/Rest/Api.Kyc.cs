@@ -1,8 +1,8 @@
 // Stand-in for the game's KYC API (PAN, identity/address document, Aadhaar capture, selfie).
 // Uploads are kept as "pending"; the verdict is a back-office decision, given through
 // Api.DecideKyc (the device or a test plays the back office), which also pushes KYC_STATUS on
-// the socket like the real service. The order stays: documents need a verified PAN, the selfie a
-// verified PAN and KYC.
+// the socket like the real service. A PAN verified on another account is rejected in the upload's
+// answer. The order stays: documents need a verified PAN, the selfie a verified PAN and KYC.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,6 +66,15 @@ namespace Server.Rest
             var pan = (r["panNumber"] ?? "").Trim().ToUpperInvariant();
             if (!PanPattern.IsMatch(pan)) return Node(1051, "Please enter a valid pancard number and try again.");
             if (r.Files.Count == 0) return Node(1052, "File not found. please check.");
+            // one PAN, one account: a PAN verified on another account is answered at once, its status rejected
+            if (S.Accounts.Any(o => o != a && o.PanNumber == pan && o.PanStatus == "verified"))
+            {
+                var taken = PanJson(a);
+                taken["panNumber"] = pan;
+                taken["status"] = "rejected";
+                taken["reason"] = "This PAN is linked to another account.";
+                return Ok(taken, "This PAN is linked to another account.");
+            }
             a.PanNumber = pan;
             docs["pan_" + a.UserId + ".jpg"] = r.Files.Values.First();
             a.PanStatus = "pending";

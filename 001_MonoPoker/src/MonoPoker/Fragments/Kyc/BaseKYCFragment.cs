@@ -121,7 +121,7 @@ namespace MonoPoker.Fragments.Kyc
                         var _data = callBack.data as PanResponse;
                         // If no 20-second wait is running, the first good answer starts one. If
                         // one is running, a good answer is taken as the verdict. Any other status
-                        // with code 200 is ignored, and only the 60-second timer is stopped.
+                        // with code 200 ends the attempt with the server's message.
                         if (_data.status.ToLower() == "verified" || _data.status.ToLower() == "success" || _data.status.ToLower() == "pending")
                         {
                             if (!isVerificationTimerRunning)
@@ -135,6 +135,10 @@ namespace MonoPoker.Fragments.Kyc
                                 Dispose20SecTimer();
                                 Hideloader();
                             }
+                        }
+                        else
+                        {
+                            UnKnownCase(GetMessage(callBack));
                         }
                     }
                     else
