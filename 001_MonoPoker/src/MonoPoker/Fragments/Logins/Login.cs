@@ -239,8 +239,9 @@ namespace MonoPoker.Fragments.Logins
                 else
                     this.txtLoginUserName.Text = prefs.GetString("RemUserName", null);
 
-                if (!string.IsNullOrEmpty(SecureStorage.GetAsync("Password").Result))
-                    this.txtLoginPassword.Text = SecureStorage.GetAsync("Password").Result;
+                var password = SecureStorage.GetAsync("Password").Result;
+                if (!string.IsNullOrEmpty(password))
+                    this.txtLoginPassword.Text = password;
 
                 if (prefs.GetBoolean("Rememberme", false))
                 {
