@@ -209,6 +209,8 @@ namespace MonoPoker.Fragments
                 {
                     try
                     {
+                        // A tick already on its way when this countdown was replaced or stopped draws nothing.
+                        if (sender != CurrentViewModel.AddOnTimeLeft) return;
                         LogManager.WriteToFile(LogManager.LogTags.MTT_REBUY_TIMER, "MttRebuyTimer", "Rebuy/addon timer elapsed", CurrentViewModel.RoomName);
                         int minTextSize = mActivity.Resources.GetDimensionPixelSize(Resource.Dimension.mtt_timer_txt_size_minseh);
                         int minTextSizeSmall = mActivity.Resources.GetDimensionPixelSize(Resource.Dimension.tourney_break_timer_txt_size_minsmall);
