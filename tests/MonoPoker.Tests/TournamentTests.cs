@@ -319,7 +319,7 @@ namespace MonoPoker.Tests
             Assert.Contains("txtUser  TextView  \"player1\"\n      txtCurrentMoney  TextView  \"20,000\"", s.Replace("\r", ""));
             // a window of an hour or more keeps its hours: it counts on and shows them
             Phone.Command("push sfs RebuyTimer {\"roomName\":\"MTT#9004-1\",\"timeLeft\":3600,\"isAddon\":false}");
-            Assert.Contains("textview_Game_RebuyTimerLeft  TextView  \"Rebuy time left / 59 : 5", Phone.Command("wait 2"));
+            Assert.Contains("textview_Game_RebuyTimerLeft  TextView  \"Rebuy time left / 59 : 5", fx.Until("59 : 5"));
             Phone.Command("push sfs RebuyTimer {\"roomName\":\"MTT#9004-1\",\"timeLeft\":3725,\"isAddon\":false}");
             Assert.Contains("textview_Game_RebuyTimerLeft  TextView  \"Rebuy time left / 01 : 02 : 0", fx.Until("01 : 02 : 0"));
             Phone.Command("push sfs RebuyTimer {\"roomName\":\"MTT#9004-1\",\"timeLeft\":0,\"isAddon\":false}");
@@ -377,7 +377,7 @@ namespace MonoPoker.Tests
             ToTheBountyBuilderTable();
             // a break of an hour (3602 s less the app's 2) counts on; its digits show minutes and seconds
             Phone.Command("push sfs breakTimer {\"roomName\":\"MTT#9004-1\",\"breakTimeLeft\":3602}");
-            Assert.Contains("cartTimer1  TextView  \"9\"", Phone.Command("wait 3"));
+            Assert.Contains("cartTimer1  TextView  \"9\"", fx.Until("cartTimer1  TextView  \"9\""));
             // a break of 6 s (the app takes 2 off): its popup counts down and goes at zero
             // (each value shows for one second: the screen is read four times a second so none is missed)
             var s = Phone.Command("push sfs breakTimer {\"roomName\":\"MTT#9004-1\",\"breakTimeLeft\":6}");
